@@ -1,0 +1,157 @@
+using System;
+using System.ComponentModel;
+using RaltaLia.RadarCommon;
+using RaltaLia.Windows.GuiComponents;
+
+
+namespace RaltaLia.Radar.AnalogPulseRadar
+{
+	/// <summary>
+    /// Settings panel for the analog pulse radar module.
+	/// </summary>
+	public class LVAprModuleSettingsPanel :  RaltaLia.Windows.GuiComponents.LVSettingsPanel, RaltaLia.Localization.ITranslatableContainer
+        
+	{
+        private RaltaLia.Windows.Forms.LVLanguagePropertyProvider mLanguageProvider;
+        private System.ComponentModel.IContainer components;
+        
+		public LVAprModuleSettingsPanel() : base()
+		{
+
+			// InitializeComponent must run first. It creates mLanguageProvider, which is
+			// registered below. It also clears mHelpProvider.HelpNamespace, so the help path
+			// assigned after this call would be blanked if the call moved later.
+			InitializeComponent();
+         
+			//The control help file name
+		    this.HelpNamespace = (RaltaLia.Windows.Forms.LVForm.GetProgramFilesX86Dir()  + "\\Zallevia Didactic\\Helps\\LVRTS0.chm");
+			//Set the same path to the help provider too
+			mHelpProvider.HelpNamespace = (RaltaLia.Windows.Forms.LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm");
+			
+		    // Maps this panel to its language provider so translation can find the provider by
+		    // control. It needs mLanguageProvider to have been created already.
+		    RaltaLia.Localization.LVLanguage.LanguagePropertyProviderHashtable.Add(this, this.mLanguageProvider);
+
+                //Register to all parameters so that the grid gets refreshed when one of them changes
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[9].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[2].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[13].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[0].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[26].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[27].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[7].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[10].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[8].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[12].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[1].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[6].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[3].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[24].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[25].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[14].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[20].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[18].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[22].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[23].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[21].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[19].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[29].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[15].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[16].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[17].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[28].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].SettingChanged += new EventHandler(OnSettingChanged);
+
+            // Translation runs last, after the provider is registered and all setting handlers are
+            // attached, using the current UI culture name.
+            SetLanguage(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+        }
+        
+        /// <summary>
+        /// Translations come from this assembly's resources.
+        /// </summary>
+        public System.Resources.ResourceManager GetRessMgr()
+		{
+			return RaltaLia.Localization.LVLanguage.GetTranslateResManager(System.Reflection.Assembly.GetExecutingAssembly());
+		}
+
+        /// <summary>
+        /// The grid shows only the module settings in the "Analog_Ppi" category. A new bag is built
+        /// on each call.
+        /// </summary>
+        protected override PropertyBag InitializePropertyGrid()
+        {
+            PropertyBag bag = new PropertyBag();
+            ActivateSection(((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings, bag, new LVSettingCategory("Analog_Ppi"));
+            return bag;
+        }
+
+        #region Windows Form Designer generated code
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent() 
+        {
+            this.components = new System.ComponentModel.Container();
+            this.mLanguageProvider = new RaltaLia.Windows.Forms.LVLanguagePropertyProvider(components);
+            this.SuspendLayout();
+            // 
+            // propertyGrid
+            // 
+            this.propertyGrid.HelpVisible = true;
+            this.propertyGrid.Name = "propertyGrid";
+            this.propertyGrid.PropertySort = System.Windows.Forms.PropertySort.Categorized;
+            this.propertyGrid.ToolbarVisible = true;
+            // 
+            // mHelpProvider
+            // 
+            this.mHelpProvider.HelpNamespace = "";
+            // 
+            // LVAprModuleSettingsPanel
+            // 
+            this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+            this.ClientSize = new System.Drawing.Size(200, 200);
+            this.DockPadding.Bottom = 3;
+            this.DockPadding.Top = 3;
+            this.HelpFileName = "LVRTS0.chm";
+            this.mHelpProvider.SetHelpKeyword(this, "Html\\Settings.htm");
+            this.mHelpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
+            this.Name = "LVRtsAprModuleSettingsPanel";
+            this.mHelpProvider.SetShowHelp(this, true);
+            this.mLanguageProvider.SetTranslationID(this, "LKEY_68");
+            this.ResumeLayout(false);
+        }
+        #endregion
+
+        /// <summary>
+        /// Shared handler for every setting subscribed in the constructor. The sender must be an
+        /// LVSetting or the cast throws. When the ESTC setting changes, STC_MAX is made read-only
+        /// exactly while ESTC is STC2, and editable for any other value. The grid is refreshed for
+        /// every setting, ESTC or not.
+        /// </summary>
+        protected void OnSettingChanged(object sender, System.EventArgs args)
+        {
+
+            LVSetting setting = (LVSetting)sender;
+            if (setting.Id == (int)LVRtsAprModuleSettings.Param.ESTC)
+            {
+                bool estc=false;
+                if ((LVRtsAprModuleSettings.STC)setting.Value==LVRtsAprModuleSettings.STC.STC2)
+                    estc=true;
+                else
+                    estc=false;
+                // Indexes Settings with the STC_MAX Param value. This relies on the same numbering
+                // that the Id check above compares against.
+                LVSetting stachmax = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)(LVRtsAprModuleSettings.Param.STC_MAX)];
+                this.SetSettingReadOnly(estc, stachmax.Name, stachmax.Category);
+          }
+            // Runs after any read-only change so the grid shows both the new value and the new
+            // editable state.
+            RefreshGrid();
+
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.Remoting.Services;
+using System.Windows.Forms;
+using System.Diagnostics;
+
+namespace RaltaLia.Instruments
+{
+    class LVInstrumentLauncher
+    {
+        private static Type GetInstrumentType(string instrumentTypeName, Assembly a)
+        {
+        Type instrumentType = null;
+        Type[] types = new Type[0];
+
+        try
+        {
+            types = a.GetTypes();
+        }
+        catch (Exception ex)
+        {
+            System.Diagnostics.Trace.WriteLine("Un type n'est pas trouve? Vérifiez si DirectX est installé.");
+            throw ex;
+        }
+
+        foreach (Type t in types)
+            {
+                if (t.FullName == instrumentTypeName)
+                {
+                    instrumentType = t;
+                    break;
+                }
+            }
+
+            return instrumentType;
+        }
+
+        private static Type GetInstrumentFactoryType(Assembly a)
+        {
+            Type instrumentFactoryType = null;
+
+            Type[] types = a.GetTypes();
+
+            foreach (Type t in types)
+            {
+                if (typeof(RaltaLia.AcqInterfaces.IFactory).IsAssignableFrom(t))
+                {
+                    instrumentFactoryType = t;
+                    break;
+                }
+            }
+
+            return instrumentFactoryType;
+        }
+
+        private static void InitRemoteService(Type instrumentType, Type instrumentFactoryType)
+        {
+            String channelName = instrumentType.FullName + ".Channel";
+            int port = 0;
+            
+            switch (instrumentType.FullName)
+            {
+                case "RaltaLia.LVRts.LVDataMonitor.LVDataMonitor":
+                    port = 9005;
+                    break;
+                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayAnalogic":
+                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayRPAA":
+                    port = 9010;
+                    break;
+                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayDigital":
+                    port = 9015;
+                    break;
+                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayTracking":
+                    port = 9280;
+                    break;
+                default:
+                    throw new Exception("Impossible de créer un canal pour l'instrument " + instrumentType.FullName);
+            }
+
+            IDictionary props = new Hashtable();
+            props["name"] = channelName;
+            props["port"] = port;
+            BinaryServerFormatterSinkProvider serverProv = new BinaryServerFormatterSinkProvider();
+            serverProv.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+            ChannelServices.RegisterChannel(new System.Runtime.Remoting.Channels.Tcp.TcpChannel(props, new BinaryClientFormatterSinkProvider(), serverProv), false);
+            RemotingConfiguration.RegisterWellKnownServiceType(instrumentFactoryType, instrumentFactoryType.Name + ".rem", WellKnownObjectMode.Singleton);
+        }
+    }
+}

@@ -1,0 +1,282 @@
+using System;
+using System.ComponentModel;
+using System.Collections;
+using System.Collections.Specialized;
+
+
+namespace RaltaLia.SyriLio.LVRadarDisplay
+{
+using System.Drawing;
+using System.Diagnostics;
+using System.Windows.Forms;
+using RaltaLia;
+using RaltaLia.Acq;
+using RaltaLia.Util;
+using RaltaLia.Localization;
+using RaltaLia.SyriLio;
+using RaltaLia.SyriLio.GuiComponents;
+using RadarCommon;
+
+	public class LVRadarDisplaySettings : LVCommonSettings
+	{
+	public LVRadarDisplaySettings()
+	{
+		// Each setting carries its numeric id as the second argument, and the indexer casts
+		// Setting to int and reads base[(int)index], so the id must equal the Setting enum value;
+		// here 6 is Primitives. Adding a setting means adding its enum member in the matching
+		// position.
+		this.mSettings.Add(new LVComboBoxSetting((object)LVRadarDisplaySettings.ShowHide.Show, 6, "LKEY_146", "LKEY_27", "LKEY_147", typeof(LVRadarDisplaySettings.ShowHide), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi") }, (IPersistor[]) null, (IValidater[]) null));
+
+		// Id 28 is Setting.Mode. The default must be a member of the Mode type given to the combo
+		// box.
+		this.mSettings.Add(new LVComboBoxSetting((object)LVRadarDisplaySettings.Mode.PPI, 28, "LKEY_44", "LKEY_91", "LKEY_45", typeof(LVRadarDisplaySettings.Mode), new LVSettingCategory[] { new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null));
+
+		// The Range combo stores the float in kilometres as its value and the Range enum member as
+		// its key; the analog writer sends the key (0, 1 or 2) to the hardware and the display
+		// compares the float, so the two columns must stay paired.
+		LVSetting addedSetting = new LVComboBoxSetting((object)(float)1.8, 27, "LKEY_46", "LKEY_91", "LKEY_47", typeof(LVRadarDisplaySettings.Range), new LVSettingElement[] { new LVSettingElement((object)LVRadarDisplaySettings.Range._1_8, (object)(float)1.8), new LVSettingElement((object)LVRadarDisplaySettings.Range._3_6, (object)(float)3.6), new LVSettingElement((object)LVRadarDisplaySettings.Range._7_2, (object)(float)7.2) }, new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null);
+		this.mSettings.Add(addedSetting);
+
+		// Id 2 is UseGeography, defaulting to Off.
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 2, "LKEY_120", "LKEY_48", "LKEY_49", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null));
+
+		// Id 0 is GeographyFileName; the file validater rejects a name that does not resolve to a
+		// file, and the image editor picks it from the property grid.
+		this.mSettings.Add(new LVSetting((Object)"Airport.bmp", 0, "LKEY_50", "LKEY_48", "LKEY_51", typeof(System.String), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, typeof(LVImageNameEditor), (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.String)), new LVFileValidater() }));
+		
+		// Id 29 has no categories, so it is not grouped with any display variant.
+		this.mSettings.Add(new LVSetting((Object)YesNoEnum.No, 29, "LKEY_52", "LKEY_91", "LKEY_53", typeof(YesNoEnum), (LVSettingCategory[]) null, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(YesNoEnum)) }));
+
+		// Ids 15 and 14 are the PPI and MTD display colours, one per category group so each
+		// variant edits only its own colour.
+		this.mSettings.Add(new LVSetting((Object)Color.LawnGreen, 15, "LKEY_54", "LKEY_27", "LKEY_55", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));
+
+		this.mSettings.Add(new LVSetting((Object)Color.LawnGreen, 14, "LKEY_56", "LKEY_27", "LKEY_57", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));
+
+		// Id 11 is RangeRings, limited to 1 through 9 rings.
+		this.mSettings.Add(new LVSetting((Object)1, 11, "LKEY_58", "LKEY_27", "LKEY_59", typeof(System.Int32), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Int32)), new LVDomainValidater((System.IComparable)(int)1, (System.IComparable)(int)9) }));
+
+		// Id 1 is BackgroundAlpha, a percentage from 0 to 100 with default 40.
+		this.mSettings.Add(new LVSetting((Object)40, 1, "LKEY_60", "LKEY_48", "LKEY_61", typeof(System.Int32), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Int32)), new LVDomainValidater((System.IComparable)(int)0, (System.IComparable)(int)100) }));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 13, "LKEY_62", "LKEY_27", "LKEY_63", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 12, "LKEY_64", "LKEY_27", "LKEY_65", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi"), new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 5, "LKEY_66", "LKEY_27", "LKEY_67", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd") }, (IPersistor[]) null, (IValidater[]) null));
+
+		// Ids 17 and 16 are the PPI and MTD thresholds, both limited to 0 through 1.5; the PPI
+		// value is scaled before it reaches the acquisition hardware.
+		this.mSettings.Add(new LVSetting((Object)(float)0.12, 17, "LKEY_68", "LKEY_27", "LKEY_69", typeof(System.Single), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Single)), new LVDomainValidater((System.IComparable)(float)0, (System.IComparable)(float)1.5) }));
+		this.mSettings.Add(new LVSetting((Object)(float)0, 16, "LKEY_98", "LKEY_27", "LKEY_70", typeof(System.Single), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Single)), new LVDomainValidater((System.IComparable)(float)0, (System.IComparable)(float)1.5) }));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 21, "LKEY_71", "LKEY_27", "LKEY_72", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd") }, (IPersistor[]) null, new IValidater[] { new LVMapTypeDetectionModeValidater(21) }));
+		// While MapType holds ClutterMap, the ClutterMapManThreshold setting must be CFAR; the
+		// dictionary maps the dependent setting id to its allowed values.
+		ListDictionary hashtable2 = new ListDictionary();
+		ArrayList list2 = new ArrayList();
+		list2.Add(LVRadarDisplaySettings.DetectionMode.CFAR);
+		hashtable2.Add(LVRadarDisplaySettings.Setting.ClutterMapManThreshold, list2);
+		// MapType (id 20) must be added after ClutterMapManThreshold's id is known but the
+		// validater only reads mSettings when it runs, so later-added settings are still visible.
+		this.mSettings.Add(new LVComboBoxSetting((object)LVRadarDisplaySettings.MapType.FftMap0, 20, "LKEY_73", "LKEY_27", "LKEY_74", typeof(LVRadarDisplaySettings.MapType), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd") }, (IPersistor[]) null, new IValidater[] { new LVMapTypeDetectionModeValidater(20), new LVSettingValidater((object)LVRadarDisplaySettings.MapType.ClutterMap, this.mSettings, hashtable2) }));
+
+		// Ids 19 and 18 are intensity percentages; the PPI one lists AnalogRPAA_Ppi twice.
+		this.mSettings.Add(new LVSetting((Object)50, 19, "LKEY_75", "LKEY_27", "LKEY_76", typeof(System.Int32), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Int32)), new LVDomainValidater((System.IComparable)(int)0, (System.IComparable)(int)100) }));
+		this.mSettings.Add(new LVSetting((Object)50, 18, "LKEY_99", "LKEY_27", "LKEY_76", typeof(System.Int32), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Int32)), new LVDomainValidater((System.IComparable)(int)0, (System.IComparable)(int)100) }));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 3, "LKEY_20", "LKEY_27", "LKEY_77", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 4, "LKEY_78", "LKEY_27", "LKEY_79", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null));
+       
+		// While DetectionMode is FixedThreshold, MapType may only be one of the FFT maps or
+		// CellMap, which excludes ClutterMap; this mirrors the rule placed on MapType above.
+		ListDictionary hashtable1 = new ListDictionary();
+		ArrayList list1 = new ArrayList();
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap0);
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap1);
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap2);
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap3);
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap4);
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap5);
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap6);
+		list1.Add(LVRadarDisplaySettings.MapType.FftMap7);
+		list1.Add(LVRadarDisplaySettings.MapType.CellMap);
+		hashtable1.Add(LVRadarDisplaySettings.Setting.MapType, list1);
+		// Id 26 is ClutterMapManThreshold, although its values are DetectionMode members.
+		this.mSettings.Add(new LVComboBoxSetting((object)LVRadarDisplaySettings.DetectionMode.CFAR, 26, "LKEY_80", "LKEY_91", "LKEY_81", typeof(LVRadarDisplaySettings.DetectionMode), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, new IValidater[] { new LVMapTypeDetectionModeValidater(26), new LVSettingValidater((object)LVRadarDisplaySettings.DetectionMode.FixedThreshold, this.mSettings, hashtable1) }));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)LVRadarDisplaySettings.DetectionMode.CFAR, 24, "LKEY_82", "LKEY_91", "LKEY_83", typeof(LVRadarDisplaySettings.DetectionMode), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, (IValidater[]) null));
+		// Ids 25 and 23 default to the top of their 0 to 1.5 range.
+		this.mSettings.Add(new LVSetting((Object)(float)1.5, 25, "LKEY_84", "LKEY_91", "LKEY_85", typeof(System.Single), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Single)), new LVDomainValidater((System.IComparable)(float)0, (System.IComparable)(float)1.5) }));
+		this.mSettings.Add(new LVSetting((Object)(float)1.5, 23, "LKEY_86", "LKEY_91", "LKEY_140", typeof(System.Single), new LVSettingCategory[] { new LVSettingCategory("Digital_Mtd"), new LVSettingCategory("Digital_Surveillance") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Single)), new LVDomainValidater((System.IComparable)(float)0, (System.IComparable)(float)1.5) }));
+
+		// Id 22 is PpiDisplayMode; the analog writer clamps it to 0 or 1, so VariableColor and
+		// ColorCoded reach the hardware as VariableIntensity.
+		this.mSettings.Add(new LVComboBoxSetting((object)LVRadarDisplaySettings.PpiMode.VariableIntensity, 22, "LKEY_87", "LKEY_27", "LKEY_88", typeof(LVRadarDisplaySettings.PpiMode), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi"), new LVSettingCategory("Digital_Ppi") }, (IPersistor[]) null, (IValidater[]) null));
+
+		// Id 30 is RefreshTimer, with no label or category, so it is not shown in the grid; it is
+		// limited to 25 through 500.
+		this.mSettings.Add(new LVSetting((Object)85, 30, typeof(System.Int32), new IValidater[] { new LVTypeValidater(typeof(System.Int32)), new LVDomainValidater((System.IComparable)(int)25, (System.IComparable)(int)500) }));
+
+		// Id 9 is VrmPosition. Its upper bound comes from the Range setting, which must already be
+		// in mSettings when this line runs, so this must stay after the Range entry.
+		this.mSettings.Add(new LVSetting((Object)0, 9, "LKEY_92", "LKEY_27", "LKEY_93", typeof(System.Int32), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Int32)), new LVDomainValidaterVrm((System.IComparable)(int)0, this.mSettings[(int)LVRadarDisplaySettings.Setting.Range]) }));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 10, "LKEY_96", "LKEY_27", "LKEY_97", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi") }, (IPersistor[]) null, (IValidater[]) null));
+		// Id 7 is EblPosition, a bearing from 0 to 360 degrees.
+		this.mSettings.Add(new LVSetting((Object)0, 7, "LKEY_89", "LKEY_27", "LKEY_90", typeof(System.Int32), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi") }, (IPersistor[]) null, new IValidater[] { new LVTypeValidater(typeof(System.Int32)), new LVDomainValidater((System.IComparable)(int)0, (System.IComparable)(int)360) }));
+
+		this.mSettings.Add(new LVComboBoxSetting((object)OnOffEnum.Off, 8, "LKEY_94", "LKEY_27", "LKEY_95", typeof(OnOffEnum), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi") }, (IPersistor[]) null, (IValidater[]) null));
+
+		// The product version of the running assembly is stored as a string under id 31.
+		FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
+		this.mSettings.Add(new LVSetting((Object)(System.String)fileVersionInfo.ProductVersion, 31, typeof(System.Single)));
+		
+		// Ids 32 and 33 are the FromYear and ToYear bounds.
+		this.mSettings.Add(new LVSetting((Object)(int)2006, 32, typeof(System.Int32)));
+		this.mSettings.Add(new LVSetting((Object)(int)2015, 33, typeof(System.Int32)));
+	}
+
+	/// <summary>
+	/// Permet d'avoir un acces rapide a un LVSetting en utilisant la syntaxe tableau
+	/// </summary>			
+	public LVSetting this[LVRadarDisplaySettings.Setting index]
+	{
+		// Read-only access by enum name; the enum value is used directly as the list position.
+		get 
+		{
+			return base[(int)index];
+		}
+	}
+
+#region EVENTS
+	protected virtual void SettingsChanged(object sender)
+	{
+	}
+
+	/// <summary>
+	/// Forwards the base notification so subclasses override SettingsChanged instead of the event
+	/// handler.
+	/// </summary>
+	protected override void OnSettingsChanged(object sender, EventArgs args)
+	{
+		this.SettingsChanged(sender); 
+	}
+#endregion
+
+#region ENUMERATE
+	public enum ShowHide
+	{
+		[Description("LKEY_148")]
+		Hide = 0,
+		[Description("LKEY_149")]
+		Show = 1
+	}
+
+	public enum Mode
+	{
+		[Description("LKEY_100")]
+		PPI = 0,
+		[Description("LKEY_101")]
+		MTD = 1
+	}
+
+	public enum Range
+	{
+		[Description("LKEY_102")]
+		_1_8 = 0,
+		[Description("LKEY_103")]
+		_3_6 = 1,
+		[Description("LKEY_104")]
+		_7_2 = 2,
+	}
+
+	public enum MapType
+	{
+		[Description("LKEY_105")]
+		FftMap0,
+		[Description("LKEY_106")]
+		FftMap1,
+		[Description("LKEY_107")]
+		FftMap2,
+		[Description("LKEY_108")]
+		FftMap3,
+		[Description("LKEY_109")]
+		FftMap4,
+		[Description("LKEY_110")]
+		FftMap5,
+		[Description("LKEY_111")]
+		FftMap6,
+		[Description("LKEY_112")]
+		FftMap7,
+		[Description("LKEY_113")]
+		ClutterMap,
+		[Description("LKEY_114")]
+		CellMap
+	}
+
+	public enum PpiMode
+	{
+		[Description("LKEY_115")]
+		OnOff,
+		[Description("LKEY_116")]
+		VariableIntensity,
+		[Description("LKEY_142")]
+		VariableColor,
+		[Description("LKEY_143")]
+		ColorCoded
+	}
+
+	public enum DetectionMode
+	{
+		[Description("LKEY_117")]
+		CFAR,
+		[Description("LKEY_118")]
+		FixedThreshold
+	}
+
+	/// <summary>
+	/// The order of these members is the id of each setting; reordering them breaks every lookup
+	/// through the indexer and numeric index.
+	/// </summary>
+	public enum Setting
+	{
+		GeographyFileName,
+		BackgroundAlpha,
+		UseGeography,
+		Surveillance,
+		AlarmCounter,
+		Primitives,
+		Azimuth_Speed,
+		EblPosition,
+		Ebl,
+		VrmPosition,
+		Vrm,
+		RangeRings,
+		History,
+		Freeze,
+		MapDisplayColor,
+		DisplayColor,
+		MtdThreshold,
+		PpiThreshold,
+		MtdIntensity,
+		PpiIntensity,
+		MapType,
+		MapRequest,
+		PpiDisplayMode,
+		FftMapThreshold,
+		FftMapManThreshold,
+		ClutterMapThreshold,
+		ClutterMapManThreshold,
+		Range,
+		Mode,
+		ForceSoftwareRender,
+		RefreshTimer,
+		Version,
+		FromYear,
+		ToYear
+	}
+	#endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace RaltaLia.SyriLio.LVRadarDisplay
+{
+	/// <summary>
+	/// Holds no members.
+	/// </summary>
+	public class NAMESPACE
+    {
+    }
+}

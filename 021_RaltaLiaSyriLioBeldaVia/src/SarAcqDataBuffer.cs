@@ -1,0 +1,186 @@
+#define TRACE
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+using System.Security.Permissions;
+using System.Threading;
+using RaltaLia.Acq;
+
+namespace RaltaLia.SyriLio.BeldaVia;
+
+/// <summary>
+/// Frames wait in dataInQueue until ReadAll copies them, one per call, into the ring slot at
+/// mWritePtr; a background thread keeps raising the data event while the queue holds frames.
+/// </summary>
+public class SarAcqDataBuffer : LVAcqDataBuffer
+{
+	protected Thread dataManager;
+
+	protected ArrayList dataInQueue = new ArrayList();
+
+	protected bool dataManagerIsAlive = true;
+
+	public SarAcqDataBuffer(Type type, int size)
+		: base(type, size)
+	{
+		// The polling thread starts in the constructor and runs until Stop clears
+		// dataManagerIsAlive.
+		dataManager = new Thread(ManageDataInQueue);
+		dataManager.Start();
+	}
+
+	public SarAcqDataBuffer(Type type, int size, bool allowReception)
+		: base(type, size, allowReception)
+	{
+		dataManager = new Thread(ManageDataInQueue);
+		dataManager.Start();
+	}
+
+	public override void Stop()
+	{
+		base.Stop();
+		dataManagerIsAlive = false;
+	}
+
+	public override ArrayList ReadAll(int timeOut)
+	{
+		ArrayList arrayList = new ArrayList();
+		base.AllowDataReception = true;
+		int num;
+		if (timeOut != -1)
+		{
+			// Index 0 is the data-received event and index 1 the acquisition-end event; any other
+			// result is a timeout, which throws.
+			num = WaitHandle.WaitAny(mEvents, timeOut);
+		}
+		else
+		{
+			WaitHandle[] array = mEvents;
+			num = WaitHandle.WaitAny(array);
+		}
+		switch (num)
+		{
+		default:
+			if (num == WaitHandle.WaitTimeout)
+			{
+				throw new Exception("Le Time out de " + timeOut + "ms a été atteint !");
+			}
+			break;
+		case 0:
+			lock (mDataList)
+			{
+				// The event is reset before the queue is checked; if frames remain, the polling
+				// thread sets it again within 25 ms.
+				mDataReceivedEvent.Reset();
+				if (dataInQueue.Count == 0)
+				{
+					System.Diagnostics.Trace.WriteLine("!!!! No Data Ready !!!!");
+					// Returns null rather than an empty list when woken with nothing queued.
+					return null;
+				}
+				byte[] array2 = (byte[])dataInQueue[0];
+				dataInQueue.RemoveAt(0);
+				// The frame goes to the slot at the current write pointer, which Write has already
+				// advanced past the slot it used.
+				object obj = mDataList[mWritePtr];
+				((LVAcqData)obj).Assign(array2);
+				arrayList.Add(obj);
+				_ = arrayList.Count;
+			}
+			break;
+		case 1:
+			mAcquisitionEndEvent.Reset();
+			break;
+		}
+		return arrayList;
+	}
+
+	/// <summary>
+	/// Frames are dropped while reception is off; ReadAll turns reception back on.
+	/// </summary>
+	public override void Write(byte[] rawData, int sourceIndex, int length)
+	{
+		if (!base.AllowDataReception)
+		{
+			return;
+		}
+		lock (mDataList)
+		{
+			object obj = mSizeLock;
+			bool lockTaken = false;
+			try
+			{
+				Monitor.Enter(obj, ref lockTaken);
+				// When the ring is full, the oldest slot is given up by moving the read pointer
+				// before the write pointer advances.
+				if (mSize == mAllocatedSize)
+				{
+					lock (mReadPtrLock)
+					{
+						mReadPtr = ComputeNextValue(mReadPtr);
+					}
+					mSize--;
+				}
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(obj);
+				}
+			}
+			byte[] array = new byte[length];
+			// The frame is copied because the caller may reuse rawData after this returns.
+			Array.Copy(rawData, sourceIndex, array, 0, length);
+			dataInQueue.Add(array);
+			obj = mWritePtrLock;
+			lockTaken = false;
+			try
+			{
+				Monitor.Enter(obj, ref lockTaken);
+				mWritePtr = ComputeNextValue(mWritePtr);
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(obj);
+				}
+			}
+			obj = mSizeLock;
+			lockTaken = false;
+			try
+			{
+				Monitor.Enter(obj, ref lockTaken);
+				if (mSize < mAllocatedSize)
+				{
+					mSize++;
+				}
+				mDataReceivedEvent.Set();
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(obj);
+				}
+			}
+		}
+	}
+
+	private void ManageDataInQueue()
+	{
+		// Polls every 25 ms so queued frames are not stranded after ReadAll resets the event.
+		while (dataManagerIsAlive)
+		{
+			if (dataInQueue.Count != 0)
+			{
+				mDataReceivedEvent.Set();
+			}
+			Thread.Sleep(25);
+		}
+	}
+}

@@ -1,0 +1,103 @@
+namespace RaltaLia.SyriLio.BeldaVia.Data.Rtt
+{
+    /// <summary>
+    /// Values are implicit and start at zero with RainMode, so any change to member order shifts
+    /// the number of every later member.
+    /// </summary>
+    public enum RtmParameter
+    {
+        RainMode,
+        NoiseMode,
+        SeaMode,
+        SeaDir,
+        RainTeta,
+        RainDeltaTeta,
+        RainLevel,
+        NoiseLevel,
+        SeaLevel,
+        RainR,
+        RainDeltaR,
+        GainMti,
+        FlagStc,
+        FlagMti,
+        Range,
+        FlagIagc,
+        AutoDetecMode,
+        FlagMtiAntilog,
+        VidIntegratorMode,
+        NbrIntegratorPulse,
+        FlagLogLin,
+        FauteMti,
+        ThPpi,
+        PpiDisplayMode,
+        FautePpi,
+        StartEventCntr,
+        ResetEventCntr,
+        ScopeRefreshData,
+        ScopeTimeBase,
+        ScopeTestPoints,
+        ExternalTrigTestPoint,
+        /// <summary>
+        /// InterfaceReady, FunctionnalityStartFlag and the scope members also exist in the Dpr enum
+        /// under other positions, so a numeric value from one enum cannot be read as the other.
+        /// </summary>
+        InterfaceReady,
+        FunctionnalityStartFlag,
+        Card9630,
+        Card9631,
+        Card9632,
+        Card9633,
+        RequestRmsValues,
+        RequestPulseCounter,
+        Delay,
+        PulseCounterMode,
+        Clamping,
+        STCWeighing,
+        IAGCThreshold,
+        ComparatorOutputPolarity,
+        LockDisableRange,
+        LockDisableAzimut,
+        LobeControlRate,
+        LeadingEdgeTracking,
+        LeadingEdgeTrackingThreshold,
+        TrackingLimiter,
+        JoystickButtons,
+        JoystickAxisXY,
+        AGC,
+        FaultRtt,
+        CalcFriction,
+        FrictionPos,
+        FrictionNeg,
+        ApplyFriction,
+        FrictionPolarity,
+        Output5_9632,
+        OScopeRequestData,
+        FrictionCompensation,
+        AgcReferenceLevel,
+        Enable,
+        ModePattern,
+        Position_X,
+        Position_Y,
+        Speed_X,
+        Speed_Y,
+        Speed,
+        RFPower,
+        Mode9620,
+        PulseWidth,
+        FrequencyCarrier,
+        FrequencyFM,
+        Deviation,
+        FrequencyPRF,
+        ModePRF,
+        AntennaRotationMode,
+        DisplayMode,
+        AntennaRotationSpeed,
+        Origin,
+        Span,
+        /// <summary>
+        /// Model9605 comes after Span, so it has no counterpart in the Dpr enum; adding it at the
+        /// end left every earlier value unchanged.
+        /// </summary>
+        Model9605
+    }
+}

@@ -1,0 +1,29 @@
+#region
+#endregion
+
+namespace RaltaLia.Instruments
+{
+    /// <summary>
+    /// Curseur ecran
+    /// </summary>
+    public class ScopeCursors
+    {
+        ScopeNewSettings.CursorsEnum cursorsType;
+            
+        public ScopeCursors()
+        {
+
+        }
+        public ScopeNewSettings.CursorsEnum CursorsType
+        { 
+            get
+            {
+                return cursorsType;
+            }
+            set
+            {
+                cursorsType = value;
+            }
+        }
+    }
+}
