@@ -2,6 +2,8 @@ namespace Cp210xWrapper.RadarSynchronizer
 {
     public class RadarSynchronizerController : Cp210xController
     {
+        protected RadarSynchronizerCommandFactory commandFactory;
+
         public byte[] PrfCode(byte data)
         {
             return commandFactory.PrfCode(data);
@@ -33,8 +35,7 @@ namespace Cp210xWrapper.RadarSynchronizer
         }
 
         /// <summary>
-        /// Replaces the factory the base controller holds. Each wrapper method forwards to it, and
-        /// its casts rely on it being a RadarSynchronizerCommandFactory.
+        /// Sets the radar factory that each wrapper method forwards to.
         /// </summary>
         public RadarSynchronizerController() : base()
         {
