@@ -119,8 +119,8 @@ namespace RaltaLia.Instruments.LVOScope
                 mCurve1[traceActive].ClearData();
                 mCurve2[traceActive].ClearData();
 
-                mCurve1[traceActive].Data = l_I;
-                mCurve2[traceActive].Data = l_Q;
+                mCurve1[traceActive].Data = new System.Collections.Generic.List<PointF>((PointF[])l_I.ToArray(typeof(PointF)));
+                mCurve2[traceActive].Data = new System.Collections.Generic.List<PointF>((PointF[])l_Q.ToArray(typeof(PointF)));
 
                 mCurve1[traceActive].DoDraw = true;
                 mCurve2[traceActive].DoDraw = true;
