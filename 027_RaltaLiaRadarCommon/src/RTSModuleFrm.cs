@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using RaltaLia.Application;
 using RaltaLia.Settings;
 using RaltaLia.Drawing;
 using RaltaLia.Windows.Forms;
