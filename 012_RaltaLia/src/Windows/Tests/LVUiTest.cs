@@ -1,0 +1,86 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RaltaLia.Windows.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using Orientation = RaltaLia.Windows.Forms.Orientation;
+
+namespace RaltaLia.Windows.Tests
+{
+    [TestClass]
+    public class LVUiTest
+    {
+        /// <summary>A panel 140 x 100 with 20-pixel borders leaves a 100 x 60 main panel.</summary>
+        private static LVGraphicPanel NewPanel()
+        {
+            return new LVGraphicPanel { Size = new Size(140, 100), NorthPanelWidth = 20, SouthPanelWidth = 20, WestPanelWidth = 20, EastPanelWidth = 20 };
+        }
+
+        [TestMethod]
+        public void AxisMapsValueToPixelAndBack()
+        {
+            LVGraphicPanel panel = NewPanel();
+            LVGraphicLinAxis horizontal = new LVGraphicLinAxis { Min = 0, Max = 10, Orientation = Orientation.Horizontal };
+            LVGraphicLinAxis vertical = new LVGraphicLinAxis { Min = -1, Max = 1, Orientation = Orientation.Vertical, DoDraw = false };
+            panel.AddDrawableToPanel(horizontal, Orientation.Bottom);
+            panel.AddDrawableToPanel(vertical, Orientation.Square);
+            Assert.AreEqual(0, horizontal.GetImgDataFromAxisData(0));
+            Assert.AreEqual(99, horizontal.GetImgDataFromAxisData(10));
+            Assert.AreEqual(5f, horizontal.GetAxisDataFromImgData(horizontal.GetImgDataFromAxisData(5)), 0.1f);
+            // Vertical pixels grow downwards: the maximum is at the top.
+            Assert.AreEqual(0, vertical.GetImgDataFromAxisData(1));
+            Assert.AreEqual(59, vertical.GetImgDataFromAxisData(-1));
+            panel.Size = new Size(240, 100);
+            Assert.AreEqual(199, horizontal.GetImgDataFromAxisData(10));
+        }
+
+        [TestMethod]
+        public void TriangleCursorIsTargetedOnlyOnItsMarker()
+        {
+            LVGraphicPanel panel = NewPanel();
+            LVGraphicLinAxis horizontal = new LVGraphicLinAxis { Min = 0, Max = 10, Orientation = Orientation.Horizontal };
+            LVGraphicLinAxis vertical = new LVGraphicLinAxis { Min = 0, Max = 8, Orientation = Orientation.Vertical };
+            panel.AddDrawableToPanel(horizontal, Orientation.Square);
+            panel.AddDrawableToPanel(vertical, Orientation.Square);
+            LVGraphicLinTriangleCursor level = new LVGraphicLinTriangleCursor(15, 7) { MoveabledAxis = vertical, MoveabledPos = 4, LockedAxis = horizontal, LockedPos = 0, CanBeSelected = true };
+            panel.AddDrawableToPanel(level, Orientation.Vertical);
+            int y = vertical.GetImgDataFromAxisData(4);
+            Assert.IsTrue(level.IsTargeted(5, y));
+            Assert.IsFalse(level.IsTargeted(5, y + 20));
+            Assert.IsFalse(level.IsTargeted(30, y));
+            level.CanBeSelected = false;
+            Assert.IsFalse(level.IsTargeted(5, y));
+        }
+
+        [TestMethod]
+        public void NumericTextBoxRefusesText()
+        {
+            LVNumericTextBox box = new LVNumericTextBox { AllowFloat = false, AllowNegative = false };
+            box.Text = "12";
+            box.Text = "12a";
+            Assert.AreEqual("12", box.Text);
+            box.Text = "-3";
+            Assert.AreEqual("12", box.Text);
+            Assert.AreEqual(12f, box.NumericValue);
+        }
+
+        [TestMethod]
+        public void DockPanelShowsAndHidesItsContent()
+        {
+            using (Form form = new Form())
+            {
+                DockPanel dockPanel = new DockPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(dockPanel);
+                DockContent content = new DockContent { Text = "Settings" };
+                Assert.IsTrue(content.IsHidden);
+                content.Show(dockPanel, DockState.DockRight);
+                Assert.IsFalse(content.IsHidden);
+                Assert.AreSame(dockPanel.DockWindows[DockState.DockRight], content.Pane.Parent);
+                content.Hide();
+                Assert.IsTrue(content.IsHidden);
+                content.Show();
+                Assert.IsFalse(content.IsHidden);
+            }
+        }
+    }
+}
