@@ -13,12 +13,9 @@ namespace FtdiUsbDll.Chirp
         /// Byte expected from the device when it acknowledges a command.
         /// </summary>
         public static readonly byte Acknowledge = 0x31;
-        /// <summary>
-        /// Origin uses 0x04, outside the 0x41..0x52 block used by the other commands.
-        /// </summary>
         public static global::Usb.Controller.Command Origin(short data)
         {
-            return new global::Usb.Controller.Command((byte)0x04, data);
+            return new global::Usb.Controller.Command((byte)0x40, data);
         }
 
         public static global::Usb.Controller.Command Span(short data) 
