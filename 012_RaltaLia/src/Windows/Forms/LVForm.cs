@@ -69,7 +69,8 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// Holds the translation key of each text of a container (form, panel, document). The container
     /// registers it in LVLanguage.LanguagePropertyProviderHashtable; its OnTranslate sets every
-    /// target's Text to the key's text in the container's table (GetRessMgr).
+    /// target's Text to the key's text in the container's table (GetRessMgr), and it runs again
+    /// whenever LVLanguage switches the language.
     /// </summary>
     public class LVLanguagePropertyProvider : Component
     {
@@ -81,8 +82,30 @@ namespace RaltaLia.Windows.Forms
             DockContent.TranslateContent += (sender, e) => Translate(sender);
         }
 
-        public LVLanguagePropertyProvider() { }
-        public LVLanguagePropertyProvider(IContainer container) { container.Add(this); }
+        public LVLanguagePropertyProvider()
+        {
+            LVLanguage.Translate += OnLanguageTranslate;
+        }
+
+        public LVLanguagePropertyProvider(IContainer container) : this() { container.Add(this); }
+
+        /// <summary>A new language: the containers registered with this provider translate themselves.</summary>
+        private void OnLanguageTranslate(object sender, EventArgs e)
+        {
+            foreach (DictionaryEntry entry in new Hashtable(LVLanguage.LanguagePropertyProviderHashtable))
+                if (entry.Value == this)
+                {
+                    if (entry.Key is DockContent content) content.OnTranslate(sender, e);
+                    else if (entry.Key is LVForm form) form.OnTranslate(sender, e);
+                    else Translate(entry.Key);
+                }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            LVLanguage.Translate -= OnLanguageTranslate;
+            base.Dispose(disposing);
+        }
 
         public void SetTranslationID(object target, string key) { mKeys[target] = key; }
         public string GetTranslationID(object target) { return mKeys.TryGetValue(target, out string key) ? key : null; }

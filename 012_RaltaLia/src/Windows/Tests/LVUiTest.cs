@@ -1,6 +1,8 @@
 using System.Drawing;
+using System.Resources;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RaltaLia.Localization;
 using RaltaLia.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Orientation = RaltaLia.Windows.Forms.Orientation;
@@ -80,6 +82,30 @@ namespace RaltaLia.Windows.Tests
                 Assert.IsTrue(content.IsHidden);
                 content.Show();
                 Assert.IsFalse(content.IsHidden);
+            }
+        }
+    
+        private class TranslatedForm : LVForm, ITranslatableContainer
+        {
+            public ResourceManager GetRessMgr()
+            {
+                return LVLanguage.GetTranslateResManager(GetType().Assembly);
+            }
+        }
+
+        [TestMethod]
+        public void LanguageSwitchTranslatesRegisteredContainers()
+        {
+            using (TranslatedForm form = new TranslatedForm())
+            {
+                Button button = new Button { Text = "x" };
+                LVLanguagePropertyProvider provider = new LVLanguagePropertyProvider();
+                provider.SetTranslationID(button, "Axis_Frequency");
+                LVLanguage.LanguagePropertyProviderHashtable.Add(form, provider);
+                LVLanguage.SetLanguage("en");
+                Assert.AreEqual("Frequency", button.Text);
+                LVLanguage.LanguagePropertyProviderHashtable.Remove(form);
+                provider.Dispose();
             }
         }
     }
