@@ -1,0 +1,229 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace RaltaLia.Acq.Rtm
+{
+    /// <summary>
+    /// Controller of the LV9431-10 RTM. Commands go over TCP to the RTM command port, little-endian:
+    /// a command byte, its arguments, then the RTM reply. The RTM sends its frames to the acquisition
+    /// port as [int tag = LVAcqDataType][int length][bytes]; each frame goes to the buffers of its tag.
+    /// </summary>
+    public class LV9431_10Controller : MarshalByRefObject, IRtmController, IIo, IBufferController, IController
+    {
+        /// <summary>
+        /// TCP port of the RTM command channel.
+        /// </summary>
+        public const int RTM_PORT = 8094;
+
+        private TcpClient mClient;
+        private BinaryReader mReader;
+        private BinaryWriter mWriter;
+        private TcpListener mAcqListener;
+        private TcpClient mAcqClient;
+        private LVAcqDataVirtualBuffer mBuffers = new LVAcqDataVirtualBuffer();
+        private LVRtmParameterInfoProvider mInfoProvider;
+
+        public bool IsConnected
+        {
+            get { return mClient != null; }
+        }
+
+        public virtual ControllerType GetControllerType()
+        {
+            return ControllerType.LV9431_10;
+        }
+
+        public void Connect(string ip)
+        {
+            try
+            {
+                mClient = new TcpClient(ip, RTM_PORT);
+            }
+            catch (SocketException e)
+            {
+                throw new LVRtmException(LVRtmException.CONNECTION_FAILED, "RTM " + ip + ": " + e.Message);
+            }
+            mReader = new BinaryReader(mClient.GetStream());
+            mWriter = new BinaryWriter(mClient.GetStream());
+        }
+
+        public void OpenAcqPort(int port)
+        {
+            mAcqListener = new TcpListener(IPAddress.Any, port);
+            mAcqListener.Start();
+            lock (this)
+            {
+                Send('A', port);
+                mReader.ReadUInt32();
+            }
+            Thread thread = new Thread(ReceiveFrames);
+            thread.Name = "RTM acquisition " + port;
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        public void Disconnect()
+        {
+            if (mClient != null)
+                mClient.Close();
+            if (mAcqListener != null)
+                mAcqListener.Stop();
+            if (mAcqClient != null)
+                mAcqClient.Close();
+            mClient = null;
+        }
+
+        public void Dispose()
+        {
+            Disconnect();
+        }
+
+        public uint[] ReadMemory(uint address, int count)
+        {
+            lock (this)
+            {
+                Send('M', address, count);
+                uint[] words = new uint[count];
+                for (int i = 0; i < count; i++)
+                    words[i] = mReader.ReadUInt32();
+                return words;
+            }
+        }
+
+        public void AddBuffer(LVAcqDataBuffer buffer)
+        {
+            mBuffers.AddBuffer(buffer);
+        }
+
+        public void SetParameterInfoProvider(LVRtmParameterInfoProvider infoProvider)
+        {
+            mInfoProvider = infoProvider;
+        }
+
+        /// <summary>
+        /// Writes a parameter (any module's RtmParameter) at the address its info provider gives.
+        /// </summary>
+        public void Write(object param, object value)
+        {
+            int id = Convert.ToInt32(param);
+            lock (this)
+            {
+                Send('W', mInfoProvider.GetParamAddress(id), mInfoProvider.GetParamSize(id), Convert.ToUInt32(value));
+                mReader.ReadUInt32();
+            }
+        }
+
+        /// <summary>
+        /// Reads a parameter; the value is a boxed uint.
+        /// </summary>
+        public object Read(object param)
+        {
+            int id = Convert.ToInt32(param);
+            lock (this)
+            {
+                Send('R', mInfoProvider.GetParamAddress(id), mInfoProvider.GetParamSize(id));
+                return mReader.ReadUInt32();
+            }
+        }
+
+        public void WriteFtdi(byte[] packet, string deviceId)
+        {
+            lock (this)
+            {
+                Send('F', deviceId, packet);
+                mReader.ReadUInt32();
+            }
+        }
+
+        public void WriteCP210X(byte[] packet, string deviceId)
+        {
+            lock (this)
+            {
+                Send('C', deviceId, packet);
+                mReader.ReadUInt32();
+            }
+        }
+
+        public byte[] ReadFtdi(string command, string deviceId, int nbBytes, ref int errorCode)
+        {
+            return ReadDevice('f', command, deviceId, nbBytes, ref errorCode);
+        }
+
+        public byte[] ReadCP210X(string command, string deviceId, int nbBytes, ref int errorCode)
+        {
+            return ReadDevice('c', command, deviceId, nbBytes, ref errorCode);
+        }
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
+        private byte[] ReadDevice(char command, string hexCommand, string deviceId, int nbBytes, ref int errorCode)
+        {
+            lock (this)
+            {
+                Send(command, hexCommand, deviceId, nbBytes);
+                errorCode = mReader.ReadInt32();
+                return mReader.ReadBytes(nbBytes);
+            }
+        }
+
+        private void Send(char command, params object[] args)
+        {
+            if (mClient == null)
+                throw new LVRtmException(LVRtmException.NOT_CONNECTED, "RTM non connecté");
+            mWriter.Write((byte)command);
+            foreach (object arg in args)
+            {
+                if (arg is uint)
+                    mWriter.Write((uint)arg);
+                else if (arg is int)
+                    mWriter.Write((int)arg);
+                else if (arg is string)
+                    mWriter.Write((string)arg);
+                else
+                {
+                    mWriter.Write(((byte[])arg).Length);
+                    mWriter.Write((byte[])arg);
+                }
+            }
+            mWriter.Flush();
+        }
+
+        private void ReceiveFrames()
+        {
+            try
+            {
+                mAcqClient = mAcqListener.AcceptTcpClient();
+                BinaryReader reader = new BinaryReader(mAcqClient.GetStream());
+                while (true)
+                {
+                    int tag = reader.ReadInt32();
+                    byte[] frame = reader.ReadBytes(reader.ReadInt32());
+                    foreach (LVAcqDataBuffer buffer in mBuffers.FindBuffers(tag))
+                        buffer.Write(frame, 0, frame.Length);
+                }
+            }
+            catch (Exception e)
+            {
+                // Ends with the connection (Disconnect or RTM gone).
+                Console.WriteLine("RTM acquisition: " + e.Message);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Controller of the LV9431-20 RTM; same protocol as the LV9431-10.
+    /// </summary>
+    public class LV9431_20Controller : LV9431_10Controller
+    {
+        public override ControllerType GetControllerType()
+        {
+            return ControllerType.LV9431_20;
+        }
+    }
+}
