@@ -1,6 +1,5 @@
 namespace RaltaLia.SyriLio.BeldaVia
 {
-    using RaltaLia.Acq.Rtm.DataProvider;
     using System;
     using System.Diagnostics;
     using FtdiUsbDll.Chirp;

@@ -2,7 +2,7 @@ using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
 using System;
 using RaltaLia.SyriLio.BeldaVia.Data;
-using static RaltaLia.SyriLio.BeldaVia.Data.Dpr;
+using RaltaLia.SyriLio.BeldaVia.Data.Dpr;
 using RaltaLia.AcqInterfaces;
 
 namespace RaltaLia.SyriLio.BeldaVia

@@ -17,7 +17,7 @@ namespace RaltaLia.SyriLio.BeldaVia
     public sealed class RtsAcqFactory : MarshalByRefObject, IFactory, IDisposable
     {
         //Sera définit en passant le type d'opération en arg au constructeur
-        private static RtsOperation mCurrentRtsOperation = null;
+        private static RtsOperation mCurrentRtsOperation;
 
         private static int mNumInstances = 0;
 
@@ -77,7 +77,7 @@ namespace RaltaLia.SyriLio.BeldaVia
                     ChannelServices.RegisterChannel(serveurChannel, false);
                     RemotingConfiguration.RegisterWellKnownServiceType(
                         typeof(RtsAcqFactory),
-                        "BeldaVia.rem", WellKnownObjectMode.Singleton);
+                        "LVRtsAcq.rem", WellKnownObjectMode.Singleton);
                     mNumInstances++;
                 }
                 catch (Exception ex)

@@ -1,7 +1,8 @@
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
+using RaltaLia.AcqInterfaces;
 using RaltaLia.SyriLio.BeldaVia.Data;
-using static RaltaLia.SyriLio.BeldaVia.Data.Apr;
+using RaltaLia.SyriLio.BeldaVia.Data.Apr;
 
 namespace RaltaLia.SyriLio.BeldaVia
 {

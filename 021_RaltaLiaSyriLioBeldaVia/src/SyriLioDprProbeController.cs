@@ -1,6 +1,7 @@
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
-using static RaltaLia.SyriLio.BeldaVia.Data.Dpr;
+using RaltaLia.AcqInterfaces;
+using RaltaLia.SyriLio.BeldaVia.Data.Dpr;
 
 namespace RaltaLia.SyriLio.BeldaVia
 {

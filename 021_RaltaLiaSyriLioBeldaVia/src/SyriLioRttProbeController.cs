@@ -1,7 +1,8 @@
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
+using RaltaLia.AcqInterfaces;
 using RaltaLia.SyriLio.BeldaVia.Data;
-using static RaltaLia.SyriLio.BeldaVia.Data.Rtt;
+using RaltaLia.SyriLio.BeldaVia.Data.Rtt;
 
 namespace RaltaLia.SyriLio.BeldaVia
 {

@@ -93,7 +93,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Tests
                 {
                     float[] fft_value = l_monitor_data.FftValues;                    
                     float[] threshold_value = l_monitor_data.ThresholdValues;
-                    float[] alarm_value = l_monitor_data.AlarmValues;
+                    bool[] alarm_value = l_monitor_data.AlarmValues;
 
                     // valide les valeurs
                     Assert.IsTrue(fft_value[j] == 

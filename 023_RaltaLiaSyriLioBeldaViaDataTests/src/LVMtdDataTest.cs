@@ -95,7 +95,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Tests
                 
                 // Only add/mod reports carry a type and coordinates, so they are checked only for
                 // those reports.
-                if (l_mtd_data[i].Action == LVReportAction.REPORT_ADD_MOD)
+                if (l_mtd_data[i].Action == LVReportAction.Add)
                 {
                     // assert le type du rapport
                     Assert.IsTrue((int)l_mtd_data[i].ReportType == (i + 1) % 2);

@@ -118,7 +118,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Tests
 
                 // Only add/mod reports carry orientation, track, state and coordinates, so only
                 // those fields are checked here.
-                if (l_surveillance_data[i].Action == LVReportAction.REPORT_ADD_MOD)
+                if (l_surveillance_data[i].Action == LVReportAction.Add)
                 {
                     // assert l'orientation
                     Assert.IsTrue(l_surveillance_data[i].Orientation == 273);

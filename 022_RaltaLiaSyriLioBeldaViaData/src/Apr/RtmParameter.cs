@@ -71,5 +71,16 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Apr
         AntennaRotationSpeed,
         Origin,
         Span,
+        // Registers that the callers write; appended so the values above keep their numbers.
+        AntRotAmpl, AprExternalTrigMux, AprScopeTestPointMux, AutoDetectMode, ClutterDir, ClutterLevel,
+        ClutterMode, display_mode, eRegisterClockSelection, eRegisterReturnSamplingPointPosition,
+        eRegisterReturnTriggerNegativeThreshold, eRegisterReturnTriggerPositiveThreshold,
+        eRegisterSerialIo20S1, eRegisterSerialIo20S2, eRegisterSerialIo20S3,
+        eRegisterTriggerNegativeThreshold, eRegisterTriggerPositiveThreshold, FaultRptIMti, FaultRptPpi,
+        FlIagc, FlLogLin, FlMti, FlStc, info_range, InterferenceLevel, InterferenceMode, JogBack, JogFwd,
+        JogGo, JogStop, ModeCdt, MtiAntiLogMode, MtiGain, OpMode, PpiClampGain, PpiStcWeighing, PpiVaDelay,
+        PpiVaIaGCThreshold, PpiVaIgcL, PpiVaModel9605, PULSE_COUNTER_REQUEST_PILLAR, RMSPOWERCNT,
+        Rtm_AdcConversionPeriod, Rtm_Refresh, RTT_DISPLAY_SIMULATION, ThRainDeltaR, ThRainDeltaTeta, ThRainR,
+        ThRainTeta, threshold, VidIntegrator,
     };
 }

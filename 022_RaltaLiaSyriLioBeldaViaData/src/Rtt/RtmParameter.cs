@@ -98,6 +98,9 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Rtt
         /// Model9605 comes after Span, so it has no counterpart in the Dpr enum; adding it at the
         /// end left every earlier value unchanged.
         /// </summary>
-        Model9605
+        Model9605,
+        // Registers that the callers write; appended so the values above keep their numbers.
+        DynamicSpillCompensationMinAmplitude, OscopeCardRequest, PPI_DISP_MODE, PPI_RANGE,
+        Rtt_AdcConversionPeriod, Rtt_RefreshMode, RttExternalTrigMux, RttScopeTestPointMux, SEUIL1_CUSTOM,
     }
 }

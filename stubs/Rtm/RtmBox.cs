@@ -1,0 +1,190 @@
+// Stand-in for the RTM box (LV9431 real-time module), the training hardware that the acquisition
+// layer (RaltaLia.Acq.Rtm.LV9431_10Controller) reaches over Ethernet. It listens on 127.0.0.1, holds
+// register values written to it, and streams synthetic acquisition frames. No USB device sits
+// behind it: device reads answer error 1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace RtmBox
+{
+    public class RtmBox
+    {
+        public const int COMMAND_PORT = 8094;
+
+        /// <summary>
+        /// Size in bytes of the frames of each tag (the LVAcqDataType order): PPI, azimuth, MTD,
+        /// surveillance, clutter map, data monitor, alarm count, pulse counter, radar info, TRMS,
+        /// tracker info, scope, SAR, RCS/ISAR, O-scope points.
+        /// </summary>
+        private static readonly int[] FRAME_SIZES = { 132, 4, 1732, 388, 132, 1168, 4, 4, 8, 8, 12, 7220, 1388, 682, 2048 };
+        private const int SCOPE_TAG = 11;
+        private const int SCOPE_POINTS = 601;
+
+        private TcpListener mListener;
+        private volatile bool mRunning;
+
+        /// <summary>
+        /// RTM memory: 32-bit words by address. At 0x80000400 the base addresses of the memory regions.
+        /// </summary>
+        public Dictionary<uint, uint> Memory = new Dictionary<uint, uint>();
+
+        public RtmBox()
+        {
+            uint[] bases = { 0x80000000, 0x80000400, 0x80000480, 0x80000B00, 0x80000C00 };
+            for (int i = 0; i < bases.Length; i++)
+                Memory[0x80000400 + (uint)(4 * i)] = bases[i];
+        }
+
+        public static void Main(string[] args)
+        {
+            RtmBox box = new RtmBox();
+            box.Start(args.Length > 0 ? int.Parse(args[0]) : COMMAND_PORT);
+            Console.WriteLine("RTM stand-in on 127.0.0.1:" + ((IPEndPoint)box.mListener.LocalEndpoint).Port);
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        public void Start(int port)
+        {
+            mListener = new TcpListener(IPAddress.Loopback, port);
+            mListener.Start();
+            mRunning = true;
+            Run(() => { while (mRunning) { TcpClient client = mListener.AcceptTcpClient(); Run(() => Serve(client)); } });
+        }
+
+        public void Stop()
+        {
+            mRunning = false;
+            mListener.Stop();
+        }
+
+        private static void Run(ThreadStart job)
+        {
+            Thread thread = new Thread(() => { try { job(); } catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException) { } });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        private uint Get(uint address)
+        {
+            lock (Memory)
+                return Memory.TryGetValue(address, out uint value) ? value : 0;
+        }
+
+        /// <summary>
+        /// Answers the commands of one controller (see LV9431_10Controller).
+        /// </summary>
+        private void Serve(TcpClient client)
+        {
+            BinaryReader reader = new BinaryReader(client.GetStream());
+            BinaryWriter writer = new BinaryWriter(client.GetStream());
+            while (mRunning)
+            {
+                char command = (char)reader.ReadByte();
+                switch (command)
+                {
+                    case 'W':
+                        uint address = reader.ReadUInt32();
+                        int size = reader.ReadInt32();
+                        uint value = reader.ReadUInt32();
+                        lock (Memory)
+                            Memory[address] = size >= 4 ? value : value & (uint)((1 << (8 * size)) - 1);
+                        Console.WriteLine("RTM write 0x{0:X8} = {1}", address, Get(address));
+                        writer.Write(0u);
+                        break;
+                    case 'R':
+                        address = reader.ReadUInt32();
+                        reader.ReadInt32();
+                        writer.Write(Get(address));
+                        break;
+                    case 'M':
+                        address = reader.ReadUInt32();
+                        int count = reader.ReadInt32();
+                        for (int i = 0; i < count; i++)
+                            writer.Write(Get(address + (uint)(4 * i)));
+                        break;
+                    case 'A':
+                        int port = reader.ReadInt32();
+                        IPAddress host = ((IPEndPoint)client.Client.RemoteEndPoint).Address;
+                        Run(() => Stream(host, port));
+                        writer.Write(0u);
+                        break;
+                    case 'F':
+                    case 'C':
+                        Console.WriteLine("RTM device {0}: {1} bytes", reader.ReadString(), reader.ReadBytes(reader.ReadInt32()).Length);
+                        writer.Write(0u);
+                        break;
+                    case 'f':
+                    case 'c':
+                        reader.ReadString();
+                        reader.ReadString();
+                        writer.Write(1);
+                        writer.Write(new byte[reader.ReadInt32()]);
+                        break;
+                    default:
+                        throw new IOException("Unknown command " + command);
+                }
+                writer.Flush();
+            }
+        }
+
+        /// <summary>
+        /// Sends frames to the acquisition port: a PPI line and the azimuth every 20 ms, every other
+        /// kind every 100 ms. Each frame is [int tag][int length][bytes].
+        /// </summary>
+        private void Stream(IPAddress host, int port)
+        {
+            Random random = new Random();
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(host, port);
+                BinaryWriter writer = new BinaryWriter(client.GetStream());
+                for (int tick = 0; mRunning; tick++)
+                {
+                    int azimuth = (tick * 8) % 2048;
+                    for (int tag = 0; tag < FRAME_SIZES.Length; tag++)
+                    {
+                        if (tag > 1 && tick % 5 != 0)
+                            continue;
+                        byte[] frame = new byte[FRAME_SIZES[tag]];
+                        if (tag <= 1)
+                        {
+                            frame[0] = (byte)(azimuth >> 8);
+                            frame[1] = (byte)azimuth;
+                        }
+                        // PPI echo: noise and a target between samples 30 and 33.
+                        for (int i = 0; tag == 0 && i < 64; i++)
+                            frame[4 + 2 * i] = (byte)(random.Next(20) + (i >= 30 && i < 34 ? 200 : 0));
+                        if (tag == SCOPE_TAG)
+                            FillScope(frame, tick);
+                        writer.Write(tag);
+                        writer.Write(frame.Length);
+                        writer.Write(frame);
+                    }
+                    writer.Flush();
+                    Thread.Sleep(20);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Scope frame: point count in bytes 5 (high) and 6 (low), then three curves of float32 from
+        /// byte 8: a sine, a cosine of half amplitude, and a square trigger.
+        /// </summary>
+        private static void FillScope(byte[] frame, int tick)
+        {
+            frame[5] = SCOPE_POINTS >> 8;
+            frame[6] = SCOPE_POINTS & 0xFF;
+            for (int i = 0; i < SCOPE_POINTS; i++)
+            {
+                double phase = 2 * Math.PI * (i + tick) / 100;
+                float[] values = { (float)Math.Sin(phase), (float)(0.5 * Math.Cos(phase)), (i + tick) % 100 < 50 ? 1f : 0f };
+                for (int curve = 0; curve < 3; curve++)
+                    BitConverter.GetBytes(values[curve]).CopyTo(frame, 8 + 4 * (curve * SCOPE_POINTS + i));
+            }
+        }
+    }
+}
