@@ -42,7 +42,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         private MenuItem mMenuItemPreviousView;
         private MenuItem mMenuItemSeparator1;
         private MenuItem mMenuItemProbe;
-        private LVRtsAprProbeController mProbeController;
+        private SyriLioAprProbeController mProbeController;
         private AprMenuClickHandler mDefaultMenuClickHandler;
         private System.Timers.Timer mTimer;
         private ArrayList mAcqClients = new ArrayList();

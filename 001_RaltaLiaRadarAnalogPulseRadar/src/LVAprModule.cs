@@ -167,7 +167,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         protected override void InitializeAcq()
         {
             // These are client-side acquisition objects, paired with the server on port 9000.
-            mAcqFactory = new RtsAcqFactory(RtsOperation.Client, 9000);
+            mAcqFactory = new RtsAcqFactory(new object[] { RtsOperation.Analogic, 9000 });
 
             if(ConnectionMode  == ModuleConnectionMode.StandAlone)
                 mFunctionality = new LVAprFunctionality(mAcqFactory, true);

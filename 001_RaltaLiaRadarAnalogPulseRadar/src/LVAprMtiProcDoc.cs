@@ -42,7 +42,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		private System.Windows.Forms.MenuItem mMenuItemHome;
 		private System.Windows.Forms.MenuItem mMenuItemPv;
 		private System.Windows.Forms.MenuItem mMenuItemDp;
-        private LVRtsAprProbeController mProbeController;
+        private SyriLioAprProbeController mProbeController;
 
         private System.Timers.Timer mTimer;
         private ArrayList mAcqClients;

@@ -1,7 +1,7 @@
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
 using RaltaLia.SyriLio.BeldaVia.Data.Apr;
-using RaltaLia.SyriLio.LVRtsAprParameterInfoProvider;
+using static RaltaLia.SyriLio.LVRtsAprParameterInfoProvider;
 using RaltaLia.RadarCommon;
 using System.ComponentModel;
 using System;

@@ -35,7 +35,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// Variable nécessaire au concepteur.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-        private LVRtsDprProbeController mProbeController;
+        private SyriLioDprProbeController mProbeController;
         private LVLanguagePropertyProvider mLanguageProvider;
 
 		private MenuItem menuItem4;
@@ -134,7 +134,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			IFactory xAcqFactory = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory;
 			// The probe controller is created before UpdateAzimuth and the acquisition threads
 			// start, because the docking handlers below use it as soon as a probe is docked.
-			mProbeController = (LVRtsDprProbeController)xAcqFactory.CreateInstance(typeof(LVRtsDprProbeController), null);
+			mProbeController = (SyriLioDprProbeController)xAcqFactory.CreateInstance(typeof(SyriLioDprProbeController), null);
 			UpdateAzimuth(mAzimuth);
 			
 			// System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread.

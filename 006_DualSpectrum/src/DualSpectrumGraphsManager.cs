@@ -1,6 +1,6 @@
 using LVControls.Gui.Chart;
 using LVControls.Gui.Settings;
-using LVRtsAcq.Data;
+using RaltaLia.SyriLio.BeldaVia.Data;
 using LVControls.Gui;
 using RaltaLia.SyriLio.BeldaVia.Data;
 

@@ -573,7 +573,7 @@ namespace RaltaLia.Instruments.LVOScope
             // The cursor width scales the range-gate width from a 512-unit span to the grid's
             // current pixel width. With a 400-pixel grid and a gate width of 16, the cursor is 400
             // / 512 * 16 = 12.5 pixels wide.
-            mCursor.CursorWidth = mGraphicGrid.WindowSize.Width / 512.0f * Convert.ToSingle(LVRtsRttParameterInfoProvider.mRGDWidth);
+            mCursor.CursorWidth = mGraphicGrid.WindowSize.Width / 512.0f * Convert.ToSingle(LVRtsRttParameterInfoProvider_20.mRGDWidth);
             Refresh();
         }
 

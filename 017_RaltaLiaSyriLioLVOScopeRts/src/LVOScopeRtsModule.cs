@@ -12,6 +12,7 @@ using RaltaLia.AcqInterfaces;
 using RaltaLia.Instruments;
 using RaltaLia.SyriLio.BeldaVia;
 using RaltaLia.SyriLio.BeldaVia.Data;
+using Rtt = RaltaLia.SyriLio.BeldaVia.Data.Rtt;
 using RaltaLia.Instruments.LVOScope;
 using RaltaLia.SyriLio;
 

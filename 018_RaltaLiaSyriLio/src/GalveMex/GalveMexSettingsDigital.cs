@@ -5,7 +5,8 @@ using RaltaLia.Acq.Rtm;
 
 using RaltaLia.SyriLio.GalveMex;
 using WeifenLuo.WinFormsUI.Docking;
-using RaltaLia.SyriLio.SyriLioAcq.Data;
+using RaltaLia.SyriLio.BeldaVia.Data;
+using Dpr = RaltaLia.SyriLio.BeldaVia.Data.Dpr;
 namespace RaltaLia.SyriLio.GalveMex
 {
 	/// <summary>

@@ -3,7 +3,8 @@ using System;
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
 using RaltaLia.SyriLio.GalveMex;
-using RaltaLia.SyriLio.SyriLioAcq.Data;
+using RaltaLia.SyriLio.BeldaVia.Data;
+using Rtt = RaltaLia.SyriLio.BeldaVia.Data.Rtt;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace RaltaLia.SyriLio.GalveMex

@@ -9,7 +9,7 @@ using RaltaLia.Drawing.D3D;
 
 using RaltaLia.Data.Structures.RoundBuffer;
 
-using RaltaLia.SyriLio.SyriLioAcq.Data;
+using RaltaLia.SyriLio.BeldaVia.Data;
 
 using RaltaLia.Acq;
 

@@ -8,10 +8,10 @@ using RaltaLia.Settings;
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
 using RaltaLia.SyriLio.ScopeRts;
-using RaltaLia.SyriLio.SyriLioAcq;
-using RaltaLia.SyriLio.SyriLioAcq.Data.Apr;
-using RaltaLia.SyriLio.SyriLioAcq.Data.Dpr;
-using RaltaLia.SyriLio.SyriLioAcq.Data.Rtt;
+using RaltaLia.SyriLio.BeldaVia;
+using RaltaLia.SyriLio.BeldaVia.Data.Apr;
+using RaltaLia.SyriLio.BeldaVia.Data.Dpr;
+using RaltaLia.SyriLio.BeldaVia.Data.Rtt;
 
 using System.Diagnostics;
 
@@ -179,7 +179,7 @@ namespace RaltaLia.Instruments.Scope
 		#endregion
 
 		RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType moduleType;
-		RaltaLia.SyriLio.SyriLioAcq.IChirpController chirpController;
+		RaltaLia.SyriLio.BeldaVia.IChirpController chirpController;
 
 		#region CTOR
 
@@ -527,12 +527,12 @@ namespace RaltaLia.Instruments.Scope
 						{
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Apr:
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Rpaa:
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Apr.RtmParameter.Rtm_Refresh, (uint)mode);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Apr.RtmParameter.Rtm_Refresh, (uint)mode);
 								break;
 							// Chirp modules use the same refresh parameter as Apr and Rpaa, then
 							// also notify the chirp controller.
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Chirp:	
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Apr.RtmParameter.Rtm_Refresh, (uint)mode);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Apr.RtmParameter.Rtm_Refresh, (uint)mode);
 								// On stop only the refresh flag is cleared; the chirp controller
 								// is asked to refresh only when refresh is turned on.
 								if (mode == 0)
@@ -540,10 +540,10 @@ namespace RaltaLia.Instruments.Scope
 								this.chirpController.RefreshScope();
 								break;
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Dpr:
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Dpr.RtmParameter.Dpr_RefreshMode, (uint)mode);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Dpr.RtmParameter.Dpr_RefreshMode, (uint)mode);
 								break;
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Rtt:
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Rtt.RtmParameter.Rtt_RefreshMode, (uint)mode);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Rtt.RtmParameter.Rtt_RefreshMode, (uint)mode);
 								break;
 						}
 						break;
@@ -565,20 +565,20 @@ namespace RaltaLia.Instruments.Scope
 						{
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Apr:
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Rpaa:
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Apr.RtmParameter.Rtm_AdcConversionPeriod, rtmVal);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Apr.RtmParameter.Rtm_AdcConversionPeriod, rtmVal);
 								break;
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Chirp:
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Apr.RtmParameter.Rtm_AdcConversionPeriod, rtmVal);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Apr.RtmParameter.Rtm_AdcConversionPeriod, rtmVal);
 								// The chirp controller takes its own byte code for the time base,
 								// in addition to the period written to the acquisition controller.
 								byte val2 = this.GetChirpTimeBase();
 								this.chirpController.ScopeTimebase(val2);
 								break;
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Dpr:
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Dpr.RtmParameter.Dpr_AdcConversionPeriod, rtmVal);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Dpr.RtmParameter.Dpr_AdcConversionPeriod, rtmVal);
 								break;
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Rtt:
-								acqModule.Write(RaltaLia.SyriLio.SyriLioAcq.Data.Rtt.RtmParameter.Rtt_AdcConversionPeriod, rtmVal);
+								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Rtt.RtmParameter.Rtt_AdcConversionPeriod, rtmVal);
 								break;
 						}
 						break;

@@ -29,8 +29,8 @@ namespace RaltaLia.SyriLio.ScopeRts
 
         #region Fields
         private IAcqClient acqClient;
-        private LVRtsAcq.Data.ScopeData curvePoints;
-        private LVRtsAcq.IChirpController chirpController;
+        private RaltaLia.SyriLio.BeldaVia.Data.ScopeData curvePoints;
+        private RaltaLia.SyriLio.BeldaVia.IChirpController chirpController;
         private Thread acqThreadChirp;
         #endregion
 
@@ -46,7 +46,7 @@ namespace RaltaLia.SyriLio.ScopeRts
             moduleType = type;
         }
 
-        public ScopeRtsModule(IntPtr hParent, ModuleType type, LVRtsAcq.IChirpController chirpCtrl)
+        public ScopeRtsModule(IntPtr hParent, ModuleType type, RaltaLia.SyriLio.BeldaVia.IChirpController chirpCtrl)
             : base(hParent, new ScopeRtsNewSettings(type, chirpCtrl))
         {
             chirpController = chirpCtrl;
@@ -96,7 +96,7 @@ namespace RaltaLia.SyriLio.ScopeRts
         {
             // Chirp data arrives only through this event; acqClient stays null in this mode, so
             // Dispose has no acquisition thread to stop.
-            chirpController.DataReadyScope += new EventHandler<LVRtsAcq.DataReadyChirpEventArgs>(UpdateDataChirp);
+            chirpController.DataReadyScope += new EventHandler<RaltaLia.SyriLio.BeldaVia.DataReadyChirpEventArgs>(UpdateDataChirp);
         }
 
         public override void Dispose()
@@ -138,7 +138,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
             // The provider is set up to receive ScopeData, which UpdateData later casts aData[0]
             // to.
-            dataAcqProvider.InitDataReception(typeof(LVRtsAcq.Data.ScopeData), 1);
+            dataAcqProvider.InitDataReception(typeof(RaltaLia.SyriLio.BeldaVia.Data.ScopeData), 1);
 
             return dataAcqProvider;
         }
@@ -153,7 +153,7 @@ namespace RaltaLia.SyriLio.ScopeRts
             {
                 return;
             }
-            curvePoints = (LVRtsAcq.Data.ScopeData)aData[0];
+            curvePoints = (RaltaLia.SyriLio.BeldaVia.Data.ScopeData)aData[0];
             try
             {
                 ((ScopeModuleForm)ModuleForm).UpdateData(curvePoints.Channel1, curvePoints.Channel2, curvePoints.ExtTrig);
@@ -173,13 +173,13 @@ namespace RaltaLia.SyriLio.ScopeRts
             }
         }
 
-        protected void UpdateDataChirp(Object sender, LVRtsAcq.DataReadyChirpEventArgs e)
+        protected void UpdateDataChirp(Object sender, RaltaLia.SyriLio.BeldaVia.DataReadyChirpEventArgs e)
         {
             // Events can keep arriving after the Scope application is gone; they are ignored then
             // rather than drawn.
             if (Instruments.Scope.Scope.GetApp() == null)
                 return;
-            curvePoints = (LVRtsAcq.Data.ScopeData)e.Data;
+            curvePoints = (RaltaLia.SyriLio.BeldaVia.Data.ScopeData)e.Data;
             try
             {
                 ((ScopeModuleForm)ModuleForm).UpdateData(curvePoints.Channel1, curvePoints.Channel2, curvePoints.ExtTrig);
