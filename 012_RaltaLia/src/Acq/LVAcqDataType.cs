@@ -52,12 +52,13 @@ namespace RaltaLia.Acq
     }
 
     /// <summary>
-    /// Cards of the RTM; IIo.Read of a card gives 0 absent, 1 found, 2 equivalent, 3 not needed.
+    /// Cards of the RTM, valued by their slot (model) number; IIo.Read of a card gives 0 absent,
+    /// 1 found, 2 equivalent, 3 not needed.
     /// </summary>
     public enum Cards
     {
-        CARD_9632,
-        CARD_9635,
-        RTM9635
+        CARD_9632 = 9632,
+        CARD_9635 = 9635,
+        RTM9635 = CARD_9635
     }
 }
