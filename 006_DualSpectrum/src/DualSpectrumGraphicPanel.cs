@@ -267,7 +267,7 @@ namespace DualSpectrum
             switch (dualSpectrumSettings.GraphType)
             {
                 case DualSpectrumSettings.DualDisplayGraphType.Rectangular:
-                    if (this.graphPosition == GraphPosition.Up)
+                    if (this.graphPosition == GraphPosition.UpperGraph)
                     {
                         min = AXIS_MIN_I;
                         max = AXIS_MAX_I;
@@ -283,7 +283,7 @@ namespace DualSpectrum
                     }
                     break;
                 case DualSpectrumSettings.DualDisplayGraphType.Polar:
-                    if (this.graphPosition == GraphPosition.Up)
+                    if (this.graphPosition == GraphPosition.UpperGraph)
                     {
                         min = AXIS_MIN_AMPLITUDE;
                         max = AXIS_MAX_AMPLITUDE;
@@ -602,12 +602,12 @@ namespace DualSpectrum
         {
             switch (graphPosition)
             {
-                case GraphPosition.Up:
+                case GraphPosition.UpperGraph:
                     {
                         return noCurve == 0 ? data.CH1_I[index] : data.CH2_I[index];
                     }
-                // Any position other than Up is treated as the lower graph (Q values).
-                default: // case GraphPosition.Down:
+                // Any position other than UpperGraph is treated as the lower graph (Q values).
+                default: // case GraphPosition.LowerGraph:
                     {
                         return noCurve == 0 ? data.CH1_Q[index] : data.CH2_Q[index];
                     }
@@ -619,7 +619,7 @@ namespace DualSpectrum
             switch (graphPosition)
             {
                 // Amplitude graph.
-                case GraphPosition.Up:
+                case GraphPosition.UpperGraph:
                     {
                         // Magnitude of the I/Q pair, for example I = 0.6 and Q = 0.8 give 1.0.
                         return noCurve == 0 
@@ -627,7 +627,7 @@ namespace DualSpectrum
                             : (float)Math.Sqrt(data.CH2_I[index] * data.CH2_I[index] + data.CH2_Q[index] * data.CH2_Q[index]);
                     }
                 // Phase graph.
-                default: // case GraphPosition.Down:
+                default: // case GraphPosition.LowerGraph:
                     {
                         return noCurve == 0 
                             ? (float)Math.Atan2(data.CH1_Q[index], data.CH1_I[index])*AXIS_MAX_PHASE/(float)Math.PI

@@ -1,7 +1,6 @@
-using LVControls.Gui.Chart;
-using LVControls.Gui.Settings;
+using RaltaLia.Windows.Forms;
+using RaltaLia.Settings;
 using RaltaLia.SyriLio.BeldaVia.Data;
-using LVControls.Gui;
 using RaltaLia.SyriLio.BeldaVia.Data;
 
 namespace DualSpectrum

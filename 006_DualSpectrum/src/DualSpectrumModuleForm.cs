@@ -398,10 +398,10 @@ namespace DualSpectrum
         /// </summary>
         private void UpdateCursorDataPanelVisibility()
         {
-            this.cursorDataPanel1.Visible = this.dualSpectrumSettings.Cursors != DualSpectrumSettings.CursorsEnum.NoCursors;
-            this.cursorDataPanel2.Visible = this.dualSpectrumSettings.Cursors != DualSpectrumSettings.CursorsEnum.NoCursors;
+            this.cursorDataPanel1.Visible = this.dualSpectrumSettings.Cursors != DualSpectrumSettings.CursorEnum.Off;
+            this.cursorDataPanel2.Visible = this.dualSpectrumSettings.Cursors != DualSpectrumSettings.CursorEnum.Off;
 
-            if (this.dualSpectrumSettings.Cursors == DualSpectrumSettings.CursorsEnum.NoCursors)
+            if (this.dualSpectrumSettings.Cursors == DualSpectrumSettings.CursorEnum.Off)
             {
                 this.graphicPanel1.Height = this.splitContainer2.Panel1.Height;
                 this.graphicPanel2.Height = this.splitContainer2.Panel2.Height;
