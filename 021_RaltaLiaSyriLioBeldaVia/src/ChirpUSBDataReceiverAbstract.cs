@@ -146,7 +146,7 @@ namespace RaltaLia.SyriLio.BeldaVia
             AddCommand(ChirpCommand.UpdateFirmware(data));
         }
 
-        private void AddCommand(byte[] command)
+        protected void AddCommand(byte[] command)
         {
             commands.Add(command);
         }

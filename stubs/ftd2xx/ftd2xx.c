@@ -158,14 +158,15 @@ static void scope_frame(device_t *device, queue_t *b)
     push(b, frame, sizeof frame);
 }
 
-/* A spectrum frame: 512 I/Q pairs of two channels, 16-bit little-endian, each a pure tone. */
+/* A spectrum frame: 512 I/Q pairs of two channels, 16-bit little-endian, each a pure tone whose
+ * phase turns from one refresh to the next. */
 static void spectrum_frame(device_t *device, queue_t *b)
 {
     static unsigned char frame[4096];
     int bin1 = 16 + device->settings[0x40] % 200, bin2 = 2 * bin1;
     for (int i = 0; i < 512; i++) {
-        short v[4] = { (short)(12000 * cos(2 * M_PI * bin1 * i / 512)), (short)(12000 * sin(2 * M_PI * bin1 * i / 512)),
-                       (short)(6000 * cos(2 * M_PI * bin2 * i / 512)), (short)(6000 * sin(2 * M_PI * bin2 * i / 512)) };
+        double a1 = 2 * M_PI * bin1 * i / 512 + device->phase * 0.3, a2 = 2 * M_PI * bin2 * i / 512 + device->phase * 0.3;
+        short v[4] = { (short)(12000 * cos(a1)), (short)(12000 * sin(a1)), (short)(6000 * cos(a2)), (short)(6000 * sin(a2)) };
         for (int k = 0; k < 4; k++) {
             frame[8 * i + 2 * k] = v[k] & 0xFF;
             frame[8 * i + 2 * k + 1] = (v[k] >> 8) & 0xFF;

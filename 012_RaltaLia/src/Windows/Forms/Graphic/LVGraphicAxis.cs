@@ -41,7 +41,9 @@ namespace RaltaLia.Windows.Forms
         public bool ShowLastNumber { get; set; } = true;
         public string ScaleFormat { get; set; } = "0.0";
         public string Text { get; set; }
-        public Color TextColor { get; set; } = Color.White;
+        private Color? mTextColor;
+        /// <summary>Colour of the numbers and the title; the axis colour until set.</summary>
+        public Color TextColor { get { return mTextColor ?? ItemColor; } set { mTextColor = value; } }
         public Font TitleFont { get; set; } = new Font(FontFamily.GenericSansSerif, 8);
         public Font ScaleFont { get; set; } = new Font(FontFamily.GenericSansSerif, 7);
 
