@@ -1,0 +1,7 @@
+namespace RaltaLia.Windows.Forms
+{
+    /// <summary>A window holding display layers.</summary>
+    public interface ILayerContainer
+    {
+    }
+}
