@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using RaltaLia.Windows.Forms;
 using RaltaLia.Windows.GuiComponents;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("RaltaLia.UI.Tests")]
+
 namespace RaltaLia.Drawing
 {
     /// <summary>
