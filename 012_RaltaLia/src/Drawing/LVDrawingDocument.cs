@@ -113,8 +113,12 @@ namespace RaltaLia.Drawing
         }
 
         /// <summary>
-        /// Reads a diagram: &lt;Diagram&gt; holding &lt;Layer&gt;s (optional MinVisibleZoom, MaxVisibleZoom)
-        /// of Polyline, Polygon, Rectangle, Circle, Text, TestPoint and BmpImage elements; see the README.
+        /// Reads a diagram: &lt;Diagram&gt; holding &lt;Layer&gt;s (optional MinVisibleZoom, MaxVisibleZoom), each a list
+        /// of objects drawn in order, all with Name (and optional Id); world units, y downwards, "." decimals:
+        /// Polyline / Polygon Points="x,y x,y ..."; Rectangle X Y Width Height; Circle X Y Radius; Text X Y Size
+        /// (line height), its text as content, lines split by newlines; TestPoint X Y Radius; BmpImage X Y Width
+        /// Height, optional Resource (manifest resource name of a bitmap). Optional Color (outline or text, a name
+        /// or #RRGGBB, default Black), Fill (fill colour of a closed shape) and LineWidth (default 0: one pixel).
         /// </summary>
         internal static List<LVGraphicLayer> ReadDiagram(Stream stream, Assembly assembly)
         {
