@@ -55,7 +55,7 @@ namespace RaltaLia.Drawing
         private LVView mView = new LVView(1, PointF.Empty);
         private List<LVView> mPreviousViews = new List<LVView>();
         private float mFitScale = 1, mMinZoom, mMaxZoom = float.MaxValue;
-        private bool mAntiAlias, mFitPending, mPressed, mMoved;
+        private bool mAntiAlias, mFitPending, mPressed, mMoved, mSecondClick;
         private MouseMode mMode = MouseMode.Pan;
         private Point mDownPoint, mLastPoint;
         private LVProbeImage[] mProbeImages = new LVProbeImage[0];
@@ -302,6 +302,7 @@ namespace RaltaLia.Drawing
             base.OnMouseDown(e);
             mDownPoint = mLastPoint = e.Location;
             mMoved = false;
+            mSecondClick = e.Clicks > 1;
             if (e.Button == MouseButtons.Right)
             {
                 List<string> names = new List<string>();
@@ -360,7 +361,8 @@ namespace RaltaLia.Drawing
             if (!mPressed) return;
             mPressed = false;
             UpdateCursor();
-            if (mMode == MouseMode.Pan && !mMoved) RaiseInteraction(e.Location, e.Button, MouseEvent.Click);
+            // As with Control.Click, the second press of a double click is no click.
+            if (mMode == MouseMode.Pan && !mMoved) { if (!mSecondClick) RaiseInteraction(e.Location, e.Button, MouseEvent.Click); }
             else if (mMode == MouseMode.Zoom && !mMoved) ZoomAt(e.Location, (ModifierKeys & Keys.Shift) != 0 ? 0.5f : 2f);
             else if (mMode == MouseMode.ZoomWindow && mMoved)
             {
