@@ -28,7 +28,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         {
             // The types are resolved from assembly-qualified names, and Type.GetType returns null
             // when the assembly cannot be found.
-            mKnownInstruments.Add(new LVModule.KnownInstrumentType(Type.GetType("RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayAnalogic, LVRadarDisplay")));
+            mKnownInstruments.Add(new LVModule.KnownInstrumentType(Type.GetType("RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplayAnalogic, LVRadarDisplay")));
             mKnownInstruments.Add(new LVModule.KnownInstrumentType(Type.GetType("RaltaLia.Instruments.Scope.Scope, Scope")));
             mSettings = new LVRtsAprModuleSettings();
             LVLanguage.Translate += new EventHandler(OnTranslate);

@@ -838,7 +838,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             // resolved by its assembly-qualified name, so that assembly must be loadable at run
             // time.
             setWaitCursor();
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).StartInstrument(Type.GetType("RaltaLia.LVRts.LVDataMonitor.LVDataMonitor, LVDataMonitor"));
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).StartInstrument(Type.GetType("RaltaLia.SyriLio.LVDataMonitor.LVDataMonitor, LVDataMonitor"));
         }
 
         /// <summary>

@@ -16,6 +16,21 @@ namespace RaltaLia.Instruments
 {
     class LVInstrumentLauncher
     {
+        /// <summary>
+        /// Hosts one instrument: args are the instrument's assembly, its type's full name, the
+        /// acquisition server's URI and the parent window handle (decimal, optional).
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Assembly a = Assembly.LoadFrom(args[0]);
+            Type instrumentType = GetInstrumentType(args[1], a);
+            InitRemoteService(instrumentType, GetInstrumentFactoryType(a));
+            RaltaLia.AcqInterfaces.IFactory acqFactory = (RaltaLia.AcqInterfaces.IFactory)Activator.GetObject(typeof(RaltaLia.AcqInterfaces.IFactory), args[2]);
+            LVApp instrument = (LVApp)Activator.CreateInstance(instrumentType, acqFactory, args.Length > 3 ? args[3] : "");
+            Application.Run(instrument.MainForm);
+        }
+
         private static Type GetInstrumentType(string instrumentTypeName, Assembly a)
         {
         Type instrumentType = null;
@@ -68,17 +83,17 @@ namespace RaltaLia.Instruments
             
             switch (instrumentType.FullName)
             {
-                case "RaltaLia.LVRts.LVDataMonitor.LVDataMonitor":
+                case "RaltaLia.SyriLio.LVDataMonitor.LVDataMonitor":
                     port = 9005;
                     break;
-                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayAnalogic":
-                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayRPAA":
+                case "RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplayAnalogic":
+                case "RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplayRPAA":
                     port = 9010;
                     break;
-                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayDigital":
+                case "RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplayDigital":
                     port = 9015;
                     break;
-                case "RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplayTracking":
+                case "RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplayTracking":
                     port = 9280;
                     break;
                 default:

@@ -742,7 +742,7 @@ namespace RaltaLia.RadarCommon
 			setWaitCursor();
 			// The instrument type is resolved by assembly-qualified name at run time. Type.GetType
 			// returns null when the assembly cannot be loaded.
-			RadarApp.GetApp().CurrentModule.StartInstrument(System.Type.GetType("RaltaLia.LVRts.LVRadarDisplay.LVRadarDisplay, LVRadarDisplay"));
+			RadarApp.GetApp().CurrentModule.StartInstrument(System.Type.GetType("RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplay, LVRadarDisplay"));
 		}
 
         /// <summary>
