@@ -199,7 +199,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
             // Fault states are written into the current module's settings objects, not only onto
             // the check boxes. The UI update below is queued separately and may run later.
-            LVModule _module = (LVModule)((RaltaLia.Acq.LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule;
+            LVModule _module = (LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule;
             LVAprMtiFaults mti = (LVAprMtiFaults)(_module.Settings[(int)LVAprSettings.LVAPRMtiFaults].Value);
             LVAprPpiFaults ppi = (LVAprPpiFaults)(_module.Settings[(int)LVAprSettings.LVAPRPpiFaults].Value);
 

@@ -11,6 +11,7 @@ using RaltaLia.Windows.Forms;
 using System.Windows.Forms;
 using RaltaLia.Localization;
 using System.Reflection;
+using RaltaLia.Util;
 
 namespace RaltaLia.RadarCommon
 {
