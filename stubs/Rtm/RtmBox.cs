@@ -1,7 +1,8 @@
 // Stand-in for the RTM box (LV9431 real-time module), the training hardware that the acquisition
-// layer (RaltaLia.Acq.Rtm.LV9431_10Controller) reaches over Ethernet. It listens on 127.0.0.1, holds
-// register values written to it, and streams synthetic acquisition frames. No USB device sits
-// behind it: device reads answer error 1.
+// layer (RaltaLia.Acq.Rtm.LV9431_10Controller) reaches over Ethernet. It listens on a loopback
+// address (127.0.0.2 for the program, as the shipped settings say; 127.0.0.1 is the programs'
+// stand-alone marker), holds register values written to it, and streams synthetic acquisition
+// frames. No USB device sits behind it: device reads answer error 1.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,17 +40,30 @@ namespace RtmBox
                 Memory[0x80000400 + (uint)(4 * i)] = bases[i];
         }
 
+        /// <summary>
+        /// Model it answers as (identity query): "9431-10", else an LV9431-20 type RTM.
+        /// </summary>
+        public string Model = "9431-20";
+
+        /// <summary>Args: [address (127.0.0.2) [port (8094) [model (9431-20)]]].</summary>
         public static void Main(string[] args)
         {
             RtmBox box = new RtmBox();
-            box.Start(args.Length > 0 ? int.Parse(args[0]) : COMMAND_PORT);
-            Console.WriteLine("RTM stand-in on 127.0.0.1:" + ((IPEndPoint)box.mListener.LocalEndpoint).Port);
+            if (args.Length > 2)
+                box.Model = args[2];
+            box.Start(IPAddress.Parse(args.Length > 0 ? args[0] : "127.0.0.2"), args.Length > 1 ? int.Parse(args[1]) : COMMAND_PORT);
+            Console.WriteLine("RTM stand-in " + box.Model + " on " + box.mListener.LocalEndpoint);
             Thread.Sleep(Timeout.Infinite);
         }
 
         public void Start(int port)
         {
-            mListener = new TcpListener(IPAddress.Loopback, port);
+            Start(IPAddress.Loopback, port);
+        }
+
+        public void Start(IPAddress address, int port)
+        {
+            mListener = new TcpListener(address, port);
             mListener.Start();
             mRunning = true;
             Run(() => { while (mRunning) { TcpClient client = mListener.AcceptTcpClient(); Run(() => Serve(client)); } });
@@ -110,6 +124,22 @@ namespace RtmBox
                         int port = reader.ReadInt32();
                         IPAddress host = ((IPEndPoint)client.Client.RemoteEndPoint).Address;
                         Run(() => Stream(host, port));
+                        writer.Write(0u);
+                        break;
+                    case 'I':
+                        bool model10 = Model == "9431-10";
+                        writer.Write(model10 ? "SMC6XX-1" : "OMAP-L138");
+                        writer.Write(model10 ? 0x1A39 : 0);
+                        writer.Write(model10 ? 0x25300Eu : 0x6516u);
+                        break;
+                    case 'U':
+                        writer.Write(0);
+                        break;
+                    case 'V':
+                        writer.Write("1.0");
+                        break;
+                    case 'L':
+                        Console.WriteLine("RTM display: " + reader.ReadString());
                         writer.Write(0u);
                         break;
                     case 'F':

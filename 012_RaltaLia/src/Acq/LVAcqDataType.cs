@@ -37,7 +37,7 @@ namespace RaltaLia.Acq
         SuccessfullyConnected,
         Registered,
         Disconnected,
-        DISCONNECTED
+        DISCONNECTED = Disconnected
     }
 
     /// <summary>

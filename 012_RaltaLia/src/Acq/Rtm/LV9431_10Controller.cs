@@ -31,6 +31,85 @@ namespace RaltaLia.Acq.Rtm
             get { return mClient != null; }
         }
 
+        /// <summary>
+        /// False: errors come back as LVRtmException from the calls, and a dropped acquisition link
+        /// raises ConnectionError.
+        /// </summary>
+        public bool EventDrivenException
+        {
+            get { return false; }
+        }
+
+        /// <summary>Raised (on the acquisition thread) when the RTM drops the acquisition link.</summary>
+        public event EventHandler<LVRtmExcpetionEventArgs> ConnectionError;
+
+        /// <summary>Device ids of the USB devices on the RTM (set by VerifyConnectedUSBDevice), null when absent.</summary>
+        public string RadarTransmitter { get; private set; }
+        public string DualChannelSampler { get; private set; }
+        public string RadarSychronizerAntennaController { get; private set; }
+
+        /// <summary>
+        /// Connects to the RTM at <paramref name="ip"/> if needed and compares its identity
+        /// (processor, processor id, FPGA model) with the expected one.
+        /// </summary>
+        public ValidationResult ValidateRTM(string ip, string processor, int processorId, FpgaModel fpga)
+        {
+            if (!IsConnected)
+                Connect(ip);
+            lock (this)
+            {
+                Send('I');
+                bool valid = mReader.ReadString() == processor & mReader.ReadInt32() == processorId & mReader.ReadUInt32() == (uint)fpga;
+                return valid ? ValidationResult.Valid : ValidationResult.Invalid;
+            }
+        }
+
+        /// <summary>Asks the RTM which USB devices (9620 transmitter, 9605 sampler, 9602 synchronizer) hang on it.</summary>
+        public void VerifyConnectedUSBDevice()
+        {
+            RadarTransmitter = DualChannelSampler = RadarSychronizerAntennaController = null;
+            lock (this)
+            {
+                Send('U');
+                for (int count = mReader.ReadInt32(); count > 0; count--)
+                {
+                    string model = mReader.ReadString(), deviceId = mReader.ReadString();
+                    if (model == "9620") RadarTransmitter = deviceId;
+                    else if (model == "9605") DualChannelSampler = deviceId;
+                    else if (model == "9602") RadarSychronizerAntennaController = deviceId;
+                }
+            }
+        }
+
+        public string FirmwareVersion()
+        {
+            lock (this)
+            {
+                Send('V');
+                return mReader.ReadString();
+            }
+        }
+
+        /// <summary>Writes a 32-bit word of RTM memory.</summary>
+        public void WriteMemory(uint address, uint value)
+        {
+            lock (this)
+            {
+                Send('W', address, 4, value);
+                mReader.ReadUInt32();
+            }
+        }
+
+        /// <summary>Shows the text on the RTM display.</summary>
+        public void WriteLcd(string text)
+        {
+            lock (this)
+            {
+                Send('L', text);
+                mReader.ReadUInt32();
+            }
+        }
+
         public virtual ControllerType GetControllerType()
         {
             return ControllerType.LV9431_10;
@@ -54,11 +133,13 @@ namespace RaltaLia.Acq.Rtm
         {
             mAcqListener = new TcpListener(IPAddress.Any, port);
             mAcqListener.Start();
-            lock (this)
-            {
-                Send('A', port);
-                mReader.ReadUInt32();
-            }
+            // Stand-alone (not connected): the port stays open, with no RTM to send to it.
+            if (IsConnected)
+                lock (this)
+                {
+                    Send('A', port);
+                    mReader.ReadUInt32();
+                }
             Thread thread = new Thread(ReceiveFrames);
             thread.Name = "RTM acquisition " + port;
             thread.IsBackground = true;
@@ -67,13 +148,14 @@ namespace RaltaLia.Acq.Rtm
 
         public void Disconnect()
         {
-            if (mClient != null)
-                mClient.Close();
+            TcpClient client = mClient;
+            mClient = null;
+            if (client != null)
+                client.Close();
             if (mAcqListener != null)
                 mAcqListener.Stop();
             if (mAcqClient != null)
                 mAcqClient.Close();
-            mClient = null;
         }
 
         public void Dispose()
@@ -210,8 +292,10 @@ namespace RaltaLia.Acq.Rtm
             }
             catch (Exception e)
             {
-                // Ends with the connection (Disconnect or RTM gone).
+                // Ends with the connection: Disconnect, or the RTM gone (ConnectionError).
                 Console.WriteLine("RTM acquisition: " + e.Message);
+                if (mClient != null)
+                    ConnectionError?.Invoke(this, new LVRtmExcpetionEventArgs(LVRtmException.CONNECTION_LOST));
             }
         }
     }

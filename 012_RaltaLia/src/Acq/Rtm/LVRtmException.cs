@@ -11,6 +11,7 @@ namespace RaltaLia.Acq.Rtm
     {
         public const int CONNECTION_FAILED = 1;
         public const int NOT_CONNECTED = 2;
+        public const int CONNECTION_LOST = 3;
 
         private int mCode;
 
@@ -37,4 +38,24 @@ namespace RaltaLia.Acq.Rtm
             info.AddValue("Code", mCode);
         }
     }
+}
+
+namespace RaltaLia.Acq.Rtm
+{
+    /// <summary>An RTM error raised by the controller; Code as in LVRtmException.</summary>
+    public class LVRtmExcpetionEventArgs : EventArgs
+    {
+        public LVRtmExcpetionEventArgs(int code)
+        {
+            Code = code;
+        }
+
+        public int Code { get; }
+    }
+
+    /// <summary>FPGA model id, as the RTM reports it.</summary>
+    public enum FpgaModel { }
+
+    /// <summary>Whether the RTM is the model the controller expects.</summary>
+    public enum ValidationResult { Valid, Invalid }
 }
