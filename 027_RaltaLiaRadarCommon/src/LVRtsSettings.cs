@@ -55,7 +55,12 @@ namespace RaltaLia.RadarCommon
             /// <summary>
             /// Identifies the contract version setting.
             /// </summary>
-            ContractVersion
+            ContractVersion,
+            /// <summary>
+            /// Names the modules read the RTM address, version and copyright years under.
+            /// </summary>
+            ConnectionString = RtmIp, mIpDefault = RtmIp, RT9431_IpAdress = RtmIp,
+            VERSION = Version, COPY_BIRTHYEAR = FromYear, COPY_YEAR = ToYear
         };
 
         #region Constructors

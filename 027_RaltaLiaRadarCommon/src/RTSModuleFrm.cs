@@ -29,7 +29,7 @@ namespace RaltaLia.RadarCommon
 		/// <summary>
 		/// Keys of mDisplayList, one per diagram view.
 		/// </summary>
-		protected enum DISP{CD, DPR, DMPP, SD, MTIP, PROC, RTT, TD, FD, PCG};
+		protected enum DISP{CD, DPR, DMPP, SD, MTIP, PROC, RTT, TD, FD, PCG, DISPLAY_0, DISPLAY_1, DISPLAY_2, ConnectionDiagram, MtiProcessor, DisplayProcessor, AnalogPulseRadar};
 		#endregion
 
 		#region Protected
@@ -562,7 +562,7 @@ namespace RaltaLia.RadarCommon
             {
                 // These casts need Enable, Mode, Mode9620 and AntennaRotationMode to hold boxed
                 // values of those enum types.
-                bool isEnabled = (OnOff)settingsRemoteControl["Enable"].Value == OnOff.ON;
+                bool isEnabled = (OnOff)settingsRemoteControl["Enable"].Value == OnOff.On;
                 bool isPosition = (RemoteControlSettings.Modes)settingsRemoteControl["Mode"].Value == RemoteControlSettings.Modes.Position;
                 bool isTrajectory = (RemoteControlSettings.Modes)settingsRemoteControl["Mode"].Value == RemoteControlSettings.Modes.Trajectory;
                 bool isSpeed = (RemoteControlSettings.Modes)settingsRemoteControl["Mode"].Value == RemoteControlSettings.Modes.Speed;

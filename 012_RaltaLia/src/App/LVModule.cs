@@ -122,7 +122,7 @@ namespace RaltaLia
 		/// A channel of this process on which the instruments call back (Loaded, Closing); the full filter
 		/// level lets their calls carry the event sink's delegates. Registered once per process.
 		/// </summary>
-		private static void RegisterCallbackChannel()
+		internal static void RegisterCallbackChannel()
 		{
 			lock (typeof(LVModule))
 			{
