@@ -9,7 +9,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 	/// <summary>
 	/// Classe principale d'un instrument
 	/// </summary>
-	public sealed class LVDataMonitor : LVInstrument
+	public sealed class LVDataMonitor : LVInstrument, IInstrument
 	{
 		/// <summary>
 		/// The form and settings are created here, so they exist before any caller asks for

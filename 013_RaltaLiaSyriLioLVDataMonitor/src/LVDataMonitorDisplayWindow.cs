@@ -29,6 +29,35 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 		private RaltaLia.Windows.Forms.LVLanguagePropertyProvider lvLanguagePropertyProvider1;
 
 		/// <summary>
+		/// One acquisition client reads the data monitor frames; it runs while a panel is visible.
+		/// </summary>
+		public LVDataMonitorDisplayWindow()
+		{
+			mDisplayPanelList = new ArrayList();
+			mAcqClients = new ArrayList();
+			InitializeComponent();
+			LVLanguage.LanguagePropertyProviderHashtable.Add(this, lvLanguagePropertyProvider1);
+			AddAcqClient(new InitializeAcq(InitializeAcq), new UpdateData(OnAcqData));
+		}
+
+		/// <summary>
+		/// The provider of the data monitor frames, created in the acquisition server.
+		/// </summary>
+		private IAcqDataProvider InitializeAcq()
+		{
+			return (IAcqDataProvider)((LVDataMonitor)LVDataMonitor.GetApp()).AcqFactory.CreateInstance(typeof(RaltaLia.SyriLio.BeldaVia.LVDataMonitorAcqDataProvider), null);
+		}
+
+		/// <summary>
+		/// Called on the acquisition thread: the frames reach UpdateData on the window's thread.
+		/// </summary>
+		private void OnAcqData(LVAcqData[] acqData)
+		{
+			if (IsHandleCreated && !IsDisposed)
+				Invoke(new UpdateData(UpdateData), new object[] { acqData });
+		}
+
+		/// <summary>
 		/// New panels start hidden, so adding one never resumes acquisition; the title number is
 		/// the count after adding, e.g. the third panel gets " 3".
 		/// </summary>
@@ -299,7 +328,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 			// 
 			// mHelpProvider
 			// 
-			this.mHelpProvider.HelpNamespace = RaltaLia.Windows.Forms.LVForm.GetProgramFilesX86Dir() + @"\Festo Didactic\Helps\LVRTS0.chm";
+			this.mHelpProvider.HelpNamespace = RaltaLia.Windows.Forms.LVForm.GetProgramFilesX86Dir() + @"\Zallevia Didactic\Helps\LVRTS0.chm";
 			this.mHelpProvider.SetShowHelp(this, true);
 			// 
 			// mTimer
@@ -330,7 +359,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 			this.HelpFileName = "LVRTS0.chm";
 			this.mHelpProvider.SetHelpKeyword(this, "Html\\Data Monitor.htm");
 			this.HelpKeyword = "Html\\Data Monitor.htm";
-			this.HelpNamespace = RaltaLia.Windows.Forms.LVForm.GetProgramFilesX86Dir() + @"\Festo Didactic\Helps\LVRTS0.chm";
+			this.HelpNamespace = RaltaLia.Windows.Forms.LVForm.GetProgramFilesX86Dir() + @"\Zallevia Didactic\Helps\LVRTS0.chm";
 			this.mHelpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
 			this.HelpNavigator = System.Windows.Forms.HelpNavigator.Topic;
 			this.Name = "LVDataMonitorDisplayWindow";

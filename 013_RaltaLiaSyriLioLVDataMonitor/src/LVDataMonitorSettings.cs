@@ -259,13 +259,13 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 				switch((Setting)setting.Id)
 				{
 					case Setting.Monitor1Enabled:
-						io.Write(RtmParameter.DD_Enable1, (uint)(int)setting.Value);
+						io.Write(RtmParameter.Monitor1Enabled, (uint)(int)setting.Value);
 						break;
 					case Setting.Monitor2Enabled:
-						io.Write(RtmParameter.DD_Enable2, (uint)(int)setting.Value);
+						io.Write(RtmParameter.Monitor2Enabled, (uint)(int)setting.Value);
 						break;
 					case Setting.Monitor3Enabled:
-						io.Write(RtmParameter.DD_Enable3, (uint)(int)setting.Value);
+						io.Write(RtmParameter.Monitor3Enabled, (uint)(int)setting.Value);
 						break;					
 					case Setting.Monitor1Prf:
 					// Changing either PRF or component rewrites the same address from both current
@@ -273,33 +273,33 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 					// component 3 at High writes 11.
 					case Setting.Monitor1SpectralComponent:
 						if((Prf)this[Setting.Monitor1Prf].Value==Prf.Low)
-							io.Write(RtmParameter.DD_D1SpecAddr, (uint)(int)this[Setting.Monitor1SpectralComponent].Value);
+							io.Write(RtmParameter.Monitor1SL, (uint)(int)this[Setting.Monitor1SpectralComponent].Value);
 						else
-							io.Write(RtmParameter.DD_D1SpecAddr, (uint)(8+(int)this[Setting.Monitor1SpectralComponent].Value));
+							io.Write(RtmParameter.Monitor1SL, (uint)(8+(int)this[Setting.Monitor1SpectralComponent].Value));
 						break;
 					case Setting.Monitor2Prf:
 					case Setting.Monitor2SpectralComponent:
 						if((Prf)this[Setting.Monitor2Prf].Value==Prf.Low)
-							io.Write(RtmParameter.DD_D2SpecAddr, (uint)(int)this[Setting.Monitor2SpectralComponent].Value);
+							io.Write(RtmParameter.Monitor2SL, (uint)(int)this[Setting.Monitor2SpectralComponent].Value);
 						else
-							io.Write(RtmParameter.DD_D2SpecAddr, (uint)(8+(int)this[Setting.Monitor2SpectralComponent].Value));
+							io.Write(RtmParameter.Monitor2SL, (uint)(8+(int)this[Setting.Monitor2SpectralComponent].Value));
 						break;
 					case Setting.Monitor3Prf:
 					case Setting.Monitor3SpectralComponent:
 						if((Prf)this[Setting.Monitor3Prf].Value==Prf.Low)
-							io.Write(RtmParameter.DD_D3SpecAddr, (uint)(int)this[Setting.Monitor3SpectralComponent].Value);
+							io.Write(RtmParameter.Monitor3SL, (uint)(int)this[Setting.Monitor3SpectralComponent].Value);
 						else
-							io.Write(RtmParameter.DD_D3SpecAddr, (uint)(8+(int)this[Setting.Monitor3SpectralComponent].Value));
+							io.Write(RtmParameter.Monitor3SL, (uint)(8+(int)this[Setting.Monitor3SpectralComponent].Value));
 						break;
 					case Setting.OutputMode:
-						io.Write(RtmParameter.DD_Mode, (uint)(int)((LVComboBoxSetting)setting).Value);
+						io.Write(RtmParameter.MonitorHold, (uint)(int)((LVComboBoxSetting)setting).Value);
 						break;
 					case Setting.SectorSelector:
-						io.Write(RtmParameter.DD_SecMenuSel, (uint)(int)((LVComboBoxSetting)setting).Value);
+						io.Write(RtmParameter.MonitorAzimuthEnable, (uint)(int)((LVComboBoxSetting)setting).Value);
 						break;
 					case Setting.Azimuth:
 						// Azimuth 1 is sent as 0, and 60 as 59.
-						io.Write(RtmParameter.DD_AzimRot, (uint)((int)setting.Value - 1));
+						io.Write(RtmParameter.MonitorAzimuth, (uint)((int)setting.Value - 1));
 						break;
 					
 				}				

@@ -64,7 +64,7 @@ namespace RaltaLia.SyriLio.BeldaVia
         protected override void RequestData()
         {
             const uint one = 0x1;
-            mIIo.Write(RtmParameter.DprStart, one);
+            mIIo.Write(RtmParameter.MonitorRefreshData, one);
         }
     }
 }

@@ -48,8 +48,8 @@ namespace RaltaLia.SyriLio.BeldaVia.Tests
                 LVRtsDprParameterInfoProvider infoProvider = new LVRtsDprParameterInfoProvider(new ulong[] { 0x80000000, 0x80000480, 0x80000B00 });
                 IIo io = (IIo)factory.GetInstanceOf(typeof(IIo));
                 io.SetParameterInfoProvider(infoProvider);
-                io.Write(Data.Dpr.RtmParameter.DprStart, 1u);
-                Assert.AreEqual(1u, box.Memory[infoProvider.GetParamAddress((int)Data.Dpr.RtmParameter.DprStart)]);
+                io.Write(Data.Dpr.RtmParameter.MonitorRefreshData, 1u);
+                Assert.AreEqual(1u, box.Memory[infoProvider.GetParamAddress((int)Data.Dpr.RtmParameter.MonitorRefreshData)]);
 
                 rtm.OpenAcqPort(FreePort());
                 LVPpiData ppi = null;

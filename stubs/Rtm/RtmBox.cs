@@ -23,6 +23,7 @@ namespace RtmBox
         private static readonly int[] FRAME_SIZES = { 132, 4, 1732, 388, 132, 1168, 4, 4, 8, 8, 12, 7220, 1388, 682, 2048 };
         private const int SCOPE_TAG = 11;
         private const int SCOPE_POINTS = 601;
+        private const int DATA_MONITOR_TAG = 5;
 
         private TcpListener mListener;
         private volatile bool mRunning;
@@ -160,12 +161,38 @@ namespace RtmBox
                             frame[4 + 2 * i] = (byte)(random.Next(20) + (i >= 30 && i < 34 ? 200 : 0));
                         if (tag == SCOPE_TAG)
                             FillScope(frame, tick);
+                        if (tag == DATA_MONITOR_TAG)
+                            FillDataMonitor(frame, tick);
                         writer.Write(tag);
                         writer.Write(frame.Length);
                         writer.Write(frame);
                     }
                     writer.Flush();
                     Thread.Sleep(20);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Data monitor frame: 3 monitors of 64 spectral lines. Per monitor from byte 4 + 388 k: its
+        /// number, the lines as big-endian int16 (32767 = 1.5 V), then the thresholds as little-endian
+        /// int32. A peak moves along the lines over a 0.6 V threshold (1.8 V, off scale, on line 0).
+        /// </summary>
+        private static void FillDataMonitor(byte[] frame, int tick)
+        {
+            frame[0] = 3;
+            frame[1] = 64;
+            for (int monitor = 0; monitor < 3; monitor++)
+            {
+                int offset = 4 + 388 * monitor;
+                frame[offset] = (byte)monitor;
+                for (int i = 0; i < 64; i++)
+                {
+                    double distance = (i - (tick / 5 + 20 * monitor) % 64) / 3.0;
+                    short line = (short)(32767 / 1.5 * (0.2 + 1.2 * Math.Exp(-distance * distance)));
+                    frame[offset + 4 + 2 * i] = (byte)(line >> 8);
+                    frame[offset + 5 + 2 * i] = (byte)line;
+                    BitConverter.GetBytes((int)(32767 / 1.5 * (i == 0 ? 1.8 : 0.6))).CopyTo(frame, offset + 132 + 4 * i);
                 }
             }
         }

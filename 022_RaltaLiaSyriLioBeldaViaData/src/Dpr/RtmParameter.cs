@@ -74,9 +74,8 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Dpr
         Span,
         // Registers that the callers write; appended so the values above keep their numbers.
         ALARM_DAMPING, AXIS_SPEED_X, AXIS_SPEED_Y, BackgroundSwitch, Baseline, CLUTTER_MAP_MAN_THRESHOLD,
-        CLUTTER_MAP_THRESHOLD, DD_AzimRot, DD_D1SpecAddr, DD_D2SpecAddr, DD_D3SpecAddr, DD_Enable1,
-        DD_Enable2, DD_Enable3, DD_Mode, DD_SecMenuSel, Dpr_AdcConversionPeriod, Dpr_RefreshMode,
-        DprExternalTrigMux, DprScopeTestPointMux, DprStart, ENABLE, FFT_MAP_MAN_THRESHOLD, FFT_MAP_THRESHOLD,
+        CLUTTER_MAP_THRESHOLD, Dpr_AdcConversionPeriod, Dpr_RefreshMode,
+        DprExternalTrigMux, DprScopeTestPointMux, ENABLE, FFT_MAP_MAN_THRESHOLD, FFT_MAP_THRESHOLD,
         GOTO_X, GOTO_Y, MAP_REQUEST, MAP_TYPE, MODE, MOTION_CONFIG, MOTION_SPEED, PPI_DISP_MODE, PpiGain,
         PRIMITIV_DETECTION, RANGE, ScanNew, StatusMask, Stc, SURVEILLANCE, THRESHOLD,
     }
