@@ -7,6 +7,7 @@ using RaltaLia.Acq;
 using RaltaLia.Localization;
 using RaltaLia.Radar.Common.RcsIsar.Resources.Translation;
 using RaltaLia.Windows.Forms;
+using RaltaLia.Windows.GuiComponents;
 using Cursor = System.Windows.Forms.Cursor;
 
 namespace RaltaLia.Radar.Common.RcsIsar

@@ -698,6 +698,91 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			((System.ComponentModel.ISupportInitialize)(this.mPanelInfo)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.mPanelIpRts)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.mPanelCon)).BeginInit();
+			this.SuspendLayout();
+
+			// Menus: each item has the id ItemClick switches on, an English text and its translation key.
+			LVIdPropertyProvider idProvider = new LVIdPropertyProvider(this.components);
+			MenuItem Item(string id, string text, string key, params MenuItem[] items)
+			{
+				MenuItem item = new MenuItem(text, items);
+				if (id != null)
+					idProvider.SetId(item, id);
+				if (key != null)
+					this.mLanguageProvider.SetTranslationID(item, key);
+				return item;
+			}
+			this.mMenuItemFileRecent.Text = "Recent Files";
+			idProvider.SetId(this.mMenuItemFileRecent, "File.Recent");
+			this.mLanguageProvider.SetTranslationID(this.mMenuItemFileRecent, "RecentFileMenuLabel");
+			LVModuleMenu mainMenu = new LVModuleMenu();
+			mainMenu.IdProvider = idProvider;
+			mainMenu.MenuItems.AddRange(new MenuItem[] {
+				Item("File", "File", null,
+					Item("File.New", "&New", "NewFileMenuLabel"),
+					Item("File.Open", "&Open...", "OpenFileMenuLabel"),
+					Item("File.Save", "&Save", "SaveFileMenuLabel"),
+					Item("File.SaveAs", "Save &As...", "SaveAsFileMenuLabel"),
+					Item("File.Export", "Export Result File As PostScript...", "ExportFileMenuLabel"),
+					new MenuItem("-"),
+					Item("File.PrintSetup", "Print Setup...", "PrintSetupFileMenuLabel"),
+					Item("File.PrintPreview", "Print Preview", "PrintPreviewFileMenuLabel"),
+					Item("File.Print", "Print...", "PrintFileMenuLabel"),
+					new MenuItem("-"),
+					this.mMenuItemFileRecent,
+					new MenuItem("-"),
+					Item("File.Exit", "Exit", null)),
+				Item("View", "View", null,
+					Item("View.Home", "Home", null),
+					Item("View.PreviousView", "Previous View", null),
+					Item("View.StatusBar", "Status Bar", null),
+					Item("View.MeasurementWizard", "&Measurement Wizard", "MeasurementWizardViewMenuLabel"),
+					Item("View.Settings", "Settings", null),
+					Item("View.Information", "&Acquisition Information", "InformationViewMenuLabel"),
+					Item("View.Schemas", "Schemas", null,
+						Item("View.Schemas.RectDisplay", "(&C) Trace Display", "RectDisplayDiagramMenuLabel"),
+						Item("View.Schemas.RTMConnections", "&RTM Connections", "RTMConnectionsDiagramMenuLabel")),
+					Item("View.Mode", "View Mode", null,
+						Item("View.Mode.PanSelect", "Pan / Select", null),
+						Item("View.Mode.Zoom", "Zoom", null),
+						Item("View.Mode.ZoomWindow", "Zoom Window", null))),
+				Item("Tools", "Tools", null,
+					Item("Tools.LVRtsAdministrator", "LVRts Administrator", null),
+					Item("Tools.Options", "Options...", null)),
+				Item("Help", "Help", null,
+					Item("Help.ContentAndIndex", "Content and Index...", null),
+					Item("Help.Update", "Check for Update", "CheckForUpdate"),
+					Item("Help.HomePage", "Visit our Website", null),
+					Item("Help.ContactTechSupport", "Contact Technical Support", null),
+					Item("Help.AboutLVRts", "About", null))});
+			this.Menu = mainMenu;
+
+			// Tool bar: the buttons' tags are menu ids.
+			LVToolBar toolBar = new LVToolBar();
+			toolBar.Appearance = ToolBarAppearance.Flat;
+			toolBar.TextAlign = ToolBarTextAlign.Right;
+			foreach (string[] button in new string[][] { new[] { "File.New", "New" }, new[] { "File.Open", "Open" }, new[] { "File.Save", "Save" }, new[] { "File.Print", "Print" }, new[] { "View.MeasurementWizard", "Wizard" } })
+				toolBar.Buttons.Add(new ToolBarButton(button[1]) { Tag = button[0] });
+			toolBar.ButtonClick += new ToolBarButtonClickEventHandler(this.OnToolBarButtonClick);
+
+			LVStatusBar statusBar = new LVStatusBar();
+			statusBar.ShowPanels = true;
+			this.mPanelInfo.AutoSize = StatusBarPanelAutoSize.Spring;
+			this.mPanelIpRts.Width = 120;
+			this.mPanelCon.Width = 120;
+			statusBar.Panels.AddRange(new StatusBarPanel[] { this.mPanelInfo, this.mPanelIpRts, this.mPanelCon });
+
+			this.mDockPanel.Dock = DockStyle.Fill;
+			this.Controls.Add(this.mDockPanel);
+			this.Controls.Add(toolBar);
+			this.Controls.Add(statusBar);
+			this.ClientSize = new Size(1024, 700);
+			LVLanguage.LanguagePropertyProviderHashtable.Add(this, this.mLanguageProvider);
+
+			((System.ComponentModel.ISupportInitialize)(this.mPanelInfo)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.mPanelIpRts)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.mPanelCon)).EndInit();
+			this.ResumeLayout(false);
+			this.PerformLayout();
 		}
 
 #pragma warning restore IDE1006	// Autoriser des noms qui ne suivent pas les conventions de nommage.

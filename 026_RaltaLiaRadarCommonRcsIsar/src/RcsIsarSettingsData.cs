@@ -2,6 +2,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 {
 	//! Represents the last file type produced by the RcsIsarModule program.
 	//!
+	[System.Serializable]
 	public class RcsIsarSettingsData
 	{
 		#region Constructor

@@ -25,6 +25,7 @@ namespace RtmBox
         private const int SCOPE_TAG = 11;
         private const int SCOPE_POINTS = 601;
         private const int DATA_MONITOR_TAG = 5;
+        private const int RCS_ISAR_TAG = 13;
 
         private TcpListener mListener;
         private volatile bool mRunning;
@@ -163,7 +164,7 @@ namespace RtmBox
         }
 
         /// <summary>
-        /// Sends frames to the acquisition port: a PPI line and the azimuth every 20 ms, every other
+        /// Sends frames to the acquisition port: a PPI line, the azimuth and the RCS/ISAR frame every 20 ms, every other
         /// kind every 100 ms. Each frame is [int tag][int length][bytes].
         /// </summary>
         private void Stream(IPAddress host, int port)
@@ -178,7 +179,7 @@ namespace RtmBox
                     int azimuth = (tick * 8) % 2048;
                     for (int tag = 0; tag < FRAME_SIZES.Length; tag++)
                     {
-                        if (tag > 1 && tick % 5 != 0)
+                        if (tag > 1 && tag != RCS_ISAR_TAG && tick % 5 != 0)
                             continue;
                         byte[] frame = new byte[FRAME_SIZES[tag]];
                         if (tag <= 1)
@@ -193,6 +194,8 @@ namespace RtmBox
                             FillScope(frame, tick);
                         if (tag == DATA_MONITOR_TAG)
                             FillDataMonitor(frame, tick);
+                        if (tag == RCS_ISAR_TAG)
+                            FillRcsIsar(frame, tick, random);
                         writer.Write(tag);
                         writer.Write(frame.Length);
                         writer.Write(frame);
@@ -225,6 +228,31 @@ namespace RtmBox
                     BitConverter.GetBytes((int)(32767 / 1.5 * (i == 0 ? 1.8 : 0.6))).CopyTo(frame, offset + 132 + 4 * i);
                 }
             }
+        }
+
+        /// <summary>
+        /// RCS/ISAR frame (every 20 ms, the turntable turning one degree per frame pair): 170 I then 170 Q
+        /// samples as little-endian 10-bit values (511 = 0 V, 512 steps per 1.5 V), then the azimuth in
+        /// degrees. Echoes: a fixed clutter at sample 40, and at samples 83 to 87 a target whose amplitude
+        /// follows |cos| of the azimuth and whose phase turns twice as fast; noise of a few steps.
+        /// </summary>
+        private static void FillRcsIsar(byte[] frame, int tick, Random random)
+        {
+            int azimuth = tick / 2 % 360;
+            double angle = azimuth * Math.PI / 180;
+            for (int i = 0; i < 170; i++)
+            {
+                double amplitude = (i == 40 ? 0.3 : 0) + (i >= 83 && i <= 87 ? 0.2 + 0.8 * Math.Abs(Math.Cos(angle)) : 0);
+                double phase = i >= 83 && i <= 87 ? 2 * angle : 0;
+                for (int q = 0; q < 2; q++)
+                {
+                    int raw = Math.Max(0, Math.Min(1023, (int)(511 + amplitude * (q == 0 ? Math.Cos(phase) : Math.Sin(phase)) * 512 / 1.5) + random.Next(-3, 4)));
+                    frame[340 * q + 2 * i] = (byte)raw;
+                    frame[340 * q + 2 * i + 1] = (byte)(raw >> 8);
+                }
+            }
+            frame[680] = (byte)azimuth;
+            frame[681] = (byte)(azimuth >> 8);
         }
 
         /// <summary>

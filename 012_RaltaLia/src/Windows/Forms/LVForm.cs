@@ -59,6 +59,17 @@ namespace RaltaLia.Windows.Forms
             OnTranslate(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// A modal form that hides itself in its Closing handler and cancels the close (to be shown
+        /// again) ends its ShowDialog, as Hide does: under Mono the cancelled close would leave the
+        /// owner window disabled.
+        /// </summary>
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            if (Modal && e.Cancel && !Visible) e.Cancel = false;
+        }
+
         /// <summary>Applies the translated texts; overrides add their own texts and call the base.</summary>
         public virtual void OnTranslate(object sender, EventArgs e)
         {
