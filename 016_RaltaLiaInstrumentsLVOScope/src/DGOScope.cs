@@ -243,6 +243,23 @@ namespace RaltaLia.Instruments.LVOScope
 	/// </summary>
 	public partial class LVOScopeModuleForm : LVModuleForm, ITranslatableContainer
 	{
+		/// <summary>
+		/// Builds the form with its graphic panel, print document and About box, owned by the parent window.
+		/// </summary>
+		/// <param name="hParent">Handle of the parent window; zero for none.</param>
+		public LVOScopeModuleForm( IntPtr hParent )
+		{
+			InitializeComponent();
+			LVLanguage.LanguagePropertyProviderHashtable.Add( this, mLanguageProvider );
+			HelpNamespace = LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm";
+			mGraphicPanel = new LVOScopeGraphicPanel();
+			mPrintDocument = new System.Drawing.Printing.PrintDocument();
+			mPrintDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler( PrintDocument_PrintPage );
+			mAboutForm = new Windows.Forms.LVAboutForm();
+			if ( hParent != IntPtr.Zero )
+				Win32.SetWindowLong( Handle, Win32.GWW_HWNDPARENT, hParent );
+		}
+
 		#region Public methods and properties
 
 		public float[] Points

@@ -53,9 +53,9 @@ namespace RaltaLia.Instruments.LVOScope
             }
         }
 
-        public static LVApp GetApp()
+        public static LVOScope GetApp()
         {
-            return LVApp.GetApp(typeof(LVOScope));
+            return (LVOScope)LVApp.GetApp(typeof(LVOScope));
         }
 
         public LVOScopeModule Module

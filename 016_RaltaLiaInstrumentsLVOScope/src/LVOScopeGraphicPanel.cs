@@ -253,17 +253,17 @@ namespace RaltaLia.Instruments.LVOScope
             // Each tracker range maps to a fixed full-scale X value. The axis always gets 18 steps
             // to match the grid's 18 vertical divisions: with Max 3.6 the spacing is 0.2. A range
             // value outside these three leaves Max unchanged.
-            if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.RANGE_LOW)
+            if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range1_8)
             {
                 mXRange.Max = 1.8f;
                 mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_33", System.Reflection.Assembly.GetExecutingAssembly());
             }
-            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.RANGE_MEDIUM)
+            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range3_6)
             {
                 mXRange.Max = 3.6f;
                 mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_34",System.Reflection.Assembly.GetExecutingAssembly());
             }
-            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.RANGE_HIGH)
+            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range7_2)
             {
                 mXRange.Max = 7.2f;
                 mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_35", System.Reflection.Assembly.GetExecutingAssembly());
@@ -367,17 +367,17 @@ namespace RaltaLia.Instruments.LVOScope
 
             // The cursor colour shows the tracker status: lime when locked, red for manual, yellow
             // for scanning. Any other status keeps the previous colour.
-            if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.TRACK_LOCK)
+            if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Locked)
             {
                 mCursor.ItemColor = STATUS_LOCKED;
                 mCursor.WideBandColor = STATUS_LOCKED;
             }
-            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.MANUAL_TRACK)
+            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Manual)
             {
                 mCursor.ItemColor = STATUS_MANUAL;
                 mCursor.WideBandColor = STATUS_MANUAL;
             }
-            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.SCAN_TRACK)
+            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Scan)
             {
                 mCursor.ItemColor = STATUS_SCAN;
                 mCursor.WideBandColor = STATUS_SCAN;
@@ -429,17 +429,17 @@ namespace RaltaLia.Instruments.LVOScope
             switch (((LVSetting)sender).Id)
             {
                 case (int)LVOScopeModuleSettings.Setting.Range:
-                    if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.RANGE_LOW)
+                    if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range1_8)
                     {
                         mXRange.Max = 1.8f;
                         mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_33", System.Reflection.Assembly.GetExecutingAssembly());
                     }
-                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.RANGE_MEDIUM)
+                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range3_6)
                     {
                         mXRange.Max = 3.6f;
                         mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_34", System.Reflection.Assembly.GetExecutingAssembly());
                     }
-                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.RANGE_HIGH)
+                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range7_2)
                     {
                         mXRange.Max = 7.2f;
                         mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_35", System.Reflection.Assembly.GetExecutingAssembly());
@@ -482,17 +482,17 @@ namespace RaltaLia.Instruments.LVOScope
                     Refresh();
                     break;
                 case (int)LVOScopeModuleSettings.Setting.Status:
-                    if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.TRACK_LOCK)
+                    if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Locked)
                     {
                         mCursor.ItemColor = STATUS_LOCKED;
                         mCursor.WideBandColor = STATUS_LOCKED;
                     }
-                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.MANUAL_TRACK)
+                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Manual)
                     {
                         mCursor.ItemColor = STATUS_MANUAL;
                         mCursor.WideBandColor = STATUS_MANUAL;
                     }
-                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.SCAN_TRACK)
+                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Scan)
                     {
                         mCursor.ItemColor = STATUS_SCAN;
                         mCursor.WideBandColor = STATUS_SCAN;

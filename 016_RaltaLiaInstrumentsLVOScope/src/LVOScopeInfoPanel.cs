@@ -121,10 +121,10 @@ namespace RaltaLia.Instruments.LVOScope
 		{
 			// The status setting is read from the running application's module settings. Each
 			// branch sets both the text and the colour, so the status frame drawn in OnPaint
-			// follows the same colour. A status outside Auto, Manual and Scan leaves the label as
+			// follows the same colour. A status outside Locked, Manual and Scan leaves the label as
 			// it was.
 			if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
-				LVTrackerInfoData.TrackerStatus.Auto)
+				LVTrackerInfoData.TrackerStatus.Locked)
 			{
 				this.mLabelStatus.Text = LVLanguage.GetText("LKEY_30", Assembly.GetExecutingAssembly());
 				this.mLabelStatus.ForeColor = LVOScopeGraphicPanel.STATUS_LOCKED;
@@ -312,19 +312,19 @@ namespace RaltaLia.Instruments.LVOScope
 				
 				// A range value outside the three handled cases leaves the previous text.
 				if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
-					LVTrackerInfoData.TrackerRange.Px2V)
+					LVTrackerInfoData.TrackerRange.Range1_8)
 				{
 					mLabelRangeValue.Text = LVLanguage.GetText("LKEY_33", Assembly.GetExecutingAssembly());
 				}
 				else if (
 					(LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
-					LVTrackerInfoData.TrackerRange.Mm150)
+					LVTrackerInfoData.TrackerRange.Range3_6)
 				{
 					mLabelRangeValue.Text = LVLanguage.GetText("LKEY_34", Assembly.GetExecutingAssembly());
 				}
 				else if (
 					(LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
-					LVTrackerInfoData.TrackerRange.Mm450)
+					LVTrackerInfoData.TrackerRange.Range7_2)
 				{
 					mLabelRangeValue.Text = LVLanguage.GetText("LKEY_35", Assembly.GetExecutingAssembly());
 				}
@@ -338,8 +338,8 @@ namespace RaltaLia.Instruments.LVOScope
 				
 							
 				mLabelScale.Text = LVLanguage.GetText("LKEY_39", Assembly.GetExecutingAssembly());
-				// A scale value outside Min, _1_0 and _2_0 keeps the previous text.
-				if(((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale.Min)
+				// A scale value outside _0_5, _1_0 and _2_0 keeps the previous text.
+				if(((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale._0_5)
 				{
 					mLabelScaleValue.Text = LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly());
 				}
@@ -353,7 +353,7 @@ namespace RaltaLia.Instruments.LVOScope
 				}
 				
 				if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
-					LVTrackerInfoData.TrackerStatus.Auto)
+					LVTrackerInfoData.TrackerStatus.Locked)
 				{
 					this.mLabelStatus.Text = LVLanguage.GetText("LKEY_30", Assembly.GetExecutingAssembly());
 				}

@@ -86,12 +86,12 @@ namespace RaltaLia.Instruments.LVOScope
 			// Entries are added in Setting order; the indexer looks them up by the same integer,
 			// so this order must match the enum.
 			mSettings.Add(new LVSetting(0, (int) Setting.GetData, typeof(int)));
-			mSettings.Add(new LVSetting(LVTrackerInfoData.TrackerRange.Long, (int) Setting.Range, typeof(LVTrackerInfoData.TrackerRange)));
+			mSettings.Add(new LVSetting(LVTrackerInfoData.TrackerRange.Range7_2, (int) Setting.Range, typeof(LVTrackerInfoData.TrackerRange)));
 			mSettings.Add(new LVSetting(0.0f, (int) Setting.RangeGateDistance, typeof(float)));
 			// Only entries given an "OScope" category appear in the settings panel; the rest are
 			// runtime values with no display text.
 			mSettings.Add(new LVComboBoxSetting((object) Scale._1_0, (int) Setting.Scale, "LKEY_17", "LKEY_16", "LKEY_18", typeof(Scale), new LVSettingCategory[] { new LVSettingCategory("OScope")}));			
-			mSettings.Add(new LVSetting(LVTrackerInfoData.TrackerStatus.Off, (int) Setting.Status, typeof(LVTrackerInfoData.TrackerStatus)));
+			mSettings.Add(new LVSetting(LVTrackerInfoData.TrackerStatus.Manual, (int) Setting.Status, typeof(LVTrackerInfoData.TrackerStatus)));
 			mSettings.Add(new LVSetting(0, (int) Setting.Azimuth, typeof(int)));			
 			mSettings.Add(new LVSetting(System.Drawing.Color.Turquoise, (int) Setting.CurveColor, "LKEY_24", "LKEY_19", "LKEY_25", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("OScope") }, null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));
 			mSettings.Add(new LVSetting(System.Drawing.Color.Gray, (int) Setting.GridColor, "LKEY_37", "LKEY_19", "LKEY_38", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("OScope") }, null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));

@@ -143,10 +143,10 @@ namespace RaltaLia.SyriLio.LVOScopeRts
                     ((LVOScopeModuleForm)((LVOScope)LVOScope.GetApp()).Module.ModuleForm).Points = ((LVOScopeData)aData[0]).Points;
                     break;
                 case "TrackerInfoData":
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.rangeGateDistance].Value = ((LVTrackerInfoData)aData[0]).RangeGateDistance;
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.range].Value = ((LVTrackerInfoData)aData[0]).Range;
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.trackerStatus].Value = ((LVTrackerInfoData)aData[0]).Status;
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.azimuth].Value = UpdateAzimuth(((LVTrackerInfoData)aData[0]).Azimuth);
+                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value = ((LVTrackerInfoData)aData[0]).RangeGateDistance;
+                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value = ((LVTrackerInfoData)aData[0]).Range;
+                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value = ((LVTrackerInfoData)aData[0]).Status;
+                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value = UpdateAzimuth(((LVTrackerInfoData)aData[0]).Azimuth);
                     ((LVOScopeModuleForm)((LVOScope)LVOScope.GetApp()).Module.ModuleForm).GraphicPanel.Refresh();
                     break;
             }

@@ -5,6 +5,8 @@ namespace RaltaLia.Utilitaries { internal static class NamespaceUtilitaries { } 
 namespace RaltaLia.Utilitaries.ValuesTypes { internal static class NamespaceValuesTypes { } }
 namespace RaltaLia.Widgets { internal static class NamespaceWidgets { } }
 namespace RaltaLia.Tools { internal static class NamespaceTools { } }
+namespace RaltaLia.AcqInterfaces.Data { internal static class NamespaceAcqInterfacesData { } }
+namespace RaltaLia.AcqInterfaces.Protocols { internal static class NamespaceAcqInterfacesProtocols { } }
 namespace RaltaLia.Common { internal static class NamespaceCommon { } }
 namespace RaltaLia.Legacy { internal static class NamespaceLegacy { } }
 namespace RaltaLia.Ctrl { internal static class NamespaceCtrl { } }
