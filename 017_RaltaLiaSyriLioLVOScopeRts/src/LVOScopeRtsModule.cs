@@ -26,6 +26,11 @@ namespace RaltaLia.SyriLio.LVOScopeRts
 
         private System.Windows.Forms.Timer mDataTimer = null;
 
+        /// <summary>
+        /// Context of the window's thread, on which the received data change the display.
+        /// </summary>
+        private SynchronizationContext mDisplayContext;
+
         [STAThread]
         public static void Main(String[] args)
         {
@@ -83,6 +88,7 @@ namespace RaltaLia.SyriLio.LVOScopeRts
         public void StartThreads()
         {
             mAcqClients = new System.Collections.ArrayList();
+            mDisplayContext = new WindowsFormsSynchronizationContext();
 
             mAcqClients.Add(new LVAcqClient("OScopeData", new InitializeAcq(this.InitializeData), new UpdateData(this.UpdateData)));
             mAcqClients.Add(new LVAcqClient("TrackerInfoData", new InitializeAcq(this.InitializeData), new UpdateData(this.UpdateData)));
@@ -135,9 +141,11 @@ namespace RaltaLia.SyriLio.LVOScopeRts
             if (aData == null || aData.Length == 0)
                 return;
 
-            // Runs on the client thread named in StartThreads; each stream updates only its own
-            // part of the display.
-            switch ((string)Thread.CurrentThread.Name)
+            // Runs on the client thread named in StartThreads, which waits while the window's thread
+            // updates the display; each stream updates only its own part of it.
+            string lThreadName = Thread.CurrentThread.Name;
+            mDisplayContext.Send(delegate {
+            switch (lThreadName)
             {
                 case "OScopeData":
                     ((LVOScopeModuleForm)((LVOScope)LVOScope.GetApp()).Module.ModuleForm).Points = ((LVOScopeData)aData[0]).Points;
@@ -150,6 +158,7 @@ namespace RaltaLia.SyriLio.LVOScopeRts
                     ((LVOScopeModuleForm)((LVOScope)LVOScope.GetApp()).Module.ModuleForm).GraphicPanel.Refresh();
                     break;
             }
+            }, null);
         }
         
         private void StartTimer()

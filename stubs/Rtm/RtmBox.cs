@@ -21,7 +21,9 @@ namespace RtmBox
         /// tracker info, scope, SAR, RCS/ISAR, O-scope points.
         /// </summary>
         private static readonly int[] FRAME_SIZES = { 132, 4, 1732, 388, 132, 1168, 4, 4, 8, 8, 12, 7220, 1388, 682, 2048 };
+        private const int TRACKER_TAG = 10;
         private const int SCOPE_TAG = 11;
+        private const int OSCOPE_TAG = 14;
         private const int SCOPE_POINTS = 601;
 
         private TcpListener mListener;
@@ -160,6 +162,8 @@ namespace RtmBox
                             frame[4 + 2 * i] = (byte)(random.Next(20) + (i >= 30 && i < 34 ? 200 : 0));
                         if (tag == SCOPE_TAG)
                             FillScope(frame, tick);
+                        if (tag == TRACKER_TAG || tag == OSCOPE_TAG)
+                            FillTracking(frame, tick, random);
                         writer.Write(tag);
                         writer.Write(frame.Length);
                         writer.Write(frame);
@@ -167,6 +171,30 @@ namespace RtmBox
                     writer.Flush();
                     Thread.Sleep(20);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Tracking radar, with a target drifting out along the 1.8 km range: the tracker info (range
+        /// gate float in bytes 0-3, trailing the target by 6 samples; lock bit in byte 5, range code 0
+        /// in byte 7, azimuth in bytes 8-9) or the O-scope video (256 I then 256 Q float32 samples:
+        /// noise and the target's echo).
+        /// </summary>
+        private static void FillTracking(byte[] frame, int tick, Random random)
+        {
+            int target = 40 + (tick / 5) % 200;
+            if (frame.Length == FRAME_SIZES[TRACKER_TAG])
+            {
+                BitConverter.GetBytes((target - 6) * 1.8f / 256).CopyTo(frame, 0);
+                frame[5] = 1;
+                frame[8] = (byte)((tick >> 8) & 3);
+                frame[9] = (byte)tick;
+                return;
+            }
+            for (int i = 0; i < 512; i++)
+            {
+                double echo = Math.Exp(-Math.Pow(i % 256 - target, 2) / 8);
+                BitConverter.GetBytes((float)(0.05 * random.NextDouble() + (i < 256 ? 0.8 : 0.5) * echo)).CopyTo(frame, 4 * i);
             }
         }
 

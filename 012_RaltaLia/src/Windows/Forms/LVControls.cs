@@ -4,7 +4,16 @@ using System.Windows.Forms;
 
 namespace RaltaLia.Windows.Forms
 {
-    public class LVLabel : Label { }
+    public class LVLabel : Label
+    {
+        /// <summary>Setting a font equal to the current one changes nothing (under Mono it would repaint the label).</summary>
+        public override System.Drawing.Font Font
+        {
+            get { return base.Font; }
+            set { if (!Equals(value, base.Font)) base.Font = value; }
+        }
+    }
+
     public class LVButton : Button { }
     public class LVCheckBox : CheckBox { }
     public class LVGroupBox : GroupBox { }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace RaltaLia.Windows.Forms
@@ -45,7 +46,8 @@ namespace RaltaLia.Windows.Forms
         public int SouthPanelWidth { get { return mWidths[South]; } set { mWidths[South] = value; LayoutItems(); } }
         public int WestPanelWidth { get { return mWidths[West]; } set { mWidths[West] = value; LayoutItems(); } }
         public int EastPanelWidth { get { return mWidths[East]; } set { mWidths[East] = value; LayoutItems(); } }
-        public bool OrderingDraw { get; set; }
+        /// <summary>True (default): the grids are drawn first, under the other drawables; false: all in the order they were added.</summary>
+        public bool OrderingDraw { get; set; } = true;
         public float ScalePanel { get; set; } = 1;
         public bool ScrollablePanel { get; set; }
         public bool SelectableCurve { get; set; }
@@ -121,7 +123,7 @@ namespace RaltaLia.Windows.Forms
                 g.TranslateTransform(rect.X, rect.Y);
                 g.IntersectClip(new Rectangle(0, 0, rect.Width, rect.Height));
                 using (Brush brush = new SolidBrush(mColors[r])) g.FillRectangle(brush, 0, 0, rect.Width, rect.Height);
-                foreach (LVGraphicDrawable item in mItems[r]) if (item.DoDraw) item.Draw(g);
+                foreach (LVGraphicDrawable item in OrderingDraw ? mItems[r].FindAll(item => item is LVGraphicGrid).Concat(mItems[r].FindAll(item => !(item is LVGraphicGrid))) : mItems[r]) if (item.DoDraw) item.Draw(g);
                 g.Restore(state);
             }
         }
