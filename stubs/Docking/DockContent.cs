@@ -18,6 +18,12 @@ namespace WeifenLuo.WinFormsUI.Docking
         private string mHelpKeyword, mHelpString;
         private HelpNavigator mHelpNavigator = HelpNavigator.Topic;
 
+        /// <summary>Keeps the designed layout: under Mono the substitute fonts would scale the children (AutoScaleBaseSize).</summary>
+        public DockContent()
+        {
+            AutoScale = false;
+        }
+
         public DockAreas DockAreas { get; set; } = DockAreas.Float | DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop | DockAreas.DockBottom | DockAreas.Document;
         public DockState ShowHint { get; set; } = DockState.Unknown;
         public DockState DockState { get; private set; } = DockState.Unknown;

@@ -12,6 +12,16 @@ namespace RaltaLia.Windows.Forms
             get { return base.Font; }
             set { if (!Equals(value, base.Font)) base.Font = value; }
         }
+
+        /// <summary>A text taller than the label is drawn here, cut at its edges (Mono's Label leaves it out).</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (Font.Height <= ClientSize.Height) { base.OnPaint(e); return; }
+            int align = (int)Math.Log((int)TextAlign, 2);
+            using (System.Drawing.StringFormat format = new System.Drawing.StringFormat { Alignment = (System.Drawing.StringAlignment)(align % 4), LineAlignment = (System.Drawing.StringAlignment)(align / 4), HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Hide })
+            using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(ForeColor))
+                e.Graphics.DrawString(Text, Font, brush, ClientRectangle, format);
+        }
     }
 
     public class LVButton : Button { }

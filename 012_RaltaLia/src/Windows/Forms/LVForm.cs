@@ -19,6 +19,12 @@ namespace RaltaLia.Windows.Forms
         private string mHelpKeyword, mHelpString;
         private HelpNavigator mHelpNavigator = HelpNavigator.Topic;
 
+        /// <summary>Keeps the designed layout: under Mono the substitute fonts would scale the children (AutoScaleBaseSize).</summary>
+        public LVForm()
+        {
+            AutoScale = false;
+        }
+
         /// <summary>The 32-bit program files folder, without a trailing backslash.</summary>
         public static string GetProgramFilesX86Dir()
         {
