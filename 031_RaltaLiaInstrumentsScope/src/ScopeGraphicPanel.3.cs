@@ -286,7 +286,7 @@ namespace RaltaLia.Instruments.Scope
 			ScopeNewSettings.Scale chExtScale;
 			// The XYMode setting is compared as an int, so its stored value must be unboxable as
 			// int.
-			if ((int)scope_settings["XYMode"].Value == (int)ScopeNewSettings.ModeXY.YTremdA1)
+			if ((int)scope_settings["XYMode"].Value == (int)ScopeNewSettings.OnOffEnum.Off)
 				ch1Scale = (ScopeNewSettings.Scale)SelectOptimalScale(0);
 			else
 				ch1Scale = (ScopeNewSettings.Scale)SelectOptimalScale(3);

@@ -280,7 +280,7 @@ namespace RaltaLia.Instruments.Scope
                 // Only the memory trace markers are switched here. The memory curves themselves
                 // are handled by DisplayCurves, which runs after the switch.
                 case "ViewMemories":
-                    if ((ScopeNewSettings.ViewMemoriesEnum)scopeNewSettings["ViewMemories"].Value == ScopeNewSettings.ViewMemoriesEnum.None)
+                    if ((ScopeNewSettings.ViewMemoriesEnum)scopeNewSettings["ViewMemories"].Value == ScopeNewSettings.ViewMemoriesEnum.Off)
                     {
                         for (int n = 0; n < nbrChannels; n++)
                         {
@@ -442,7 +442,7 @@ namespace RaltaLia.Instruments.Scope
                 // The channel titles take the colour of the data source being shown. Any other
                 // value leaves the colours unchanged.
                 case "CurrentData":
-                    if ((ScopeNewSettings.CurrentDataEnum)scopeNewSettings["CurrentData"].Value == ScopeNewSettings.CurrentDataEnum.Acquisition)
+                    if ((ScopeNewSettings.CurrentDataEnum)scopeNewSettings["CurrentData"].Value == ScopeNewSettings.CurrentDataEnum.LastAcquisition)
                     {
                         labelCh1Title.ForeColor = displayColor;
                         labelCh2Title.ForeColor = displayColor2;
@@ -491,11 +491,9 @@ namespace RaltaLia.Instruments.Scope
             switch(triggerSource)
             {
                 case ScopeNewSettings.SourceEnum.Ch1:
-                case ScopeNewSettings.SourceEnum.Immediate:
                     posY = (triggerLevel - curveVAxis[0].Min) / (curveVAxis[0].Max - curveVAxis[0].Min);
                     break;
                 case ScopeNewSettings.SourceEnum.Ch2:
-                case ScopeNewSettings.SourceEnum.Ch2Alter1:
                      posY = (triggerLevel - curveVAxis[1].Min) / (curveVAxis[1].Max - curveVAxis[1].Min);
                     break;
                 case ScopeNewSettings.SourceEnum.Ext:

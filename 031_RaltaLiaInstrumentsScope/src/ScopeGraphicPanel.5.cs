@@ -20,7 +20,7 @@ namespace RaltaLia.Instruments.Scope
         protected virtual void OnLoad(object sender, EventArgs e)
         {
             ScopeNewSettings settings = GetApp().Module.ScopeNewSettings;
-            ScopeColorSettings colorSettings;
+            dynamic colorSettings;
 
             float trigLevelValue;
 

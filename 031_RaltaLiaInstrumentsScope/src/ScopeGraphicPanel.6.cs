@@ -1,4 +1,5 @@
 using System;
+using InstrumentModule = RaltaLia.Instruments.Scope.ScopeModule;
 using System.Diagnostics;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;

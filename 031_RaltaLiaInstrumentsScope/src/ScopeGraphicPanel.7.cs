@@ -1,4 +1,5 @@
 using System;
+using ScopePlugIn = RaltaLia.Instruments.Scope.ScopeModule;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -12,56 +13,6 @@ namespace RaltaLia.Instruments.Scope
 {
     public partial class ScopeGraphicPanel : DockContent, ITranslatableContainer
     {
-        protected LVGraphicLinAxis[] curveVAxis;
-        protected LVGraphicLinTriangleCursor[] graphicPosTrace;
-        protected LVGraphicLinTriangleCursor[] graphicPosTraceM1;
-        protected LVGraphicLinTriangleCursor[] graphicPosTraceM2;
-        protected LVGraphicCursor[] posTraceCursor;
-        protected LVGraphicCursor[] posTraceCursorM1;
-        protected LVGraphicCursor[] posTraceCursorM2;
-        protected bool xCursorSelected;
-        protected bool trigDelayCursorSelected;
-        protected bool trigLevelCursorSelected;
-        protected bool[] posTraceCursorSelected;
-        protected bool[] posTraceCursorM1Selected;
-        protected bool[] posTraceCursorM2Selected;
-        protected bool posTraceCursorMathSelected;
-        protected bool posTraceCursorExtSelected;
-
-        protected LVGraphicDrawable selectedCursor;
-        protected bool isTriggered;
-        protected int traceActive;
-
-        
-        protected LVGraphicPointCurve curveExt;
-        protected LVGraphicLinAxis[] curveHAxis;
-
-        protected LVGraphicLinTriangleCursor graphicXCursor;
-        protected LVGraphicLinTriangleCursor graphicTrigDelay;
-        protected LVGraphicLinTriangleCursor graphicTrigLevel;
-        protected LVGraphicLinTriangleCursor graphicPosTraceMath;
-        protected LVGraphicLinTriangleCursor graphicPosTraceExt;
-
-        protected LVGraphicCursor posTraceCursorMath;
-        protected LVGraphicCursor posTraceCursorExt;
-
-        protected LVGraphicCursor trigDelayCursor;
-        protected LVGraphicCursor xCursor;
-        protected LVGraphicCursor trigLevelCursor;
-
-        protected LVGraphicCenterLinAxis graphicHAxis;
-        protected LVGraphicCenterLinAxis graphicVAxis;
-        protected LVGraphicCursor verticalCursor1;
-        protected LVGraphicCursor verticalCursor2;
-        protected LVGraphicCursor horizontalCursor1;
-        protected LVGraphicCursor horizontalCursor2;
-
-        protected int nbrAcqPoints;
-        protected int nbrDisplayedPoints;
-        protected int nbrChannels;
-
-        protected ScopeCursors scopeCursors;
-        protected ScopeTrigger scopeTrigger;
 
         /// <summary>
         /// Picks the trigger curve for the current trace and returns the trigger offset found by

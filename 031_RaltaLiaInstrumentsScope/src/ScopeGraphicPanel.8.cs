@@ -12,68 +12,6 @@ namespace RaltaLia.Instruments.Scope
 {
     public partial class ScopeGraphicPanel : DockContent, ITranslatableContainer
     {
-        protected LVGraphicPointCurve[] curveM1Ch;
-        protected LVGraphicPointCurve[] curveM2Ch;
-        protected LVGraphicLinTriangleCursor[] graphicPosTrace;
-        protected LVGraphicLinTriangleCursor[] graphicPosTraceM1;
-        protected LVGraphicLinTriangleCursor[] graphicPosTraceM2;
-        protected LVGraphicCursor[] posTraceCursor;
-        protected LVGraphicCursor[] posTraceCursorM1;
-        protected LVGraphicCursor[] posTraceCursorM2;
-        protected LVGraphicPanel graphicPanel;
-        /// <summary>
-        /// Number of persistence layers per curve. Cases 0, 7 and 8 loop over indices 0 to 15, so
-        /// curveXY and each CurveCh(n) array must hold at least 16 entries, or the loop throws
-        /// IndexOutOfRangeException.
-        /// </summary>
-        protected const int NBR_TRACE_MAX_PERSISTENCE = 16;
-        protected LVLabel labelCh1Desc;
-        protected LVLabel labelCh2Desc;
-        protected LVLabel labelChEDesc;
-        protected LVLabel labelTimeBaseDesc;
-        protected LVLabel labelTrigState;
-        protected LVLabel labelTrigSource;
-        protected LVLabel labelCh1Title;
-        protected LVLabel labelCh2Title;
-        protected LVLabel labelTimeTitle;
-        protected LVLabel labelCurs1Title;
-        protected LVLabel labelCh1C1;
-        protected LVLabel labelCh2C1;
-        protected LVLabel labelTimeC1;
-        protected LVLabel labelCurs2Title;
-        protected LVLabel labelCh1C2;
-        protected LVLabel labelCh2C2;
-        protected LVLabel labelTimeC2;
-        protected LVLabel labelDiffTitle;
-        protected LVLabel labelCh1Diff;
-        protected LVLabel labelCh2Diff;
-        protected LVLabel labelTimeDiff;
-        protected LVLabel labelRMSTitle;
-        protected LVLabel labelCh1RMS;
-        protected LVLabel labelCh2RMS;
-        protected LVLabel labelAVGTitle;
-        protected LVLabel labelCh1AVG;
-        protected LVLabel labelCh2AVG;
-        protected LVLabel labelFreqTitle;
-        protected LVLabel labelCh1Freq;
-        protected LVLabel labelTimeFreq;
-        protected LVLabel labelCh2Freq;
-        protected LVGraphicPointCurve[] curveXY;
-        protected LVGraphicPointCurve curveExt;
-        protected LVGraphicPointCurve curveMath;
-        protected LVGraphicLinTriangleCursor graphicXCursor;
-        protected LVGraphicLinTriangleCursor graphicTrigDelay;
-        protected LVGraphicLinTriangleCursor graphicTrigLevel;
-        protected LVGraphicLinTriangleCursor graphicPosTraceMath;
-        protected LVGraphicLinTriangleCursor graphicPosTraceExt;
-        protected LVGraphicCursor posTraceCursorMath;
-        protected LVGraphicCursor posTraceCursorExt;
-        protected LVGraphicCursor trigDelayCursor;
-        protected LVGraphicCursor xCursor;
-        protected LVGraphicCursor trigLevelCursor;
-        protected LVGraphicCenterLinAxis graphicHAxis;
-        protected LVGraphicCenterLinAxis graphicVAxis;
-        protected LVGraphicGrid graphicGrid;
 
         public enum Curve
         {
@@ -82,6 +20,9 @@ namespace RaltaLia.Instruments.Scope
             Ext,
             XY,
         }
+
+        /// <summary>Memories shown, as the values of ScopeNewSettings.ViewMemoriesEnum.</summary>
+        public enum M1ViewingSelection { None, M1, M2, M1andM2 }
 
         private delegate void SetColorCallback(LVLabel label, Color color);
 

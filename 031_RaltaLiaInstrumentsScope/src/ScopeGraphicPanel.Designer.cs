@@ -2,39 +2,6 @@ namespace RaltaLia.Instruments.Scope
 {
     partial class ScopeGraphicPanel
     {
-        private RaltaLia.Windows.Forms.LVLanguagePropertyProvider languageProvider;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1Title;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2Title;
-        private RaltaLia.Windows.Forms.LVLabel labelTimeTitle;
-        private RaltaLia.Windows.Forms.LVLabel labelCurs1Title;
-        private RaltaLia.Windows.Forms.LVLabel labelCurs2Title;
-        private RaltaLia.Windows.Forms.LVLabel labelDiffTitle;
-        private RaltaLia.Windows.Forms.LVLabel labelRMSTitle;
-        private RaltaLia.Windows.Forms.LVLabel labelAVGTitle;
-        private RaltaLia.Windows.Forms.LVLabel labelFreqTitle;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1Desc;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2Desc;
-        private RaltaLia.Windows.Forms.LVLabel labelTimeBaseDesc;
-        private RaltaLia.Windows.Forms.LVLabel labelTrigState;
-        private RaltaLia.Windows.Forms.LVLabel labelTrigSource;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1C1;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2C1;
-        private RaltaLia.Windows.Forms.LVLabel labelTimeC1;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1C2;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2C2;
-        private RaltaLia.Windows.Forms.LVLabel labelTimeC2;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1Diff;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2Diff;
-        private RaltaLia.Windows.Forms.LVLabel labelTimeDiff;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1RMS;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2RMS;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1AVG;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2AVG;
-        private RaltaLia.Windows.Forms.LVLabel labelCh1Freq;
-        private RaltaLia.Windows.Forms.LVLabel labelCh2Freq;
-        private RaltaLia.Windows.Forms.LVGraphicPanel graphicPanel;
-        private RaltaLia.Windows.Forms.LVLabel labelChEDesc;
-        private RaltaLia.Windows.Forms.LVLabel labelTimeFreq;
 
         private void InitializeComponent()
         {

@@ -106,6 +106,11 @@ namespace RaltaLia.Instruments.Scope
 
 		#region Consts
 
+		/// <summary>
+		/// Number of persistence layers per curve. Cases 0, 7 and 8 loop over indices 0 to 15, so
+		/// curveXY and each CurveCh(n) array must hold at least 16 entries, or the loop throws
+		/// IndexOutOfRangeException.
+		/// </summary>
 		protected const int NBR_TRACE_MAX_PERSISTENCE = 16;
 		protected const float POS_TRACE_INIT = 0.5f;
 
@@ -241,7 +246,7 @@ namespace RaltaLia.Instruments.Scope
 
 			// The raw points are written first and then replaced by the averaged buffers, so the
 			// displayed trace is the averaged one whenever averaging is on.
-			if(averaging != ScopeNewSettings.Averaging.None)
+			if(averaging != ScopeNewSettings.Averaging.Off)
 			{
 				AverageData(pointsCh1, Curve.Ch1);
 				AverageData(pointsCh2, Curve.Ch2);
@@ -422,7 +427,7 @@ namespace RaltaLia.Instruments.Scope
 			// YT mode shows time per division. The unit is chosen so the number stays under 100,
 			// for example 0.00005 s gives 50.00 in microseconds, and 0.02 s gives 20.00 in
 			// milliseconds.
-			if((ScopeNewSettings.TimeBaseModeEnum)settings["XYMode"].Value == ScopeNewSettings.TimeBaseModeEnum.YT) 
+			if((ScopeNewSettings.OnOffEnum)settings["XYMode"].Value == ScopeNewSettings.OnOffEnum.Off) 
 			{
 				txt = LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".semiScope", System.Reflection.Assembly.GetExecutingAssembly()) + " ";
 				if((float)(tblocal * 1000000f) < 100)

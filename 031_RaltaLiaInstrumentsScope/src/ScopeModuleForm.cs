@@ -118,6 +118,29 @@ namespace RaltaLia.Instruments.Scope
         #endregion
 
         /// <summary>
+        /// Settings the form is built with; InitGraphicPanel of a derived form may read them.
+        /// </summary>
+        protected ScopeNewSettings scopeNewSettings;
+
+        /// <summary>
+        /// Builds the form owned by the window hParent (none when zero), its graphic panel, the
+        /// continuous refresh timer, the print document and the About dialog.
+        /// </summary>
+        public ScopeModuleForm(IntPtr hParent, ScopeNewSettings settings)
+        {
+            scopeNewSettings = settings;
+            InitializeComponent();
+            InitGraphicPanel();
+            timer = new Timer(this.components);
+            timer.Tick += new EventHandler(OnTick);
+            printDocument = new PrintDocument();
+            printDocument.PrintPage += new PrintPageEventHandler(OnPrintPage);
+            aboutForm = new LVAboutForm();
+            aboutForm.Icon = Icon;
+            Win32.SetWindowLong(this.Handle, Win32.GWW_HWNDPARENT, hParent);
+        }
+
+        /// <summary>
         /// Initializes the scope graphic panel.
         /// </summary>
         public virtual void InitGraphicPanel()

@@ -126,7 +126,7 @@ namespace RaltaLia.Instruments.Scope
         public enum CursorsEnum
         {
             [Translation(ResourceFile, "LKEY_83")]
-            Off,
+            None,
             [Translation(ResourceFile, "LKEY_84")]
             Horizontal,
             [Translation(ResourceFile, "LKEY_85")]
@@ -210,7 +210,7 @@ namespace RaltaLia.Instruments.Scope
             [Translation(ResourceFile, "LKEY_55")]
             _5_V = 5000,
             [Translation(ResourceFile, "LKEY_240")]
-            CUSTOM = -1
+            Custom = -1
         };
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace RaltaLia.Instruments.Scope
             [Translation(ResourceFile, "LKEY_74")]
             _200_ms = 200000000,
             [Translation(ResourceFile, "LKEY_240")]
-            CUSTOM = -1
+            Custom = -1
         };
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace RaltaLia.Instruments.Scope
             [Translation(ResourceFile, "LKEY_127")]
             _2_s = 100000000,
             [Translation(ResourceFile, "LKEY_240")]
-            CUSTOM = -1
+            Custom = -1
         };
 
         /// <summary>

@@ -1,5 +1,6 @@
 #region
 #endregion
+using RaltaLia.Instruments.Scope;
 
 namespace RaltaLia.Instruments
 {
