@@ -21,7 +21,7 @@ namespace RaltaLia.Instruments.Scope
         public NAMESPACE() { }
     }
 
-    public class Scope : LVInstrument
+    public class Scope : LVInstrument, IInstrument
     {
         #region Variables locales
 

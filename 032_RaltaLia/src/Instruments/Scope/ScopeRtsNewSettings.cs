@@ -27,11 +27,11 @@ namespace RaltaLia.Instruments.Scope
 	{
 		#region PROPERTIES
 
-		private ScopeNewSettings.CustomScaleUnitEnum ch1CustomScaleUnit = ScopeNewSettings.CustomScaleUnitEnum.mV;
+		private ScopeNewSettings.CustomScaleUnitEnum ch1CustomScaleUnit = ScopeNewSettings.CustomScaleUnitEnum.MilliVoltDiv;
 		private float ch1CustomScaleValue = 5;
 
 		[Translation("RaltaLia.SyriLio.ScopeRts.Resources.Translation.Strings", 14, "LKEY_37", "LKEY_99", "")]
-		[DefaultValue(CustomScaleUnitEnum.mV)]
+		[DefaultValue(CustomScaleUnitEnum.MilliVoltDiv)]
 		[Localizable(true), Browsable(true), ReadOnly(false)]
 		[TypeConverter(typeof(EnumerationConverter))]
 		public ScopeNewSettings.CustomScaleUnitEnum Ch1CustomScaleUnit
@@ -52,11 +52,11 @@ namespace RaltaLia.Instruments.Scope
 			set { this.ch1CustomScaleValue = value; }
 		}
 
-		private ScopeNewSettings.CustomScaleUnitEnum ch2CustomScaleUnit = ScopeNewSettings.CustomScaleUnitEnum.mV;
+		private ScopeNewSettings.CustomScaleUnitEnum ch2CustomScaleUnit = ScopeNewSettings.CustomScaleUnitEnum.MilliVoltDiv;
 		private float ch2CustomScaleValue = 5;
 
 		[Translation("RaltaLia.SyriLio.ScopeRts.Resources.Translation.Strings", 13, "LKEY_43", "LKEY_99", "")]
-		[DefaultValue(CustomScaleUnitEnum.mV)]
+		[DefaultValue(CustomScaleUnitEnum.MilliVoltDiv)]
 		[Localizable(true), Browsable(true), ReadOnly(false)]
 		[TypeConverter(typeof(EnumerationConverter))]
 		public ScopeNewSettings.CustomScaleUnitEnum Ch2CustomScaleUnit
@@ -77,11 +77,11 @@ namespace RaltaLia.Instruments.Scope
 			set { this.ch2CustomScaleValue = value; }
 		}
 
-		private ScopeNewSettings.CustomTimeBaseUnitEnum customTimeBaseUnit = ScopeNewSettings.CustomTimeBaseUnitEnum.us;
+		private ScopeNewSettings.CustomTimeBaseUnitEnum customTimeBaseUnit = ScopeNewSettings.CustomTimeBaseUnitEnum.MicroSecondsPerDiv;
 		private float customTimeBaseValue = 0.2f;
 
 		[Translation("RaltaLia.SyriLio.ScopeRts.Resources.Translation.Strings", 6, "LKEY_89", "LKEY_101", "")]
-		[DefaultValue(CustomTimeBaseUnitEnum.us)]
+		[DefaultValue(CustomTimeBaseUnitEnum.MicroSecondsPerDiv)]
 		[Localizable(true), Browsable(true), ReadOnly(false)]
 		[TypeConverter(typeof(EnumerationConverter))]
 		public ScopeNewSettings.CustomTimeBaseUnitEnum CustomTimeBaseUnit
@@ -102,11 +102,11 @@ namespace RaltaLia.Instruments.Scope
 			set { this.customTimeBaseValue = value; }
 		}
 
-		private ScopeNewSettings.CustomSamplingUnitEnum customSamplingUnit = ScopeNewSettings.CustomSamplingUnitEnum.S_sec;
+		private ScopeNewSettings.CustomSamplingUnitEnum customSamplingUnit = ScopeNewSettings.CustomSamplingUnitEnum.MicroSeconds;
 		private float customSamplingValue = 5;
 
 		[Translation("RaltaLia.SyriLio.ScopeRts.Resources.Translation.Strings", 6, "LKEY_170", "LKEY_239", "")]
-		[DefaultValue(CustomSamplingUnitEnum.S_sec)]
+		[DefaultValue(CustomSamplingUnitEnum.MicroSeconds)]
 		[Localizable(true), Browsable(true), ReadOnly(false)]
 		[TypeConverter(typeof(EnumerationConverter))]
 		public ScopeNewSettings.CustomSamplingUnitEnum CustomSamplingUnit
@@ -127,10 +127,10 @@ namespace RaltaLia.Instruments.Scope
 			set { this.customSamplingValue = value; }
 		}
 
-		private ScopeNewSettings.SourceEnum trigSource = ScopeNewSettings.SourceEnum.CHA;
+		private ScopeNewSettings.SourceEnum trigSource = ScopeNewSettings.SourceEnum.Ch1;
 
 		[Translation("RaltaLia.Instruments.Scope.Resources.Translation.Strings", 5, "LKEY_92", "LKEY_93", "")]
-		[DefaultValue(ScopeNewSettings.SourceEnum.CHA)]
+		[DefaultValue(ScopeNewSettings.SourceEnum.Ch1)]
 		[Localizable(true), Browsable(true), ReadOnly(false)]
 		[TypeConverter(typeof(EnumerationConverter))]
 		public ScopeNewSettings.SourceEnum TrigSource
@@ -190,16 +190,16 @@ namespace RaltaLia.Instruments.Scope
 			// Modify settings
 			if (this.moduleType == RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Chirp)
 			{
-				this["TimeBase"].AllowedEnumValues = new object[] { ScopeNewSettings.TimeBaseEnum.us100, ScopeNewSettings.TimeBaseEnum.us200, ScopeNewSettings.TimeBaseEnum.us500, ScopeNewSettings.TimeBaseEnum.ms1, ScopeNewSettings.TimeBaseEnum.ms2, ScopeNewSettings.TimeBaseEnum.ms5, ScopeNewSettings.TimeBaseEnum.us347 };
+				this["TimeBase"].AllowedEnumValues = new object[] { ScopeNewSettings.TimeBaseEnum._100_us, ScopeNewSettings.TimeBaseEnum._200_us, ScopeNewSettings.TimeBaseEnum._500_us, ScopeNewSettings.TimeBaseEnum._1_ms, ScopeNewSettings.TimeBaseEnum._2_ms, ScopeNewSettings.TimeBaseEnum._5_ms, ScopeNewSettings.TimeBaseEnum.ChirpSpecial };
 			}
 			else
 			{
-				this["TimeBase"].AllowedEnumValues = new object[] { ScopeNewSettings.TimeBaseEnum.ns200, ScopeNewSettings.TimeBaseEnum.ns500,
-				    ScopeNewSettings.TimeBaseEnum.us1, ScopeNewSettings.TimeBaseEnum.us2, ScopeNewSettings.TimeBaseEnum.us5, ScopeNewSettings.TimeBaseEnum.us10, 
-				    ScopeNewSettings.TimeBaseEnum.us20, ScopeNewSettings.TimeBaseEnum.us50, ScopeNewSettings.TimeBaseEnum.us100, ScopeNewSettings.TimeBaseEnum.us200, 
-				    ScopeNewSettings.TimeBaseEnum.us500, ScopeNewSettings.TimeBaseEnum.ms1,ScopeNewSettings.TimeBaseEnum.ms2, ScopeNewSettings.TimeBaseEnum.ms5, 
-				    ScopeNewSettings.TimeBaseEnum.ms10, ScopeNewSettings.TimeBaseEnum.ms20, ScopeNewSettings.TimeBaseEnum.ms50, ScopeNewSettings.TimeBaseEnum.ms100,
-				    ScopeNewSettings.TimeBaseEnum.ms200, ScopeNewSettings.TimeBaseEnum.Custom };
+				this["TimeBase"].AllowedEnumValues = new object[] { ScopeNewSettings.TimeBaseEnum._200_ns, ScopeNewSettings.TimeBaseEnum._500_ns,
+				    ScopeNewSettings.TimeBaseEnum._1_us, ScopeNewSettings.TimeBaseEnum._2_us, ScopeNewSettings.TimeBaseEnum._5_us, ScopeNewSettings.TimeBaseEnum._10_us, 
+				    ScopeNewSettings.TimeBaseEnum._20_us, ScopeNewSettings.TimeBaseEnum._50_us, ScopeNewSettings.TimeBaseEnum._100_us, ScopeNewSettings.TimeBaseEnum._200_us, 
+				    ScopeNewSettings.TimeBaseEnum._500_us, ScopeNewSettings.TimeBaseEnum._1_ms,ScopeNewSettings.TimeBaseEnum._2_ms, ScopeNewSettings.TimeBaseEnum._5_ms, 
+				    ScopeNewSettings.TimeBaseEnum._10_ms, ScopeNewSettings.TimeBaseEnum._20_ms, ScopeNewSettings.TimeBaseEnum._50_ms, ScopeNewSettings.TimeBaseEnum._100_ms,
+				    ScopeNewSettings.TimeBaseEnum._200_ms, ScopeNewSettings.TimeBaseEnum.Custom };
 			}
 			
 			// Ch1
@@ -219,7 +219,7 @@ namespace RaltaLia.Instruments.Scope
 			this["ChExtScale"].SettingsChanged += new RaltaLia.Settings.SettingsHandler(this.OnSettingsChanged);
 			this["ChExtCoupling"].SettingsChanged += new RaltaLia.Settings.SettingsHandler(this.OnSettingsChanged);
 			// The external channel is limited to scales from Volt5 upward.
-			this["ChExtScale"].AllowedEnumValues = new object[] { ScopeNewSettings.Scale.Volt5, ScopeNewSettings.Scale.Volt10, ScopeNewSettings.Scale.Volt20, ScopeNewSettings.Scale.Volt50, ScopeNewSettings.Scale.Volt100, ScopeNewSettings.Scale.Volt200, ScopeNewSettings.Scale.Volt500, ScopeNewSettings.Scale.Volt1000, ScopeNewSettings.Scale.Volt2000, ScopeNewSettings.Scale.Volt5000 };
+			this["ChExtScale"].AllowedEnumValues = new object[] { ScopeNewSettings.Scale._5_mV, ScopeNewSettings.Scale._10_mV, ScopeNewSettings.Scale._20_mV, ScopeNewSettings.Scale._50_mV, ScopeNewSettings.Scale._100_mV, ScopeNewSettings.Scale._200_mV, ScopeNewSettings.Scale._500_mV, ScopeNewSettings.Scale._1_V, ScopeNewSettings.Scale._2_V, ScopeNewSettings.Scale._5_V };
 
 			// Channel math
 			this["ChMathFonction"].SettingsChanged += new RaltaLia.Settings.SettingsHandler(this.OnSettingsChanged);
@@ -281,7 +281,7 @@ namespace RaltaLia.Instruments.Scope
 			// Ch1
 			this["Ch1Input"].Value = ScopeNewSettings.OnOffEnum.On;
 			this["Ch1Invert"].Value = ScopeNewSettings.OnOffEnum.Off;
-			this["Ch1Scale"].Value = ScopeNewSettings.Scale.Volt5;
+			this["Ch1Scale"].Value = ScopeNewSettings.Scale._5_mV;
 			this["Ch1Coupling"].Value = ScopeNewSettings.AcDcEnum.AC;
 			this["Position1"].Value = 0.5f;
 			this["PositionX"].Value = 0.5f;
@@ -289,23 +289,23 @@ namespace RaltaLia.Instruments.Scope
 			// Ch2
 			this["Ch2Input"].Value = ScopeNewSettings.OnOffEnum.On;
 			this["Ch2Invert"].Value = ScopeNewSettings.OnOffEnum.Off;
-			this["Ch2Scale"].Value = ScopeNewSettings.Scale.Volt5;
+			this["Ch2Scale"].Value = ScopeNewSettings.Scale._5_mV;
 			this["Ch2Coupling"].Value = ScopeNewSettings.AcDcEnum.AC;
 			this["Position2"].Value = 0.5f;
 
 			// Base temps
-			this["TimeBase"].Value = ScopeNewSettings.TimeBaseEnum.ms1;
-			this["XYSampling"].Value = ScopeNewSettings.XYSamplingEnum.S_sec;
+			this["TimeBase"].Value = ScopeNewSettings.TimeBaseEnum._1_ms;
+			this["XYSampling"].Value = ScopeNewSettings.XYSamplingEnum._20_ms;
 
 			// Extensions
 			this["ChExtVisible"].Value = ScopeNewSettings.OnOffEnum.Off;
-			this["ChExtScale"].Value = ScopeNewSettings.Scale.Volt5;
-			this["TrigSource"].Value = ScopeNewSettings.SourceEnum.CHA;
+			this["ChExtScale"].Value = ScopeNewSettings.Scale._5_mV;
+			this["TrigSource"].Value = ScopeNewSettings.SourceEnum.Ch1;
 			this["TrigLevel"].Value = 0f;
 			this["TrigSlope"].Value = ScopeNewSettings.SlopeEnum.Rising;
 			this["ChExtCoupling"].Value = ScopeNewSettings.AcDcEnum.AC;
 			this["TrigPosition"].Value = 0.5f;
-			this["ViewMemories"].Value = ScopeNewSettings.ViewMemoriesEnum.None;
+			this["ViewMemories"].Value = ScopeNewSettings.ViewMemoriesEnum.Off;
 			this["ShowLastAcq"].Value = ScopeNewSettings.OnOffEnum.On;
 
 			// Memories
@@ -323,7 +323,7 @@ namespace RaltaLia.Instruments.Scope
 
 			// Cursors
 			this["Cursors"].Value = ScopeNewSettings.CursorsEnum.None;
-			this["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.Input1;
+			this["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.LastAcquisition;
 			
 			// Affichage
 			this["XYMode"].Value = ScopeNewSettings.OnOffEnum.Off;
@@ -439,6 +439,15 @@ namespace RaltaLia.Instruments.Scope
 		#region Fonction d'écriture
 
 		/// <summary>
+		/// Writes every setting the hardware holds: the sampling period, then the refresh state.
+		/// </summary>
+		public override void Write()
+		{
+			this.Write("TimeBase");
+			this.Write("RefreshMode");
+		}
+
+		/// <summary>
 		/// Sends the current refresh state and, when running, updates TimeBaseVal.
 		/// </summary>
 		public void Refresh()
@@ -514,7 +523,7 @@ namespace RaltaLia.Instruments.Scope
 				switch (setting)
 				{
 					case "RefreshMode":
-						if (this.RefreshMode != ScopeNewSettings.RefreshModeEnum.Stop)
+						if (this.RefreshMode != ScopeNewSettings.RefreshModeEnum.Stopped)
 						{
 							mode = 1;
 							// TimeBaseVal is updated only when refresh runs, so while stopped it
@@ -604,19 +613,19 @@ namespace RaltaLia.Instruments.Scope
 			RaltaLia.Instruments.Scope.ScopeNewSettings.TimeBaseEnum tb = (RaltaLia.Instruments.Scope.ScopeNewSettings.TimeBaseEnum)this["TimeBase"].Value;
 			switch (tb)
 			{
-				case TimeBaseEnum.us200:
+				case TimeBaseEnum._200_us:
 					return 9;
-				case TimeBaseEnum.us500:
+				case TimeBaseEnum._500_us:
 					return 10;
-				case TimeBaseEnum.ms1:
+				case TimeBaseEnum._1_ms:
 					return 11;
-				case TimeBaseEnum.ms2:
+				case TimeBaseEnum._2_ms:
 					return 12;
-				case TimeBaseEnum.ms5:
+				case TimeBaseEnum._5_ms:
 					return 13;
-				case TimeBaseEnum.us347:
+				case TimeBaseEnum.ChirpSpecial:
 					return 14;
-				case TimeBaseEnum.us100:
+				case TimeBaseEnum._100_us:
 				default:
 					return 8;
 			}

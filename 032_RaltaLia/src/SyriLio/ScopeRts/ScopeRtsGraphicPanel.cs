@@ -73,21 +73,21 @@ namespace RaltaLia.SyriLio.ScopeRts
         {
             int channelScale;
 
-            if((int)scopeSettings["XYMode"].Value == (int)ScopeNewSettings.XYModeEnum.No)
+            if((int)scopeSettings["XYMode"].Value == (int)ScopeNewSettings.OnOffEnum.Off)
             {
-                channelScale = SelectOptimalScale((int)ScopeNewSettings.Channel.Channel1);
+                channelScale = SelectOptimalScale((int)Channel.Channel1);
             }
             else
             {
-                channelScale = SelectOptimalScale((int)ScopeNewSettings.Channel.Channel3);
+                channelScale = SelectOptimalScale(3);
             }
 
             scopeSettings["Ch1Scale"].Value = (ScopeNewSettings.Scale)channelScale;
-            channelScale = SelectOptimalScale((int)ScopeNewSettings.Channel.Channel2);
+            channelScale = SelectOptimalScale((int)Channel.Channel2);
             scopeSettings["Ch2Scale"].Value = (ScopeNewSettings.Scale)channelScale;
 
 
-            channelScale = SelectOptimalScale((int)ScopeNewSettings.Channel.ExternalChannel);
+            channelScale = SelectOptimalScale((int)Channel.ChannelExt);
             scopeSettings["ChExtScale"].Value = (ScopeNewSettings.Scale)channelScale;
         }
         /// <summary>
@@ -175,7 +175,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
 
                 #region XY
-                if (xySelection == (int)ScopeNewSettings.XYModeEnum.Yes)
+                if (xySelection == (int)ScopeNewSettings.OnOffEnum.On)
                 {
                     ((LVGraphicCurve)curveXY[traceActive]).ClearData();
                     // Builds the XY trace point by point. Channel 1 at sample i gives X and
@@ -236,13 +236,13 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                     // Negating both limits flips the axis direction but keeps the zero at the same
                     // fraction of the window. This is done last, after the position shift.
-                    if (channelInvert[0] == (int)ScopeNewSettings.InvertEnum.Yes)
+                    if (channelInvert[0] == (int)ScopeNewSettings.OnOffEnum.On)
                     {
                         ((LVGraphicAxis)curveHAxis[traceActive]).Min = -((LVGraphicAxis)curveHAxis[traceActive]).Min;
                         ((LVGraphicAxis)curveHAxis[traceActive]).Max = -((LVGraphicAxis)curveHAxis[traceActive]).Max;
                     }
 
-                    if (channelInvert[1] == (int)ScopeNewSettings.InvertEnum.Yes)
+                    if (channelInvert[1] == (int)ScopeNewSettings.OnOffEnum.On)
                     {
                         ((LVGraphicAxis)curveVAxis[1]).Min = -((LVGraphicAxis)curveVAxis[1]).Min;
                         ((LVGraphicAxis)curveVAxis[1]).Max = -((LVGraphicAxis)curveVAxis[1]).Max;
@@ -306,7 +306,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                         }
                     }
 
-                    else if (math == (int)ScopeNewSettings.OnOffEnum.Inversed)
+                    else if (math == (int)ScopeNewSettings.ChannelMath.Ch1LessCh2)
                     {
                         ((LVGraphicCurve)curveMath).ClearData();
 
@@ -337,7 +337,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                     ((LVGraphicDrawable)curveMath).DoDraw = (math == (int)ScopeNewSettings.OnOffEnum.Off ? false : true);
 
                     //---------------- Courbe Ext ------------------
-                    ((LVGraphicDrawable)curveExt).DoDraw = (extVisible == (int)ScopeNewSettings.VisualisationEnum.Active ? true : false);
+                    ((LVGraphicDrawable)curveExt).DoDraw = (extVisible == (int)ScopeNewSettings.OnOffEnum.On ? true : false);
 
                     int xOffset = 0;
                     // The trigger search gives the first sample shown. The live horizontal axis
@@ -347,7 +347,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                     for (int i = 0; i < nbrTrace; i++)
                     {
-                        ((LVGraphicDrawable)CurveCh(0)[i]).DoDraw = (channelInput[(int)Channel.Channel1] == (int)ScopeNewSettings.InputStateEnum.Input ?
+                        ((LVGraphicDrawable)CurveCh(0)[i]).DoDraw = (channelInput[(int)Channel.Channel1] == (int)ScopeNewSettings.OnOffEnum.On ?
                             ((showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false)) : false);
                     }
 
@@ -356,7 +356,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                     for (int i = 0; i < nbrTrace; i++)
                     {
-                        ((LVGraphicDrawable)CurveCh(1)[i]).DoDraw = (channelInput[(int)Channel.Channel2] == (int)ScopeNewSettings.InputStateEnum.Input ?
+                        ((LVGraphicDrawable)CurveCh(1)[i]).DoDraw = (channelInput[(int)Channel.Channel2] == (int)ScopeNewSettings.OnOffEnum.On ?
                                     (showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false) : false);
                     }
 
@@ -395,7 +395,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                         ((LVGraphicAxis)curveVM2Axis[i]).Min = -m2ChannelPosition[i] * scaleWindowHeightOffset;
                         ((LVGraphicAxis)curveVM2Axis[i]).Max = (1 - m2ChannelPosition[i]) * scaleWindowHeightOffset;
 
-                        if (channelInvert[i] == (int)ScopeNewSettings.InvertEnum.Yes)
+                        if (channelInvert[i] == (int)ScopeNewSettings.OnOffEnum.On)
                         {
                             ((LVGraphicAxis)curveVAxis[i]).Min = -((LVGraphicAxis)curveVAxis[i]).Min;
                             ((LVGraphicAxis)curveVAxis[i]).Max = -((LVGraphicAxis)curveVAxis[i]).Max;
@@ -459,13 +459,13 @@ namespace RaltaLia.SyriLio.ScopeRts
                 string text;
 
                 //Time Base
-                if ((int)scopeSettings["XYMode"].Value == (int)ScopeNewSettings.XYModeEnum.No)
+                if ((int)scopeSettings["XYMode"].Value == (int)ScopeNewSettings.OnOffEnum.Off)
                 {
                     // The time base enum value is itself the time value. The thresholds below
                     // compare against enum members used as magnitudes.
                     timeBase = (int)scopeSettings["TimeBase"].Value;
 
-                    if (timeBase == (float)ScopeNewSettings.TimeBase.CustomTime)
+                    if (timeBase == (float)ScopeNewSettings.TimeBaseEnum.Custom)
                     {
                         float customTime = (float)scopeSettings["CustomTimeBaseValue"].Value;
                         int customTimeUnit = (int)scopeSettings["CustomTimeBaseUnit"].Value;
@@ -475,13 +475,13 @@ namespace RaltaLia.SyriLio.ScopeRts
                         timeBase = customTime * customTimeUnit;
                     }
                     text = LVLanguage.GetText("LKEY_137", Assembly.GetExecutingAssembly()) + " ";
-                    if (timeBase < (int)ScopeNewSettings.TimeBase.SubTime100000)
+                    if (timeBase < (int)ScopeNewSettings.TimeBaseEnum._100_us)
                     {
                         timeBase /= 1000;
                         text += timeBase.ToString("0.00") + " " + LVLanguage.GetText("LKEY_193", Assembly.GetExecutingAssembly());
 
                     }
-                    else if (timeBase < (int)ScopeNewSettings.TimeBase.SubTime100000000)
+                    else if (timeBase < (int)ScopeNewSettings.TimeBaseEnum._100_ms)
                     {
                         timeBase /= (float)1e6;
                         text += timeBase.ToString("0.00") + " " + LVLanguage.GetText("LKEY_194", Assembly.GetExecutingAssembly());
@@ -542,24 +542,24 @@ namespace RaltaLia.SyriLio.ScopeRts
                 //Trigger Source
                 sourceVal = (int)scopeSettings["TrigSource"].Value;
                 text = LVLanguage.GetText("LKEY_167", Assembly.GetExecutingAssembly()) + " ";
-                if (sourceVal == (int)ScopeNewSettings.SourceEnum.Channel1)
+                if (sourceVal == (int)ScopeNewSettings.SourceEnum.Ch1)
                 {
                     text += LVLanguage.GetText("LKEY_75", Assembly.GetExecutingAssembly());
                 }
-                else if (sourceVal == (int)ScopeNewSettings.SourceEnum.Channel2)
+                else if (sourceVal == (int)ScopeNewSettings.SourceEnum.Ch2)
                 {
                     text += LVLanguage.GetText("LKEY_76", Assembly.GetExecutingAssembly());
                 }
-                else if (sourceVal == (int)ScopeNewSettings.SourceEnum.ExternalChannel)
+                else if (sourceVal == (int)ScopeNewSettings.SourceEnum.Ext)
                 {
                     text += LVLanguage.GetText("LKEY_77", Assembly.GetExecutingAssembly());
-                    if ((int)scopeSettings["ChExtCoupling"].Value == (int)ScopeNewSettings.AcDcEnum.Ac)
+                    if ((int)scopeSettings["ChExtCoupling"].Value == (int)ScopeNewSettings.AcDcEnum.AC)
                     {
-                        text += " " + LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.Ac);
+                        text += " " + LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.AC);
                     }
                     else
                     {
-                        text += " " + LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.Dc);
+                        text += " " + LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.DC);
                     }
                 }
                 else
@@ -620,7 +620,7 @@ namespace RaltaLia.SyriLio.ScopeRts
             int index = channelCoupling[(int)ch];
 
             
-            if (index == (int)ScopeNewSettings.AcDcEnum.Ac)
+            if (index == (int)ScopeNewSettings.AcDcEnum.AC)
             {
                 lock (lockThis)
                 {
@@ -712,7 +712,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                 switch (currentData)
                 {
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory1:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
                         // dataCount is the real number of points. The y buffer is always filled to
                         // nbrAcqPoints, so CalculACDCF is the one that limits itself to dataCount.
                         dataCount = ((LVGraphicCurve)curveM1Ch[0]).Data.Count;
@@ -723,7 +723,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                         }
                         break;
 
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory2:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
                         dataCount = ((LVGraphicCurve)curveM2Ch[0]).Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
@@ -752,7 +752,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                 switch (currentData)
                 {
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory1:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
                         // The same y buffer is reused for channel 2. Channel 1's results are
                         // already computed, so overwriting it is harmless.
                         dataCount = ((LVGraphicCurve)curveM1Ch[1]).Data.Count;
@@ -763,7 +763,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                         }
                         break;
 
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory2:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
                         dataCount = ((LVGraphicCurve)curveM2Ch[1]).Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
@@ -875,11 +875,11 @@ namespace RaltaLia.SyriLio.ScopeRts
                 case "XYMode":
                     ResetAllAveragingData();
 
-                    if ((int)scopeSettings["XYMode"].Value == (int)ScopeNewSettings.XYModeEnum.No)
+                    if ((int)scopeSettings["XYMode"].Value == (int)ScopeNewSettings.OnOffEnum.Off)
                     {
                         // The trigger level and delay markers are hidden when the trigger source
                         // is external.
-                        if (trigSource == (float)ScopeNewSettings.SourceEnum.ExternalChannel)
+                        if (trigSource == (float)ScopeNewSettings.SourceEnum.Ext)
                         {
                             graphicTrigLevel.DoDraw = false;
                             graphicTrigDelay.DoDraw = false;
@@ -908,8 +908,8 @@ namespace RaltaLia.SyriLio.ScopeRts
                                 graphicPosTraceM1[i].DoDraw = true;
                             }
                         }
-                        if (viewMemories == (int)ScopeNewSettings.View.Memory2 ||
-                            viewMemories == (int)ScopeNewSettings.View.Memories)
+                        if (viewMemories == (int)M1ViewingSelection.M2 ||
+                            viewMemories == (int)M1ViewingSelection.M1andM2)
                         {
                             for (int i = 0; i < nbrChannels; i++)
                             {                                
@@ -917,7 +917,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                             }
                         }
 
-                        if ((int)scopeSettings["ChMathFonction"].Value != (int)ScopeNewSettings.MathematicFunction.None)
+                        if ((int)scopeSettings["ChMathFonction"].Value != (int)ScopeNewSettings.ChannelMath.None)
                         {
                             graphicPosTraceMath.DoDraw = true;
                         }
@@ -967,16 +967,16 @@ namespace RaltaLia.SyriLio.ScopeRts
                     scopeTrigger.TriggerSource = (ScopeNewSettings.SourceEnum)scopeSettings["TrigSource"].Value;
                     UpdateTrigLevelPosition();
 
-                    if ((int)scopeSettings["TrigSource"].Value == (int)ScopeNewSettings.SourceEnum.Channel1 ||
-                        (int)scopeSettings["TrigSource"].Value == (int)ScopeNewSettings.SourceEnum.Channel2)
+                    if ((int)scopeSettings["TrigSource"].Value == (int)ScopeNewSettings.SourceEnum.Ch1 ||
+                        (int)scopeSettings["TrigSource"].Value == (int)ScopeNewSettings.SourceEnum.Ch2)
                     {
                         graphicTrigLevel.DoDraw = true;
                     }
-                    else if ((int)scopeSettings["TrigSource"].Value == (int)ScopeNewSettings.SourceEnum.ExternalChannel)
+                    else if ((int)scopeSettings["TrigSource"].Value == (int)ScopeNewSettings.SourceEnum.Ext)
                     {
                         // For an external source, the level marker follows the visibility of the
                         // external channel.
-                        if ((int)scopeSettings["ChExtVisible"].Value == (int)ScopeNewSettings.VisualisationEnum.Active)
+                        if ((int)scopeSettings["ChExtVisible"].Value == (int)ScopeNewSettings.OnOffEnum.On)
                         {
                             graphicTrigLevel.DoDraw = true;
                         }
@@ -1102,7 +1102,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
             // In XY mode, channel 1 is on the horizontal axis, so these cursors give no channel 1
             // reading.
-            if (visuMode == (int)ScopeNewSettings.ViewModeEnum.YT)
+            if (visuMode == (int)ScopeNewSettings.OnOffEnum.Off)
             {
                 labelCh1C1.Text = chDataV0.ToString(format0);
                 labelCh1C2.Text = chDataV0Bis.ToString(format0);
@@ -1149,7 +1149,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
             timeBase = (int)scopeSettings["TimeBase"].Value;
 
-            if (timeBase == (float)ScopeNewSettings.TimeBase.CustomTime)
+            if (timeBase == (float)ScopeNewSettings.TimeBaseEnum.Custom)
             {
                 float customValue = (float)scopeSettings["CustomTimeBaseValue"].Value;
                 int customUnit = (int)scopeSettings["CustomTimeBaseUnit"].Value;
@@ -1172,20 +1172,20 @@ namespace RaltaLia.SyriLio.ScopeRts
 
 
 
-            if (visuMode == (int)ScopeNewSettings.ViewModeEnum.YT)
+            if (visuMode == (int)ScopeNewSettings.OnOffEnum.Off)
             { //mode affichage "Y = f(t)" (dual-beam)
 
 
                 switch (currentData)
                 {
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory1:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 
                         chDataV1 = ((LVGraphicCurve)curveM1Ch[0]).GetYAtXPosition(chDataV0);
                         chDataV1Bis = ((LVGraphicCurve)curveM1Ch[0]).GetYAtXPosition(chDataV0Bis);
 
                         break;
 
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory2:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 
                         chDataV1 = ((LVGraphicCurve)curveM2Ch[0]).GetYAtXPosition(chDataV0);
                         chDataV1Bis = ((LVGraphicCurve)curveM2Ch[0]).GetYAtXPosition(chDataV0Bis);
@@ -1207,14 +1207,14 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                 switch (currentData)
                 {
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory1:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 
                         chDataV1 = ((LVGraphicCurve)curveM1Ch[1]).GetYAtXPosition(chDataV0);
                         chDataV1Bis = ((LVGraphicCurve)curveM1Ch[1]).GetYAtXPosition(chDataV0Bis);
 
                         break;
 
-                    case (int)ScopeNewSettings.PlotVisualisation.Memory2:
+                    case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 
                         chDataV1 = ((LVGraphicCurve)curveM2Ch[1]).GetYAtXPosition(chDataV0);
                         chDataV1Bis = ((LVGraphicCurve)curveM2Ch[1]).GetYAtXPosition(chDataV0Bis);
@@ -1248,13 +1248,13 @@ namespace RaltaLia.SyriLio.ScopeRts
                 string text = LVLanguage.GetText("LKEY_130", Assembly.GetExecutingAssembly());
                 // The unit step follows the time base, not the cursor values. With time base 1000
                 // below SubTime100000, the example times show as 2.00 and 7.00.
-                if (timeBase < (int)ScopeNewSettings.TimeBase.SubTime100000)
+                if (timeBase < (int)ScopeNewSettings.TimeBaseEnum._100_us)
                 {
                     time1 /= 1000;
                     time2 /= 1000;
                     text += LVLanguage.GetText("LKEY_199", Assembly.GetExecutingAssembly());
                 }
-                else if (timeBase < (int)ScopeNewSettings.TimeBase.SubTime100000000)
+                else if (timeBase < (int)ScopeNewSettings.TimeBaseEnum._100_ms)
                 {
                     time1 /= (float)1e6;
                     time2 /= (float)1e6;
@@ -1318,7 +1318,7 @@ namespace RaltaLia.SyriLio.ScopeRts
             {
                 switch (channel)
                 {
-                    case (int)ScopeNewSettings.Channel.Channel1:
+                    case (int)Channel.Channel1:
 
                         text = LVLanguage.GetText("LKEY_165", Assembly.GetExecutingAssembly()) + " ";
 
@@ -1337,7 +1337,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                         break;
 
-                    case (int)ScopeNewSettings.Channel.Channel2:
+                    case (int)Channel.Channel2:
 
                         text = LVLanguage.GetText("LKEY_166", Assembly.GetExecutingAssembly()) + " ";
 
@@ -1357,7 +1357,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                         break;
 
-                    case (int)ScopeNewSettings.Channel.ExternalChannel:
+                    case (int)Channel.ChannelExt:
 
                         text = LVLanguage.GetText("LKEY_190", Assembly.GetExecutingAssembly()) + " ";
 
@@ -1383,13 +1383,13 @@ namespace RaltaLia.SyriLio.ScopeRts
             else
             {
 
-                if (channelCoupling == (int)ScopeNewSettings.AcDcEnum.Ac)
+                if (channelCoupling == (int)ScopeNewSettings.AcDcEnum.AC)
                 {
-                    text += LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.Ac) + " ";
+                    text += LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.AC) + " ";
                 }
                 else
                 {
-                    text += LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.Dc) + " ";
+                    text += LVDescGetter.GetTranslateDesc(ScopeNewSettings.AcDcEnum.DC) + " ";
                 }
 
                 // Scales of 1000 and up are divided by 1000 and shown in the larger unit. Example:

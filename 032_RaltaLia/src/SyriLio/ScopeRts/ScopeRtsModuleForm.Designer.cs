@@ -33,7 +33,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
         public override void InitGraphicPanel()
         {
-            this.scopeGraphicPanel = new ScopeRtsGraphicPanel(scopeRtsNewSettings);
+            this.scopeGraphicPanel = new ScopeRtsGraphicPanel(scopeRtsNewSettings = (ScopeRtsNewSettings)scopeNewSettings);
         }
 
         protected override void Initialize()
@@ -64,7 +64,7 @@ namespace RaltaLia.SyriLio.ScopeRts
         {
             float case1;
 
-            if (((Int32)((Setting)scopeRtsNewSettings)["XYMode"].Value) == (Int32)ScopeNewSettings.ModeEnum.Normal)
+            if (((Int32)((Setting)scopeRtsNewSettings)["XYMode"].Value) == (Int32)ScopeNewSettings.OnOffEnum.Off)
             {
                 if (((Int32)((Setting)scopeRtsNewSettings)["TimeBase"].Value) == (Int32)ScopeNewSettings.TimeBaseEnum.Custom)
                 {
@@ -102,7 +102,7 @@ namespace RaltaLia.SyriLio.ScopeRts
         {
             float case1;
 
-            if (((Int32)((Setting)scopeRtsNewSettings)["XYMode"].Value) == (Int32)ScopeNewSettings.ModeEnum.Normal)
+            if (((Int32)((Setting)scopeRtsNewSettings)["XYMode"].Value) == (Int32)ScopeNewSettings.OnOffEnum.Off)
             {
                 if (((Int32)((Setting)scopeRtsNewSettings)["TimeBase"].Value) == (Int32)ScopeNewSettings.TimeBaseEnum.Custom)
                 {
@@ -186,19 +186,19 @@ namespace RaltaLia.SyriLio.ScopeRts
                         break;
                     case "View.Refresh":
                         timer.Stop();
-                        ((Setting)(scopeRtsNewSettings))["RefreshMode"].Value = ScopeNewSettings.RefreshModeEnum.Stopped;
+                        ((Setting)(scopeRtsNewSettings))["RefreshMode"].Value = ScopeNewSettings.RefreshModeEnum.Refresh;
                         break;
                     case "View.ContinuousRefresh":
-                        if (scopeRtsNewSettings.RefreshMode == ScopeNewSettings.RefreshModeEnum.Auto)
+                        if (scopeRtsNewSettings.RefreshMode == ScopeNewSettings.RefreshModeEnum.ContinuousRefresh)
                         {
                             timer.Stop();
-                            ((Setting)(scopeRtsNewSettings))["RefreshMode"].Value = ScopeNewSettings.RefreshModeEnum.Normal;
+                            ((Setting)(scopeRtsNewSettings))["RefreshMode"].Value = ScopeNewSettings.RefreshModeEnum.Stopped;
                         }
                         else
                         {
                             timer.Interval = case1 < 100 ? 100 : (Int32)Math.Round(case1);
                             timer.Start();
-                            ((Setting)(scopeRtsNewSettings))["RefreshMode"].Value = ScopeNewSettings.RefreshModeEnum.Auto;
+                            ((Setting)(scopeRtsNewSettings))["RefreshMode"].Value = ScopeNewSettings.RefreshModeEnum.ContinuousRefresh;
                         }
                         break;
                     case "Options.AutoScale":
