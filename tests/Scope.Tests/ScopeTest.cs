@@ -1,0 +1,200 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RaltaLia.AcqInterfaces;
+using RaltaLia.Instruments;
+using RaltaLia.Instruments.Scope;
+using RaltaLia.SyriLio.ScopeRts;
+using RaltaLia.Windows.Forms;
+using Apr = RaltaLia.SyriLio.BeldaVia.Data.Apr;
+
+namespace RaltaLia.Instruments.Scope.Tests
+{
+    /// <summary>The scope window of the APR module, fed with curves as the acquisition thread feeds it.</summary>
+    [TestClass]
+    public class ScopeTest
+    {
+        /// <summary>Acquisition factory whose RTM controller (IIo) is connected and records the writes.</summary>
+        private class RecordingFactory : RealProxy, IRemotingTypeInfo
+        {
+            public List<object[]> Writes = new List<object[]>();
+
+            public RecordingFactory() : base(typeof(IFactory)) { }
+
+            public string TypeName { get; set; }
+
+            public bool CanCastTo(Type fromType, object o) { return true; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                object result = call.MethodName == "GetInstanceOf" ? GetTransparentProxy() : (object)(call.MethodName == "get_IsConnected");
+                if (call.MethodName == "Write")
+                    Writes.Add(call.Args);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private class TestModule : ScopeRtsModule
+        {
+            public TestModule(IFactory factory) : base(IntPtr.Zero, ModuleType.Apr) { mAcqFactory = factory; }
+        }
+
+        private static RecordingFactory sFactory;
+        private static ScopeRtsNewSettings sSettings;
+        private static ScopeModuleForm sForm;
+
+        [ClassInitialize]
+        public static void Start(TestContext context)
+        {
+            sFactory = new RecordingFactory();
+            TestModule module = new TestModule((IFactory)sFactory.GetTransparentProxy());
+            module.Initialize();
+            new Scope(module, "tcp://localhost:1/none.rem", "");
+            sSettings = (ScopeRtsNewSettings)module.ScopeNewSettings;
+            sForm = (ScopeModuleForm)module.ModuleForm;
+            sForm.Show();
+            Application.DoEvents();
+            sSettings["Position1"].Value = 0.5f;
+            sSettings["Position2"].Value = 0.5f;
+        }
+
+        [ClassCleanup]
+        public static void Stop()
+        {
+            sForm.Close();
+        }
+
+        private static ScopeGraphicPanel Panel { get { return sForm.ScopeGraphicPanel; } }
+
+        /// <summary>601 samples per channel: f(i) on Ch1, g(i) on Ch2, nothing on Ext.</summary>
+        private static void Feed(Func<int, float> ch1, Func<int, float> ch2)
+        {
+            float[] p1 = new float[601], p2 = new float[601];
+            for (int i = 0; i < 601; i++) { p1[i] = ch1(i); p2[i] = ch2(i); }
+            sForm.UpdateData(p1, p2, new float[601]);
+            Application.DoEvents();
+        }
+
+        private static float Sine(int i, float amplitude) { return amplitude * (float)Math.Sin(2 * Math.PI * i / 100); }
+
+        private static float Number(string text) { return float.Parse(text, CultureInfo.CurrentCulture); }
+
+        private static object Field(string name)
+        {
+            return typeof(ScopeGraphicPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Panel);
+        }
+
+        [TestMethod]
+        public void TriggerSearchFindsTheEdgeOfTheSlopeOrShowsFromTheStart()
+        {
+            // Ch1 falls through 0 V at sample 200, rises through it again only at sample 400.
+            sSettings["TrigLevel"].Value = 0f;
+            sSettings["TrigSlope"].Value = ScopeNewSettings.SlopeEnum.Rising;
+            Feed(i => Math.Abs(i - 300) / 100f - 1, i => 0);
+            Assert.IsFalse((bool)Field("isTriggered"));
+            Assert.AreEqual(0f, ((LVGraphicLinAxis[])Field("curveHAxis"))[0].Min);
+
+            sSettings["TrigSlope"].Value = ScopeNewSettings.SlopeEnum.Falling;
+            Assert.IsTrue((bool)Field("isTriggered"));
+            Assert.AreEqual(201f, ((LVGraphicLinAxis[])Field("curveHAxis"))[0].Min);
+        }
+
+        [TestMethod]
+        public void AutoScaleChoosesTheSmallestScaleHoldingEachTrace()
+        {
+            Feed(i => Sine(i, 1f), i => Sine(i, 0.3f));
+            Panel.DoAutoScale();
+            Assert.AreEqual(ScopeNewSettings.Scale._500_mV, sSettings.Ch1Scale);
+            Assert.AreEqual(ScopeNewSettings.Scale._100_mV, sSettings.Ch2Scale);
+        }
+
+        [TestMethod]
+        public void VerticalCursorsReadTimeFrequencyAndTheChannelsAtEachCursor()
+        {
+            sSettings["TimeBase"].Value = ScopeNewSettings.TimeBaseEnum._1_ms;
+            sSettings["Cursors"].Value = ScopeNewSettings.CursorsEnum.Vertical;
+            Feed(i => Sine(i, 1f), i => Sine(i, 0.5f));
+            Assert.AreEqual(4f, Number(Panel.TextLabelTimeDiff));
+            Assert.AreEqual(250f, Number(Panel.TextLabelTimeFreq));
+            Assert.AreEqual(Number(Panel.TextLabelCh1C2) - Number(Panel.TextLabelCh1C1), Number(Panel.TextLabelCh1Diff), 0.011);
+        }
+
+        [TestMethod]
+        public void ChannelReadoutsGiveRmsAverageAndFrequency()
+        {
+            sSettings["TimeBase"].Value = ScopeNewSettings.TimeBaseEnum._1_ms;
+            sSettings["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.LastAcquisition;
+            Feed(i => Sine(i, 1f), i => 0.25f + Sine(i, 0.5f));
+            Assert.AreEqual(0.707f, Number(Panel.TextLabelCh1RMS), 0.01);
+            Assert.AreEqual(0f, Number(Panel.TextLabelCh1AVG), 0.01);
+            Assert.AreEqual(0.25f, Number(Panel.TextLabelCh2AVG), 0.01);
+            // 100 samples a period, 30 samples a 1 ms division: 300 Hz.
+            Assert.AreEqual(300f, Number(Panel.TextLabelCh1Freq), 1);
+        }
+
+        [TestMethod]
+        public void ReadoutsOfMemory1ComeFromTheStoredTrace()
+        {
+            sSettings["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.LastAcquisition;
+            Feed(i => Sine(i, 1f), i => Sine(i, 1f));
+            Panel.StoreMemory(0);
+            sSettings["Mem1Enabled"].Value = RaltaLia.EnabledDisabledEnum.Enabled;
+            Feed(i => Sine(i, 0.5f), i => Sine(i, 0.5f));
+            Assert.AreEqual(0.354f, Number(Panel.TextLabelCh1RMS), 0.01);
+
+            sSettings["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.Memory1;
+            Assert.AreEqual(0.707f, Number(Panel.TextLabelCh1RMS), 0.01);
+            sSettings["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.LastAcquisition;
+        }
+
+        [TestMethod]
+        public void TimeBaseChangeWritesTheAdcPeriodInSeconds()
+        {
+            sSettings["TimeBase"].Value = ScopeNewSettings.TimeBaseEnum._200_us;
+            object[] write = sFactory.Writes[sFactory.Writes.Count - 1];
+            Assert.AreEqual(Apr.RtmParameter.Rtm_AdcConversionPeriod, write[0]);
+            Assert.AreEqual(0.0002f, BitConverter.ToSingle(BitConverter.GetBytes((uint)write[1]), 0));
+            sSettings["TimeBase"].Value = ScopeNewSettings.TimeBaseEnum._1_ms;
+        }
+
+        [TestMethod]
+        public void ContinuousRefreshTurnsTheRtmRefreshOnThenOff()
+        {
+            sForm.StartContinousRefresh();
+            Assert.AreEqual(ScopeNewSettings.RefreshModeEnum.ContinuousRefresh, sSettings.RefreshMode);
+            CollectionAssert.AreEqual(new object[] { Apr.RtmParameter.Rtm_Refresh, 1u }, sFactory.Writes[sFactory.Writes.Count - 1]);
+
+            sForm.StartContinousRefresh();
+            Assert.AreEqual(ScopeNewSettings.RefreshModeEnum.Stopped, sSettings.RefreshMode);
+            CollectionAssert.AreEqual(new object[] { Apr.RtmParameter.Rtm_Refresh, 0u }, sFactory.Writes[sFactory.Writes.Count - 1]);
+        }
+
+        [TestMethod]
+        public void HostReadsTheReportTablesAndResetsTheSettings()
+        {
+            Feed(i => Sine(i, 1f), i => Sine(i, 1f));
+            ScopeFormProxy proxy = new ScopeFormProxy(sForm);
+            string instrument = null, name = null;
+            ArrayList settings = new ArrayList(), data = new ArrayList();
+            proxy.GetTableSetting(ref instrument, ref name, ref settings);
+            proxy.GetTableData(ref data);
+            Assert.AreEqual("Scope", instrument);
+            Assert.AreEqual(16, settings.Count);
+            Assert.AreEqual(16, data.Count);
+            Assert.AreEqual(Number(Panel.TextLabelCh1RMS), ((LVRecordData)data[3]).Value);
+
+            sSettings["Ch1Scale"].Value = ScopeNewSettings.Scale._2_V;
+            proxy.ResetSettings();
+            Assert.AreEqual(ScopeNewSettings.Scale._5_mV, sSettings.Ch1Scale);
+            sSettings["Position1"].Value = 0.5f;
+        }
+    }
+}
