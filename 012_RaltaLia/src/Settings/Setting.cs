@@ -50,15 +50,20 @@ namespace RaltaLia.Settings
 			}
 		}
 
-		/// <summary>Text of the key in the table resourceName of the assembly, current language; null if missing.</summary>
+		/// <summary>
+		/// Text of the key in the table resourceName of the assembly, current language; null if missing.
+		/// An assembly without that table answers null at once (a ResourceManager would search the
+		/// satellite assemblies of the language at every call).
+		/// </summary>
 		public static string GetText(Assembly asm, string resourceName, string key)
 		{
 			ResourceManager manager;
 			lock (sManagers)
 			{
-				manager = (ResourceManager)sManagers[resourceName + ", " + asm.FullName];
-				if (manager == null)
-					sManagers[resourceName + ", " + asm.FullName] = manager = new ResourceManager(resourceName, asm);
+				string name = resourceName + ", " + asm.FullName;
+				if (!sManagers.ContainsKey(name))
+					sManagers[name] = Array.IndexOf(asm.GetManifestResourceNames(), resourceName + ".resources") < 0 ? null : new ResourceManager(resourceName, asm);
+				manager = (ResourceManager)sManagers[name];
 			}
 			return LVLanguage.GetString(manager, key);
 		}

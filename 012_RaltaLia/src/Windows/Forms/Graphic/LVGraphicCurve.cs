@@ -4,7 +4,10 @@ using System.Drawing;
 
 namespace RaltaLia.Windows.Forms
 {
-    /// <summary>Polyline of points in the units of its two axes.</summary>
+    /// <summary>
+    /// Polyline of points in the units of its two axes. Acquisition threads write the points while the
+    /// window reads them, so each operation on the points locks the curve.
+    /// </summary>
     public class LVGraphicCurve : LVGraphicDrawable
     {
         public List<PointF> Data { get; set; } = new List<PointF>();
@@ -15,22 +18,30 @@ namespace RaltaLia.Windows.Forms
 
         public void AddData(float x, float y)
         {
-            if (MaxDataNumber > 0 && Data.Count >= MaxDataNumber) Data.RemoveAt(0);
-            Data.Add(new PointF(x, y));
+            lock (this)
+            {
+                if (MaxDataNumber > 0 && Data.Count >= MaxDataNumber) Data.RemoveAt(0);
+                Data.Add(new PointF(x, y));
+            }
         }
 
         public void ClearData()
         {
-            Data.Clear();
+            lock (this) Data.Clear();
         }
 
         public void CopyDataFrom(LVGraphicCurve curve)
         {
-            Data = new List<PointF>(curve.Data);
+            lock (curve) Data = new List<PointF>(curve.Data);
         }
 
         /// <summary>Y at x, linear between the two points around x (points in increasing x); the end value outside.</summary>
         public float GetYAtXPosition(float x)
+        {
+            lock (this) return YAtXPosition(x);
+        }
+
+        private float YAtXPosition(float x)
         {
             if (Data.Count == 0) return 0;
             if (x <= Data[0].X) return Data[0].Y;
@@ -53,15 +64,20 @@ namespace RaltaLia.Windows.Forms
 
         internal Point[] Pixels()
         {
-            Point[] points = new Point[Data.Count];
-            for (int i = 0; i < points.Length; i++) points[i] = new Point(HorizontalAxis.GetImgDataFromAxisData(Data[i].X), VerticalAxis.GetImgDataFromAxisData(Data[i].Y));
-            return points;
+            lock (this)
+            {
+                Point[] points = new Point[Data.Count];
+                for (int i = 0; i < points.Length; i++) points[i] = new Point(HorizontalAxis.GetImgDataFromAxisData(Data[i].X), VerticalAxis.GetImgDataFromAxisData(Data[i].Y));
+                return points;
+            }
         }
 
         internal override void Draw(Graphics g)
         {
-            if (HorizontalAxis == null || VerticalAxis == null || Data.Count < 2) return;
-            using (Pen pen = new Pen(ItemColor, LineWidth)) g.DrawLines(pen, Pixels());
+            if (HorizontalAxis == null || VerticalAxis == null) return;
+            Point[] points = Pixels();
+            if (points.Length < 2) return;
+            using (Pen pen = new Pen(ItemColor, LineWidth)) g.DrawLines(pen, points);
         }
     }
 
