@@ -1,7 +1,8 @@
 // Stand-in for the RTM box (LV9431 real-time module), the training hardware that the acquisition
-// layer (RaltaLia.Acq.Rtm.LV9431_10Controller) reaches over Ethernet. It listens on 127.0.0.1, holds
-// register values written to it, and streams synthetic acquisition frames. No USB device sits
-// behind it: device reads answer error 1.
+// layer (RaltaLia.Acq.Rtm.LV9431_10Controller) reaches over Ethernet. It listens on a loopback
+// address (127.0.0.2 for the program, as the shipped settings say; 127.0.0.1 is the programs'
+// stand-alone marker), holds register values written to it, and streams synthetic acquisition
+// frames. No USB device sits behind it: device reads answer error 1.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +24,7 @@ namespace RtmBox
         private static readonly int[] FRAME_SIZES = { 132, 4, 1732, 388, 132, 1168, 4, 4, 8, 8, 12, 7220, 1388, 682, 2048 };
         private const int SCOPE_TAG = 11;
         private const int SCOPE_POINTS = 601;
+        private const int DATA_MONITOR_TAG = 5;
 
         private TcpListener mListener;
         private volatile bool mRunning;
@@ -39,17 +41,30 @@ namespace RtmBox
                 Memory[0x80000400 + (uint)(4 * i)] = bases[i];
         }
 
+        /// <summary>
+        /// Model it answers as (identity query): "9431-10", else an LV9431-20 type RTM.
+        /// </summary>
+        public string Model = "9431-20";
+
+        /// <summary>Args: [address (127.0.0.2) [port (8094) [model (9431-20)]]].</summary>
         public static void Main(string[] args)
         {
             RtmBox box = new RtmBox();
-            box.Start(args.Length > 0 ? int.Parse(args[0]) : COMMAND_PORT);
-            Console.WriteLine("RTM stand-in on 127.0.0.1:" + ((IPEndPoint)box.mListener.LocalEndpoint).Port);
+            if (args.Length > 2)
+                box.Model = args[2];
+            box.Start(IPAddress.Parse(args.Length > 0 ? args[0] : "127.0.0.2"), args.Length > 1 ? int.Parse(args[1]) : COMMAND_PORT);
+            Console.WriteLine("RTM stand-in " + box.Model + " on " + box.mListener.LocalEndpoint);
             Thread.Sleep(Timeout.Infinite);
         }
 
         public void Start(int port)
         {
-            mListener = new TcpListener(IPAddress.Loopback, port);
+            Start(IPAddress.Loopback, port);
+        }
+
+        public void Start(IPAddress address, int port)
+        {
+            mListener = new TcpListener(address, port);
             mListener.Start();
             mRunning = true;
             Run(() => { while (mRunning) { TcpClient client = mListener.AcceptTcpClient(); Run(() => Serve(client)); } });
@@ -112,6 +127,22 @@ namespace RtmBox
                         Run(() => Stream(host, port));
                         writer.Write(0u);
                         break;
+                    case 'I':
+                        bool model10 = Model == "9431-10";
+                        writer.Write(model10 ? "SMC6XX-1" : "OMAP-L138");
+                        writer.Write(model10 ? 0x1A39 : 0);
+                        writer.Write(model10 ? 0x25300Eu : 0x6516u);
+                        break;
+                    case 'U':
+                        writer.Write(0);
+                        break;
+                    case 'V':
+                        writer.Write("1.0");
+                        break;
+                    case 'L':
+                        Console.WriteLine("RTM display: " + reader.ReadString());
+                        writer.Write(0u);
+                        break;
                     case 'F':
                     case 'C':
                         Console.WriteLine("RTM device {0}: {1} bytes", reader.ReadString(), reader.ReadBytes(reader.ReadInt32()).Length);
@@ -160,12 +191,38 @@ namespace RtmBox
                             frame[4 + 2 * i] = (byte)(random.Next(20) + (i >= 30 && i < 34 ? 200 : 0));
                         if (tag == SCOPE_TAG)
                             FillScope(frame, tick);
+                        if (tag == DATA_MONITOR_TAG)
+                            FillDataMonitor(frame, tick);
                         writer.Write(tag);
                         writer.Write(frame.Length);
                         writer.Write(frame);
                     }
                     writer.Flush();
                     Thread.Sleep(20);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Data monitor frame: 3 monitors of 64 spectral lines. Per monitor from byte 4 + 388 k: its
+        /// number, the lines as big-endian int16 (32767 = 1.5 V), then the thresholds as little-endian
+        /// int32. A peak moves along the lines over a 0.6 V threshold (1.8 V, off scale, on line 0).
+        /// </summary>
+        private static void FillDataMonitor(byte[] frame, int tick)
+        {
+            frame[0] = 3;
+            frame[1] = 64;
+            for (int monitor = 0; monitor < 3; monitor++)
+            {
+                int offset = 4 + 388 * monitor;
+                frame[offset] = (byte)monitor;
+                for (int i = 0; i < 64; i++)
+                {
+                    double distance = (i - (tick / 5 + 20 * monitor) % 64) / 3.0;
+                    short line = (short)(32767 / 1.5 * (0.2 + 1.2 * Math.Exp(-distance * distance)));
+                    frame[offset + 4 + 2 * i] = (byte)(line >> 8);
+                    frame[offset + 5 + 2 * i] = (byte)line;
+                    BitConverter.GetBytes((int)(32767 / 1.5 * (i == 0 ? 1.8 : 0.6))).CopyTo(frame, offset + 132 + 4 * i);
                 }
             }
         }
