@@ -141,6 +141,17 @@ namespace RaltaLia.Instruments.Scope.Tests
         }
 
         [TestMethod]
+        public void AveragingOverTwoTracesShowsTheirMean()
+        {
+            sSettings["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.LastAcquisition;
+            sSettings["Average"].Value = ScopeNewSettings.Averaging._2Trace;
+            Feed(i => 0f, i => 1f);
+            Feed(i => 0f, i => 0f);
+            Assert.AreEqual(0.5f, Number(Panel.TextLabelCh2AVG), 0.01);
+            sSettings["Average"].Value = ScopeNewSettings.Averaging.Off;
+        }
+
+        [TestMethod]
         public void ReadoutsOfMemory1ComeFromTheStoredTrace()
         {
             sSettings["CurrentData"].Value = ScopeNewSettings.CurrentDataEnum.LastAcquisition;
