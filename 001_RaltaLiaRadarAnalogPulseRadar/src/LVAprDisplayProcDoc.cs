@@ -56,6 +56,60 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
         #endregion
 
+        /// <summary>
+        /// Loads the display processor diagram and its test points, and starts the pulse counter
+        /// and azimuth polling.
+        /// </summary>
+        public LVAprDisplayProcDoc()
+        {
+            InitializeComponent();
+
+            HelpNamespace = LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm";
+            mHelpProvider.HelpNamespace = LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm";
+            LVLanguage.LanguagePropertyProviderHashtable.Add(this, mLanguageProvider);
+            mSchemasDisplayPanel = new LVInteractiveDisplayPanel(true);
+            mXmlRessource = "RaltaLia.Radar.AnalogPulseRadar.Resources.XmlDiagrams.APR_DisplayProcessor.xml";
+            mRessourcesFile = "APR_DisplayProcessor_res";
+            mSchemasDisplayPanel.MaxPreviousViews = 200;
+            InitializeControl();
+
+            mDrawingContextMenu.CodeProvider = mCodeProvider;
+            mDrawingContextMenu.IdProvider = mIdPropertyProvider;
+            mSchemasDisplayPanel.ContextMenu = mDrawingContextMenu;
+            mDrawingContextMenu.EnableItemEvents();
+            mDrawingContextMenu.ItemClick += new EventHandler(MenuItemClick);
+            mSchemasDisplayPanel.DrawingContextMenuPop += new EventHandler(DrawingContextMenuPop);
+            mSchemasDisplayPanel.SetZoomBounds(0.1f, 5.0f);
+            Controls.Add(mSchemasDisplayPanel);
+            RadarApp.GetApp().AssignCursor(mSchemasDisplayPanel);
+            RadarApp.GetApp().LoadProbes(mSchemasDisplayPanel);
+
+            LVLanguage.Translate += new EventHandler(LVLanguage_Translate);
+            PrepareTps();
+            mSchemasDisplayPanel.DockedProbe += new EventHandler(OnDockedProbe);
+            mSchemasDisplayPanel.UnDockedProbe += new EventHandler(OnUnDockedProbe);
+
+            SynchroniseToggleButtons();
+            LVCommonSettings settings = ((LVModule)RadarApp.GetApp().CurrentModule).Settings;
+            settings[13].SettingChanged += new EventHandler(OnSettingChanged);
+            settings[14].SettingChanged += new EventHandler(OnSettingChanged);
+
+            mProbeController = (SyriLioAprProbeController)((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory.CreateInstance(typeof(SyriLioAprProbeController), null);
+            // The PPI client is there for the azimuth, so it is shown.
+            showAzimuth = true;
+            mAzimuth = -1;
+            UpdateAzimuth(mAzimuth);
+            mTimer = new System.Timers.Timer(666);
+            mTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimer);
+            mTimer.Start();
+            mAcqClients.Add(new LVAcqClient("EventCounter", new InitializeAcq(InitializeAcq), new UpdateData(UpdateData)));
+            mAcqClients.Add(new LVAcqClient("PPI", new InitializeAcq(InitializeAcq), new UpdateData(UpdateData)));
+            ((LVAcqClient)mAcqClients[0]).ResumeThread();
+            ((LVAcqClient)mAcqClients[1]).ResumeThread();
+
+            SetLanguage(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+        }
+
         public LVAprDisplayProcDoc(AprMenuClickHandler defaultMenuHandler) : this()
         {
             mDefaultMenuClickHandler = defaultMenuHandler;
@@ -83,7 +137,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             // Setting 14 holds the pulse counter mode and setting 13 holds the COP mode. The
             // indexes must match the Id values tested in OnSettingChanged.
             if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule).Settings[14].Value)
-                == LVRtsAprModuleSettings.PulseCounterMode.Counter_Mode)
+                == LVRtsAprModuleSettings.PulseCounterMode.Count)
             {
                 mt.Text = LVLanguage.GetText("LKEY_241", Assembly.GetExecutingAssembly());
             }
@@ -561,7 +615,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                         mNeedRefresh = false;
                         LVMultiText mt = (LVMultiText)GetObject("MultiText_44");
                         if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RadarApp.GetApp().CurrentModule).Settings[14].Value)
-                            == LVRtsAprModuleSettings.PulseCounterMode.Counter_Mode)
+                            == LVRtsAprModuleSettings.PulseCounterMode.Count)
                         {
                             // The float is truncated to an int for display. Counts above about
                             // 16.7 million can no longer be held exactly in a float.
@@ -569,7 +623,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                         }
                         else
                         {
-                            // In any mode other than Counter_Mode, the value is shown divided by
+                            // In any mode other than Count, the value is shown divided by
                             // one million with six decimals. For example, 2500000 becomes
                             // "2.500000".
                             mt.Text = (((float)mEventCounterValue) / 1000000).ToString("0.000000");

@@ -112,7 +112,6 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             if (this.msIp != "127.0.0.1")
             {
                 ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings.Write();
-                LVRadarDisplaySettingsAnalogic display = new LVRadarDisplaySettingsAnalogic();
                 //No input selected or TR Enable feature, as special settings don't exist anymore.
 
                 //Select no triggers by default

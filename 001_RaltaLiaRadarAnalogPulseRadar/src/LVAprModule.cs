@@ -21,7 +21,6 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         #region membres de donnees
         
         private LVAprModuleFrm	mModuleForm;
-        private ScopeRtsModule	scopeModule;
         #endregion
 
         public LVAprModule()

@@ -668,9 +668,8 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 case "RECTANGLE_24":
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
-                    // Off goes to BrancheIagcSelectionne; every other value goes to
-                    // BrancheAmpliLogSelectionne, so Off is never returned to from a click.
-                    if (((LVRtsAprModuleSettings.FlagLogLin)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value) == LVRtsAprModuleSettings.FlagLogLin.Off)
+                    // The log branch goes to the IAGC branch and back.
+                    if (((LVRtsAprModuleSettings.FlagLogLin)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value) == LVRtsAprModuleSettings.FlagLogLin.BrancheAmpliLogSelectionne)
                     {
                         ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value = LVRtsAprModuleSettings.FlagLogLin.BrancheIagcSelectionne;
                     }

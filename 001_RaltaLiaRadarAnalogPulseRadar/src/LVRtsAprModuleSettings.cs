@@ -18,7 +18,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		/// </summary>
 		public LVRtsAprModuleSettings()
         {
-			mSettings.Add(new LVComboBoxSetting((byte)COP.Normal, (int)Setting.ComparatorOutputPolarity, "LKEY_165", "LKEY_239", "LKEY_251",
+			mSettings.Add(new LVComboBoxSetting(COP.Normal, (int)Setting.ComparatorOutputPolarity, "LKEY_165", "LKEY_239", "LKEY_251",
 				typeof(COP), new LVSettingCategory[] { new LVSettingCategory("Analog_Ppi"), new LVSettingCategory("AnalogRPAA_Ppi") }));
 
 			// Fault and event counter settings have no text keys or categories, so they are not
@@ -371,6 +371,40 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 Trace.WriteLine(e.Message);
             }
 		}
+		/// <summary>
+		/// Setting ids under the names the main window's reset and status bar read, in the order of the constructor.
+		/// </summary>
+		public const int k_SetingID_ModeCOP = (int)Setting.ComparatorOutputPolarity, k_SettingID_MtiFaults = (int)Setting.FaultMti,
+			k_SettingID_PpiFaults = (int)Setting.FaultPpi, k_SettingID_PlayStop = (int)Setting.StartEventCntr,
+			k_SettingID_TestMode = (int)Setting.ResetEventCntr, k_SetingID_MagneticTube = (int)Setting.Delay,
+			k_SetingID_FilamentVoltage = (int)Setting.GainMti, k_SetingID_HighVoltage = (int)Setting.Clamping,
+			k_SettingID_IntegratorSetting = (int)Setting.NbrIntegratorPulse, k_SetingID_Sampling = (int)Setting.VidIntegrator,
+			k_SetingID_Log_Lin = (int)Setting.FlagLogLin, k_SetingID_MTIBlanking = (int)Setting.IAGCThreshold,
+			k_SetingID_IntegratorOnOff = (int)Setting.FlagIagc, k_SetingID_FrequencyOnOff = (int)Setting.FlagMtiAntilog,
+			k_SetingID_AutoDetec = (int)Setting.AutoDetecMode, k_SetingID_MTIOnOff = (int)Setting.FlagMti,
+			k_SetingID_ReflecMaxAmpl = (int)Setting.STCWeighing, k_SetingID_STC = (int)Setting.FlagStc,
+			k_SetingID_CompteurImpulsions = (int)Setting.PulseCounterMode, k_SetingID_Angle = (int)Setting.SeaDir,
+			k_SetingID_Elevation = (int)Setting.SeaLevel, k_SetingID_ModeMer = (int)Setting.SeaMode,
+			k_SetingID_TarreMer = (int)Setting.RainDeltaTeta, k_SetingID_AngleMer = (int)Setting.RainTeta,
+			k_SetingID_ProfondeurMer = (int)Setting.RainDeltaR, k_SetingID_ProfondierCible = (int)Setting.RainR,
+			k_SetingID_DistanceCible = (int)Setting.RainLevel, k_SetingID_ModePluie = (int)Setting.RainMode,
+			k_SetingID_AttenuationPluie = (int)Setting.NoiseLevel, k_SetingID_ModeBruit = (int)Setting.NoiseMode;
+
+		/// <summary>
+		/// Settings the settings panel watches: the STC mode, and the STC weighing it makes read-only in STC2.
+		/// </summary>
+		public enum Param { ESTC = Setting.FlagStc, STC_MAX = Setting.STCWeighing }
+
+		/// <summary>
+		/// Settings switched on the MTI processor diagram; PPIGAIN is the gain its knob sets.
+		/// </summary>
+		public enum ModuleSettings
+		{
+			PPIGAIN = Setting.GainMti, STC = Setting.FlagStc, MTIRUNNING = Setting.FlagMti, THRESHOLD = Setting.AutoDetecMode,
+			FLATTARGETS = Setting.FlagMtiAntilog, INTEGRATORPULSENBR = Setting.NbrIntegratorPulse, FASTTIMECONSTANT = Setting.FlagIagc,
+			FLAGLOGLIN = Setting.FlagLogLin, FIRSTSTAGEGAIN = Setting.Clamping, FAST = Setting.Delay, BBNOISESUPERPRESSION = Setting.VidIntegrator
+		}
+
 		#region Enums
 
 		/// <summary>
@@ -518,4 +552,9 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
         #endregion
     }
+
+	/// <summary>
+	/// Ids of the fault settings the fault form reads.
+	/// </summary>
+	public enum LVAprSettings { LVAPRMtiFaults = LVRtsAprModuleSettings.Setting.FaultMti, LVAPRPpiFaults = LVRtsAprModuleSettings.Setting.FaultPpi }
 }
