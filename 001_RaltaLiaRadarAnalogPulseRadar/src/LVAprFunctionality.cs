@@ -196,9 +196,10 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             // Both lists are cleared first so that running Initialize again does not add
             // duplicates.
             this.cardsRequired.Clear();
-            this.cardsRequired.Add(RtmParameter.eRegisterSerialIo20S1);
-            this.cardsRequired.Add(RtmParameter.eRegisterSerialIo20S2);
-            this.cardsRequired.Add(RtmParameter.eRegisterSerialIo20S3);
+            // The card registers, whose names end with the card number that the check parses.
+            this.cardsRequired.Add(RtmParameter.Card9630);
+            this.cardsRequired.Add(RtmParameter.Card9631);
+            this.cardsRequired.Add(RtmParameter.Card9632);
             this.equivalentCards.Clear();
             // A 9635 card is accepted in place of a required 9632.
             List<Cards> value = new List<Cards>();

@@ -61,6 +61,76 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
 		#endregion
 
+		/// <summary>
+		/// Builds the window: its four diagrams, settings panel, probe bar, options and faults dialogs.
+		/// </summary>
+		public LVAprModuleFrm()
+		{
+			InitializeComponent();
+
+			HelpNamespace = LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm";
+			mHelpProvider.HelpNamespace = LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm";
+			mDockPanel.DockTabStatusDocument = true;
+			mDockPanel.DockTabStatusToolWindow = true;
+			mOptionsDlg = new LVRtsOptionsDlg();
+
+			// Each diagram is titled and translated as its View menu item.
+			AddDisplay(DISP.AnalogPulseRadar, new LVAprSchematicDoc(new AprMenuClickHandler(OnMenuItemClick)), mMenuItemViewSchemasAPR);
+			AddDisplay(DISP.MtiProcessor, new LVAprMtiProcDoc(new AprMenuClickHandler(OnMenuItemClick)), mMenuItemViewSchemasMTI);
+			AddDisplay(DISP.DisplayProcessor, new LVAprDisplayProcDoc(new AprMenuClickHandler(OnMenuItemClick)), mMenuItemViewSchemasDP);
+			AddDisplay(DISP.ConnectionDiagram, new LVAprConnectionDiagramDoc(new AprMenuClickHandler(OnMenuItemClick)), mMenuItemViewSchemasCD);
+			AddOwnedForm(((LVAprMtiProcDoc)mDisplayList[DISP.MtiProcessor]).ButtonForm);
+
+			// Docked before InitializeRemoteControlParameter puts the remote-control panel under it.
+			settingsPanel = new LVAprModuleSettingsPanel();
+			settingsPanel.Show(mDockPanel, DockState.DockRight);
+
+			LVLanguage.LanguagePropertyProviderHashtable.Add(this, mLanguageProvider);
+			mTBBtnPan.Pushed = true;
+			foreach (DISP k in mDisplayList.Keys)
+				mDisplayList[k].PanMode();
+			mDisplayList[DISP.MtiProcessor].PanelControl.ReplaceProbeInToolBar += PanelControl_ReplaceProbeInToolBar;
+			mDisplayList[DISP.DisplayProcessor].PanelControl.ReplaceProbeInToolBar += PanelControl_ReplaceProbeInToolBar;
+			RadarApp.GetApp().FaultClient.ConnectionStateChanged += FaultClient_ConnectionStateChanged;
+			LoadProbeToolBar();
+
+			mFaultsForm = new LVAprFaultForm();
+			AddOwnedForm(mFaultsForm);
+			mMainMenu.EnableItemEvents();
+			TranslateAboutDialog();
+
+			// Texts and segments of the connection diagram that show the table unit (9632 or 9635).
+			LVDrawingDocument cd = mDisplayList[DISP.ConnectionDiagram];
+			text9635 = cd.GetObject("MULTITEXT_263");
+			text9632 = cd.GetObject("MULTITEXT_258");
+			textXOutputRemoteOff = cd.GetObject("MULTITEXT_134");
+			textYOutputRemoteOff = cd.GetObject("MULTITEXT_135");
+			textXOutputRemoteOn = cd.GetObject("MULTITEXT_262");
+			textYOutputRemoteOn = cd.GetObject("MULTITEXT_261");
+			segmentInputY9635 = cd.GetObject("SEGMENT_96");
+			segmentInputX9635 = cd.GetObject("SEGMENT_97");
+			segmentInputY9632 = cd.GetObject("SEGMENT_93");
+			segmentInputX9632_1 = cd.GetObject("SEGMENT_51");
+			segmentInputX9632_2 = cd.GetObject("SEGMENT_54");
+			text9635.IsVisible = textXOutputRemoteOn.IsVisible = textYOutputRemoteOn.IsVisible = segmentInputX9635.IsVisible = segmentInputY9635.IsVisible = false;
+
+			LVLanguage.Translate += new System.EventHandler(LVLanguage_Translate);
+			this.Initialize();
+			statusBarState = mStatusBar.CreateGraphics().Save();
+			SetStatusBarTextFaultManager();
+			SetLanguage(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+		}
+
+		private void AddDisplay(DISP key, LVDrawingDocument document, MenuItem item)
+		{
+			mDisplayList.Add(key, document);
+			document.Location = ClientRectangle.Location;
+			document.Size = ClientSize;
+			document.HideOnClose = true;
+			document.Text = item.Text;
+			mLanguageProvider.SetTranslationID(document, mLanguageProvider.GetTranslationID(item));
+		}
+
 		public override void InitializeRemoteControlParameter(bool remoteControlTable, bool radarTransmitter, bool radarSynchronizer, bool dualChannelSampler)
 		{
 			base.InitializeRemoteControlParameter(remoteControlTable, radarTransmitter, radarSynchronizer, dualChannelSampler);

@@ -39,6 +39,10 @@ namespace RtmBox
             uint[] bases = { 0x80000000, 0x80000400, 0x80000480, 0x80000B00, 0x80000C00 };
             for (int i = 0; i < bases.Length; i++)
                 Memory[0x80000400 + (uint)(4 * i)] = bases[i];
+            // The APR card registers (Data.Apr.RtmParameter Card9630..Card9632, words 41..43 after the
+            // connection state): the cards are in (1).
+            for (uint card = 41; card <= 43; card++)
+                Memory[0x80000004 + 4 * card] = 1;
         }
 
         /// <summary>
