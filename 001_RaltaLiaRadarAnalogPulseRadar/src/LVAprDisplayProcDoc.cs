@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using RaltaLia;
 using RaltaLia.Acq;
+using RaltaLia.AcqInterfaces;
 using RaltaLia.Acq.Rtm;
 using RaltaLia.X;
 using RaltaLia.Localization;
@@ -94,7 +95,9 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             settings[13].SettingChanged += new EventHandler(OnSettingChanged);
             settings[14].SettingChanged += new EventHandler(OnSettingChanged);
 
-            mProbeController = (SyriLioAprProbeController)((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory.CreateInstance(typeof(SyriLioAprProbeController), null);
+            // The factory holds one probe controller, shared with the MTI processor diagram.
+            IFactory acqFactory = ((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory;
+            mProbeController = (SyriLioAprProbeController)(acqFactory.GetInstanceOf(typeof(SyriLioAprProbeController)) ?? acqFactory.CreateInstance(typeof(SyriLioAprProbeController), null));
             // The PPI client is there for the azimuth, so it is shown.
             showAzimuth = true;
             mAzimuth = -1;

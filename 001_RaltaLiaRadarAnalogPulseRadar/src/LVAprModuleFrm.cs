@@ -116,7 +116,6 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
 			LVLanguage.Translate += new System.EventHandler(LVLanguage_Translate);
 			this.Initialize();
-			statusBarState = mStatusBar.CreateGraphics().Save();
 			SetStatusBarTextFaultManager();
 			SetLanguage(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
 		}
@@ -898,10 +897,10 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
 				// Set the status bar text
 				text			= "";
-				// The no-fault branch restores the saved graphics state and returns before any
-				// drawing, so the owner-drawn fault panel stays at its default appearance; the
-				// brushes chosen above are not used on this path.
-				sbdevent.Graphics.Restore(this.statusBarState);
+				// The no-fault branch returns before any drawing, so the owner-drawn fault panel
+				// stays at its default appearance; the brushes chosen above are not used on this
+				// path. (The state saved from another Graphics is not restored here: libgdiplus
+				// crashes on it.)
 				return;
 			}
 		

@@ -60,7 +60,8 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 				settings[id].SettingChanged += new EventHandler(OnSettingChanged);
 
 			IFactory acqFactory = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory;
-			mProbeController = (SyriLioAprProbeController)acqFactory.CreateInstance(typeof(SyriLioAprProbeController), null);
+			// The factory holds one probe controller, shared with the display processor diagram.
+			mProbeController = (SyriLioAprProbeController)(acqFactory.GetInstanceOf(typeof(SyriLioAprProbeController)) ?? acqFactory.CreateInstance(typeof(SyriLioAprProbeController), null));
 			mRmsValue = new float[2];
 			mTimer = new System.Timers.Timer(666);
 			mTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimer);
