@@ -25,6 +25,8 @@ namespace RtmBox
         private const int SCOPE_TAG = 11;
         private const int SCOPE_POINTS = 601;
         private const int DATA_MONITOR_TAG = 5;
+        private const int PULSE_COUNTER_TAG = 7;
+        private const int TRMS_TAG = 9;
 
         private TcpListener mListener;
         private volatile bool mRunning;
@@ -197,6 +199,11 @@ namespace RtmBox
                             FillScope(frame, tick);
                         if (tag == DATA_MONITOR_TAG)
                             FillDataMonitor(frame, tick);
+                        // Pulse counter: the frames sent so far; TRMS: two RMS values (V) swaying around 0.5 and 0.25.
+                        if (tag == PULSE_COUNTER_TAG)
+                            BitConverter.GetBytes(tick).CopyTo(frame, 0);
+                        for (int i = 0; tag == TRMS_TAG && i < 2; i++)
+                            BitConverter.GetBytes((float)((0.5 + 0.1 * Math.Sin(tick / 50.0)) / (i + 1))).CopyTo(frame, 4 * i);
                         writer.Write(tag);
                         writer.Write(frame.Length);
                         writer.Write(frame);
