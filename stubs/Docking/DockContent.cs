@@ -33,9 +33,11 @@ namespace WeifenLuo.WinFormsUI.Docking
             set { mTabText = value; Pane?.Sync(); }
         }
 
+        /// <summary>Shows the content where it is docked in that panel, in its ShowHint state (document by default) the first time.</summary>
         public void Show(DockPanel dockPanel)
         {
-            Show(dockPanel, ShowHint == DockState.Unknown ? DockState.Document : ShowHint);
+            if (Pane != null && DockPanel == dockPanel) Show();
+            else Show(dockPanel, ShowHint == DockState.Unknown ? DockState.Document : ShowHint);
         }
 
         public void Show(DockPanel dockPanel, DockState dockState)
