@@ -7,7 +7,6 @@ using RaltaLia.Localization;
 using RaltaLia.LVFaultManager.Server;
 using RaltaLia.RadarCommon;
 using RaltaLia.X;
-using RaltaLia.Radar.DigitalPulseRadar.Resources.Test;
 using RaltaLia.Widgets;
 using WeifenLuo.WinFormsUI.Docking;
 using RaltaLia.Windows.Forms;

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Resources;
 
 using RaltaLia.Windows.GuiComponents;
-using RaltaLia.Radar.RadarCommon;
 using RaltaLia.RadarCommon;
 
 namespace RaltaLia.Radar.DigitalPulseRadar

@@ -20,7 +20,6 @@ using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
 using RaltaLia.AcqInterfaces;
 using RaltaLia.SyriLio.BeldaVia;
-using RaltaLia.SyriLio.LVRadarDisplay;
 using RaltaLia.SyriLio.BeldaVia.Data;
 
 using WeifenLuo.WinFormsUI.Docking;
@@ -53,7 +52,8 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		private int mContextMenuProbe = -1;
 		private System.Timers.Timer mTimer = new System.Timers.Timer();
 		private ArrayList mAcqClients = new ArrayList();
-		private LVRadarDisplaySettings.Mode mLastMode = LVRadarDisplaySettings.Mode.Pulse;
+		// Last display mode reported (-1: none yet, so the first report selects a path).
+		private int mLastMode = -1;
 		private int mAzimuth = -1;
 
 
@@ -269,7 +269,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 					break;
 				case "Info":
 					// Hide or show ppi and index MTD path depending on selected mode 
-					if(mLastMode != (LVRadarDisplaySettings.Mode)((LVRadarInfoData)aData[0]).Mode)
+					if(mLastMode != ((LVRadarInfoData)aData[0]).Mode)
 					{
 						// Mode 0 enables the PPI/MTD path and disables the pulse path. Any other
 						// value shows the pulse path.
@@ -284,7 +284,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 						// This runs on an acquisition thread, so the redraw goes through the
 						// thread-safe helper and not a direct Refresh.
 						LVThreadSafe.Refresh(this);
-						mLastMode = (LVRadarDisplaySettings.Mode)((LVRadarInfoData)aData[0]).Mode;
+						mLastMode = ((LVRadarInfoData)aData[0]).Mode;
 					}
 					break;
 			}

@@ -387,7 +387,7 @@ namespace RaltaLia.RadarCommon
         /// <summary>
         /// Unknown modes fall back to Manual, here and in the reverse conversion.
         /// </summary>
-        private int ConvertAntennaRotationModeToValue(RemoteControlSettings.AntennaRotationModes antennaRotationMode)
+        protected int ConvertAntennaRotationModeToValue(RemoteControlSettings.AntennaRotationModes antennaRotationMode)
         {
             switch(antennaRotationMode)
             {
@@ -421,7 +421,7 @@ namespace RaltaLia.RadarCommon
         /// PRF codes run from 4 at 12 Hz down to 0 at 288 Hz, which fits the 3-bit field Read takes
         /// from byte 5. Unknown values fall back to Hz12 in both directions.
         /// </summary>
-        private int ConvertPrfFrequencyToValue(RemoteControlSettings.PRF_Frequency pRF_Frequency)
+        protected int ConvertPrfFrequencyToValue(RemoteControlSettings.PRF_Frequency pRF_Frequency)
         {
             switch(pRF_Frequency)
             {

@@ -74,16 +74,16 @@ namespace RaltaLia.RadarCommon
                         float speedDivideFactor = 1f;
                         switch ((RemoteControlSettings.Patterns)settings["Pattern"].Value)
                         {
-                            case RemoteControlSettings.Patterns.CIRCLE:
+                            case RemoteControlSettings.Patterns.Circle:
                                 speedDivideFactor = RemoteControlSettings.CIRCLE_SPEED_FACTOR;
                                 break;
-                            case RemoteControlSettings.Patterns.DIAGONAL:
+                            case RemoteControlSettings.Patterns.Diagonal:
                                 speedDivideFactor = RemoteControlSettings.DIAGONAL_SPEED_FACTOR;
                                 break;
-                            case RemoteControlSettings.Patterns.SQUARE:
+                            case RemoteControlSettings.Patterns.Square:
                                 speedDivideFactor = RemoteControlSettings.SQUARE_SPEED_FACTOR;
                                 break;
-                            case RemoteControlSettings.Patterns.INFINITE_8:
+                            case RemoteControlSettings.Patterns.Infinite8:
                                 speedDivideFactor = RemoteControlSettings.INFINITE8_SPEED_FACTOR;
                                 break;
                         }
@@ -128,7 +128,7 @@ namespace RaltaLia.RadarCommon
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_RADAR_TRANSMITTER);
                         break;
                     case "FrequencyPRF":
-                        byte codeValue = Convert.ToByte(settings[setting].Value);
+                        byte codeValue = Convert.ToByte(ConvertPrfFrequencyToValue((RemoteControlSettings.PRF_Frequency)settings[setting].Value));
                         packet = radarSynchronizerController.PrfCode(codeValue);
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
@@ -138,7 +138,7 @@ namespace RaltaLia.RadarCommon
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
                     case "AntennaRotationMode":
-                        byte rotationMode = Convert.ToByte(settings[setting].Value);
+                        byte rotationMode = Convert.ToByte(ConvertAntennaRotationModeToValue((RemoteControlSettings.AntennaRotationModes)settings[setting].Value));
                         packet = radarSynchronizerController.RotationMode(rotationMode);
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
