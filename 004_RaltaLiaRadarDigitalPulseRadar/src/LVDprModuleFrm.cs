@@ -999,9 +999,9 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
                 myBrush2 = new SolidBrush(Color.FromKnownColor(KnownColor.ControlText));
                 title = "";
                 // The no-fault branch returns before any painting, so the panel is left with the
-                // default look after restoring the graphics state saved in the constructor. The
-                // grey brushes and the empty title in this branch are never used.
-                sbdevent.Graphics.Restore(statusBarState);
+                // default look. The grey brushes and the empty title in this branch are never used.
+                // The state saved in the constructor belongs to another Graphics and is not
+                // restored here (libgdiplus crashes on it).
                 return;
             }
             

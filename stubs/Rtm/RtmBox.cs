@@ -39,6 +39,10 @@ namespace RtmBox
             uint[] bases = { 0x80000000, 0x80000400, 0x80000480, 0x80000B00, 0x80000C00 };
             for (int i = 0; i < bases.Length; i++)
                 Memory[0x80000400 + (uint)(4 * i)] = bases[i];
+            // Cards 9630, 9631 and 9632 are in place: their registers in the DPR map (parameters 34 to 36,
+            // one word each after the first of base 0x80000000) read 1, found.
+            for (uint parameter = 34; parameter <= 36; parameter++)
+                Memory[0x80000004 + 4 * parameter] = 1;
         }
 
         /// <summary>
