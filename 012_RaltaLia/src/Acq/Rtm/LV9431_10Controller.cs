@@ -186,10 +186,12 @@ namespace RaltaLia.Acq.Rtm
         }
 
         /// <summary>
-        /// Writes a parameter (any module's RtmParameter) at the address its info provider gives.
+        /// Writes a parameter (any module's RtmParameter) at the address its info provider gives;
+        /// without an RTM (stand-alone) nothing is written.
         /// </summary>
         public void Write(object param, object value)
         {
+            if (!IsConnected) return;
             int id = Convert.ToInt32(param);
             lock (this)
             {
