@@ -48,6 +48,10 @@ namespace RtmBox
             // connection state): the cards are in (1).
             for (uint card = 41; card <= 43; card++)
                 Memory[0x80000004 + 4 * card] = 1;
+            // Cards 9630, 9631 and 9632 are in place: their registers in the DPR map (parameters 34 to 36,
+            // one word each after the first of base 0x80000000) read 1, found.
+            for (uint parameter = 34; parameter <= 36; parameter++)
+                Memory[0x80000004 + 4 * parameter] = 1;
         }
 
         /// <summary>
