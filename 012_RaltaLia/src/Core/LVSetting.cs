@@ -109,6 +109,12 @@ namespace RaltaLia
 			}
 		}
 
+		/// <summary>Sets the value from its text, as the property grid does.</summary>
+		public void SetValueFromUI(string text)
+		{
+			Value = Type.IsEnum ? Enum.Parse(Type, text) : Convert.ChangeType(text, Type);
+		}
+
 		private void Validate(object value)
 		{
 			foreach (IValidater validater in mValidaters)

@@ -51,4 +51,42 @@ namespace RaltaLia
 			return true;
 		}
 	}
+
+	/// <summary>Accepts only a name of an existing file.</summary>
+	public class LVFileValidater : IValidater
+	{
+		public bool Validate(object value)
+		{
+			if (!System.IO.File.Exists((string)value))
+				throw new LVValidaterException("Fichier introuvable: " + value);
+			return true;
+		}
+	}
+
+	/// <summary>
+	/// While the value equals the given one, each dependent setting (id key of the dictionary) must hold
+	/// one of the values listed for it.
+	/// </summary>
+	public class LVSettingValidater : IValidater
+	{
+		private readonly object mValue;
+		private readonly LVSettings mSettings;
+		private readonly System.Collections.IDictionary mAllowedValues;
+
+		public LVSettingValidater(object value, LVSettings settings, System.Collections.IDictionary allowedValues)
+		{
+			mValue = value;
+			mSettings = settings;
+			mAllowedValues = allowedValues;
+		}
+
+		public bool Validate(object value)
+		{
+			if (Equals(value, mValue))
+				foreach (System.Collections.DictionaryEntry entry in mAllowedValues)
+					if (!((System.Collections.IList)entry.Value).Contains(mSettings[Convert.ToInt32(entry.Key)].Value))
+						throw new LVValidaterException("Valeur incompatible avec le paramètre " + entry.Key);
+			return true;
+		}
+	}
 }

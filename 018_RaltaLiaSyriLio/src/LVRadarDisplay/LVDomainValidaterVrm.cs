@@ -2,8 +2,6 @@ using System;
 using RaltaLia.SyriLio.LVRadarDisplay;
 using RaltaLia;
 using RaltaLia.AcqInterfaces;
-using RaltaLia.SyriLio.BeldaVia.Data.Rtm;
-using RaltaLia.SyriLio.BeldaVia.Data.Rtm.Hil;
 using RaltaLia.SyriLio.BeldaVia.Data.Dpr;
 using RaltaLia.SyriLio.BeldaVia.Data;
 

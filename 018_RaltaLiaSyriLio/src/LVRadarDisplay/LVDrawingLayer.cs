@@ -6,6 +6,8 @@ using System.Diagnostics;
 using RaltaLia.Drawing.D3D;
 using RaltaLia.Drawing;
 using RaltaLia.Acq;
+using RaltaLia.Localization;
+using RaltaLia.Windows.Forms;
 
 namespace RaltaLia.SyriLio.LVRadarDisplay
 {
@@ -142,9 +144,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			mDevice = ((RaltaLia.Drawing.D3D.I3DDrawingEngine) aDrawingEngine).GetDevice();
 			mDrawingEngine = aDrawingEngine;
 			LVApp app = (LVApp) LVRadarDisplay.GetApp();
-			this.mGeographyFileName = app.Settings[LVRadarDisplaySettings.Setting.GeographyFileName].ToString();
+			this.mGeographyFileName = app.Settings[(int)LVRadarDisplaySettings.Setting.GeographyFileName].ToString();
 			// rayon must be set before InitializeLayer, because BuildLayer reads it.
-			float maxradius =(float) app.Settings[LVRadarDisplaySettings.Setting.MaxRange].Value;
+			float maxradius =(float) app.Settings[(int)LVRadarDisplaySettings.Setting.Range].Value;
 			// A smaller range samples a smaller part of the map, which zooms it in. Up to 1.8
 			// gives 0.125, a quarter of the full-map radius, so the map appears four times larger.
 			if(maxradius<=1.8f)
@@ -153,9 +155,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				rayon = 0.25f;
 			else
 				rayon = .5f;
-			app.Settings[LVRadarDisplaySettings.Setting.GeographyFileName].SettingChanged += new EventHandler(this.OnSettingChanged);
-			app.Settings[LVRadarDisplaySettings.Setting.Transparency].SettingChanged += new EventHandler(this.OnSettingChanged);
-			app.Settings[LVRadarDisplaySettings.Setting.MaxRange].SettingChanged += new EventHandler(this.OnSettingChanged);
+			app.Settings[(int)LVRadarDisplaySettings.Setting.GeographyFileName].SettingChanged += new EventHandler(this.OnSettingChanged);
+			app.Settings[(int)LVRadarDisplaySettings.Setting.BackgroundAlpha].SettingChanged += new EventHandler(this.OnSettingChanged);
+			app.Settings[(int)LVRadarDisplaySettings.Setting.Range].SettingChanged += new EventHandler(this.OnSettingChanged);
 			InitializeLayer(mDrawingEngine, mDisplayPanel.ClientSize.Height);
 		}
 
@@ -193,7 +195,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         
 		protected void OnSettingChanged(object sender, EventArgs args)
 		{
-			switch (((LVSetting) sender).Id)
+			switch ((LVRadarDisplaySettings.Setting)((LVSetting) sender).Id)
 			{
 				case LVRadarDisplaySettings.Setting.GeographyFileName :
 					this.mGeographyFileName = (string) ((LVSetting) sender).Value;
@@ -206,10 +208,10 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 					this.InitializeLayer(this.mDrawingEngine, mDisplayPanel.ClientSize.Height);
 					break;
 
-				case LVRadarDisplaySettings.Setting.Transparency :
+				case LVRadarDisplaySettings.Setting.BackgroundAlpha :
 					this.RefreshLayer(this.mDisplayPanel.ClientSize.Height);
 					break;
-				case LVRadarDisplaySettings.Setting.MaxRange:
+				case LVRadarDisplaySettings.Setting.Range:
 				{
 					float maxradius =(float) ((LVSetting) sender).Value;
 					if(maxradius<=1.8f)
@@ -310,7 +312,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			int index = 0;
 			// Transparency is a percentage. 0 to 100 maps to 0 to 255; for example, 50 * 2.55 =
 			// 127.5, which truncates to 127.
-			int trans = (int) (Convert.ToSingle(LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.Setting.Transparency].Value) * 2.55f);
+			int trans = (int) (Convert.ToSingle(LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.BackgroundAlpha].Value) * 2.55f);
 			for (int i = 0; i < LVRTSDisplayConstants.SectorNumber * 3; i++)
 			{
 				// Each pass writes three vertices: the centre, the edge at sector index, and the
@@ -362,7 +364,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 				float vvalue = 0;
 				int index = 0;
-				int trans = (int) (Convert.ToSingle(LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.Setting.Transparency].Value) * 2.55f);
+				int trans = (int) (Convert.ToSingle(LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.BackgroundAlpha].Value) * 2.55f);
 				for (int i = 0; i < LVRTSDisplayConstants.SectorNumber * 3; i++)
 				{
 					vertices[i].Color = Color.FromArgb(trans, trans, trans, trans).ToArgb();

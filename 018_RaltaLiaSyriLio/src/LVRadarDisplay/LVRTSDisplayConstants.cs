@@ -187,4 +187,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 		private static Color mIndicatorColor = Color.Cyan;
 	}
+
+	/// <summary>The same constants under the name the PPI layer uses.</summary>
+	public class SYRILIODisplayConstants : LVRTSDisplayConstants
+	{
+	}
 }

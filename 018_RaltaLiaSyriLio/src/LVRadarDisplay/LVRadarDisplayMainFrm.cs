@@ -202,45 +202,45 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         /// </summary>
         public void ResetSettings()
         {
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ScreenRadius].Value = 1.8f;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ZeroCursorPosition].Value = OnOffEnum.Off;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.StepDistanceCircles].Value = 1;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.StepAngleAzimuthAxis].Value = 40;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.GridShow].Value = OnOffEnum.Off;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.FrameShow].Value = OnOffEnum.Off;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ImageName].Value = "Airport.bmp";
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.FrameTipNumber].Value = 85;
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Range].Value = 1.8f;
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.UseGeography].Value = OnOffEnum.Off;
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.RangeRings].Value = 1;
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.BackgroundAlpha].Value = 40;
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Freeze].Value = OnOffEnum.Off;
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.History].Value = OnOffEnum.Off;
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.GeographyFileName].Value = "Airport.bmp";
+            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.RefreshTimer].Value = 85;
 
             if (((LVRadarDisplay)LVRadarDisplay.GetApp()) is LVRadarDisplayAnalogic || ((LVRadarDisplay)LVRadarDisplay.GetApp()) is LVRadarDisplayTracking)
             {
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiClutterColor].Value = Color.LawnGreen;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiSpeedOfRotation].Value = 0.12f;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiPersistence].Value = 50;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiPresentation].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdLOC1].Value = 0;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdLOC2].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdLOC3].Value = 0;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdLOC4].Value = OnOffEnum.Off;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.DisplayColor].Value = Color.LawnGreen;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiThreshold].Value = 0.12f;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiIntensity].Value = 50;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiDisplayMode].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 0;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Vrm].Value = OnOffEnum.Off;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.EblPosition].Value = 0;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Ebl].Value = OnOffEnum.Off;
 
             }
             else if (((LVRadarDisplay)LVRadarDisplay.GetApp()) is LVRadarDisplayDigital)
             {
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiClutterColor].Value = Color.LawnGreen;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiSpeedOfRotation].Value = 0.12f;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiPersistence].Value = 50;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiPresentation].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD1].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD2].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD3Mode].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD3Operator].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD3SnrRef].Value = (float)1.5;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD3PfaRef].Value = (float)1.5;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD4].Value = Color.LawnGreen;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ThresholdMTD5].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MDT6].Value = 0f;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MDT7].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MDT8].Value = LVRadarDisplaySettings.MapType.FftMap0;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MDT9Threshold].Value = 50;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.DisplayColor].Value = Color.LawnGreen;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiThreshold].Value = 0.12f;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiIntensity].Value = 50;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiDisplayMode].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Surveillance].Value = OnOffEnum.Off;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.AlarmCounter].Value = OnOffEnum.Off;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ClutterMapManThreshold].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.FftMapManThreshold].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ClutterMapThreshold].Value = (float)1.5;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.FftMapThreshold].Value = (float)1.5;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MapDisplayColor].Value = Color.LawnGreen;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Primitives].Value = OnOffEnum.Off;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MtdThreshold].Value = 0f;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MapRequest].Value = OnOffEnum.Off;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MapType].Value = LVRadarDisplaySettings.MapType.FftMap0;
+                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MtdIntensity].Value = 50;
                 ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Mode].Value = LVRadarDisplaySettings.Mode.PPI;
             }
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Diagnostics;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
@@ -338,7 +337,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                 // the analogic menu.
                 if (LVRadarDisplay.GetApp() is LVRadarDisplayDigital)
                 {
-                    if ((LVRadarDisplaySettings.Mode)LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.DISPLAY_MODE].Value == LVRadarDisplaySettings.Mode.Digital)
+                    if ((LVRadarDisplaySettings.Mode)LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.DISPLAY_MODE].Value == LVRadarDisplaySettings.Mode.PPI)
                     {
                         lvrdw.DrawingContextMenu.SetCode("Digital, Always");
                         lvrdw.DrawingContextMenu.Show(this, new Point(e.X, e.Y));

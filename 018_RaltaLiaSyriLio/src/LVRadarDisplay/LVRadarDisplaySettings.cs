@@ -14,8 +14,6 @@ using RaltaLia.Acq;
 using RaltaLia.Util;
 using RaltaLia.Localization;
 using RaltaLia.SyriLio;
-using RaltaLia.SyriLio.GuiComponents;
-using RadarCommon;
 
 	public class LVRadarDisplaySettings : LVCommonSettings
 	{
@@ -149,6 +147,17 @@ using RadarCommon;
 			return base[(int)index];
 		}
 	}
+
+#region IDS
+	// Ids of the settings above under the names the display's layers and panels use.
+	public const int TIME_BETWEEN_FRAME = (int)Setting.RefreshTimer, DISPLAY_RADIUS = (int)Setting.Range, RANGE_ENUM = (int)Setting.Range, KEY_VECTOR_COUNT = (int)Setting.Range;
+	public const int DEGRE_VARIATION_DRAG_DROP = (int)Setting.Ebl, CUR_DEGRE_TO_DISPLAY = (int)Setting.EblPosition, RAY_VARIATION_DRAG_DROP = (int)Setting.Vrm;
+	public const int DISPLAY_MODE = (int)Setting.Mode, MODE_ENUM = (int)Setting.Mode, ANALOGSURVILLANCE_ENUM = (int)Setting.Surveillance;
+	public const int BACKGROUND_ENUM = (int)Setting.UseGeography, BACKGROUNDCOLOR_ENUM = (int)Setting.GeographyFileName;
+	public const int KEY_DISPLAY_COLOR = (int)Setting.DisplayColor, KEY_MAP_COLOR = (int)Setting.MapDisplayColor, KEY_HISTORY = (int)Setting.History, KEY_FREEZE = (int)Setting.Freeze;
+	public const int KEY_PPI_MODE = (int)Setting.PpiDisplayMode, PPIMODE_ENUM = (int)Setting.PpiDisplayMode;
+	public const int KEY_SHOW_MAP = (int)Setting.MapRequest, CLUTTERMAP_ENUM = (int)Setting.MapRequest, MAPTYPE_ENUM = (int)Setting.MapType, DETECTIONMODE_ENUM = (int)Setting.ClutterMapManThreshold;
+#endregion
 
 #region EVENTS
 	protected virtual void SettingsChanged(object sender)

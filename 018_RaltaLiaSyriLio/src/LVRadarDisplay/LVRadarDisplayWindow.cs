@@ -300,7 +300,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							break;
                         
 						case LVRadarDisplaySettings.Mode.MTD:
-							if (surveillance == YesNoEnum.NO)
+							if (surveillance == YesNoEnum.No)
 							{
 								this.menuClearDisplay.Enabled = true;
 								this.menuClearMap.Enabled = true;
@@ -350,7 +350,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							break;
                         
 						case LVRadarDisplaySettings.Mode.MTD:
-							if (surveillance == YesNoEnum.NO)
+							if (surveillance == YesNoEnum.No)
 							{
 								((LVRadarLayerCartesianMTD) this.DisplayPanel.LayerManager.GetLayer(LVRadarDisplayLayerManager.Layer.Mtd)).ResetDisplay();
 							}

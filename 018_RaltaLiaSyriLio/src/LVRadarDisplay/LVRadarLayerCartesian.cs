@@ -7,6 +7,7 @@ using RaltaLia.Drawing;
 using RaltaLia.Drawing.D3D;
 using RaltaLia.SyriLio.BeldaVia.Data;
 using RaltaLia.Windows.Forms;
+using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 namespace RaltaLia.SyriLio.LVRadarDisplay
 {

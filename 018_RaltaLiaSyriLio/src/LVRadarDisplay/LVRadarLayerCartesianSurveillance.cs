@@ -231,7 +231,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			// Turning setting 13 off empties every history iteration. The base handler is still
 			// called afterwards.
-			if ((((LVSetting)sender).Id == 13) && ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.OFF))
+			if ((((LVSetting)sender).Id == 13) && ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.Off))
 			{
 				for (int i = 0; i < mIterationNb; i++)
 				{
@@ -280,7 +280,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				{
 					for (int j = 0; j < ((LVSurveillanceData)mUpdated[i]).SurveillanceCount; j++)
 					{
-						if (((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Action == LVReportAction.Update)
+						if (((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Action == LVReportAction.Add)
 						{
 							// Raw coordinates are divided by half the 16-bit span, which brings
 							// them to about -1..1 with the radar at the origin.
@@ -328,7 +328,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							}
 
 						}
-						else if (((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Action == LVReportAction.Delete && !mHistoryEnabled)
+						else if (((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Action == LVReportAction.Remove && !mHistoryEnabled)
 						{
 							int maxCount = 0;
 							lock (mLayerVertexList)

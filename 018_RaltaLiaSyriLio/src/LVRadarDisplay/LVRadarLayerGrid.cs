@@ -8,7 +8,6 @@ using RaltaLia;
 using RaltaLia.Drawing;
 using RaltaLia.Drawing.D3D;
 
-using RadarCommon;
 
 namespace RaltaLia.SyriLio.LVRadarDisplay
 {

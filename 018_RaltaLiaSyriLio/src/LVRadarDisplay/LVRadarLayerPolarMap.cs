@@ -218,7 +218,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 					lock(mUpdatedDrawLock)
 					{
-						mUpdatedDraw.drawList.Add(new ArrayList(ArcNumber));
+						mUpdatedDraw.drawList.Add(new ArrayList(LVRTSDisplayConstants.ArcNumber));
 						((ArrayList)mUpdatedDraw.drawList[mUpdatedDraw.drawList.Count - 1]).AddRange(sectorData);
 					}
 
@@ -448,7 +448,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 						lock(mUpdatedDrawLock)
 						{
-							mUpdatedDraw.drawList.Add(new ArrayList(ArcNumber));
+							mUpdatedDraw.drawList.Add(new ArrayList(LVRTSDisplayConstants.ArcNumber));
 							((ArrayList)mUpdatedDraw.drawList[mUpdatedDraw.drawList.Count - 1]).AddRange(winData);
 							mUpdatedDraw.indiceList.Add(currentInd);
 						}

@@ -2,12 +2,12 @@ using System;
 using System.Collections;
 using System.Drawing;
 
+using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 
 using RaltaLia.Drawing;
 using RaltaLia.Drawing.D3D;
 
-using RaltaLia.Data.Structures.RoundBuffer;
 
 using RaltaLia.SyriLio.BeldaVia.Data;
 

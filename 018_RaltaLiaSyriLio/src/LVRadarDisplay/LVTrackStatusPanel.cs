@@ -65,8 +65,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 
 			// Both settings are handled by the same method, which clears every track status.
-			LVRadarDisplay.GetApp().Settings[(int)(LVRadarDisplay.E_APPSETTINGS.DISPLAY_INTENSITY_COLOR)].SettingChanged += new EventHandler(OnSettingChanged);
-			LVRadarDisplay.GetApp().Settings[(int)(LVRadarDisplay.E_APPSETTINGS.PRIMARY_RADAR_MODE)].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)(LVRadarDisplaySettings.Setting.PpiDisplayMode)].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)(LVRadarDisplaySettings.Setting.Mode)].SettingChanged += new EventHandler(OnSettingChanged);
 			//by default set the current language
 			SetLanguage(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
 
@@ -122,8 +122,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			// The sender must be an LVSetting, otherwise the cast throws.
 			int lSetting = ((LVSetting)sender).Id ;
 
-			if(lSetting == (int)(LVRadarDisplay.E_APPSETTINGS.DISPLAY_INTENSITY_COLOR)
-				|| lSetting == (int)(LVRadarDisplay.E_APPSETTINGS.PRIMARY_RADAR_MODE))
+			if(lSetting == (int)(LVRadarDisplaySettings.Setting.PpiDisplayMode)
+				|| lSetting == (int)(LVRadarDisplaySettings.Setting.Mode))
 			{
 				// Eight -1 values, enough to pass the length check and reset every row to a dash.
 				short[] lArray = {(short)(-1),(short)(-1),(short)(-1),(short)(-1),(short)(-1),(short)(-1),(short)(-1),(short)(-1),};

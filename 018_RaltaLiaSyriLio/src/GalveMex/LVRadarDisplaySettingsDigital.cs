@@ -3,18 +3,18 @@ using System;
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
 
-using RaltaLia.SyriLio.GalveMex;
+using RaltaLia.SyriLio.LVRadarDisplay;
 using WeifenLuo.WinFormsUI.Docking;
 using RaltaLia.SyriLio.BeldaVia.Data;
 using Dpr = RaltaLia.SyriLio.BeldaVia.Data.Dpr;
-namespace RaltaLia.SyriLio.GalveMex
+namespace RaltaLia.SyriLio.LVRadarDisplay
 {
 	/// <summary>
 	/// Digital radar settings: pushes range, thresholds, mode, surveillance and map values to the
 	/// RTM controller and keeps the display and map request in step with mode and surveillance
 	/// changes.
 	/// </summary>
-	public class GalveMexSettingsDigital : GalveMexSettings
+	public class LVRadarDisplaySettingsDigital : LVRadarDisplaySettings
     {
 		/// <summary>
 		/// Last range sent, in hundredths of the setting value; the range scaling divides by it, so
@@ -33,7 +33,7 @@ namespace RaltaLia.SyriLio.GalveMex
         {
             // Both write paths resolve the controller the same way; a missing controller is an
             // error rather than a silent skip.
-            IIo io = (IIo)(((GalveMex)GalveMex.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
+            IIo io = (IIo)(((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
             if(io == null)
             {
                 throw new Exception("IIo est null!");
@@ -82,7 +82,7 @@ namespace RaltaLia.SyriLio.GalveMex
 		}
         public override void Write(LVSetting setting)
         {
-            IIo io = (IIo)(((GalveMex)GalveMex.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
+            IIo io = (IIo)(((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
             if(io == null)
             {
                 throw new Exception("IIo est null!");
@@ -176,9 +176,9 @@ namespace RaltaLia.SyriLio.GalveMex
                     // one; for example going from 1.8 (180) to 3.6 multiplies the radius by 2. The
                     // view angle then follows the new radius.
                     case Setting.Range:
-						((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = ((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon * ((Single)((LVSetting)sender).Value * 100 / mRemindRangeSetting);
-						GalveMex.GetApp().Settings[(int)Setting.ViewAngle].Value = (int)((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon;
-						((GalveMexMainFrm)GalveMex.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
+						((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon * ((Single)((LVSetting)sender).Value * 100 / mRemindRangeSetting);
+						LVRadarDisplay.GetApp().Settings[(int)Setting.VrmPosition].Value = (int)((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon;
+						((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
                         Write((LVSetting)sender);
 						// Stored only after the write, so the next change scales from this range.
 						mRemindRangeSetting = (int)((Single)((LVSetting)sender).Value * 100);
@@ -198,15 +198,15 @@ namespace RaltaLia.SyriLio.GalveMex
 								mRemindMapRequest = (OnOffEnum)(this[Setting.MapRequest].Value);	//Mem-ire avant modif
 								this[Setting.MapRequest].Value = OnOffEnum.Off;
 								Write((LVSetting)sender);
-								Write(((GalveMexSettings)GalveMex.GetApp().Settings)[Setting.PpiThreshold]);
-								Write(((GalveMexSettings)GalveMex.GetApp().Settings)[Setting.PpiIntensity]);
+								Write(((LVRadarDisplaySettings)LVRadarDisplay.GetApp().Settings)[Setting.PpiThreshold]);
+								Write(((LVRadarDisplaySettings)LVRadarDisplay.GetApp().Settings)[Setting.PpiIntensity]);
 								break;
 							case Mode.MTD:
 								// Back to MTD restores the map request saved when leaving it.
 								this[Setting.MapRequest].Value = mRemindMapRequest;
 								Write((LVSetting)sender);
-								Write(((GalveMexSettings)GalveMex.GetApp().Settings)[Setting.MtdThreshold]);
-								Write(((GalveMexSettings)GalveMex.GetApp().Settings)[Setting.MtdIntensity]);
+								Write(((LVRadarDisplaySettings)LVRadarDisplay.GetApp().Settings)[Setting.MtdThreshold]);
+								Write(((LVRadarDisplaySettings)LVRadarDisplay.GetApp().Settings)[Setting.MtdIntensity]);
 								break;
 						}
 						break;

@@ -2,18 +2,18 @@ using System;
 
 using RaltaLia.Acq;
 using RaltaLia.Acq.Rtm;
-using RaltaLia.SyriLio.GalveMex;
+using RaltaLia.SyriLio.LVRadarDisplay;
 using RaltaLia.SyriLio.BeldaVia.Data;
 using Rtt = RaltaLia.SyriLio.BeldaVia.Data.Rtt;
 using WeifenLuo.WinFormsUI.Docking;
 
-namespace RaltaLia.SyriLio.GalveMex
+namespace RaltaLia.SyriLio.LVRadarDisplay
 {
 	/// <summary>
 	/// Tracking radar settings: only range, threshold and display mode go to the hardware; EBL and
 	/// VRM only redraw the display.
 	/// </summary>
-	public class GalveMexSettingsTracking : GalveMexSettings
+	public class LVRadarDisplaySettingsTracking : LVRadarDisplaySettings
 	{
 		/// <summary>
 		/// Last range sent, in hundredths; updated but not read in this class.
@@ -24,7 +24,7 @@ namespace RaltaLia.SyriLio.GalveMex
         /// </summary>
 		public override void Write()
 		{
-			IIo io = (IIo)(((GalveMex)GalveMex.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
+			IIo io = (IIo)(((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
 			if(io == null)
 			{
 				throw new Exception("IIo est null!");
@@ -42,7 +42,7 @@ namespace RaltaLia.SyriLio.GalveMex
 		}
 		public override void Write(LVSetting setting)
 		{
-			IIo io = (IIo)(((GalveMex)GalveMex.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
+			IIo io = (IIo)(((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.GetInstanceOf(typeof(IRtmController)));
 			if(io == null)
 			{
 				throw new Exception("IIo est null!");
@@ -91,36 +91,36 @@ namespace RaltaLia.SyriLio.GalveMex
 			{
 				//EBL
 				case Setting.Ebl:
-					((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
 					break;
 				case Setting.EblPosition:
-					((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.Degre=(int)((Setting)((LVSetting)sender).Value);
-					((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Degre=(int)((Setting)((LVSetting)sender).Value);
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
 					break;
 
 				//VRM
 				case Setting.Vrm:
-					((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
 					break;
 				case Setting.VrmPosition:
-					((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = (int)((Setting)((LVSetting)sender).Value) * (Single)(0.9);
-					((GalveMexMainFrm)GalveMex.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = (int)((Setting)((LVSetting)sender).Value) * (Single)(0.9);
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
 					break;
 				 
 				case Setting.Range:
-					((GalveMexMainFrm)GalveMex.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
 					
 					// At range 1.8 the view angle is held below 180, and at 3.6 below 360, before
 					// the range is sent.
-					if(1.8f == (Single)((LVSetting)sender).Value  && GalveMex.GetApp().Settings[(int)Setting.ViewAngle].ToInt() >=180)
+					if(1.8f == (Single)((LVSetting)sender).Value  && LVRadarDisplay.GetApp().Settings[(int)Setting.VrmPosition].ToInt() >=180)
 					{
-						GalveMex.GetApp().Settings[(int)Setting.ViewAngle].Value = 179;
-						((GalveMexMainFrm)GalveMex.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
+						LVRadarDisplay.GetApp().Settings[(int)Setting.VrmPosition].Value = 179;
+						((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
 					}
-					if(3.6f == (Single)((LVSetting)sender).Value  && GalveMex.GetApp().Settings[(int)Setting.ViewAngle].ToInt() >=360)
+					if(3.6f == (Single)((LVSetting)sender).Value  && LVRadarDisplay.GetApp().Settings[(int)Setting.VrmPosition].ToInt() >=360)
 					{
-						GalveMex.GetApp().Settings[(int)Setting.ViewAngle].Value = 359;
-						((GalveMexMainFrm)GalveMex.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
+						LVRadarDisplay.GetApp().Settings[(int)Setting.VrmPosition].Value = 359;
+						((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
 					}
 
 					Write((LVSetting)sender);

@@ -4,17 +4,17 @@ using RaltaLia;
 using RaltaLia.AcqInterfaces;
 using RaltaLia.Windows.Forms;
 
-namespace RaltaLia.SyriLio.GalveMex
+namespace RaltaLia.SyriLio.LVRadarDisplay
 {
     /// <summary>
     /// Analog variant; adds no behaviour of its own beyond the base display.
     /// </summary>
-    public class GalveMexAnalogic : GalveMex
+    public class LVRadarDisplayAnalogic : LVRadarDisplay
     {
         /// <summary>
         /// Arguments pass straight to the base constructor unchanged.
         /// </summary>
-        public GalveMexAnalogic(IFactory acqFactory, string ahMainWnd) :
+        public LVRadarDisplayAnalogic(IFactory acqFactory, string ahMainWnd) :
             base(acqFactory, ahMainWnd)
         {
         }

@@ -7,13 +7,13 @@ using RaltaLia.Windows.Forms;
 using RaltaLia.Windows.GuiComponents;
 using System.Reflection;			//Assembly
 
-namespace RaltaLia.SyriLio.GalveMex
+namespace RaltaLia.SyriLio.LVRadarDisplay
 {
     /// <summary>
     /// Settings panel whose property grid shows the bag that fits the radar type and, for digital
     /// radars, the current mode and surveillance state.
     /// </summary>
-    public class GalveMexSettingsPanel : LVSettingsPanel, ITranslatableContainer
+    public class LVRadarDisplaySettingsPanel : LVSettingsPanel, ITranslatableContainer
     {
 		private LVLanguagePropertyProvider mLanguageProvider;
 		private System.ComponentModel.IContainer components;
@@ -30,7 +30,7 @@ namespace RaltaLia.SyriLio.GalveMex
 		PropertyBag radar_analog;
 
 		#region Initialization
-		public GalveMexSettingsPanel()
+		public LVRadarDisplaySettingsPanel()
 		{
 			// This call is required by the Windows Form Designer
 			InitializeComponent();
@@ -44,37 +44,37 @@ namespace RaltaLia.SyriLio.GalveMex
             //changer les 'items' peuvent être:
             //"Mode" (Pour digital)
             //"Surveilance" (Pour digital)
-			GalveMex.GetApp().Settings[4].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[4].SettingChanged += new EventHandler(OnSettingChanged);
 			// Every listed setting refreshes the grid when it changes; only Mode and Surveillance
 			// also switch which bag is shown.
-			GalveMex.GetApp().Settings[1].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[1].SettingChanged += new EventHandler(OnSettingChanged);
 			//Juste pour savoir quel 'PropertyBag' (défini dans le InitializeSettingsPanel) on doit afficher sur la grille!
-            GalveMex.GetApp().Settings[26].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[25].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[15].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[8].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[7].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[24].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[23].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[13].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[0].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[12].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[14].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[21].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[20].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[(int)GalveMexSettings.Setting.Mode].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[18].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[16].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[22].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[19].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[17].SettingChanged += new EventHandler(OnSettingChanged);
-			GalveMex.GetApp().Settings[5].SettingChanged += new EventHandler(OnSettingChanged);
-			GalveMex.GetApp().Settings[27].SettingChanged += new EventHandler(OnSettingChanged);
-			GalveMex.GetApp().Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
-			GalveMex.GetApp().Settings[(int)GalveMexSettings.Setting.Surveillance].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[2].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[10].SettingChanged += new EventHandler(OnSettingChanged);
-            GalveMex.GetApp().Settings[(int)GalveMexSettings.Setting.ViewAngle].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[26].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[25].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[15].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[8].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[7].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[24].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[23].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[13].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[0].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[12].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[14].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[21].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[20].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Mode].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[18].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[16].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[22].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[19].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[17].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[5].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[27].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Surveillance].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[2].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[10].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].SettingChanged += new EventHandler(OnSettingChanged);
 
 			//Au cas où quelqu'un changerai la langue...
 			SetLanguage(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
@@ -100,36 +100,36 @@ namespace RaltaLia.SyriLio.GalveMex
         protected override PropertyBag InitializePropertyGrid()
         {
             //Déterminer le type de radar
-            if (GalveMex.GetApp() is GalveMexRPAA)
+            if (LVRadarDisplay.GetApp() is LVRadarDisplayRPAA)
             {
                 radar_analog = new PropertyBag();
-                base.ActivateSection(GalveMex.GetApp().Settings, radar_analog, new LVSettingCategory("AnalogRPAA_Ppi"));
+                base.ActivateSection(LVRadarDisplay.GetApp().Settings, radar_analog, new LVSettingCategory("AnalogRPAA_Ppi"));
                 radar_selected = radar_analog;
             }
-			else if (GalveMex.GetApp() is GalveMexAnalogic || GalveMex.GetApp() is GalveMexTracking)
+			else if (LVRadarDisplay.GetApp() is LVRadarDisplayAnalogic || LVRadarDisplay.GetApp() is LVRadarDisplayTracking)
 			{
                 radar_analog = new PropertyBag();
-				base.ActivateSection(GalveMex.GetApp().Settings, radar_analog, new LVSettingCategory("Analog_Ppi"));
+				base.ActivateSection(LVRadarDisplay.GetApp().Settings, radar_analog, new LVSettingCategory("Analog_Ppi"));
 				radar_selected = radar_analog;
 			}
-            else if (GalveMex.GetApp() is GalveMexDigital)
+            else if (LVRadarDisplay.GetApp() is LVRadarDisplayDigital)
             {
                 radar_ppi = new PropertyBag();
-                base.ActivateSection(GalveMex.GetApp().Settings, radar_ppi, new LVSettingCategory("Digital_Ppi"));
+                base.ActivateSection(LVRadarDisplay.GetApp().Settings, radar_ppi, new LVSettingCategory("Digital_Ppi"));
                 radar_mtd = new PropertyBag();
-                base.ActivateSection(GalveMex.GetApp().Settings, radar_mtd, new LVSettingCategory("Digital_Mtd"));
+                base.ActivateSection(LVRadarDisplay.GetApp().Settings, radar_mtd, new LVSettingCategory("Digital_Mtd"));
                 radar_surveillance = new PropertyBag();
-                base.ActivateSection(GalveMex.GetApp().Settings, radar_surveillance, new LVSettingCategory("Digital_Surveillance"));
+                base.ActivateSection(LVRadarDisplay.GetApp().Settings, radar_surveillance, new LVSettingCategory("Digital_Surveillance"));
 
                 // A mode other than PPI or MTD falls back to the PPI bag.
-                if ((GalveMexSettings.Mode.PPI) == ((GalveMexSettings.Mode)GalveMex.GetApp().Settings[(int)GalveMexSettings.Setting.Mode].Value))
+                if ((LVRadarDisplaySettings.Mode.PPI) == ((LVRadarDisplaySettings.Mode)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Mode].Value))
                 {
                     radar_selected = radar_ppi;
                 }
-                else if ((GalveMexSettings.Mode.MTD) == ((GalveMexSettings.Mode)GalveMex.GetApp().Settings[(int)GalveMexSettings.Setting.Mode].Value))
+                else if ((LVRadarDisplaySettings.Mode.MTD) == ((LVRadarDisplaySettings.Mode)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Mode].Value))
                 {
                     // Any surveillance value other than No counts as active.
-                    if ((YesNoEnum.No) != ((YesNoEnum)GalveMex.GetApp().Settings[(int)GalveMexSettings.Setting.Surveillance].Value))
+                    if ((YesNoEnum.No) != ((YesNoEnum)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Surveillance].Value))
                     {
                         radar_selected = radar_surveillance;
                     }
@@ -156,7 +156,7 @@ namespace RaltaLia.SyriLio.GalveMex
             //pour le changement de propriété dans la grille de propri-s si il y en a.
             switch(((LVSetting)sender).Id)
             {
-                case (int)GalveMexSettings.Setting.Surveillance:
+                case (int)LVRadarDisplaySettings.Setting.Surveillance:
                     //S=> changé à Yes(1);
                     //S=> changé à No(0);
                     if ((OnOffEnum.On) == ((OnOffEnum)((LVSetting)sender).Value))
@@ -171,14 +171,14 @@ namespace RaltaLia.SyriLio.GalveMex
                     }
                     break;
 
-                case (int)GalveMexSettings.Setting.Mode:
-                    switch ((GalveMexSettings.Mode)((LVSetting)sender).Value)
+                case (int)LVRadarDisplaySettings.Setting.Mode:
+                    switch ((LVRadarDisplaySettings.Mode)((LVSetting)sender).Value)
                     {
-                        case GalveMexSettings.Mode.PPI:
+                        case LVRadarDisplaySettings.Mode.PPI:
                             radar_selected = radar_ppi;
                             break;
-                        case GalveMexSettings.Mode.MTD:
-                            if ((YesNoEnum.No) != ((YesNoEnum)((GalveMexSettings)GalveMex.GetApp().Settings)[GalveMexSettings.Setting.Surveillance].Value))
+                        case LVRadarDisplaySettings.Mode.MTD:
+                            if ((YesNoEnum.No) != ((YesNoEnum)((LVRadarDisplaySettings)LVRadarDisplay.GetApp().Settings)[LVRadarDisplaySettings.Setting.Surveillance].Value))
                             {
                                 radar_selected = radar_surveillance;
                             }
@@ -219,7 +219,7 @@ namespace RaltaLia.SyriLio.GalveMex
 			// 
 			this.mHelpProvider.HelpNamespace = global::RaltaLia.Windows.Forms.LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\SYRILIO0.chm";
 			// 
-			// GalveMexSettingsPanel
+			// LVRadarDisplaySettingsPanel
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(200, 200);
@@ -233,10 +233,10 @@ namespace RaltaLia.SyriLio.GalveMex
 			this.mHelpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
 			this.HelpString = "";
 			this.mHelpProvider.SetHelpString(this, "");
-			this.Name = "GalveMexSettingsPanel";
+			this.Name = "LVRadarDisplaySettingsPanel";
 			this.mHelpProvider.SetShowHelp(this, true);
 			this.mLanguageProvider.SetTranslationID(this, "LKEY_19");
-			this.Shown += GalveMexSettingsPanel_OnShown;
+			this.Shown += LVRadarDisplaySettingsPanel_OnShown;
 			this.ResumeLayout(false);
 
 		}
@@ -268,7 +268,7 @@ namespace RaltaLia.SyriLio.GalveMex
         /// <summary>
         /// Done on Shown because the grid's child controls exist by then.
         /// </summary>
-        private void GalveMexSettingsPanel_OnShown(object sender, EventArgs e)
+        private void LVRadarDisplaySettingsPanel_OnShown(object sender, EventArgs e)
         {
             ResizeDescriptionArea(propertyGrid, 8);
         }
