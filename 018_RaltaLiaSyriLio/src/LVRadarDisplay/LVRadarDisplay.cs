@@ -15,7 +15,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 	/// <summary>
 	/// Summary description for LVRadarDisplay.
 	/// </summary>
-	public abstract class LVRadarDisplay : LVInstrument
+	public abstract class LVRadarDisplay : LVInstrument, IInstrument
 	{
 		/// <summary>
 		/// Static, so GetApp can locate the running instance by its concrete type; the last

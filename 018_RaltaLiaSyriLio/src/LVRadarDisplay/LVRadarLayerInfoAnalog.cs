@@ -748,7 +748,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			mInfoText.cpt.RDynamicTextIndexToDraw[0] = 0;
 
 			mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(
-													string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()),
+													string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}",
 																	"θ"),
 													System.Drawing.Color.FromArgb(255, 0, 255, 0),
 													0.320f, 0.470f);
@@ -1174,7 +1174,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             mInfoText.cpt.RStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_138", Assembly.GetExecutingAssembly()),
                                                                                     System.Drawing.Color.FromArgb(255, 0, 255, 0),
                                                                                     0.320f, 0.500f);
-            mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()), "θ"),
+            mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}", "θ"),
                                                                                    System.Drawing.Color.FromArgb(255, 0, 255, 0),
                                                                                    0.320f, 0.470f);
         }

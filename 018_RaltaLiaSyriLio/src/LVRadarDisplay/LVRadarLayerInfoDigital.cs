@@ -846,7 +846,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		// The cursor range and bearing start by showing "0".
 		mInfoText.cpt.RDynamicTextIndexToDraw[0] = 0;
-		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()), "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
+		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}", "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
 		mInfoText.cpt.ThetaDynamicText = new Mesh[3][];
 		for (int position = 0; position < mInfoText.cpt.ThetaDynamicText.Length; position++)
 		{
@@ -1261,6 +1261,6 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		mInfoText.cpt.TitleText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_11", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.53f);
 		mInfoText.snt.PRFStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_137", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.5f);
 		mInfoText.cpt.RStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_138", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.5f);
-		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()), "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
+		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}", "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
 	}
 }
