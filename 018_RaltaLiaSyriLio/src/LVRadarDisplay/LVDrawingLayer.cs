@@ -118,7 +118,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 	/// <summary>
 	/// Draws the geographic map as a textured disc made of triangles. Texture scale follows
-	/// MaxRange and alpha follows Transparency.
+	/// Range and alpha follows BackgroundAlpha.
 	/// </summary>
 	public class LVRadarLayerBackground : LVRadarLayer
 	{

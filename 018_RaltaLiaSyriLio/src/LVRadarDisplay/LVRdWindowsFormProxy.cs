@@ -77,20 +77,20 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		}
 		
 		/// <summary>
-		/// Set language and refresh the Windows form.
+		/// Set language and refresh the Windows form, on the form's thread.
 		/// </summary>
 		public void SetLanguage(string language)
 		{
 			if (!mInstrumentIsClosing) // When Form is already closing, cannot refresh Form.
-				((LVRadarDisplayMainFrm)mInstrumentMainForm).Translate(language);
+				mInstrumentMainForm.Invoke(new Action(() => ((LVRadarDisplayMainFrm)mInstrumentMainForm).Translate(language)));
 		}
 		
 		/// <summary>
-		/// Reset Instrument Settings
+		/// Reset Instrument Settings, on the form's thread
 		/// </summary>
 		public void ResetSettings()
 		{
-			((LVRadarDisplayMainFrm)mInstrumentMainForm).ResetSettings();
+			mInstrumentMainForm.Invoke(new Action(((LVRadarDisplayMainFrm)mInstrumentMainForm).ResetSettings));
 		}
 
 		/// <summary>
