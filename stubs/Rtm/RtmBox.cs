@@ -27,6 +27,8 @@ namespace RtmBox
         private const int OSCOPE_TAG = 14;
         private const int SCOPE_POINTS = 601;
         private const int DATA_MONITOR_TAG = 5;
+        private const int PULSE_COUNTER_TAG = 7;
+        private const int TRMS_TAG = 9;
 
         private TcpListener mListener;
         private volatile bool mRunning;
@@ -41,6 +43,10 @@ namespace RtmBox
             uint[] bases = { 0x80000000, 0x80000400, 0x80000480, 0x80000B00, 0x80000C00 };
             for (int i = 0; i < bases.Length; i++)
                 Memory[0x80000400 + (uint)(4 * i)] = bases[i];
+            // The APR card registers (Data.Apr.RtmParameter Card9630..Card9632, words 41..43 after the
+            // connection state): the cards are in (1).
+            for (uint card = 41; card <= 43; card++)
+                Memory[0x80000004 + 4 * card] = 1;
         }
 
         /// <summary>
@@ -197,6 +203,11 @@ namespace RtmBox
                             FillTracking(frame, tick, random);
                         if (tag == DATA_MONITOR_TAG)
                             FillDataMonitor(frame, tick);
+                        // Pulse counter: the frames sent so far; TRMS: two RMS values (V) swaying around 0.5 and 0.25.
+                        if (tag == PULSE_COUNTER_TAG)
+                            BitConverter.GetBytes(tick).CopyTo(frame, 0);
+                        for (int i = 0; tag == TRMS_TAG && i < 2; i++)
+                            BitConverter.GetBytes((float)((0.5 + 0.1 * Math.Sin(tick / 50.0)) / (i + 1))).CopyTo(frame, 4 * i);
                         writer.Write(tag);
                         writer.Write(frame.Length);
                         writer.Write(frame);
