@@ -91,7 +91,21 @@ namespace RaltaLia
 			else Process.Start(exe, arguments);
 			RegisterCallbackChannel();
 			mRemotingInitializationInProgress = true;
+			WaitForPort(port);
 			InitRemotingRelationship(new Type[] { typeof(IInstrument), typeof(IWindowsFormProxy) }, known.Name, "tcp://localhost:" + port + "/" + factory + ".rem");
+		}
+
+		/// <summary>
+		/// Waits, 30 s at most, until the started host listens on its port: where a refused connection
+		/// returns at once, the retries of InitRemotingRelationship would all be spent before it is up.
+		/// </summary>
+		private static void WaitForPort(int port)
+		{
+			for (int i = 0; i < 300; i++)
+			{
+				try { using (new System.Net.Sockets.TcpClient("localhost", port)) return; }
+				catch (System.Net.Sockets.SocketException) { Thread.Sleep(100); }
+			}
 		}
 
 		/// <summary>The known instrument whose type is, or derives from, the given type; null if none.</summary>
