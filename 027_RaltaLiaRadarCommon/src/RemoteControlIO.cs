@@ -30,7 +30,7 @@ namespace RaltaLia.RadarCommon
         protected int NUMBER_OF_BYTES_RADAR_SYNCHRONIZER = 8;
         protected int NUMBER_OF_BYTES_DUAL_CHANNEL_SAMPLER = 12;
         protected int NUMBER_OF_BYTES_RADAR_TRANSMITTER = 17;
-        protected string RADAR_SYNCHRONIZER_READ_DATA = "5E0600000000ED";
+        protected string RADAR_SYNCHRONIZER_READ_DATA = "5E0706000000F6";
         protected string RADAR_TRANSMITTER_READ_DATA = "580646FF00D3";
         protected string DUAL_CHANNEL_SAMPLER_READ_DATA = "650642FF003C";
 
@@ -348,11 +348,12 @@ namespace RaltaLia.RadarCommon
                         }
                                                 
                         // This tests the unrounded value, so 0.3 rpm sends the zero-speed count
-                        // with the positive-direction flag. The packet needs at least six bytes
-                        // for this add.
+                        // with the positive-direction flag. The CRC is computed again over the
+                        // flagged packet, which the synchronizer checks.
                         if (speedData > 0)
                         {
                             packet[5] += 0x10;
+                            packet[6] = Usb.Controller.CommandFactory.CRC(packet);
                         }
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
 

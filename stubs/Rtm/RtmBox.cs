@@ -2,13 +2,17 @@
 // layer (RaltaLia.Acq.Rtm.LV9431_10Controller) reaches over Ethernet. It listens on a loopback
 // address (127.0.0.2 for the program, as the shipped settings say; 127.0.0.1 is the programs'
 // stand-alone marker), holds register values written to it, and streams synthetic acquisition
-// frames. No USB device sits behind it: device reads answer error 1.
+// frames. The USB devices of the radar set are plugged into it: the 9620 radar transmitter and the
+// 9605 dual-channel sampler (FTDI), reached through the FTDI driver (its stand-in stubs/ftd2xx),
+// and the 9602 radar synchronizer (CP210x), emulated here.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using FtdiUsbDll.Controller;
+using Usb.Controller;
 
 namespace RtmBox
 {
@@ -26,8 +30,22 @@ namespace RtmBox
         private const int SCOPE_POINTS = 601;
         private const int DATA_MONITOR_TAG = 5;
 
+        /// <summary>USB ids of the FTDI devices on the box and their driver descriptions.</summary>
+        private static readonly Dictionary<string, string> FTDI_DEVICES = new Dictionary<string, string>
+            { { "0bad001b", "9620 Radar Transmitter" }, { "0bad001c", "9605 Dual Channel Sampler" } };
+        private const string SYNCHRONIZER_ID = "0bad001d";
+        /// <summary>Period count the synchronizer takes for 0 rpm.</summary>
+        private const int ZERO_SPEED_COUNT = 103680;
+
         private TcpListener mListener;
         private volatile bool mRunning;
+        private Dictionary<string, FtdiController> mFtdi = new Dictionary<string, FtdiController>();
+
+        /// <summary>
+        /// Settings of the 9602 synchronizer by command id: 1 PRF code, 2 PRF mode, 3 rotation mode,
+        /// 4 display mode, 5 speed (period count; bit 20 set for the positive direction).
+        /// </summary>
+        public int[] Synchronizer = { 0, 0, 0, 0, 0, ZERO_SPEED_COUNT };
 
         /// <summary>
         /// RTM memory: 32-bit words by address. At 0x80000400 the base addresses of the memory regions.
@@ -134,7 +152,14 @@ namespace RtmBox
                         writer.Write(model10 ? 0x25300Eu : 0x6516u);
                         break;
                     case 'U':
-                        writer.Write(0);
+                        writer.Write(FTDI_DEVICES.Count + 1);
+                        foreach (KeyValuePair<string, string> device in FTDI_DEVICES)
+                        {
+                            writer.Write(device.Value.Substring(0, 4));
+                            writer.Write(device.Key);
+                        }
+                        writer.Write("9602");
+                        writer.Write(SYNCHRONIZER_ID);
                         break;
                     case 'V':
                         writer.Write("1.0");
@@ -145,20 +170,77 @@ namespace RtmBox
                         break;
                     case 'F':
                     case 'C':
-                        Console.WriteLine("RTM device {0}: {1} bytes", reader.ReadString(), reader.ReadBytes(reader.ReadInt32()).Length);
+                        string deviceId = reader.ReadString();
+                        byte[] frame = reader.ReadBytes(reader.ReadInt32());
+                        byte[] answer = Device(command == 'F', deviceId, frame);
+                        Console.WriteLine("RTM device {0}: {1}-> {2}", deviceId, BitConverter.ToString(frame), answer == null ? "refused" : BitConverter.ToString(answer));
                         writer.Write(0u);
                         break;
                     case 'f':
                     case 'c':
-                        reader.ReadString();
-                        reader.ReadString();
-                        writer.Write(1);
-                        writer.Write(new byte[reader.ReadInt32()]);
+                        string hex = reader.ReadString();
+                        frame = new byte[hex.Length / 2];
+                        for (int i = 0; i < frame.Length; i++)
+                            frame[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16);
+                        answer = Device(command == 'f', reader.ReadString(), frame);
+                        count = reader.ReadInt32();
+                        writer.Write(answer != null && answer.Length == count ? 0 : 1);
+                        Array.Resize(ref answer, count);
+                        writer.Write(answer);
                         break;
                     default:
                         throw new IOException("Unknown command " + command);
                 }
                 writer.Flush();
+            }
+        }
+
+        /// <summary>
+        /// Hands a frame to a USB device and returns its answer; null if no such device or it refuses
+        /// the frame. An FTDI device answers through the driver (a parameter frame, then its
+        /// acknowledgement).
+        /// </summary>
+        private byte[] Device(bool ftdi, string deviceId, byte[] frame)
+        {
+            if (!ftdi)
+                return deviceId == SYNCHRONIZER_ID ? Synchronize(frame) : null;
+            lock (mFtdi)
+            {
+                if (!mFtdi.TryGetValue(deviceId, out FtdiController device))
+                {
+                    device = new FtdiController();
+                    if (!FTDI_DEVICES.ContainsKey(deviceId) || !device.Open(FTDI_DEVICES[deviceId]))
+                        return null;
+                    mFtdi[deviceId] = device;
+                }
+                device.Write(frame);
+                return device.ReadData();
+            }
+        }
+
+        /// <summary>
+        /// The 9602 synchronizer: takes a frame [0x5E][7][id][data LSB first, 3 bytes][CRC] and
+        /// answers GetParameters (id 6) with [0x5E][8][period count, 3 bytes][bit 7 direction +,
+        /// bits 4-6 PRF code, bits 2-3 rotation mode, bit 1 PRF mode, bit 0 display mode][bit 7
+        /// zero speed][CRC]. A wrong header, length, id or CRC is refused.
+        /// </summary>
+        private byte[] Synchronize(byte[] frame)
+        {
+            if (frame.Length != 7 || frame[0] != 0x5E || frame[1] != 7 || frame[2] < 1 || frame[2] > 6 || frame[6] != CommandFactory.CRC(frame))
+                return null;
+            lock (Synchronizer)
+            {
+                if (frame[2] < 6)
+                {
+                    Synchronizer[frame[2]] = frame[3] | frame[4] << 8 | frame[5] << 16;
+                    return new byte[0];
+                }
+                int s = Synchronizer[5], period = s & 0xFFFFF;
+                byte[] reply = { 0x5E, 8, (byte)period, (byte)(period >> 8), (byte)(period >> 16),
+                    (byte)((s >> 20 & 1) << 7 | Synchronizer[1] << 4 | Synchronizer[3] << 2 | Synchronizer[2] << 1 | Synchronizer[4]),
+                    (byte)(period == ZERO_SPEED_COUNT ? 0x80 : 0), 0 };
+                reply[7] = CommandFactory.CRC(reply);
+                return reply;
             }
         }
 

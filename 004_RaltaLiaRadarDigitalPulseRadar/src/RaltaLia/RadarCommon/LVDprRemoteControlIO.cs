@@ -164,11 +164,12 @@ namespace RaltaLia.RadarCommon
                             packet = radarSynchronizerController.Speed(value);
                         }
                         // This tests the unrounded value, so 0.3 sends the zero packet with 16
-                        // added. Negative and zero speeds leave byte 5 unchanged. The packet must
-                        // have at least six bytes.
+                        // added. Negative and zero speeds leave byte 5 unchanged. The CRC is
+                        // computed again over the flagged packet, which the synchronizer checks.
                         if (antennaRotationSpeedValue > 0)
                         {
                             packet[5] += 16;
+                            packet[6] = Usb.Controller.CommandFactory.CRC(packet);
                         }
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
