@@ -340,10 +340,10 @@ namespace RaltaLia.RadarCommon
                         else
                         {
                             // Converts rpm to a period count, the inverse of Read. Example: 10 rpm
-                            // gives 5308000 / (10 * 1024 / 60) = 31101.6, sent as 31102. Only the
-                            // magnitude goes here; the direction is added to the packet
-                            // afterwards.
-                            int convertedSpeed = Convert.ToInt32(Math.Round(Math.Abs(5308000.0 / ((speedData * 1024.0) / 60.0)), 0));
+                            // gives 5308416 / (10 * 1024 / 60) = 31104; the synchronizer's limits
+                            // 20736 and 103680 are 15 and 3 rpm. Only the magnitude goes here; the
+                            // direction is added to the packet afterwards.
+                            int convertedSpeed = Convert.ToInt32(Math.Round(Math.Abs(5308416.0 / ((speedData * 1024.0) / 60.0)), 0));
                             packet = radarSynchronizerController.Speed(convertedSpeed);
                         }
                                                 

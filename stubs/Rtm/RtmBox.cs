@@ -172,19 +172,16 @@ namespace RtmBox
                         break;
                     case 'F':
                     case 'C':
-                        string deviceId = reader.ReadString();
-                        byte[] frame = reader.ReadBytes(reader.ReadInt32());
-                        byte[] answer = Device(command == 'F', deviceId, frame);
-                        Console.WriteLine("RTM device {0}: {1}-> {2}", deviceId, BitConverter.ToString(frame), answer == null ? "refused" : BitConverter.ToString(answer));
+                        Device(command == 'F', reader.ReadString(), reader.ReadBytes(reader.ReadInt32()));
                         writer.Write(0u);
                         break;
                     case 'f':
                     case 'c':
                         string hex = reader.ReadString();
-                        frame = new byte[hex.Length / 2];
+                        byte[] frame = new byte[hex.Length / 2];
                         for (int i = 0; i < frame.Length; i++)
                             frame[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16);
-                        answer = Device(command == 'f', reader.ReadString(), frame);
+                        byte[] answer = Device(command == 'f', reader.ReadString(), frame);
                         count = reader.ReadInt32();
                         writer.Write(answer != null && answer.Length == count ? 0 : 1);
                         Array.Resize(ref answer, count);
@@ -198,14 +195,21 @@ namespace RtmBox
         }
 
         /// <summary>
-        /// Hands a frame to a USB device and returns its answer; null if no such device or it refuses
-        /// the frame. An FTDI device answers through the driver (a parameter frame, then its
-        /// acknowledgement).
+        /// Hands a frame to a USB device and returns its answer (printed); null if no such device
+        /// or it refuses the frame.
         /// </summary>
         private byte[] Device(bool ftdi, string deviceId, byte[] frame)
         {
-            if (!ftdi)
-                return deviceId == SYNCHRONIZER_ID ? Synchronize(frame) : null;
+            byte[] answer = ftdi ? Ftdi(deviceId, frame) : deviceId == SYNCHRONIZER_ID ? Synchronize(frame) : null;
+            Console.WriteLine("RTM device {0}: {1} -> {2}", deviceId, BitConverter.ToString(frame), answer == null ? "refused" : BitConverter.ToString(answer));
+            return answer;
+        }
+
+        /// <summary>
+        /// An FTDI device answers through the driver: a parameter frame, then its acknowledgement.
+        /// </summary>
+        private byte[] Ftdi(string deviceId, byte[] frame)
+        {
             lock (mFtdi)
             {
                 if (!mFtdi.TryGetValue(deviceId, out FtdiController device))

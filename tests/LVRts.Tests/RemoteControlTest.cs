@@ -48,7 +48,7 @@ namespace RaltaLia.LVRts.Tests
                 RemoteControlSettings settings = new RemoteControlSettings
                 {
                     RFPower = RemoteControlSettings.RFPowerMode.On, Mode9620 = RemoteControlSettings.Modes9620.FM, Deviation = 250,
-                    FrequencyPRF = RemoteControlSettings.PRF_Frequency.Hz144, AntennaRotationMode = RemoteControlSettings.AntennaRotationModes.Scan_Track, AntennaRotationSpeed = 10
+                    FrequencyPRF = RemoteControlSettings.PRF_Frequency.Hz144, AntennaRotationMode = RemoteControlSettings.AntennaRotationModes.Scan_Track, AntennaRotationSpeed = 15
                 };
                 RemoteControlIO io = new RemoteControlIO(settings);
                 foreach (string setting in new[] { "RFPower", "Mode9620", "Deviation", "FrequencyPRF", "AntennaRotationMode", "AntennaRotationSpeed" })
@@ -62,7 +62,7 @@ namespace RaltaLia.LVRts.Tests
                 error = -1;
                 ArrayList synchronizer = io.Read("9602", ref error);
                 Assert.AreEqual(0, error);
-                CollectionAssert.AreEqual(new object[] { settings.FrequencyPRF, settings.ModePRF, settings.AntennaRotationMode, settings.DisplayMode, 10 }, synchronizer);
+                CollectionAssert.AreEqual(new object[] { settings.FrequencyPRF, settings.ModePRF, settings.AntennaRotationMode, settings.DisplayMode, 15 }, synchronizer);
             }
             finally
             {

@@ -158,9 +158,9 @@ namespace RaltaLia.RadarCommon
                         else
                         {
                             // The sign is dropped here, and direction is carried only by byte 5
-                            // below. For example, 30 gives 30 * 1024 / 60 = 512, and 5308000 / 512
-                            // = 10367.19, which rounds to 10367.
-                            int value = Convert.ToInt32(Math.Round(Math.Abs(5308000d / (antennaRotationSpeedValue * 1024 / 60)), 0));
+                            // below. For example, 30 gives 30 * 1024 / 60 = 512, and 5308416 / 512
+                            // = 10368; 15 to 3 give the synchronizer's limits 20736 to 103680.
+                            int value = Convert.ToInt32(Math.Round(Math.Abs(5308416d / (antennaRotationSpeedValue * 1024 / 60)), 0));
                             packet = radarSynchronizerController.Speed(value);
                         }
                         // This tests the unrounded value, so 0.3 sends the zero packet with 16
