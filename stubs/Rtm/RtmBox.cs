@@ -31,6 +31,9 @@ namespace RtmBox
         private const int OSCOPE_TAG = 14;
         private const int SCOPE_POINTS = 601;
         private const int DATA_MONITOR_TAG = 5;
+        private const int RCS_ISAR_TAG = 13;
+        private const int PULSE_COUNTER_TAG = 7;
+        private const int TRMS_TAG = 9;
 
         /// <summary>USB ids of the FTDI devices on the box and their driver descriptions.</summary>
         private static readonly Dictionary<string, string> FTDI_DEVICES = new Dictionary<string, string>
@@ -59,6 +62,14 @@ namespace RtmBox
             uint[] bases = { 0x80000000, 0x80000400, 0x80000480, 0x80000B00, 0x80000C00 };
             for (int i = 0; i < bases.Length; i++)
                 Memory[0x80000400 + (uint)(4 * i)] = bases[i];
+            // The APR card registers (Data.Apr.RtmParameter Card9630..Card9632, words 41..43 after the
+            // connection state): the cards are in (1).
+            for (uint card = 41; card <= 43; card++)
+                Memory[0x80000004 + 4 * card] = 1;
+            // Cards 9630, 9631 and 9632 are in place: their registers in the DPR map (parameters 34 to 36,
+            // one word each after the first of base 0x80000000) read 1, found.
+            for (uint parameter = 34; parameter <= 36; parameter++)
+                Memory[0x80000004 + 4 * parameter] = 1;
         }
 
         /// <summary>
@@ -251,7 +262,7 @@ namespace RtmBox
         }
 
         /// <summary>
-        /// Sends frames to the acquisition port: a PPI line and the azimuth every 20 ms, every other
+        /// Sends frames to the acquisition port: a PPI line, the azimuth and the RCS/ISAR frame every 20 ms, every other
         /// kind every 100 ms. Each frame is [int tag][int length][bytes].
         /// </summary>
         private void Stream(IPAddress host, int port)
@@ -266,7 +277,7 @@ namespace RtmBox
                     int azimuth = (tick * 8) % 2048;
                     for (int tag = 0; tag < FRAME_SIZES.Length; tag++)
                     {
-                        if (tag > 1 && tick % 5 != 0)
+                        if (tag > 1 && tag != RCS_ISAR_TAG && tick % 5 != 0)
                             continue;
                         byte[] frame = new byte[FRAME_SIZES[tag]];
                         if (tag <= 1)
@@ -283,6 +294,13 @@ namespace RtmBox
                             FillTracking(frame, tick, random);
                         if (tag == DATA_MONITOR_TAG)
                             FillDataMonitor(frame, tick);
+                        if (tag == RCS_ISAR_TAG)
+                            FillRcsIsar(frame, tick, random);
+                        // Pulse counter: the frames sent so far; TRMS: two RMS values (V) swaying around 0.5 and 0.25.
+                        if (tag == PULSE_COUNTER_TAG)
+                            BitConverter.GetBytes(tick).CopyTo(frame, 0);
+                        for (int i = 0; tag == TRMS_TAG && i < 2; i++)
+                            BitConverter.GetBytes((float)((0.5 + 0.1 * Math.Sin(tick / 50.0)) / (i + 1))).CopyTo(frame, 4 * i);
                         writer.Write(tag);
                         writer.Write(frame.Length);
                         writer.Write(frame);
@@ -339,6 +357,31 @@ namespace RtmBox
                     BitConverter.GetBytes((int)(32767 / 1.5 * (i == 0 ? 1.8 : 0.6))).CopyTo(frame, offset + 132 + 4 * i);
                 }
             }
+        }
+
+        /// <summary>
+        /// RCS/ISAR frame (every 20 ms, the turntable turning one degree per frame pair): 170 I then 170 Q
+        /// samples as little-endian 10-bit values (511 = 0 V, 512 steps per 1.5 V), then the azimuth in
+        /// degrees. Echoes: a fixed clutter at sample 40, and at samples 83 to 87 a target whose amplitude
+        /// follows |cos| of the azimuth and whose phase turns twice as fast; noise of a few steps.
+        /// </summary>
+        private static void FillRcsIsar(byte[] frame, int tick, Random random)
+        {
+            int azimuth = tick / 2 % 360;
+            double angle = azimuth * Math.PI / 180;
+            for (int i = 0; i < 170; i++)
+            {
+                double amplitude = (i == 40 ? 0.3 : 0) + (i >= 83 && i <= 87 ? 0.2 + 0.8 * Math.Abs(Math.Cos(angle)) : 0);
+                double phase = i >= 83 && i <= 87 ? 2 * angle : 0;
+                for (int q = 0; q < 2; q++)
+                {
+                    int raw = Math.Max(0, Math.Min(1023, (int)(511 + amplitude * (q == 0 ? Math.Cos(phase) : Math.Sin(phase)) * 512 / 1.5) + random.Next(-3, 4)));
+                    frame[340 * q + 2 * i] = (byte)raw;
+                    frame[340 * q + 2 * i + 1] = (byte)(raw >> 8);
+                }
+            }
+            frame[680] = (byte)azimuth;
+            frame[681] = (byte)(azimuth >> 8);
         }
 
         /// <summary>
