@@ -741,7 +741,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 			// The panel is blank while there is no connection to the fault server, so no text is
 			// shown when disconnected.
 			if (oMod.FaultClient.ConnectedFaultMan)
-				mPanelConFaultMan.Text = Strings.Faults;
+				mPanelConFaultMan.Text = Strings.ConnectRemoteFaultController;
 			else
 				mPanelConFaultMan.Text = "";
 		}
@@ -888,7 +888,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 				foreBrush		= new SolidBrush(Color.FromArgb(255, 255, 255));
 
 				// Set the status bar text
-				text			= Strings.ConnectRemoteFaultController;
+				text			= Strings.Faults;
 			}
 			else
 			{

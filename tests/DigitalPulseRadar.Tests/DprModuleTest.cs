@@ -105,5 +105,22 @@ namespace RaltaLia.Radar.DigitalPulseRadar.Tests
             Assert.AreEqual(15u << 16, Register(SyriLio.BeldaVia.Data.Dpr.RtmParameter.DprScopeTestPointMux));
             document.Dispose();
         }
+
+        /// <summary>
+        /// The faults form gives the fault manager one fault per check box, named group;check box,
+        /// and a state the fault manager sets reaches the check box and the module's faults.
+        /// </summary>
+        [TestMethod]
+        public void FaultsFormListsItsFaultsAndTakesTheirStates()
+        {
+            LVDprFaultsForm form = new LVDprFaultsForm();
+            LVFaultManager.Server.Fault[] faults = form.GetFaultList().FaultGroups[0].Faults;
+            Assert.AreEqual(13, faults.Length);
+            Assert.AreEqual("mGroupBox;mCheckBoxFault13", faults[12].Id);
+            form.SetFaults(new LVFaultManager.Server.FaultStates { States = new[] { new System.Collections.Generic.KeyValuePair<string, LVFaultManager.Server.State>(faults[10].Id, LVFaultManager.Server.State.Active) } });
+            Assert.AreEqual(LVFaultManager.Server.State.Active, form.GetFaultList().FaultGroups[0].Faults[10].State);
+            Assert.IsTrue(((LVDprFaults)sModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value).Fault11);
+            form.Dispose();
+        }
     }
 }

@@ -17,8 +17,8 @@ namespace RaltaLia.LVRts.Tests
     public class LVFaultManagerClientTest
     {
         /// <summary>
-        /// The client registers with the fault manager, tells it is connected, and receives the
-        /// fault states the fault manager sets.
+        /// The client registers with the fault manager, tells a station listening after the client
+        /// was made that it is connected, and receives the fault states the fault manager sets.
         /// </summary>
         [TestMethod]
         public void ConnectsAndReceivesFaultStates()
@@ -34,6 +34,7 @@ namespace RaltaLia.LVRts.Tests
 
             LVFaultManagerClient client = new LVFaultManagerClient("127.0.0.1", port, true, new ContractVersion { Major = 1 });
             ManualResetEvent connected = new ManualResetEvent(false), received = new ManualResetEvent(false);
+            Thread.Sleep(500); // the station's window is built after the client
             client.ConnectionStateChanged += (sender, e) => connected.Set();
             FaultStates states = null;
             client.Callback.ReceivedFaultStates += (sender, e) => { states = e.Faults; received.Set(); };

@@ -84,7 +84,9 @@ namespace RaltaLia.LVFaultManager.Server
 
     /// <summary>
     /// A station's link to the fault manager at ServerAddress:PortNumber: registers every 2 s while
-    /// enabled, tells its connection changes, sends the station's faults and receives their states.
+    /// enabled, from the moment the station listens for its connection changes (so the station
+    /// hears the first connection and sends its faults then); sends the station's faults and
+    /// receives their states.
     /// </summary>
     public class LVFaultManagerClient : IDisposable
     {
@@ -103,17 +105,24 @@ namespace RaltaLia.LVFaultManager.Server
             mEnabled = enabled;
             mVersion = version;
             if (enabled)
-            {
                 LVModule.RegisterCallbackChannel();
-                mTimer = new Timer(state => Register(), null, 0, 2000);
-            }
         }
 
         public LVFaultManagerCallback Callback { get; } = new LVFaultManagerCallback();
 
         public bool ConnectedFaultMan { get; private set; }
 
-        public event EventHandler ConnectionStateChanged;
+        private EventHandler mConnectionStateChanged;
+
+        public event EventHandler ConnectionStateChanged
+        {
+            add
+            {
+                mConnectionStateChanged += value;
+                if (mEnabled && mTimer == null) mTimer = new Timer(state => Register(), null, 0, 2000);
+            }
+            remove { mConnectionStateChanged -= value; }
+        }
 
         public string ServerAddress
         {
@@ -171,7 +180,7 @@ namespace RaltaLia.LVFaultManager.Server
         {
             if (connected == ConnectedFaultMan) return;
             ConnectedFaultMan = connected;
-            ConnectionStateChanged?.Invoke(this, EventArgs.Empty);
+            mConnectionStateChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public void Dispose()

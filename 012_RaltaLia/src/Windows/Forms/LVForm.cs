@@ -125,7 +125,7 @@ namespace RaltaLia.Windows.Forms
         }
 
         public void SetTranslationID(object target, string key) { mKeys[target] = key; }
-        public string GetTranslationID(object target) { return mKeys.TryGetValue(target, out string key) ? key : null; }
+        public string GetTranslationID(object target) { return mKeys.TryGetValue(target, out string key) ? key : ""; }
 
         /// <summary>Sets the Text of every target registered for the container whose key has a text.</summary>
         public static void Translate(object container)
