@@ -123,6 +123,7 @@ namespace DualSpectrum
 
                         PrintDialog printDlg = new PrintDialog();
                         printDlg.Document = this.printDocument;
+                        this.printDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 
                         if (printDlg.ShowDialog() == DialogResult.OK)
                         {
@@ -157,6 +158,7 @@ namespace DualSpectrum
                         PrintPreviewDialog printPreview = new PrintPreviewDialog();
 
                         printPreview.Document = this.printDocument;
+                        this.printDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
                         // Two pages are shown side by side in the preview.
                         printPreview.PrintPreviewControl.Columns = 2;
                         printPreview.PrintPreviewControl.Rows = 1;

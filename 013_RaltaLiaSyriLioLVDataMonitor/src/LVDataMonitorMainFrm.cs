@@ -128,6 +128,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 				case "File.Print":
 					PrintDialog printDialog = new PrintDialog();
 					printDialog.Document = mPrintDocument;
+					mPrintDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 					if (printDialog.ShowDialog() == DialogResult.OK)
 					{
 						mPrintDocument.Print();
@@ -136,6 +137,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 				case "File.Preview":
 					PrintPreviewDialog preview = new PrintPreviewDialog();
 					preview.Document = mPrintDocument;
+					mPrintDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 					preview.ShowDialog();
 					break;
 				case "File.PageSetup":

@@ -444,6 +444,7 @@ namespace RaltaLia.Instruments.LVOScope
 
 						PrintDialog printDlg = new PrintDialog();
 						printDlg.Document = mPrintDocument;
+						mPrintDocument.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 
 						if ( printDlg.ShowDialog() == DialogResult.OK )
 						{
@@ -486,6 +487,7 @@ namespace RaltaLia.Instruments.LVOScope
 
 						PrintPreviewDialog preView = new PrintPreviewDialog();
 						preView.Document = mPrintDocument;
+						mPrintDocument.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 						// Two columns and one row show the page side by side with empty space.
 						preView.PrintPreviewControl.Columns = 2;
 						preView.PrintPreviewControl.Rows = 1;

@@ -577,6 +577,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 		{
 			PrintPreviewDialog prtPrevDlg = new PrintPreviewDialog();
 			prtPrevDlg.Document = printDocument;
+			printDocument.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 			// Two pages side by side.
 			prtPrevDlg.PrintPreviewControl.Columns = 2;
 			prtPrevDlg.PrintPreviewControl.Rows = 1;
@@ -601,6 +602,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			PrintDialog printDialog = new PrintDialog();
 
 			printDialog.Document = printDocument;
+			printDocument.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 
 			if (printDialog.ShowDialog() == DialogResult.OK)
 			{

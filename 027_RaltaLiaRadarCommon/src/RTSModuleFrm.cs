@@ -1005,6 +1005,7 @@ namespace RaltaLia.RadarCommon
 		{
             PrintPreviewDialog dialog = new PrintPreviewDialog();
             dialog.Document = printDocument;
+            printDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
             // Shows two pages side by side.
             dialog.PrintPreviewControl.Columns = 2;
             dialog.PrintPreviewControl.Rows = 1;
@@ -1028,6 +1029,7 @@ namespace RaltaLia.RadarCommon
 		{
 			PrintDialog printDialog = new PrintDialog();
 			printDialog.Document = printDocument;
+			printDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
 
 			// Printing starts only when the dialog is confirmed.
 			if(printDialog.ShowDialog() == DialogResult.OK)

@@ -1070,6 +1070,7 @@ namespace RaltaLia.Instruments.Scope
                         System.Windows.Forms.Application.DoEvents();
                         PrintDialog pd = new PrintDialog();
                         pd.Document = this.printDocument;
+                        this.printDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
                         // If the dialog is cancelled, the method returns without printing.
                         if (pd.ShowDialog() != DialogResult.OK)
                             return;
@@ -1091,6 +1092,7 @@ namespace RaltaLia.Instruments.Scope
                         System.Windows.Forms.Application.DoEvents();
                         PrintPreviewDialog ppd = new PrintPreviewDialog();
                         ppd.Document = this.printDocument;
+                        this.printDocument.PrintController = new StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
                         // The preview shows two pages side by side, to match the two-page
                         // landscape print.
                         ppd.PrintPreviewControl.Columns = 2;

@@ -21,7 +21,7 @@ namespace FaultManager
         public bool Register(ContractVersion version, LVFaultManagerCallback callback)
         {
             lock (mStations)
-                if (version.Major == 1 && !mStations.Contains(callback))
+                if (version.Major == 1 && !mStations.Exists(station => ReferenceEquals(station, callback)))
                 {
                     mStations.Add(callback);
                     Console.WriteLine("Station registered");
@@ -36,13 +36,16 @@ namespace FaultManager
                     Console.WriteLine(fault.Id + " " + fault.State);
         }
 
-        /// <summary>Sends the states to every station; a station gone is dropped.</summary>
+        /// <summary>
+        /// Sends the states to every station; a station gone is dropped. Stations are told apart by
+        /// reference: Equals on a proxy would call the station, gone or not.
+        /// </summary>
         public void SetStates(FaultStates states)
         {
             lock (mStations)
-                foreach (LVFaultManagerCallback station in mStations.ToArray())
-                    try { station.SetFaultStates(states); }
-                    catch (Exception) { mStations.Remove(station); }
+                for (int i = mStations.Count - 1; i >= 0; i--)
+                    try { mStations[i].SetFaultStates(states); }
+                    catch (Exception) { mStations.RemoveAt(i); }
         }
 
         public override object InitializeLifetimeService()

@@ -9,13 +9,13 @@ namespace RaltaLia.SoftwareUpdaterClient
     {
         /// <summary>
         /// Checks for a newer version of the product; interactive, the answer is shown (in a
-        /// message box when the program runs a window), otherwise only traced.
+        /// message box when the program has a window open), otherwise only traced.
         /// </summary>
         public static void CheckForUpdate(bool interactive, string product, string version)
         {
             string answer = product + " " + version + ": no update available.";
             Trace.WriteLine("LVSoftwareUpdater: " + answer);
-            if (interactive && Application.MessageLoop)
+            if (interactive && Application.OpenForms.Count > 0)
                 MessageBox.Show(answer, product);
         }
     }

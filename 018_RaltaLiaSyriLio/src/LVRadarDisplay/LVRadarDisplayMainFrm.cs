@@ -881,6 +881,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
                     PrintDialog printDlg = new PrintDialog();
                     printDlg.Document = printScreenshot;
+                    printScreenshot.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
                     DialogResult result = printDlg.ShowDialog();
                     if (result == DialogResult.OK)
                     {
@@ -893,6 +894,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
                     PrintPreviewDialog ppd = new PrintPreviewDialog();
                     ppd.Document = printScreenshot;
+                    printScreenshot.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
                     // The paper size is stored before the preview is opened.
                     this.paperHeight = ppd.Document.PrinterSettings.DefaultPageSettings.Bounds.Height;
                     this.paperWidth = ppd.Document.PrinterSettings.DefaultPageSettings.Bounds.Width;

@@ -66,14 +66,16 @@ namespace RaltaLia.Windows.Forms
         }
 
         /// <summary>
-        /// A modal form that hides itself in its Closing handler and cancels the close (to be shown
-        /// again) ends its ShowDialog, as Hide does: under Mono the cancelled close would leave the
-        /// owner window disabled.
+        /// A modal form that hides itself (in its own code, or in its Closing handler, cancelling the
+        /// close to be shown again) ends its ShowDialog and re-enables its owner, as on Windows: under
+        /// Mono a cancelled close, or an end with no DialogResult, would leave the owner disabled.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
             base.OnClosing(e);
-            if (Modal && e.Cancel && !Visible) e.Cancel = false;
+            if (!Modal || Visible) return;
+            e.Cancel = false;
+            if (DialogResult == DialogResult.None) DialogResult = DialogResult.Cancel;
         }
 
         /// <summary>Applies the translated texts; overrides add their own texts and call the base.</summary>

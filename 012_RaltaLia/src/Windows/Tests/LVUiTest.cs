@@ -84,7 +84,22 @@ namespace RaltaLia.Windows.Tests
                 Assert.IsFalse(content.IsHidden);
             }
         }
-    
+
+        /// <summary>A modal form that ends itself by Hide (an OK button), its Closing cancelled to be shown again, leaves its owner usable.</summary>
+        [TestMethod]
+        public void ModalFormHidingItselfLeavesItsOwnerEnabled()
+        {
+            using (Form owner = new Form())
+            using (LVForm dialog = new LVForm())
+            {
+                owner.Show();
+                dialog.Closing += (sender, e) => { e.Cancel = true; dialog.Hide(); };
+                dialog.Shown += (sender, e) => dialog.BeginInvoke(new System.Action(dialog.Hide));
+                dialog.ShowDialog(owner);
+                Assert.IsTrue(owner.Enabled);
+            }
+        }
+
         private class TranslatedForm : LVForm, ITranslatableContainer
         {
             public ResourceManager GetRessMgr()

@@ -145,6 +145,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                         {
                             Document = printDocument
                         };
+                        printDocument.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
                         if (printDialogue.ShowDialog() == DialogResult.OK)
                         {
                             printDocument.Print();
@@ -164,6 +165,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                         Application.DoEvents();
                         PrintPreviewDialog dialog = new PrintPreviewDialog();
                         dialog.Document = printDocument;
+                        printDocument.PrintController = new System.Drawing.Printing.StandardPrintController(); // Mono leaves the last preview's or print's controller on the document
                         dialog.PrintPreviewControl.Columns = 2;
                         dialog.PrintPreviewControl.Rows = 1;
                         dialog.FormBorderStyle = FormBorderStyle.Fixed3D;
