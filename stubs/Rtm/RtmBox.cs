@@ -65,12 +65,17 @@ namespace RtmBox
             // The APR card registers (Data.Apr.RtmParameter Card9630..Card9632, words 41..43 after the
             // connection state): the cards are in (1).
             for (uint card = 41; card <= 43; card++)
-                Memory[0x80000004 + 4 * card] = 1;
+                mCards.Add(0x80000004 + 4 * card);
             // Cards 9630, 9631 and 9632 are in place: their registers in the DPR map (parameters 34 to 36,
             // one word each after the first of base 0x80000000) read 1, found.
             for (uint parameter = 34; parameter <= 36; parameter++)
-                Memory[0x80000004 + 4 * parameter] = 1;
+                mCards.Add(0x80000004 + 4 * parameter);
+            foreach (uint card in mCards)
+                Memory[card] = 1;
         }
+
+        /// <summary>The card registers: the cards in the box report there, a module's writes leave them.</summary>
+        private HashSet<uint> mCards = new HashSet<uint>();
 
         /// <summary>
         /// Model it answers as (identity query): "9431-10", else an LV9431-20 type RTM.
@@ -137,7 +142,8 @@ namespace RtmBox
                         int size = reader.ReadInt32();
                         uint value = reader.ReadUInt32();
                         lock (Memory)
-                            Memory[address] = size >= 4 ? value : value & (uint)((1 << (8 * size)) - 1);
+                            if (!mCards.Contains(address))
+                                Memory[address] = size >= 4 ? value : value & (uint)((1 << (8 * size)) - 1);
                         Console.WriteLine("RTM write 0x{0:X8} = {1}", address, Get(address));
                         writer.Write(0u);
                         break;

@@ -92,7 +92,8 @@ namespace RaltaLia
 			RegisterCallbackChannel();
 			mRemotingInitializationInProgress = true;
 			WaitForPort(port);
-			InitRemotingRelationship(new Type[] { typeof(IInstrument), typeof(IWindowsFormProxy) }, known.Name, "tcp://localhost:" + port + "/" + factory + ".rem");
+			lock (mKnownInstruments)
+				InitRemotingRelationship(new Type[] { typeof(IInstrument), typeof(IWindowsFormProxy) }, known.Name, "tcp://localhost:" + port + "/" + factory + ".rem");
 		}
 
 		/// <summary>
@@ -220,7 +221,15 @@ namespace RaltaLia
 				mModule = module;
 			}
 
-			public void OnInstrumentLoaded(LVInstrumentEventArgs e) { mModule.OnInstrumentLoaded(e); }
+			/// <summary>
+			/// Returns at once: the instrument raises Loaded on its form's thread, which the module's calls
+			/// back to its form (SetLanguage) need. The module handles it once StartInstrument has put all the
+			/// instrument's remote objects in place.
+			/// </summary>
+			public void OnInstrumentLoaded(LVInstrumentEventArgs e)
+			{
+				ThreadPool.QueueUserWorkItem(state => { lock (mModule.mKnownInstruments) mModule.OnInstrumentLoaded(e); });
+			}
 			public void OnInstrumentClosing(LVInstrumentEventArgs e) { mModule.OnInstrumentClosing(e); }
 
 			public override object InitializeLifetimeService()
