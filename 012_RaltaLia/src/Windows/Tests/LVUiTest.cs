@@ -54,6 +54,28 @@ namespace RaltaLia.Windows.Tests
             Assert.IsFalse(level.IsTargeted(5, y));
         }
 
+        /// <summary>A grid whose dots and gaps take one colour (the scope's) shows its division lines over the panel, and prints only them on the paper.</summary>
+        [TestMethod]
+        public void GridShowsItsDivisionLinesAndPrintsInkOnly()
+        {
+            LVGraphicPanel panel = NewPanel();
+            panel.AddDrawableToPanel(new LVGraphicGrid { BackgroundColor = Color.Lime, ItemColor = Color.Lime, BorderColor = Color.Lime }, Orientation.Square);
+            // The main panel is at (20, 20): the first of 10 vertical divisions of its 99 pixels at x = 9.
+            using (Bitmap screen = panel.Print())
+            {
+                Assert.AreEqual(Color.Lime.ToArgb(), screen.GetPixel(29, 40).ToArgb());
+                Assert.AreEqual(Color.Black.ToArgb(), screen.GetPixel(25, 23).ToArgb(), "between the lines, the panel");
+            }
+            using (Bitmap paper = new Bitmap(140, 100))
+            using (Graphics g = Graphics.FromImage(paper))
+            {
+                g.Clear(Color.White);
+                panel.Print(g, Point.Empty, paper.Size);
+                Assert.AreEqual(Color.Lime.ToArgb(), paper.GetPixel(29, 40).ToArgb());
+                Assert.AreEqual(Color.White.ToArgb(), paper.GetPixel(25, 23).ToArgb(), "between the lines, the paper");
+            }
+        }
+
         [TestMethod]
         public void NumericTextBoxRefusesText()
         {

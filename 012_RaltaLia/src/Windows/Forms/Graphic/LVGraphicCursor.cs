@@ -141,15 +141,17 @@ namespace RaltaLia.Windows.Forms
         /// <summary>Current pixel size of the grid.</summary>
         public Size WindowSize { get { return mRegionSize; } }
 
+        /// <summary>The division lines, dotted in ItemColor over BackgroundColor, and the border; the plot behind them is the panel's.</summary>
         internal override void Draw(Graphics g)
         {
             int width = mRegionSize.Width - 1, height = mRegionSize.Height - 1;
-            using (Brush back = new SolidBrush(BackgroundColor)) g.FillRectangle(back, 0, 0, mRegionSize.Width, mRegionSize.Height);
-            using (Pen pen = new Pen(ItemColor, LineWidth) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dot })
-            {
-                for (int i = 1; i < VerticalDivisionNb; i++) g.DrawLine(pen, width * i / VerticalDivisionNb, 0, width * i / VerticalDivisionNb, height);
-                for (int i = 1; i < HorizontalDivisionNb; i++) g.DrawLine(pen, 0, height * i / HorizontalDivisionNb, width, height * i / HorizontalDivisionNb);
-            }
+            using (Pen back = new Pen(BackgroundColor, LineWidth))
+            using (Pen dots = new Pen(ItemColor, LineWidth) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dot })
+                foreach (Pen pen in new[] { back, dots })
+                {
+                    for (int i = 1; i < VerticalDivisionNb; i++) g.DrawLine(pen, width * i / VerticalDivisionNb, 0, width * i / VerticalDivisionNb, height);
+                    for (int i = 1; i < HorizontalDivisionNb; i++) g.DrawLine(pen, 0, height * i / HorizontalDivisionNb, width, height * i / HorizontalDivisionNb);
+                }
             using (Pen border = new Pen(BorderColor, LineWidth)) g.DrawRectangle(border, 0, 0, width, height);
         }
 

@@ -113,16 +113,27 @@ namespace RaltaLia.Windows.Forms
             PaintAll(e.Graphics);
         }
 
-        private void PaintAll(Graphics g)
+        /// <summary>
+        /// Repaints on the panel's own thread, also when another thread (an acquisition client) refreshes
+        /// the panel: queued, as that thread may hold a lock the panel's thread waits for.
+        /// </summary>
+        public override void Refresh()
         {
-            g.Clear(BackColor);
+            if (InvokeRequired) BeginInvoke(new Action(base.Refresh));
+            else base.Refresh();
+        }
+
+        /// <param name="background">False on paper: only the drawables are drawn, in ink.</param>
+        private void PaintAll(Graphics g, bool background = true)
+        {
+            if (background) g.Clear(BackColor);
             for (int r = 0; r < mItems.Length; r++)
             {
                 Rectangle rect = RegionRect(r);
                 var state = g.Save();
                 g.TranslateTransform(rect.X, rect.Y);
                 g.IntersectClip(new Rectangle(0, 0, rect.Width, rect.Height));
-                using (Brush brush = new SolidBrush(mColors[r])) g.FillRectangle(brush, 0, 0, rect.Width, rect.Height);
+                if (background) using (Brush brush = new SolidBrush(mColors[r])) g.FillRectangle(brush, 0, 0, rect.Width, rect.Height);
                 foreach (LVGraphicDrawable item in OrderingDraw ? mItems[r].FindAll(item => item is LVGraphicGrid).Concat(mItems[r].FindAll(item => !(item is LVGraphicGrid))) : mItems[r]) if (item.DoDraw) item.Draw(g);
                 g.Restore(state);
             }
@@ -136,14 +147,14 @@ namespace RaltaLia.Windows.Forms
             return bitmap;
         }
 
-        /// <summary>Renders the panel into a graphics (printing), scaled to fill the given rectangle.</summary>
+        /// <summary>Renders the drawables of the panel into a graphics (printing, the paper as background), scaled to fill the given rectangle.</summary>
         public void Print(Graphics g, Point offset, Size dims)
         {
             var state = g.Save();
             g.TranslateTransform(offset.X, offset.Y);
             g.ScaleTransform(dims.Width / (float)Math.Max(1, Width), dims.Height / (float)Math.Max(1, Height));
             g.IntersectClip(new Rectangle(0, 0, Width, Height));
-            PaintAll(g);
+            PaintAll(g, false);
             g.Restore(state);
         }
 
