@@ -128,7 +128,8 @@ namespace LVOScope.Tests
             Assert.IsTrue(gate > 0 && gate < 1.8f, "Range gate " + gate);
             Assert.IsTrue(CountPixels(LVOScopeGraphicPanel.STATUS_LOCKED) > 100, "No locked range gate drawn");
             // The 150 ms request reached the RTM.
-            Assert.AreEqual(1u, sBox.Memory[sInfoProvider.GetParamAddress((int)Rtt.RtmParameter.OscopeCardRequest)]);
+            uint request = 0;
+            Assert.IsTrue(Until(() => sBox.Memory.TryGetValue(sInfoProvider.GetParamAddress((int)Rtt.RtmParameter.OscopeCardRequest), out request) && request == 1u));
         }
 
         [TestMethod]
