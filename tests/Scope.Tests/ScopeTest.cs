@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using RaltaLia.AcqInterfaces;
@@ -25,6 +26,7 @@ namespace RaltaLia.Instruments.Scope.Tests
         private class RecordingFactory : RealProxy, IRemotingTypeInfo
         {
             public List<object[]> Writes = new List<object[]>();
+            public object Created;
 
             public RecordingFactory() : base(typeof(IFactory)) { }
 
@@ -35,10 +37,28 @@ namespace RaltaLia.Instruments.Scope.Tests
             public override IMessage Invoke(IMessage msg)
             {
                 IMethodCallMessage call = (IMethodCallMessage)msg;
-                object result = call.MethodName == "GetInstanceOf" ? GetTransparentProxy() : (object)(call.MethodName == "get_IsConnected");
+                object result = call.MethodName == "GetInstanceOf" ? GetTransparentProxy() : call.MethodName == "CreateInstance" ? Created : (object)(call.MethodName == "get_IsConnected");
                 if (call.MethodName == "Write")
                     Writes.Add(call.Args);
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>Acquisition provider of LVRts whose read waits until released, then fails as when LVRts has exited.</summary>
+        private class VanishingProvider : RealProxy
+        {
+            public ManualResetEvent Reading = new ManualResetEvent(false), Release = new ManualResetEvent(false);
+
+            public VanishingProvider() : base(typeof(RaltaLia.Acq.IBasicAcqDataProvider)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                if (call.MethodName != "GetData")
+                    return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+                Reading.Set();
+                Release.WaitOne();
+                return new ReturnMessage(new RemotingException("Connection closed"), call);
             }
         }
 
@@ -186,6 +206,23 @@ namespace RaltaLia.Instruments.Scope.Tests
             sForm.StartContinousRefresh();
             Assert.AreEqual(ScopeNewSettings.RefreshModeEnum.Stopped, sSettings.RefreshMode);
             CollectionAssert.AreEqual(new object[] { Apr.RtmParameter.Rtm_Refresh, 0u }, sFactory.Writes[sFactory.Writes.Count - 1]);
+        }
+
+        [TestMethod]
+        public void AcquisitionStoppedAtCloseEndsQuietlyWhenLVRtsExitsDuringARead()
+        {
+            object unhandled = null;
+            UnhandledExceptionEventHandler record = (sender, e) => unhandled = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += record;
+            VanishingProvider provider = new VanishingProvider();
+            TestModule module = new TestModule((IFactory)new RecordingFactory { Created = provider.GetTransparentProxy() }.GetTransparentProxy());
+            module.StartThreads();
+            Assert.IsTrue(provider.Reading.WaitOne(5000));
+            module.Dispose();
+            provider.Release.Set();
+            Thread.Sleep(500);
+            AppDomain.CurrentDomain.UnhandledException -= record;
+            Assert.IsNull(unhandled);
         }
 
         [TestMethod]

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 
 namespace RaltaLia.Acq
@@ -64,7 +65,17 @@ namespace RaltaLia.Acq
                 mRunEvent.WaitOne();
                 if (mStopped)
                     return;
-                mUpdateData(provider.GetData());
+                LVAcqData[] data;
+                try
+                {
+                    data = provider.GetData();
+                }
+                catch (Exception) when (mStopped)
+                {
+                    // A read still waiting when the client was stopped may end with its server.
+                    return;
+                }
+                mUpdateData(data);
             }
         }
     }
