@@ -66,16 +66,25 @@ namespace RaltaLia.Windows.Forms
         }
 
         /// <summary>
-        /// A modal form that hides itself (in its own code, or in its Closing handler, cancelling the
-        /// close to be shown again) ends its ShowDialog and re-enables its owner, as on Windows: under
-        /// Mono a cancelled close, or an end with no DialogResult, would leave the owner disabled.
+        /// A modal form that hides itself in its Closing handler, cancelling the close to be shown
+        /// again, ends its ShowDialog and re-enables its owner, as on Windows: under Mono the cancelled
+        /// close would leave the owner disabled.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
             base.OnClosing(e);
-            if (!Modal || Visible) return;
-            e.Cancel = false;
-            if (DialogResult == DialogResult.None) DialogResult = DialogResult.Cancel;
+            if (Modal && !Visible) e.Cancel = false;
+        }
+
+        /// <summary>
+        /// A modal form hidden by its own code closes (its DialogResult raises the close), so that its
+        /// owner is re-enabled on every show: under Mono only the end of ShowDialog would close it, with
+        /// no DialogResult not at all, and once the form was ended by Close() never again.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(value);
+            if (!value && Modal) DialogResult = DialogResult == DialogResult.None ? DialogResult.Cancel : DialogResult;
         }
 
         /// <summary>Applies the translated texts; overrides add their own texts and call the base.</summary>

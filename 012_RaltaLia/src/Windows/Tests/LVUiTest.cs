@@ -107,7 +107,10 @@ namespace RaltaLia.Windows.Tests
             }
         }
 
-        /// <summary>A modal form that ends itself by Hide (an OK button), its Closing cancelled to be shown again, leaves its owner usable.</summary>
+        /// <summary>
+        /// A modal form that ends itself by Hide (an OK button), its Closing cancelled to be shown again, leaves its
+        /// owner usable, also after a show ended by Close() (a Cancel button).
+        /// </summary>
         [TestMethod]
         public void ModalFormHidingItselfLeavesItsOwnerEnabled()
         {
@@ -115,10 +118,14 @@ namespace RaltaLia.Windows.Tests
             using (LVForm dialog = new LVForm())
             {
                 owner.Show();
+                System.Action end = dialog.Close;
                 dialog.Closing += (sender, e) => { e.Cancel = true; dialog.Hide(); };
-                dialog.Shown += (sender, e) => dialog.BeginInvoke(new System.Action(dialog.Hide));
+                dialog.Shown += (sender, e) => dialog.BeginInvoke(end);
                 dialog.ShowDialog(owner);
-                Assert.IsTrue(owner.Enabled);
+                Assert.IsTrue(owner.Enabled, "after Cancel");
+                end = dialog.Hide;
+                dialog.ShowDialog(owner);
+                Assert.IsTrue(owner.Enabled, "after Cancel, then OK");
             }
         }
 
