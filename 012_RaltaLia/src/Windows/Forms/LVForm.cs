@@ -77,9 +77,10 @@ namespace RaltaLia.Windows.Forms
         }
 
         /// <summary>
-        /// A modal form hidden by its own code closes (its DialogResult raises the close), so that its
-        /// owner is re-enabled on every show: under Mono only the end of ShowDialog would close it, with
-        /// no DialogResult not at all, and once the form was ended by Close() never again.
+        /// A modal form hidden by its own code closes (setting its DialogResult, even to the same value,
+        /// raises the close), so that its owner is re-enabled on every show. Under Mono only the end of
+        /// ShowDialog would close it: not at all without a DialogResult, and never again once the form
+        /// was ended by Close().
         /// </summary>
         protected override void SetVisibleCore(bool value)
         {
