@@ -195,6 +195,11 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && mTimer != null)
+            {
+                mTimer.Stop();
+                mTimer.Dispose();
+            }
             base.Dispose(disposing);
             // The acquisition threads are stopped after the base dispose has run.
             foreach (LVAcqClient aClient in mAcqClients)
