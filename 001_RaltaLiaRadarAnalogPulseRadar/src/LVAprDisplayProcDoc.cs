@@ -459,9 +459,9 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                         mSchemasDisplayPanel.DeleteProbe(mContextMenuProbe);
                     break;
                 default:
-                    // Every other menu Id goes to the handler passed to the constructor. It is
-                    // null when the parameterless constructor is used.
-                    mDefaultMenuClickHandler(sender, e);
+                    // Every other menu Id goes to the handler passed to the constructor, if any.
+                    if (mDefaultMenuClickHandler != null)
+                        mDefaultMenuClickHandler(sender, e);
                     break;
             }
         }

@@ -515,9 +515,9 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                     break;
                 default:
                     // Every menu id not handled here goes to the handler passed to the
-                    // constructor; built through the parameterless constructor, that handler is
-                    // null.
-                    mDefaultMenuClickHandler.Invoke(sender, e);
+                    // constructor, if any.
+                    if (mDefaultMenuClickHandler != null)
+                        mDefaultMenuClickHandler.Invoke(sender, e);
                     break;
             }
         }

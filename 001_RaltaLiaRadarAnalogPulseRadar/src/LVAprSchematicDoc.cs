@@ -314,7 +314,8 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                     // Every other ID, such as the pan, zoom, home and previous view items, goes to
                     // the handler passed to the internal constructor.
                     default:
-                        mDefaultMenuClickHandler.Invoke(sender,e);
+                        if (mDefaultMenuClickHandler != null)
+                            mDefaultMenuClickHandler.Invoke(sender,e);
                     break;
 
 			}
