@@ -87,6 +87,7 @@ namespace DualSpectrum
             // The timer is stopped before the base disposal so that no tick arrives while the form
             // is being torn down.
             this.refreshTimer.Stop();
+            RaltaLia.Localization.LVLanguage.Translate -= new System.EventHandler(this.TranslateThreadSafe);
 
             if (disposing && (components != null))
             {
