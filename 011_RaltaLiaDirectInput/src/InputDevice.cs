@@ -220,6 +220,7 @@ namespace RaltaLia.DirectInput
             // The thread starts reading right away because threadEvent is created signalled; call
             // StopGetData to hold it off.
             threadPollInput = new Thread(GetData);
+            threadPollInput.IsBackground = true;
             threadPollInput.Start();
         }
 
@@ -395,6 +396,7 @@ namespace RaltaLia.DirectInput
                 if (threadEvent.WaitOne(5))
                 {
                     ReadInput();
+                    JoystickState checkedState = inputState;
                     if (CheckButtonChanges())
                         UpdateButtons();
                     if (CheckJoystickChanges())
@@ -402,7 +404,7 @@ namespace RaltaLia.DirectInput
                     // JoystickState is a struct, so this copies the whole state; the next pass
                     // compares the fresh read against this copy, and the first pass compares
                     // against an empty default state.
-                    oldState = inputState;
+                    oldState = checkedState;
                     Thread.Sleep(ReadInputTimeDelay);
                 }
             }
