@@ -107,6 +107,8 @@ namespace RaltaLia.SyriLio.LVDataMonitor
             set
             {
                 this.mMaxValue = value;
+                InitializeControl();
+                this.AdjustScales();
             }
         }
 
