@@ -135,8 +135,8 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 					seuil[i] = 0;					
 				}
 				p1 = (PointF)mThresholdColumns[i].Points.GetValue(0);					
-				// Unlike the column top, this Y is not inverted: it is measured from the top edge.
-				p1.Y = (seuil[i]/mMaxValue) * MAX_HEIGHT;			
+				// Like the column top, this Y is inverted: a full-scale threshold sits at the top edge.
+				p1.Y = ((mMaxValue - seuil[i])/mMaxValue) * MAX_HEIGHT;			
 				p2 = new PointF(p1.X + mNormalColumns[i].Width, p1.Y + this.mThresholdHeight);
 				points = new PointF[] {p1, p2};
 				mThresholdColumns[i].Points = points;
