@@ -103,6 +103,7 @@ namespace RaltaLia.Instruments
             IDictionary props = new Hashtable();
             props["name"] = channelName;
             props["port"] = port;
+            props["rejectRemoteRequests"] = true;
             BinaryServerFormatterSinkProvider serverProv = new BinaryServerFormatterSinkProvider();
             serverProv.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
             ChannelServices.RegisterChannel(new System.Runtime.Remoting.Channels.Tcp.TcpChannel(props, new BinaryClientFormatterSinkProvider(), serverProv), false);
