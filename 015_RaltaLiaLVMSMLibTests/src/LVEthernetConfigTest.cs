@@ -350,6 +350,8 @@ namespace RaltaLia.LVMSMLib.Tests
                 lIp[3] = 111;
                 try
                 {
+                try
+                {
                     mEthernetConfig.SetIP(LVEthernetConfig.IpType.LVSM_ETHERNET_CFG_IP_TYPE_LOCAL, lIp);
                 }
                 catch (LVSMException e)
@@ -370,8 +372,11 @@ namespace RaltaLia.LVMSMLib.Tests
                 }
                 Console.Write("\t Adresse IP : " + Convert.ToString(lIp[0]) + "." + Convert.ToString(lIp[1]) + "."
                                                      + Convert.ToString(lIp[2]) + "." + Convert.ToString(lIp[3]) + "\n");
+                }
+                finally
+                {
                 // Writes the saved address back so the controller keeps its network address after
-                // the test; if an earlier step fails, the test stops before reaching this restore.
+                // the test, even if an earlier step fails.
                 lIp[0] = lOldIp[0];
                 lIp[1] = lOldIp[1];
                 lIp[2] = lOldIp[2];
@@ -398,6 +403,7 @@ namespace RaltaLia.LVMSMLib.Tests
                 }
                 Console.Write("\t Adresse IP : " + Convert.ToString(lIp[0]) + "." + Convert.ToString(lIp[1]) + "."
                                                      + Convert.ToString(lIp[2]) + "." + Convert.ToString(lIp[3]) + "\n");
+                }
 
             }
             else
