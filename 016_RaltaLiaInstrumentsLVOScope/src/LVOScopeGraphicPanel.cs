@@ -248,6 +248,8 @@ namespace RaltaLia.Instruments.LVOScope
         /// </summary>
         protected void BuildGrid()
         {
+            nbrTrace = (int)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Persistence].Value;
+            traceActive = 0;
             mLVOScopeInfoPanel.BackgroundColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
 
             // Each tracker range maps to a fixed full-scale X value. The axis always gets 18 steps
