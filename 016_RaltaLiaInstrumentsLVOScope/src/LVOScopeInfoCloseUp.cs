@@ -156,6 +156,11 @@ namespace RaltaLia.Instruments.LVOScope
         {
             // Cancelling the close keeps the form and its labels alive, so it can be shown again
             // and RGDText and AzimuthText still work while it is hidden.
+            FormClosingEventArgs closingArgs = e as FormClosingEventArgs;
+            if (closingArgs != null && closingArgs.CloseReason != CloseReason.UserClosing && closingArgs.CloseReason != CloseReason.None)
+            {
+                return;
+            }
             Hide();
             e.Cancel = true;
         }
