@@ -51,7 +51,7 @@ namespace RaltaLia.Instruments.LVOScope
 			InitializeComponent();
 
 			// This handler is unsubscribed in Dispose. The static Translate subscription below is
-			// never removed there.
+			// removed there too.
 			this.SizeChanged += LVOScopeInfoPanel_SizeChanged;
 			
 			// Translate is a static event, so the panel stays reachable from it for as long as it
@@ -202,6 +202,7 @@ namespace RaltaLia.Instruments.LVOScope
 		/// <param name="disposing">Determined if the app must been closed</param>
 		protected override void Dispose(bool disposing)
 		{   this.SizeChanged -= LVOScopeInfoPanel_SizeChanged;
+			LVLanguage.Translate -= OnTranslate;
 
 
 

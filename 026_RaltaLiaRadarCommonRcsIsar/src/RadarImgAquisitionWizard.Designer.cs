@@ -37,6 +37,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 
         protected override void Dispose(bool disposing)
         {
+            LVLanguage.Translate -= new System.EventHandler(this.OnTranslate);
             if (disposing && (components != null))
             {
                 components.Dispose();
