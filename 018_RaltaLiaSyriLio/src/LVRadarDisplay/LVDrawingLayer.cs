@@ -202,9 +202,15 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 					// A new file means a new texture, so both resources are rebuilt. A change of
 					// transparency or range only rewrites the vertices in the existing buffer.
 					if (this.mLayerTexture != null)
+					{
 						this.mLayerTexture.Dispose();
+						this.mLayerTexture = null;
+					}
 					if (this.mLayerVertex != null)
+					{
 						this.mLayerVertex.Dispose();
+						this.mLayerVertex = null;
+					}
 					this.InitializeLayer(this.mDrawingEngine, mDisplayPanel.ClientSize.Height);
 					break;
 
