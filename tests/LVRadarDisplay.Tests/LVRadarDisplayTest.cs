@@ -88,5 +88,17 @@ namespace RaltaLia.SyriLio.LVRadarDisplay.Tests
 			range.Value = 7.2f;
 			Assert.AreEqual(2u, sBox.Memory[sInfoProvider.GetParamAddress((int)RtmParameter.RANGE)]);
 		}
+
+		[TestMethod]
+		public void DetectionModeIsRefusedOnlyWhenFixedThresholdMeetsTheClutterMap()
+		{
+			sDisplay.Settings[LVRadarDisplaySettings.MAPTYPE_ENUM].Value = LVRadarDisplaySettings.MapType.ClutterMap;
+			sDisplay.Settings[LVRadarDisplaySettings.CLUTTERMAP_ENUM].Value = OnOffEnum.On;
+			sDisplay.Settings[LVRadarDisplaySettings.DETECTIONMODE_ENUM].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
+			Assert.AreEqual(LVRadarDisplaySettings.MapType.ClutterMap, sDisplay.Settings[LVRadarDisplaySettings.MAPTYPE_ENUM].Value, "CFAR leaves the map as it is");
+			Assert.AreEqual(OnOffEnum.On, sDisplay.Settings[LVRadarDisplaySettings.CLUTTERMAP_ENUM].Value);
+			Assert.ThrowsException<LVValidaterException>(() => sDisplay.Settings[LVRadarDisplaySettings.DETECTIONMODE_ENUM].Value = LVRadarDisplaySettings.DetectionMode.FixedThreshold);
+			Assert.AreEqual(OnOffEnum.Off, sDisplay.Settings[LVRadarDisplaySettings.CLUTTERMAP_ENUM].Value, "the fixed threshold turns the clutter map off");
+		}
 	}
 }

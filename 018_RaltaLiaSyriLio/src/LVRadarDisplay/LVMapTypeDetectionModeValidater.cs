@@ -61,7 +61,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             /////////////////////////////////////////////////////////////
             //Si le setting choisit est Detection Mode.
             //Le null check est parce que le constructeur est executé avant que le reste des objets soient instancier......            
-            if(mID == LVRadarDisplaySettings.DETECTIONMODE_ENUM && LVRadarDisplay.GetApp()!= null && LVRadarDisplay.GetApp().Settings != null && 
+            if(mID == LVRadarDisplaySettings.DETECTIONMODE_ENUM && val.ToString() == "FixedThreshold" && LVRadarDisplay.GetApp()!= null && LVRadarDisplay.GetApp().Settings != null && 
             //Si MapType est au mode Clutter Map 
                 (LVRadarDisplaySettings.MapType)LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.MAPTYPE_ENUM].Value == LVRadarDisplaySettings.MapType.ClutterMap &&
             //et que Clutter Map est à On 
