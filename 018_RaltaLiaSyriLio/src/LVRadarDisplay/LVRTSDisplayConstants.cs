@@ -98,11 +98,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		public static int GridSectorNumber
 		{
 			get{ return mnGridNbSector;}
-			// Sets the shared angle from the grid sector count, replacing the value derived from
-			// SectorNumber; 60 gives 6 degrees. A value of zero gives positive infinity rather
-			// than an exception.
-			set{ mdSectorAngle = 360.0/value;
-				mnGridNbSector = value;}
+			// Sets only the grid sector count; the shared sector angle stays derived from
+			// SectorNumber.
+			set{ mnGridNbSector = value;}
 		}
 		public static int GridArcNumber
 		{
