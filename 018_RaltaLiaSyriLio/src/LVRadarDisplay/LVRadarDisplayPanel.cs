@@ -591,12 +591,13 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         }
 
         /// <summary>
-        /// This ends the scene without clearing beginSceneCalled and without Present.
+        /// This ends the scene and clears beginSceneCalled, without Present.
         /// </summary>
         public void AfterRenderForPrint()
         {
             // End preparing everything we are going to render...
             mDevice.EndScene();
+            beginSceneCalled = false;
         }
 
         public Device GetDevice()
