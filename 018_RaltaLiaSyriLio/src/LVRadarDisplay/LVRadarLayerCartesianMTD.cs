@@ -335,7 +335,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
       lock (mUpdated)
       {
         // The count is taken once. Reports added by the acquisition thread after this point are
-        // still cleared by the RemoveRange below without ever being converted.
+        // kept for the next call.
         count = mUpdated.Count;
       }
       for (int index = 0; index < count; index++)
@@ -411,6 +411,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     {
                       lock (mLayerVertexList)
                       {
+                        ((WrapperVertexBuffer)mLayerVertexList[mCurrentIteration][j]).vertexBuffer.Dispose();
                         mLayerVertexList[mCurrentIteration].RemoveAt(j);
                       }
                     }
@@ -451,7 +452,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
       }
       lock (mUpdated)
       {
-        mUpdated.RemoveRange(0, mUpdated.Count);
+        mUpdated.RemoveRange(0, count);
       }
 
       // Update indicator.
@@ -803,13 +804,18 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
       // oldest iteration.
       if (mHistoryEnabled)
       {
-        mCurrentIteration++;
-        if (mCurrentIteration > mIterationNb - 1)
+        int nextIteration = mCurrentIteration + 1;
+        if (nextIteration > mIterationNb - 1)
         {
-          mCurrentIteration = 0;
+          nextIteration = 0;
         }
+        mCurrentIteration = nextIteration;
         lock (mLayerVertexList)
         {
+          for (int i = 0; i < mLayerVertexList[mCurrentIteration].Count; i++)
+          {
+            ((WrapperVertexBuffer)mLayerVertexList[mCurrentIteration][i]).vertexBuffer.Dispose();
+          }
           mLayerVertexList[mCurrentIteration].Clear();
 
         }

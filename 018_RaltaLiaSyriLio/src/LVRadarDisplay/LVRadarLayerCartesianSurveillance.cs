@@ -344,6 +344,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 								{
 									if (((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).Id == ((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Id)
 									{
+										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).vertexBuffer.Dispose();
+										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).targetText.Dispose();
 										mLayerVertexList[mCurrentIteration].RemoveAt(k);
 									}
 								}
@@ -471,11 +473,12 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			// Without history there is only one iteration, which is the current one.
 			if (!mHistoryEnabled)
 				return;
-			mCurrentIteration = mCurrentIteration + 1;
-			if (mCurrentIteration > (mIterationNb - 1))
+			int nextIteration = mCurrentIteration + 1;
+			if (nextIteration > (mIterationNb - 1))
 			{
-				mCurrentIteration = 0;
+				nextIteration = 0;
 			}
+			mCurrentIteration = nextIteration;
 
 			//Remove the old values
 
@@ -483,6 +486,11 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			{
 				// The slot that is being reused holds the oldest sweep, so it is emptied before
 				// any new markers are added.
+				for (int i = 0; i < mLayerVertexList[mCurrentIteration].Count; i++)
+				{
+					((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][i])).vertexBuffer.Dispose();
+					((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][i])).targetText.Dispose();
+				}
 				mLayerVertexList[mCurrentIteration].Clear();
 			}
 		}
