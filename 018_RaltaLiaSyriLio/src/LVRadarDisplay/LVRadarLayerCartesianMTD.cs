@@ -307,9 +307,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             // The azimuth is scaled from sector units to degrees. For example, sector 512 of 1024
             // becomes 180.
             mRadarAzimut = (int)(((LVAzimuthData)aData[0]).Azimuth * (360f / LVRTSDisplayConstants.SectorNumber));
-            // A new history slot is started only when the azimuth increases. A wrap back to a
-            // lower value does not advance the slot.
-            if (mHistoryEnabled && oldAzimut < mRadarAzimut)
+            // A new history slot is started when the azimuth wraps round to a lower value, once
+            // per turn.
+            if (mHistoryEnabled && oldAzimut > mRadarAzimut)
             {
               ChangeIteration();
             }

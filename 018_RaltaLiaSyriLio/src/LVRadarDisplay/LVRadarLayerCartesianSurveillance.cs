@@ -215,9 +215,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						// truncated.
 						mRadarAzimut = (int)(((LVAzimuthData)aData[0]).Azimuth * (360f / LVRTSDisplayConstants.SectorNumber));
 
-						// A new sweep is counted when the azimuth value goes up. Example: 10 to 11
-						// calls ChangeIteration, but a wrap from 359 back to 0 does not.
-						if (mHistoryEnabled && (prevAzimut < mRadarAzimut))
+						// A new sweep is counted when the azimuth value wraps round. Example: a wrap
+						// from 359 back to 0 calls ChangeIteration, but 10 to 11 does not.
+						if (mHistoryEnabled && (prevAzimut > mRadarAzimut))
 						{
 							ChangeIteration();
 						}
@@ -355,11 +355,11 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				}
 			}
 
-			// Everything read above is dropped, including data that arrived after lNbData was
-			// read.
+			// Only the data read above is dropped. Data that arrived after lNbData was read
+			// stays queued.
 			lock (mUpdated)
 			{
-				mUpdated.RemoveRange(0, mUpdated.Count);
+				mUpdated.RemoveRange(0, lNbData);
 			}
 			//Indicator
 			UpdateIndicator();
@@ -506,7 +506,6 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				lock (mLayerVertexList)
 				{
 					listCount = mLayerVertexList[i].Count;
-				}
 				for (int j = listCount - 1; j >= 0; j--)
 				{
 					{
@@ -518,6 +517,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							}
 						}
 					}
+				}
 				}
 			}
 		}
@@ -533,7 +533,6 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				lock (mLayerVertexList)
 				{
 					listCount = mLayerVertexList[i].Count;
-				}
 				for (int j = 0; j < listCount; j++)
 				{
 					lock (mLayerVertexList)
@@ -544,6 +543,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							MakeColorDarker(i, j);
 						}
 					}
+				}
 				}
 			}
 		}
