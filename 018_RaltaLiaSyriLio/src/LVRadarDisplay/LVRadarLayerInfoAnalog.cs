@@ -147,8 +147,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             InitializeLayer(aDrawingEngine, panel.ClientSize.Height);
             // Local copies that OnSettingChanged keeps in step with settings 11 and 27 for
             // UpdateScaleText.
-            mRangeRing = 1;
-            mRange = 1.8f;
+            mRangeRing = LVRadarDisplay.GetApp().Settings[11].ToInt();
+            mRange = LVRadarDisplay.GetApp().Settings[27].ToFloat();
             ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[27].SettingChanged += new EventHandler(OnSettingChanged);
             ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
             ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[6].SettingChanged += new EventHandler(OnSettingChanged);
