@@ -213,8 +213,8 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		// start.
 		mPanel.CurDegRefresh += OnCurDegRefresh;
 		InitializeLayer(aDrawingEngine, displayPanel.ClientSize.Height);
-		mRangeRing = 1;
-		mRange = 1.8f;
+		mRangeRing = LVRadarDisplay.GetApp().Settings[11].ToInt();
+		mRange = LVRadarDisplay.GetApp().Settings[27].ToFloat();
 		// Settings 27 (range), 11 (range rings) and 4 (alarm count on or off) are the ones handled
 		// in OnSettingChanged.
 		LVRadarDisplay.GetApp().Settings[27].SettingChanged += OnSettingChanged;
@@ -1247,6 +1247,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		mInfoText.act.AlarmStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.53f);
 		mInfoText.act.UnitStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.5f);
 		Geometry.ComputeBoundingBox(mInfoText.act.AlarmStaticText.LockVertexBuffer(LockFlags.None), mInfoText.act.AlarmStaticText.NumberVertices, CustomVertex.PositionColored.Format, out var min, out var max);
+		mInfoText.act.AlarmStaticText.UnlockVertexBuffer();
 		for (int i = 0; i < 4; i++)
 		{
 			for (int j = 0; j < 10; j++)
