@@ -295,8 +295,8 @@ namespace RaltaLia.SyriLio.Tests
                 // This is the Hamming weight 0.54 - 0.46 cos(2πi/N), rearranged so that the weight
                 // is read from the ratio of windowed to copied values. It is checked to within
                 // 1e-6.
-                Assert.AreEqual(0.54, ampli[i * 2 + 1] / ampli2[i * 2 + 3] + 0.46 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
-                Assert.AreEqual(0.54, ampli[i * 2 + 2] / ampli2[i * 2 + 4] + 0.46 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
+                Assert.AreEqual(0.54, ampli[i * 2 + 1] / ampli2[i * 2 + 1] + 0.46 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
+                Assert.AreEqual(0.54, ampli[i * 2 + 2] / ampli2[i * 2 + 2] + 0.46 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
             }
         }
 
@@ -312,8 +312,8 @@ namespace RaltaLia.SyriLio.Tests
             for (int i = 0; i < nbFFTPoints; i++)
             {
                 // Same check with the Hanning weight 0.5 - 0.5 cos(2πi/N).
-                Assert.AreEqual(0.5, ampli[i * 2 + 1] / ampli2[i * 2 + 3] + 0.5 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
-                Assert.AreEqual(0.5, ampli[i * 2 + 2] / ampli2[i * 2 + 4] + 0.5 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
+                Assert.AreEqual(0.5, ampli[i * 2 + 1] / ampli2[i * 2 + 1] + 0.5 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
+                Assert.AreEqual(0.5, ampli[i * 2 + 2] / ampli2[i * 2 + 2] + 0.5 * Math.Cos(2 * Math.PI * i / nbFFTPoints), 0.000001);
             }
         }
         #endregion
