@@ -50,6 +50,14 @@ namespace RaltaLia.SyriLio.BeldaVia
 
         public bool Connect()
         {
+            if (processStarted == false)
+            {
+                acqProcess.Join();
+                processStarted = true;
+                acqProcess = new Thread(new ThreadStart(AcqProcess));
+                acqProcess.Name = "9616 acq process";
+                acqProcess.Start();
+            }
             return OpenConnection();
         }
 
@@ -148,7 +156,8 @@ namespace RaltaLia.SyriLio.BeldaVia
 
         protected void AddCommand(byte[] command)
         {
-            commands.Add(command);
+            lock (commands)
+                commands.Add(command);
         }
 
         private void AcqProcess()
@@ -260,7 +269,7 @@ namespace RaltaLia.SyriLio.BeldaVia
 
             indexInFile += firmwarePacketSize;
 
-            return indexInFile > firmware.GetLength(0);
+            return indexInFile >= firmware.GetLength(0);
         }
 
         private void ProcessReadChannelB()
@@ -344,12 +353,15 @@ namespace RaltaLia.SyriLio.BeldaVia
 
         private byte[] PopCommand()
         {
-            if (commands.Count > 0)
+            lock (commands)
             {
-                byte[] firstCommand = commands.ElementAt(0);
-                commands.RemoveAt(0);
+                if (commands.Count > 0)
+                {
+                    byte[] firstCommand = commands.ElementAt(0);
+                    commands.RemoveAt(0);
 
-                return firstCommand;
+                    return firstCommand;
+                }
             }
 
             return null;
