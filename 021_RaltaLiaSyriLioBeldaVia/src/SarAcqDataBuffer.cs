@@ -29,6 +29,7 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 		// The polling thread starts in the constructor and runs until Stop clears
 		// dataManagerIsAlive.
 		dataManager = new Thread(ManageDataInQueue);
+		dataManager.IsBackground = true;
 		dataManager.Start();
 	}
 
@@ -36,6 +37,7 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 		: base(type, size, allowReception)
 	{
 		dataManager = new Thread(ManageDataInQueue);
+		dataManager.IsBackground = true;
 		dataManager.Start();
 	}
 
