@@ -30,12 +30,16 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         }
 
         /// <summary>
-        /// Copies the raw bytes only; the decoded arrays and the azimuth are filled only by Assign.
+        /// Copies the raw bytes and, when this packet is decoded, decodes the copy the same way.
         /// </summary>
         public override object Clone()
         {
             RcsIsarAcqData newData = new RcsIsarAcqData();
             mData.CopyTo(newData.mData, 0);
+            if (dataI != null)
+            {
+                newData.InitializeDataArrays();
+            }
             return newData;
         }
 
@@ -82,7 +86,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         }
 
         /// <summary>
-        /// Decoding runs only through this overload.
+        /// Decoding runs through this overload and through Clone of a decoded packet.
         /// </summary>
         public override void Assign(byte[] rawData, int sourceIndex, int length)
         {
