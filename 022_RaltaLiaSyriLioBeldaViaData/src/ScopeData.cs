@@ -134,11 +134,11 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         {
             float val = 0f;
 
-            // Sample count: byte 5 is taken as the high byte and byte 6 as the low byte, clamped
+            // Sample count: byte 5 is the low byte and byte 6 the high byte, clamped
             // to 0..601.
             byte lsB = mData[INDEX_DATA_SIZE_LSB];
             byte msB = mData[INDEX_DATA_SIZE_MSB];
-            short dataSize = (short)((lsB << 8) | msB);
+            short dataSize = (short)((msB << 8) | lsB);
             if (dataSize < 0)
             {
                 dataSize = 0;
@@ -152,9 +152,9 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
             int index;
             for (int i = 0; i < dataSize; i++)
             {
-                // Channel stride here uses the count from the header rather than 601, so when the
-                // header count is below 601 the offsets differ from GetChannelData.
-                index = DATA_HEADER + (DATA_SIZE * (curve * dataSize + i));
+                // Channel stride here is the fixed 601 values, so the offsets match
+                // GetChannelData whatever the header count.
+                index = DATA_HEADER + (DATA_SIZE * (curve * NB_MAX + i));
                 unsafe
                 {
                     *((byte*)&val) = mData[index];

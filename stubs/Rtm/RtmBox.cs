@@ -391,13 +391,13 @@ namespace RtmBox
         }
 
         /// <summary>
-        /// Scope frame: point count in bytes 5 (high) and 6 (low), then three curves of float32 from
+        /// Scope frame: point count in bytes 5 (low) and 6 (high), then three curves of float32 from
         /// byte 8: a sine, a cosine of half amplitude, and a square trigger.
         /// </summary>
         private static void FillScope(byte[] frame, int tick)
         {
-            frame[5] = SCOPE_POINTS >> 8;
-            frame[6] = SCOPE_POINTS & 0xFF;
+            frame[5] = SCOPE_POINTS & 0xFF;
+            frame[6] = SCOPE_POINTS >> 8;
             for (int i = 0; i < SCOPE_POINTS; i++)
             {
                 double phase = 2 * Math.PI * (i + tick) / 100;

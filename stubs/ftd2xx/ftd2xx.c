@@ -146,8 +146,8 @@ static void scope_frame(device_t *device, queue_t *b)
     static unsigned char frame[7220];
     const int count = 601;
     memset(frame, 0, sizeof frame);
-    frame[5] = count >> 8;
-    frame[6] = count & 0xFF;
+    frame[5] = count & 0xFF;
+    frame[6] = count >> 8;
     double cycles = 1 << (device->settings[0x4F] > 8 ? device->settings[0x4F] - 8 : 0);
     for (int i = 0; i < count; i++) {
         double angle = 2 * M_PI * cycles * i / count + device->phase * 0.1;

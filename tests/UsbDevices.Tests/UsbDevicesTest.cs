@@ -44,7 +44,7 @@ namespace UsbDevices.Tests
                 AssertAck(a.ReadData(), ChirpCommandFactory.ACK_HEADER, ChirpCommand.Acknowledge, ChirpResultCode.ScopeDataReady);
                 byte[] frame = b.ReadData();
                 Assert.AreEqual(7220, frame.Length);
-                Assert.AreEqual(601, frame[5] << 8 | frame[6]);
+                Assert.AreEqual(601, frame[6] << 8 | frame[5]);
             }
             finally
             {
