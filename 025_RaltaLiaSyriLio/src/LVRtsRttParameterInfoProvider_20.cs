@@ -434,7 +434,7 @@ namespace RaltaLia.SyriLio
                     size = 2;
                     break;
                 case (int)RTS_20_MSG_TYPE.ADR_SCOPE_FREQ_LOW:
-                    size = 2;
+                    size = 4;
                     break;
                 case (int)RTS_20_MSG_TYPE.ADR_SOPE_FREQ_HIGH:
                     size = 4;
