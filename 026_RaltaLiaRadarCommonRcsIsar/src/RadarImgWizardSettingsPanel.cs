@@ -23,6 +23,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 		/// </summary>
 		protected string strRes = "";
 		protected string strKey = "";
+		private Assembly resAssembly = null;
 
 		/// <summary>
 		/// the default properties editing window is a propertyGrid control
@@ -49,6 +50,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 		{
 			strRes = ressources;
 			strKey = key;
+			resAssembly = assmbly;
 
 			// If either string is empty, the lookup is skipped and the title set by the designer
 			// is kept.
@@ -143,9 +145,9 @@ namespace RaltaLia.Radar.Common.RcsIsar
 		{
 			if(strRes!="" && strKey !="")
 			{
-				// The lookup uses this panel's own assembly rather than the one passed to the
-				// constructor.
-				Text = Setting.GetText(this.GetType().Assembly, strRes, strKey );
+				// The lookup uses the assembly passed to the constructor, or this panel's own
+				// assembly when none was given.
+				Text = Setting.GetText(resAssembly != null ? resAssembly : this.GetType().Assembly, strRes, strKey );
 			}
 
 			if( propertyGrid.SelectedObject is Setting )
