@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 #pragma warning disable CS1591	// Avoid warnings about missing XML comments.
@@ -73,7 +74,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 					}
 				}
 
-				result = Convert.ToSingle(strData);
+				result = Convert.ToSingle(strData, CultureInfo.InvariantCulture);
 			}
 			catch
 			{
