@@ -23,6 +23,11 @@ namespace RaltaLia.Radar.Common.RcsIsar
 		protected string strKey = "";
 
 		/// <summary>
+		/// the assembly holding the resource file, as given to the constructor
+		/// </summary>
+		private Assembly resAssembly;
+
+		/// <summary>
 		/// the default properties editing window is a propertyGrid control
 		/// </summary>
 		private LVPropertyGrid propertyGrid;
@@ -47,6 +52,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 		{
 			strRes = ressources;
 			strKey = key;
+			resAssembly = assmbly;
 
 			// An empty resource name or key skips the lookup and leaves the designer title in
 			// place.
@@ -143,9 +149,9 @@ namespace RaltaLia.Radar.Common.RcsIsar
 		{
 			if(strRes!="" && strKey !="")
 			{
-				// The title lookup uses the assembly that defines this panel's runtime type, not
-				// the assembly passed to the constructor.
-				Text = Setting.GetText(this.GetType().Assembly, strRes, strKey );
+				// The title lookup uses the assembly passed to the constructor, or the assembly that
+				// defines this panel's runtime type when none was given.
+				Text = Setting.GetText(resAssembly ?? this.GetType().Assembly, strRes, strKey );
 			}
 
 			if( propertyGrid.SelectedObject is Setting )
