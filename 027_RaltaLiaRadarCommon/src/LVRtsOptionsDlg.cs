@@ -519,7 +519,8 @@ namespace RaltaLia.RadarCommon
 
             // Reverts the address and port boxes to the values last applied.
             this.IPAddressText = (string)((LVApp)RadarApp.GetApp()).Settings[5].Value;
-            this.PortNumberText = (int)((LVApp)RadarApp.GetApp()).Settings[6].Value;
+            if (((LVApp)RadarApp.GetApp()).Settings[6].Value != null)
+                this.PortNumberText = (int)((LVApp)RadarApp.GetApp()).Settings[6].Value;
 
             // Close raises Closing, which cancels and hides, so the instance is reused.
             this.Close();
