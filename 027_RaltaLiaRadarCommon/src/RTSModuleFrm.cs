@@ -394,16 +394,23 @@ namespace RaltaLia.RadarCommon
 
             /// <summary>
             /// Body of the poll thread. It sleeps first, so the first read comes THREAD_INTERVAL
-            /// after start. Both flags are tested only between passes, so stopping can take up to
-            /// one interval plus one read.
+            /// after start. Each read runs on the UI thread. Both flags are tested only between
+            /// passes, so stopping can take up to one interval.
             /// </summary>
             public void InitializeRemoteDeviceSettingsThread()
             {
                 while (!isStandAlone && allowRemoteParameterReading)
                 {
                     Thread.Sleep(THREAD_INTERVAL);
-                    InitializeRemoteDeviceSettings();
+                    if (allowRemoteParameterReading && IsHandleCreated)
+                        BeginInvoke(new SynchronizeRemoteSettings(ReadRemoteDeviceSettingsOnUiThread));
                 }
+            }
+
+            private void ReadRemoteDeviceSettingsOnUiThread()
+            {
+                if (allowRemoteParameterReading)
+                    InitializeRemoteDeviceSettings();
             }
 
             public void StartThreadReadRemoteControl()
@@ -634,7 +641,7 @@ namespace RaltaLia.RadarCommon
                     VerifyRemoteSettingsFormat((SettingEventArgs)args);
 
                     // A Pattern change also sends the current Speed.
-                    if (((SettingEventArgs)args).Setting.PropertyName == "Pattern")
+                    if (!isStandAlone && ((SettingEventArgs)args).Setting.PropertyName == "Pattern")
                         remoteControlIO.Write("Speed");
 
                     VerifyParametersDisplay();
@@ -945,7 +952,7 @@ namespace RaltaLia.RadarCommon
 				return;
 
             // The poll thread is stopped and joined before the application object is disposed
-            // below. Join can wait up to one poll interval plus one read.
+            // below. Join can wait up to one poll interval.
             allowRemoteParameterReading = false;
             if (threadReadRemoteControl != null)
                 threadReadRemoteControl.Join();
