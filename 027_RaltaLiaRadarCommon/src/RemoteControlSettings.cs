@@ -23,7 +23,7 @@ namespace RaltaLia.RadarCommon
         /// Position and Speed here are a separate type from Modes.Position and Modes.Speed, so a
         /// value of one can't be assigned to the other without a cast.
         /// </summary>
-        public enum DisplayModes { [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_114")]Position, [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_126")]Speed }
+        public enum DisplayModes { [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_114")]Position, [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_127")]Speed }
         public enum Patterns { [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_121")]Circle, [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_122")]Square, [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_124")]Infinite8, [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "LKEY_123")]Diagonal }
         public enum AntennaRotationModes { [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "Manual")]Manual, [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "PRF_Lock")]PRF_Lock, [Translation("RaltaLia.RadarCommon.Resources.Translation.Strings", "Scan_Track")]Scan_Track }
 
