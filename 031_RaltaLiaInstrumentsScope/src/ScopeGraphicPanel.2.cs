@@ -129,6 +129,10 @@ namespace RaltaLia.Instruments.Scope
                     CurveCh(1)[j].DoDraw = false;
                 }
                 curveExt.DoDraw = false;
+                curveM1Ch[0].DoDraw = false;
+                curveM1Ch[1].DoDraw = false;
+                curveM2Ch[0].DoDraw = false;
+                curveM2Ch[1].DoDraw = false;
 
                 // Pixels per unit of span is 1000 divided by the panel axis span, so the curve
                 // axis span equals the channel scale divided by it. Example: panel span 10 and
