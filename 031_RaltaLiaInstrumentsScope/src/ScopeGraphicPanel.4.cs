@@ -19,47 +19,47 @@ namespace RaltaLia.Instruments.Scope
             ScopeNewSettings scopeSettings = Scope.GetApp().Module.ScopeNewSettings;
 
             float position = scopeSettings.Position1;
-            // Each stored position is shifted by the axis minimum and multiplied by the axis span.
+            // Each stored position is multiplied by the axis span and shifted by the axis minimum.
             // With Min = 0 and Max = 10, a stored 0.5 becomes 5. The same value goes to both the
             // graphic marker and its cursor, so they stay together.
-            position = (position - graphicPosTrace[0].MoveabledAxis.Min) * (graphicPosTrace[0].MoveabledAxis.Max - graphicPosTrace[0].MoveabledAxis.Min);
+            position = position * (graphicPosTrace[0].MoveabledAxis.Max - graphicPosTrace[0].MoveabledAxis.Min) + graphicPosTrace[0].MoveabledAxis.Min;
             graphicPosTrace[0].MoveabledPos = position;
             posTraceCursor[0].Position = position;
 
             position = scopeSettings.Position2;
-            position = (position - graphicPosTrace[1].MoveabledAxis.Min) * (graphicPosTrace[1].MoveabledAxis.Max - graphicPosTrace[1].MoveabledAxis.Min);
+            position = position * (graphicPosTrace[1].MoveabledAxis.Max - graphicPosTrace[1].MoveabledAxis.Min) + graphicPosTrace[1].MoveabledAxis.Min;
             graphicPosTrace[1].MoveabledPos = position;
             posTraceCursor[1].Position = position;
 
             position = scopeSettings.PositionM1Ch1;
-            position = (position - graphicPosTraceM1[0].MoveabledAxis.Min) * (graphicPosTraceM1[0].MoveabledAxis.Max - graphicPosTraceM1[0].MoveabledAxis.Min);
+            position = position * (graphicPosTraceM1[0].MoveabledAxis.Max - graphicPosTraceM1[0].MoveabledAxis.Min) + graphicPosTraceM1[0].MoveabledAxis.Min;
             graphicPosTraceM1[0].MoveabledPos = position;
             posTraceCursorM1[0].Position = position;
 
             position = scopeSettings.PositionM1Ch2;
-            position = (position - graphicPosTraceM1[1].MoveabledAxis.Min) * (graphicPosTraceM1[1].MoveabledAxis.Max - graphicPosTraceM1[1].MoveabledAxis.Min);
+            position = position * (graphicPosTraceM1[1].MoveabledAxis.Max - graphicPosTraceM1[1].MoveabledAxis.Min) + graphicPosTraceM1[1].MoveabledAxis.Min;
             graphicPosTraceM1[1].MoveabledPos = position;
             posTraceCursorM1[1].Position = position;
 
             position = scopeSettings.PositionM2Ch1;
-            position = (position - graphicPosTraceM2[0].MoveabledAxis.Min) * (graphicPosTraceM2[0].MoveabledAxis.Max - graphicPosTraceM2[0].MoveabledAxis.Min);
+            position = position * (graphicPosTraceM2[0].MoveabledAxis.Max - graphicPosTraceM2[0].MoveabledAxis.Min) + graphicPosTraceM2[0].MoveabledAxis.Min;
             graphicPosTraceM2[0].MoveabledPos = position;
             posTraceCursorM2[0].Position = position;
 
             position = scopeSettings.PositionM2Ch2;
-            position = (position - graphicPosTraceM2[1].MoveabledAxis.Min) * (graphicPosTraceM2[1].MoveabledAxis.Max - graphicPosTraceM2[1].MoveabledAxis.Min);
+            position = position * (graphicPosTraceM2[1].MoveabledAxis.Max - graphicPosTraceM2[1].MoveabledAxis.Min) + graphicPosTraceM2[1].MoveabledAxis.Min;
             graphicPosTraceM2[1].MoveabledPos = position;
             posTraceCursorM2[1].Position = position;
 
             position = scopeSettings.PositionMath;
-            position = (position - graphicPosTraceMath.MoveabledAxis.Min) * (graphicPosTraceMath.MoveabledAxis.Max - graphicPosTraceMath.MoveabledAxis.Min);
+            position = position * (graphicPosTraceMath.MoveabledAxis.Max - graphicPosTraceMath.MoveabledAxis.Min) + graphicPosTraceMath.MoveabledAxis.Min;
             graphicPosTraceMath.MoveabledPos = position;
             posTraceCursorMath.Position = position;
 
             position = scopeSettings.TrigPosition;
             // The external trace marker takes its position from TrigPosition, not from a separate
             // external-channel setting.
-            position = (position - graphicPosTraceExt.MoveabledAxis.Min) * (graphicPosTraceExt.MoveabledAxis.Max - graphicPosTraceExt.MoveabledAxis.Min);
+            position = position * (graphicPosTraceExt.MoveabledAxis.Max - graphicPosTraceExt.MoveabledAxis.Min) + graphicPosTraceExt.MoveabledAxis.Min;
             graphicPosTraceExt.MoveabledPos = position;
             posTraceCursorExt.Position = position;
 
