@@ -109,7 +109,7 @@ namespace RaltaLia.Instruments.Scope
 			// item blackened above but not set back here keeps printing colours on screen. The
 			// pairs must stay matched: for example, xCursor and graphicXCursor take
 			// LastAcquisition1Color, and the trigger items take AxisColor.
-			graphicGrid.BackgroundColor = (Color)scc[ScopeColorSettings.Setting.GridColor].Value;
+			graphicGrid.BackgroundColor = (Color)scc[ScopeColorSettings.Setting.BackgroundColor].Value;
 			graphicGrid.BorderColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value;
 
 			graphicGrid.ItemColor = (Color)scc[ScopeColorSettings.Setting.GridColor].Value;

@@ -19,7 +19,7 @@ namespace RaltaLia.Instruments.Scope
         /// </summary>
         protected virtual void OnLoad(object sender, EventArgs e)
         {
-            ScopeNewSettings settings = GetApp().Module.ScopeNewSettings;
+            ScopeNewSettings settings;
             dynamic colorSettings;
 
             float trigLevelValue;
@@ -38,6 +38,7 @@ namespace RaltaLia.Instruments.Scope
             }
             ScopeModule scopeModule = GetApp().Module;
             colorSettings = GetApp().Module.ColorSettings;
+            settings = GetApp().Module.ScopeNewSettings;
 
             // Abonnements aux paramètres
             settings["Ch1Input"].SettingsChanged += new RaltaLia.Settings.SettingsHandler(OnSettingsChanged);
@@ -97,7 +98,7 @@ namespace RaltaLia.Instruments.Scope
             // will not sit on grid lines.
             graphicGrid.VerticalDivisionNb = 10;
             graphicGrid.HorizontalDivisionNb = 8;
-            graphicGrid.BackgroundColor = colorSettings[ScopeColorSettings.Setting.GridColor].Value;
+            graphicGrid.BackgroundColor = colorSettings[ScopeColorSettings.Setting.BackgroundColor].Value;
             graphicGrid.BorderColor = colorSettings[ScopeColorSettings.Setting.AxisColor].Value;
             graphicGrid.ItemColor = colorSettings[ScopeColorSettings.Setting.GridColor].Value;
             graphicPanel.AddDrawableToPanel(graphicGrid, Orientation.Square);

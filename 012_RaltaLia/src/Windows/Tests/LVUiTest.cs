@@ -54,7 +54,7 @@ namespace RaltaLia.Windows.Tests
             Assert.IsFalse(level.IsTargeted(5, y));
         }
 
-        /// <summary>A grid whose dots and gaps take one colour (the scope's) shows its division lines over the panel, and prints only them on the paper.</summary>
+        /// <summary>A grid whose dots and gaps take one colour (the scope's, as it prints) shows its division lines over the panel, and prints only them on the paper.</summary>
         [TestMethod]
         public void GridShowsItsDivisionLinesAndPrintsInkOnly()
         {
