@@ -1287,6 +1287,11 @@ namespace RaltaLia.Instruments.Scope
         {
             ScopeNewSettings settings = Scope.GetApp().Module.ScopeNewSettings;
             int refreshMode = (int)settings["RefreshMode"].Value;
+            if (settings.RefreshMode != RaltaLia.Instruments.Scope.ScopeNewSettings.RefreshModeEnum.ContinuousRefresh)
+            {
+                timer.Stop();
+                return;
+            }
             int interval = 0;
             //Calcule l'intervalle en fonction de ce qui change selon le mode:
             if ((int)settings["XYMode"].Value == 0)
@@ -1311,6 +1316,10 @@ namespace RaltaLia.Instruments.Scope
             switch (args.Setting.Name)
             {
                 case "RefreshMode":
+                    // The tick stops the timer once the mode leaves ContinuousRefresh; setting
+                    // the mode back starts it again.
+                    if (Scope.GetApp().Module.ScopeNewSettings.RefreshMode == RaltaLia.Instruments.Scope.ScopeNewSettings.RefreshModeEnum.ContinuousRefresh)
+                        timer.Start();
                     SynchronizeRefresh();
                     break;
                 default:
