@@ -422,6 +422,7 @@ namespace RaltaLia.Instruments.Scope
 					break;
 				
 				case "TimeBase":
+				case "XYSampling":
 					this.UpdateInterface();
 					break;
 					//XY mode
