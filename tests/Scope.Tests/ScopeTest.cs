@@ -187,6 +187,22 @@ namespace RaltaLia.Instruments.Scope.Tests
         }
 
         [TestMethod]
+        public void EachMemoryIsShownByItsOwnEnable()
+        {
+            Feed(i => Sine(i, 1f), i => Sine(i, 1f));
+            Panel.StoreMemory(0);
+            Panel.StoreMemory(1);
+            sSettings["ViewMemories"].Value = ScopeNewSettings.ViewMemoriesEnum.Both;
+            sSettings["Mem1Enabled"].Value = RaltaLia.EnabledDisabledEnum.Disabled;
+            sSettings["Mem2Enabled"].Value = RaltaLia.EnabledDisabledEnum.Enabled;
+            Feed(i => Sine(i, 0.5f), i => Sine(i, 0.5f));
+            Assert.IsFalse(((LVGraphicPointCurve[])Field("curveM1Ch"))[0].DoDraw);
+            Assert.IsTrue(((LVGraphicPointCurve[])Field("curveM2Ch"))[0].DoDraw);
+            sSettings["Mem2Enabled"].Value = RaltaLia.EnabledDisabledEnum.Disabled;
+            sSettings["ViewMemories"].Value = ScopeNewSettings.ViewMemoriesEnum.Off;
+        }
+
+        [TestMethod]
         public void TimeBaseChangeWritesTheAdcPeriodInSeconds()
         {
             sSettings["TimeBase"].Value = ScopeNewSettings.TimeBaseEnum._200_us;

@@ -145,7 +145,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                 int viewMemories = (int)scopeSettings["ViewMemories"].Value;
                 int m1ChON = (int)scopeSettings["Mem1Enabled"].Value;
-                int m2ChON = (int)scopeSettings["Mem1Enabled"].Value;
+                int m2ChON = (int)scopeSettings["Mem2Enabled"].Value;
                 int showLastAcq = (int)scopeSettings["ShowLastAcq"].Value;
                 int math = (int)scopeSettings["ChMathFonction"].Value;
                 float mathPosition = scopeSettings.PositionMath;
