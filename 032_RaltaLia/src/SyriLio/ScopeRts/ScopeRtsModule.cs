@@ -106,6 +106,11 @@ namespace RaltaLia.SyriLio.ScopeRts
                 ((LVAcqClient)acqClient).StopThread();
             }
 
+            if (chirpController != null)
+            {
+                chirpController.DataReadyScope -= new EventHandler<RaltaLia.SyriLio.BeldaVia.DataReadyChirpEventArgs>(UpdateDataChirp);
+            }
+
             // Child controls, including the form added in Initialize, are disposed before the base
             // class is.
             foreach (Control ctrl in Controls)
