@@ -375,20 +375,20 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		/// Setting ids under the names the main window's reset and status bar read, in the order of the constructor.
 		/// </summary>
 		public const int k_SetingID_ModeCOP = (int)Setting.ComparatorOutputPolarity, k_SettingID_MtiFaults = (int)Setting.FaultMti,
-			k_SettingID_PpiFaults = (int)Setting.FaultPpi, k_SettingID_PlayStop = (int)Setting.StartEventCntr,
-			k_SettingID_TestMode = (int)Setting.ResetEventCntr, k_SetingID_MagneticTube = (int)Setting.Delay,
-			k_SetingID_FilamentVoltage = (int)Setting.GainMti, k_SetingID_HighVoltage = (int)Setting.Clamping,
-			k_SettingID_IntegratorSetting = (int)Setting.NbrIntegratorPulse, k_SetingID_Sampling = (int)Setting.VidIntegrator,
-			k_SetingID_Log_Lin = (int)Setting.FlagLogLin, k_SetingID_MTIBlanking = (int)Setting.IAGCThreshold,
-			k_SetingID_IntegratorOnOff = (int)Setting.FlagIagc, k_SetingID_FrequencyOnOff = (int)Setting.FlagMtiAntilog,
+			k_SettingID_PpiFaults = (int)Setting.FaultPpi, k_SettingID_StartEventCntr = (int)Setting.StartEventCntr,
+			k_SettingID_ResetEventCntr = (int)Setting.ResetEventCntr, k_SetingID_Delay = (int)Setting.Delay,
+			k_SetingID_GainMti = (int)Setting.GainMti, k_SetingID_Clamping = (int)Setting.Clamping,
+			k_SettingID_IntegratorSetting = (int)Setting.NbrIntegratorPulse, k_SetingID_VidIntegrator = (int)Setting.VidIntegrator,
+			k_SetingID_Log_Lin = (int)Setting.FlagLogLin, k_SetingID_IAGCThreshold = (int)Setting.IAGCThreshold,
+			k_SetingID_IagcOnOff = (int)Setting.FlagIagc, k_SetingID_MtiAntilogOnOff = (int)Setting.FlagMtiAntilog,
 			k_SetingID_AutoDetec = (int)Setting.AutoDetecMode, k_SetingID_MTIOnOff = (int)Setting.FlagMti,
-			k_SetingID_ReflecMaxAmpl = (int)Setting.STCWeighing, k_SetingID_STC = (int)Setting.FlagStc,
-			k_SetingID_CompteurImpulsions = (int)Setting.PulseCounterMode, k_SetingID_Angle = (int)Setting.SeaDir,
-			k_SetingID_Elevation = (int)Setting.SeaLevel, k_SetingID_ModeMer = (int)Setting.SeaMode,
-			k_SetingID_TarreMer = (int)Setting.RainDeltaTeta, k_SetingID_AngleMer = (int)Setting.RainTeta,
-			k_SetingID_ProfondeurMer = (int)Setting.RainDeltaR, k_SetingID_ProfondierCible = (int)Setting.RainR,
-			k_SetingID_DistanceCible = (int)Setting.RainLevel, k_SetingID_ModePluie = (int)Setting.RainMode,
-			k_SetingID_AttenuationPluie = (int)Setting.NoiseLevel, k_SetingID_ModeBruit = (int)Setting.NoiseMode;
+			k_SetingID_STCWeighing = (int)Setting.STCWeighing, k_SetingID_STC = (int)Setting.FlagStc,
+			k_SetingID_CompteurImpulsions = (int)Setting.PulseCounterMode, k_SetingID_SeaDir = (int)Setting.SeaDir,
+			k_SetingID_SeaLevel = (int)Setting.SeaLevel, k_SetingID_ModeMer = (int)Setting.SeaMode,
+			k_SetingID_RainDeltaTeta = (int)Setting.RainDeltaTeta, k_SetingID_RainTeta = (int)Setting.RainTeta,
+			k_SetingID_RainDeltaR = (int)Setting.RainDeltaR, k_SetingID_RainR = (int)Setting.RainR,
+			k_SetingID_RainLevel = (int)Setting.RainLevel, k_SetingID_ModePluie = (int)Setting.RainMode,
+			k_SetingID_NoiseLevel = (int)Setting.NoiseLevel, k_SetingID_ModeBruit = (int)Setting.NoiseMode;
 
 		/// <summary>
 		/// Settings the settings panel watches: the STC mode, and the STC weighing it makes read-only in STC2.
