@@ -145,8 +145,8 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                     estc=false;
                 // Indexes Settings with the STC_MAX Param value. This relies on the same numbering
                 // that the Id check above compares against.
-                LVSetting stachmax = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)(LVRtsAprModuleSettings.Param.STC_MAX)];
-                this.SetSettingReadOnly(estc, stachmax.Name, stachmax.Category);
+                LVSetting stcMax = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)(LVRtsAprModuleSettings.Param.STC_MAX)];
+                this.SetSettingReadOnly(estc, stcMax.Name, stcMax.Category);
           }
             // Runs after any read-only change so the grid shows both the new value and the new
             // editable state.

@@ -734,13 +734,13 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
 		public void SetStatusBarTextFaultManager()
 		{
-			var oMod = RadarApp.GetApp();
-			if (oMod == null)
+			var oApp = RadarApp.GetApp();
+			if (oApp == null)
 				return;
 
 			// The panel is blank while there is no connection to the fault server, so no text is
 			// shown when disconnected.
-			if (oMod.FaultClient.ConnectedFaultMan)
+			if (oApp.FaultClient.ConnectedFaultMan)
 				mPanelConFaultMan.Text = Strings.ConnectRemoteFaultController;
 			else
 				mPanelConFaultMan.Text = "";

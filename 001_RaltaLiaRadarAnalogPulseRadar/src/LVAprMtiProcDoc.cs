@@ -38,7 +38,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		private System.Windows.Forms.MenuItem mMenuItemPan;
 		private System.Windows.Forms.MenuItem mMenuItemZoom;
 		private System.Windows.Forms.MenuItem mMenuItemZoomWindow;
-		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem mMenuItemSeparator1;
 		private System.Windows.Forms.MenuItem mMenuItemHome;
 		private System.Windows.Forms.MenuItem mMenuItemPv;
 		private System.Windows.Forms.MenuItem mMenuItemDp;
@@ -51,7 +51,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
         private RtsBtnForm mButton;
         private AprMenuClickHandler mDefaultMenuClickHandler;
-        private System.Windows.Forms.MenuItem menuItem1;
+        private System.Windows.Forms.MenuItem mMenuItemPpiGain;
         public LVForm ButtonForm
         {
             get
@@ -218,8 +218,8 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             this.mMenuItemHome = new System.Windows.Forms.MenuItem();
             this.mMenuItemPv = new System.Windows.Forms.MenuItem();
             this.mMenuItemDp = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.mMenuItemSeparator1 = new System.Windows.Forms.MenuItem();
+            this.mMenuItemPpiGain = new System.Windows.Forms.MenuItem();
             this.mDrawingContextMenu = new RaltaLia.Windows.Forms.LVDrawingContextMenu();
             this.mIdProvider = new RaltaLia.Windows.Forms.LVIdPropertyProvider(this.components);
             this.mLanguageProvider = new RaltaLia.Windows.Forms.LVLanguagePropertyProvider(this.components);
@@ -297,23 +297,23 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             // 
             // mCodeProvider
             // 
-            this.mCodeProvider.SetCode(this.menuItem4, "Always");
+            this.mCodeProvider.SetCode(this.mMenuItemSeparator1, "Always");
             // 
-            // menuItem4
+            // mMenuItemSeparator1
             // 
-            this.menuItem4.Index = 3;
-            this.menuItem4.Text = "-";
+            this.mMenuItemSeparator1.Index = 3;
+            this.mMenuItemSeparator1.Text = "-";
             // 
             // mCodeProvider
             // 
-            this.mCodeProvider.SetCode(this.menuItem1, "OcxButton");
+            this.mCodeProvider.SetCode(this.mMenuItemPpiGain, "OcxButton");
             // 
-            // menuItem1
+            // mMenuItemPpiGain
             // 
-            this.mIdProvider.SetId(this.menuItem1, "PPI_GAIN");
-            this.menuItem1.Index = 7;
-            this.menuItem1.Text = "Adjust MTI Gain ...";
-            this.mLanguageProvider.SetTranslationID(this.menuItem1, "LKEY_230");
+            this.mIdProvider.SetId(this.mMenuItemPpiGain, "PPI_GAIN");
+            this.mMenuItemPpiGain.Index = 7;
+            this.mMenuItemPpiGain.Text = "Adjust MTI Gain ...";
+            this.mLanguageProvider.SetTranslationID(this.mMenuItemPpiGain, "LKEY_230");
             // 
             // mDrawingContextMenu
             // 
@@ -329,11 +329,11 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             this.mMenuItemPan,
             this.mMenuItemZoom,
             this.mMenuItemZoomWindow,
-            this.menuItem4,
+            this.mMenuItemSeparator1,
             this.mMenuItemHome,
             this.mMenuItemPv,
             this.mMenuItemDp,
-            this.menuItem1});
+            this.mMenuItemPpiGain});
             this.mDrawingContextMenu.ParentForm = null;
             // 
             // LVAprMtiProcDoc
