@@ -33,36 +33,36 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		    RaltaLia.Localization.LVLanguage.LanguagePropertyProviderHashtable.Add(this, this.mLanguageProvider);
 
                 //Register to all parameters so that the grid gets refreshed when one of them changes
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[9].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[2].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[13].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[0].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[26].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[27].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[7].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[10].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[8].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[12].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[1].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[6].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[3].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[24].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[25].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[14].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[20].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[18].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[22].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[23].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[21].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[19].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[29].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[15].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[16].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[17].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[28].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.AutoDetecMode].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.Clamping].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.Delay].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FaultMti].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FaultPpi].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagIagc].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagLogLin].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagMti].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagMtiAntilog].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagStc].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.GainMti].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.IAGCThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.NbrIntegratorPulse].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.NoiseLevel].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.NoiseMode].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainDeltaR].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainDeltaTeta].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainLevel].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainMode].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainR].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainTeta].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.ResetEventCntr].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.SeaDir].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.SeaLevel].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.SeaMode].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.StartEventCntr].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.STCWeighing].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.VidIntegrator].SettingChanged += new EventHandler(OnSettingChanged);
 
             // Translation runs last, after the provider is registered and all setting handlers are
             // attached, using the current UI culture name.

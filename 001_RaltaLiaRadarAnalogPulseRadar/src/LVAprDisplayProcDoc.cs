@@ -92,8 +92,8 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
             SynchroniseToggleButtons();
             LVCommonSettings settings = ((LVModule)RadarApp.GetApp().CurrentModule).Settings;
-            settings[13].SettingChanged += new EventHandler(OnSettingChanged);
-            settings[14].SettingChanged += new EventHandler(OnSettingChanged);
+            settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged += new EventHandler(OnSettingChanged);
+            settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].SettingChanged += new EventHandler(OnSettingChanged);
 
             // The factory holds one probe controller, shared with the MTI processor diagram.
             IFactory acqFactory = ((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory;
@@ -139,7 +139,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
             // Setting 14 holds the pulse counter mode and setting 13 holds the COP mode. The
             // indexes must match the Id values tested in OnSettingChanged.
-            if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule).Settings[14].Value)
+            if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].Value)
                 == LVRtsAprModuleSettings.PulseCounterMode.Count)
             {
                 mt.Text = LVLanguage.GetText("LKEY_241", Assembly.GetExecutingAssembly());
@@ -150,7 +150,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             }
 
             mt = (LVMultiText)GetObject("MultiText_51");
-            if (((LVRtsAprModuleSettings.COP)((LVModule)RadarApp.GetApp().CurrentModule).Settings[13].Value)
+            if (((LVRtsAprModuleSettings.COP)((LVModule)RadarApp.GetApp().CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].Value)
                 == LVRtsAprModuleSettings.COP.Normal)
             {
                 mt.Text = LVLanguage.GetText("LKEY_208", Assembly.GetExecutingAssembly());
@@ -174,10 +174,10 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             // are ignored. The cast requires the sender to be an LVSetting.
             switch (((LVSetting)sender).Id)
             {
-                case 13:
+                case (int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity:
                     SynchroniseToggleButtons();
                     break;
-                case 14:
+                case (int)LVRtsAprModuleSettings.Setting.PulseCounterMode:
                     SynchroniseToggleButtons();
                     break;
             }
@@ -622,7 +622,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                     {
                         mNeedRefresh = false;
                         LVMultiText mt = (LVMultiText)GetObject("MultiText_44");
-                        if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RadarApp.GetApp().CurrentModule).Settings[14].Value)
+                        if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RadarApp.GetApp().CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].Value)
                             == LVRtsAprModuleSettings.PulseCounterMode.Count)
                         {
                             // The float is truncated to an int for display. Counts above about
