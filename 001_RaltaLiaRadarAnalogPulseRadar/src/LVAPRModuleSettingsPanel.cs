@@ -33,36 +33,36 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		    RaltaLia.Localization.LVLanguage.LanguagePropertyProviderHashtable.Add(this, this.mLanguageProvider);
 
                 //Register to all parameters so that the grid gets refreshed when one of them changes
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.AutoDetecMode].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.Clamping].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.Delay].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FaultMti].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FaultPpi].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagIagc].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagLogLin].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagMti].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagMtiAntilog].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.FlagStc].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.GainMti].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.IAGCThreshold].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.NbrIntegratorPulse].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.NoiseLevel].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.NoiseMode].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainDeltaR].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainDeltaTeta].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainLevel].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainMode].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainR].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.RainTeta].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.ResetEventCntr].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.SeaDir].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.SeaLevel].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.SeaMode].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.StartEventCntr].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.STCWeighing].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.VidIntegrator].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.AutoDetecMode].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.Clamping].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.Delay].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.FaultMti].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.FaultPpi].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.FlagIagc].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.FlagLogLin].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.FlagMti].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.FlagMtiAntilog].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.FlagStc].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.GainMti].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.IAGCThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.NbrIntegratorPulse].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.NoiseLevel].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.NoiseMode].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.RainDeltaR].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.RainDeltaTeta].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.RainLevel].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.RainMode].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.RainR].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.RainTeta].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.ResetEventCntr].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.SeaDir].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.SeaLevel].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.SeaMode].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.StartEventCntr].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.STCWeighing].SettingChanged += new EventHandler(OnSettingChanged);
+            RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.VidIntegrator].SettingChanged += new EventHandler(OnSettingChanged);
 
             // Translation runs last, after the provider is registered and all setting handlers are
             // attached, using the current UI culture name.
@@ -84,7 +84,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         protected override PropertyBag InitializePropertyGrid()
         {
             PropertyBag bag = new PropertyBag();
-            ActivateSection(((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings, bag, new LVSettingCategory("Analog_Ppi"));
+            ActivateSection(RadarApp.GetApp().CurrentModule.Settings, bag, new LVSettingCategory("Analog_Ppi"));
             return bag;
         }
 
@@ -145,7 +145,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                     estc=false;
                 // Indexes Settings with the STC_MAX Param value. This relies on the same numbering
                 // that the Id check above compares against.
-                LVSetting stcMax = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)(LVRtsAprModuleSettings.Param.STC_MAX)];
+                LVSetting stcMax = RadarApp.GetApp().CurrentModule.Settings[(int)(LVRtsAprModuleSettings.Param.STC_MAX)];
                 this.SetSettingReadOnly(estc, stcMax.Name, stcMax.Category);
           }
             // Runs after any read-only change so the grid shows both the new value and the new

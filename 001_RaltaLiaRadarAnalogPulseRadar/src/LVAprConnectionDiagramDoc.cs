@@ -223,10 +223,10 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 			this.mDrawingContextMenu.CodeProvider = this.mCodePropertyProvider;
 			this.mDrawingContextMenu.IdProvider = this.mIdPropertyProvider;
 
-			((Control)this.mSchemasDisplayPanel).ContextMenu = this.mDrawingContextMenu;
-			((LVDrawingContextMenu)((Control)this.mSchemasDisplayPanel).ContextMenu).EnableItemEvents();
+			this.mSchemasDisplayPanel.ContextMenu = this.mDrawingContextMenu;
+			((LVDrawingContextMenu)this.mSchemasDisplayPanel.ContextMenu).EnableItemEvents();
 			mSchemasDisplayPanel.DrawingContextMenuPop += new EventHandler(this.DrawingContextMenuPop);
-			((LVDrawingContextMenu)((Control)this.mSchemasDisplayPanel).ContextMenu).ItemClick += new EventHandler(this.MenuItemClick);
+			((LVDrawingContextMenu)this.mSchemasDisplayPanel.ContextMenu).ItemClick += new EventHandler(this.MenuItemClick);
 			// Items whose code is "Always" or "Default" are shown, so all six menu entries are
 			// enabled.
 			this.mDrawingContextMenu.SetCode("Always, Default");

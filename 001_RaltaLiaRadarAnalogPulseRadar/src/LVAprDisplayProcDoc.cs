@@ -91,12 +91,12 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             mSchemasDisplayPanel.UnDockedProbe += new EventHandler(OnUnDockedProbe);
 
             SynchroniseToggleButtons();
-            LVCommonSettings settings = ((LVModule)RadarApp.GetApp().CurrentModule).Settings;
+            LVCommonSettings settings = RadarApp.GetApp().CurrentModule.Settings;
             settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged += new EventHandler(OnSettingChanged);
             settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].SettingChanged += new EventHandler(OnSettingChanged);
 
             // The factory holds one probe controller, shared with the MTI processor diagram.
-            IFactory acqFactory = ((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory;
+            IFactory acqFactory = RadarApp.GetApp().CurrentModule.AcqFactory;
             mProbeController = (SyriLioAprProbeController)(acqFactory.GetInstanceOf(typeof(SyriLioAprProbeController)) ?? acqFactory.CreateInstance(typeof(SyriLioAprProbeController), null));
             // The PPI client is there for the azimuth, so it is shown.
             showAzimuth = true;
@@ -139,7 +139,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
             // Setting 14 holds the pulse counter mode and setting 13 holds the COP mode. The
             // indexes must match the Id values tested in OnSettingChanged.
-            if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].Value)
+            if (((LVRtsAprModuleSettings.PulseCounterMode)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].Value)
                 == LVRtsAprModuleSettings.PulseCounterMode.Count)
             {
                 mt.Text = LVLanguage.GetText("LKEY_241", Assembly.GetExecutingAssembly());
@@ -150,7 +150,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             }
 
             mt = (LVMultiText)GetObject("MultiText_51");
-            if (((LVRtsAprModuleSettings.COP)((LVModule)RadarApp.GetApp().CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].Value)
+            if (((LVRtsAprModuleSettings.COP)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.ComparatorOutputPolarity].Value)
                 == LVRtsAprModuleSettings.COP.Normal)
             {
                 mt.Text = LVLanguage.GetText("LKEY_208", Assembly.GetExecutingAssembly());
@@ -273,11 +273,11 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             switch (Thread.CurrentThread.Name)
             {
                 case "EventCounter":
-                    acqProvider = (IBasicAcqDataProvider)((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+                    acqProvider = (IBasicAcqDataProvider)RadarApp.GetApp().CurrentModule.AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
                     acqProvider.InitDataReception(typeof(LVPulseCounterData), 1);
                     break;
                 case "PPI":
-                    acqProvider = (IBasicAcqDataProvider)((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+                    acqProvider = (IBasicAcqDataProvider)RadarApp.GetApp().CurrentModule.AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
                     acqProvider.InitDataReception(typeof(LVPpiData), 1);
                     break;
                 default:
@@ -598,7 +598,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             RadarApp radarApp = RadarApp.GetApp();
             if (radarApp != null)
             {
-                LVModule radarModule = (LVModule)radarApp.CurrentModule;
+                LVModule radarModule = radarApp.CurrentModule;
 
                 // Polling stops for good once the connection reports Registered, or when the
                 // configured IP is the loopback address. The return also skips the azimuth update
@@ -622,7 +622,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                     {
                         mNeedRefresh = false;
                         LVMultiText mt = (LVMultiText)GetObject("MultiText_44");
-                        if (((LVRtsAprModuleSettings.PulseCounterMode)((LVModule)RadarApp.GetApp().CurrentModule).Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].Value)
+                        if (((LVRtsAprModuleSettings.PulseCounterMode)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.Setting.PulseCounterMode].Value)
                             == LVRtsAprModuleSettings.PulseCounterMode.Count)
                         {
                             // The float is truncated to an int for display. Counts above about
@@ -634,7 +634,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                             // In any mode other than Count, the value is shown divided by
                             // one million with six decimals. For example, 2500000 becomes
                             // "2.500000".
-                            mt.Text = (((float)mEventCounterValue) / 1000000).ToString("0.000000");
+                            mt.Text = (mEventCounterValue / 1000000).ToString("0.000000");
                         }
                     }
                     try

@@ -199,7 +199,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
             // Fault states are written into the current module's settings objects, not only onto
             // the check boxes. The UI update below is queued separately and may run later.
-            LVModule _module = (LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule;
+            LVModule _module = RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule;
             LVAprMtiFaults mti = (LVAprMtiFaults)(_module.Settings[(int)LVAprSettings.LVAPRMtiFaults].Value);
             LVAprPpiFaults ppi = (LVAprPpiFaults)(_module.Settings[(int)LVAprSettings.LVAPRPpiFaults].Value);
 
@@ -866,7 +866,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         /// </summary>
         private void StoreFaults()
         {
-            LVModule _module = (LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule;
+            LVModule _module = RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule;
             LVAprMtiFaults mti = (LVAprMtiFaults)(_module.Settings[(int)LVAprSettings.LVAPRMtiFaults].Value);
             LVAprPpiFaults ppi = (LVAprPpiFaults)(_module.Settings[(int)LVAprSettings.LVAPRPpiFaults].Value);
 
@@ -903,7 +903,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         /// </summary>
         private void OnClosing(object sender, CancelEventArgs e)
         {
-            LVModule _module = (LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule;
+            LVModule _module = RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule;
             LVAprMtiFaults mti = (LVAprMtiFaults)(_module.Settings[(int)LVAprSettings.LVAPRMtiFaults].Value);
             LVAprPpiFaults ppi = (LVAprPpiFaults)(_module.Settings[(int)LVAprSettings.LVAPRPpiFaults].Value);
 
@@ -940,7 +940,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         /// </summary>
         private void mButtonClose_Click(object sender, System.EventArgs e)
         {
-            LVModule _module = (LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule;
+            LVModule _module = RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule;
             LVAprMtiFaults mti = (LVAprMtiFaults)(_module.Settings[(int)LVAprSettings.LVAPRMtiFaults].Value);
             LVAprPpiFaults ppi = (LVAprPpiFaults)(_module.Settings[(int)LVAprSettings.LVAPRPpiFaults].Value);
 
@@ -988,7 +988,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         /// </summary>
         private void OnLoad(object sender, EventArgs e)
         {
-            LVModule _module = (LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule;
+            LVModule _module = RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule;
             LVAprMtiFaults mti = (LVAprMtiFaults)(_module.Settings[(int)LVAprSettings.LVAPRMtiFaults].Value);
             LVAprPpiFaults ppi = (LVAprPpiFaults)(_module.Settings[(int)LVAprSettings.LVAPRPpiFaults].Value);
 

@@ -58,7 +58,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
             this.CreateController(acqFactory, bStandAlone);
 
-            LVRtsSettings settings = (LVRtsSettings)((LVApp)RadarApp.GetApp()).Settings;
+            LVRtsSettings settings = (LVRtsSettings)RadarApp.GetApp().Settings;
             if (bStandAlone == true)
             {
                 // The loopback address is the stand-alone marker: Start skips register defaults
@@ -68,7 +68,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             else
             {
                 this.msIp = settings[LVRtsSettings.Setting.mIpDefault].ToString();
-                this.model = (string)this.GetXmlAdminSettings().GetDefaultRtmModel();
+                this.model = this.GetXmlAdminSettings().GetDefaultRtmModel();
                 
                 // This is an exact type match, so a subclass or any other controller type leaves
                 // the file paths unset and skips validation.
@@ -111,7 +111,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             // Register defaults are only written to a real module, never in stand-alone mode.
             if (this.msIp != "127.0.0.1")
             {
-                ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings.Write();
+                RadarApp.GetApp().CurrentModule.Settings.Write();
                 //No input selected or TR Enable feature, as special settings don't exist anymore.
 
                 //Select no triggers by default
@@ -152,7 +152,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         public override string GetFunctionalityModuleName()
         {
             // The module must be exactly LVAprModule; a subclass gets the other display name.
-            if (((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).GetType() == typeof(LVAprModule))
+            if (RadarApp.GetApp().CurrentModule.GetType() == typeof(LVAprModule))
             {
                 return Resources.Translation.Strings.RaltaLia_LVRts_LVRtsAprModuleLCD;
             }

@@ -143,7 +143,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 mModuleForm.InitializeRemoteDeviceSettings();
             }
 
-            string connectionString = ((RadarCommon.LVRtsSettings)((LVApp)RadarApp.GetApp()).Settings)[RadarCommon.LVRtsSettings.Setting.ConnectionString].ToString();
+            string connectionString = ((RadarCommon.LVRtsSettings)RadarApp.GetApp().Settings)[RadarCommon.LVRtsSettings.Setting.ConnectionString].ToString();
             mModuleForm.SetStatusBarText(ConnectionMode, connectionString);
 
             mControls.Add(mModuleForm);
@@ -197,7 +197,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
             // The RequestMainForm handler is attached only after Start.
             mFunctionality.Start();
-            ((LVRtmFunctionality)(LVAprFunctionality)mFunctionality).RequestMainForm += new LVRtmFunctionality.RequestMainFormHandler(OnRequestMainForm);
+            ((LVAprFunctionality)mFunctionality).RequestMainForm += new LVRtmFunctionality.RequestMainFormHandler(OnRequestMainForm);
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             }
             else if (mFunctionality.ConnectionState == ConnectionState.SuccessfullyConnected)
             {
-                string connectionString = ((RadarCommon.LVRtsSettings)((LVApp)RadarApp.GetApp()).Settings)[RadarCommon.LVRtsSettings.Setting.ConnectionString].ToString();
+                string connectionString = ((RadarCommon.LVRtsSettings)RadarApp.GetApp().Settings)[RadarCommon.LVRtsSettings.Setting.ConnectionString].ToString();
                 mModuleForm.SetStatusBarTextThreadSafe(ModuleConnectionMode.Communication, connectionString);
             }
         }

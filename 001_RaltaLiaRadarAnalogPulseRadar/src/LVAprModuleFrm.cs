@@ -193,7 +193,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 			this.mDisplayList[DISP.AnalogPulseRadar].PanelControl.ReleaseDragingProbe();
 
 			// Reset all system settings.
-			LVCommonSettings settings = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings;
+			LVCommonSettings settings = RadarApp.GetApp().CurrentModule.Settings;
 
             settings[LVRtsAprModuleSettings.k_SetingID_ModeCOP].Value			= LVRtsAprModuleSettings.COP.Normal;
 			settings[LVRtsAprModuleSettings.k_SettingID_StartEventCntr].Value			= 0;
@@ -223,7 +223,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             settings[LVRtsAprModuleSettings.k_SetingID_ModePluie].Value 		= LVRtsAprModuleSettings.RainMode.Off;
             settings[LVRtsAprModuleSettings.k_SetingID_NoiseLevel].Value 	= 0.0f;
             settings[LVRtsAprModuleSettings.k_SetingID_ModeBruit].Value 		= LVRtsAprModuleSettings.NoiseMode.Off;
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).ResetInstrumentsSettings();
+			RadarApp.GetApp().CurrentModule.ResetInstrumentsSettings();
 		}
 
 		/// <summary>
@@ -876,8 +876,8 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 			SolidBrush foreBrush;
 
 			// Check if there are fault active.
-			LVAprMtiFaults mtiFaults = (LVAprMtiFaults)((LVAprModule)((LVModularApp)app).CurrentModule).Settings[LVRtsAprModuleSettings.k_SettingID_MtiFaults].Value;
-			LVAprPpiFaults ppiFaults = (LVAprPpiFaults)((LVAprModule)((LVModularApp)app).CurrentModule).Settings[LVRtsAprModuleSettings.k_SettingID_PpiFaults].Value;
+			LVAprMtiFaults mtiFaults = (LVAprMtiFaults)((LVAprModule)app.CurrentModule).Settings[LVRtsAprModuleSettings.k_SettingID_MtiFaults].Value;
+			LVAprPpiFaults ppiFaults = (LVAprPpiFaults)((LVAprModule)app.CurrentModule).Settings[LVRtsAprModuleSettings.k_SettingID_PpiFaults].Value;
 
 			// Either fault word being non-zero is enough to paint the panel; both must be zero for
 			// the plain appearance. A cast failure on either setting throws inside the paint

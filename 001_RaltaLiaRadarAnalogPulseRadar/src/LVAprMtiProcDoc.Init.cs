@@ -43,7 +43,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 			foreach (string id in new string[] { "CIRCLE_2", "RECTANGLE_22", "RECTANGLE_21", "RECTANGLE_25", "RECTANGLE_20", "RECTANGLE_18", "RECTANGLE_8", "RECTANGLE_24", "RECTANGLE_9", "RECTANGLE_33", "RECTANGLE_37" })
 				mSchemasDisplayPanel.InteractiveObjects.Add(id);
 
-			LVCommonSettings settings = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings;
+			LVCommonSettings settings = RadarApp.GetApp().CurrentModule.Settings;
 			mButton = new RtsBtnForm();
 			mButton.Text = LVLanguage.GetText("LKEY_207", System.Reflection.Assembly.GetExecutingAssembly());
 			AddOwnedForm(mButton);
@@ -59,7 +59,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 			foreach (int id in Enum.GetValues(typeof(LVRtsAprModuleSettings.ModuleSettings)))
 				settings[id].SettingChanged += new EventHandler(OnSettingChanged);
 
-			IFactory acqFactory = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory;
+			IFactory acqFactory = RadarApp.GetApp().CurrentModule.AcqFactory;
 			// The factory holds one probe controller, shared with the display processor diagram.
 			mProbeController = (SyriLioAprProbeController)(acqFactory.GetInstanceOf(typeof(SyriLioAprProbeController)) ?? acqFactory.CreateInstance(typeof(SyriLioAprProbeController), null));
 			mRmsValue = new float[2];
@@ -78,7 +78,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		/// </summary>
 		public void SynchroniseToggleButtons()
 		{
-			LVCommonSettings settings = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings;
+			LVCommonSettings settings = RadarApp.GetApp().CurrentModule.Settings;
 			((LVMultiText)GetObject("MULTITEXT_22")).Text = LVDescGetter.GetTranslateDesc(settings[(int)LVRtsAprModuleSettings.ModuleSettings.STC].Value);
 			ToggleOnOffButton("MULTITEXT_21", (OnOffEnum)settings[(int)LVRtsAprModuleSettings.ModuleSettings.MTIRUNNING].Value);
 			((LVMultiText)GetObject("MULTITEXT_25")).Text = LVDescGetter.GetTranslateDesc(settings[(int)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value);

@@ -106,7 +106,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             // null.
             if (Thread.CurrentThread.Name == "RmsValue")
             {
-                result = (IBasicAcqDataProvider)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+                result = (IBasicAcqDataProvider)RadarApp.GetApp().CurrentModule.AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
                 // Receives LVTrmsData, matching the cast in UpdateData.
                 result.InitDataReception(typeof(LVTrmsData), 1);
             }
@@ -153,7 +153,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 case (int)LVRtsAprModuleSettings.ModuleSettings.PPIGAIN:
                     // The knob is loaded from the stored setting rather than the event, so it
                     // shows the value actually kept.
-                    mButton.KnobValue = (float)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsAprModuleSettings.ModuleSettings.PPIGAIN].Value;
+                    mButton.KnobValue = (float)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsAprModuleSettings.ModuleSettings.PPIGAIN].Value;
                     break;
                 case (int)LVRtsAprModuleSettings.ModuleSettings.STC:
                     SynchroniseToggleButtons();
@@ -454,7 +454,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
             RadarApp app = RadarApp.GetApp();
             if (app != null)
             {
-                LVModule module = (LVModule)((LVModularApp)app).CurrentModule;
+                LVModule module = app.CurrentModule;
                 // Polling stops for good when the module is disconnected or is set to the loopback
                 // address, because no hardware answers there. Nothing shown here restarts the
                 // timer.
@@ -487,7 +487,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                     // Writing 1 to RMSPOWERCNT asks the hardware for the next measurement, which
                     // comes back through UpdateData. A reading asked for on one tick is therefore
                     // displayed on a later tick.
-                    io.Write((object)RtmParameter.RMSPOWERCNT, (object)(uint)1);
+                    io.Write(RtmParameter.RMSPOWERCNT, (uint)1);
                 }
                 catch (Exception ex)
                 {
@@ -577,17 +577,17 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 {
                     // STC cycles Off, STC1, STC2 and back to Off. Any other value falls to the
                     // else branch and becomes Off.
-                    if (((LVRtsAprModuleSettings.STC)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value) == LVRtsAprModuleSettings.STC.Off)
+                    if (((LVRtsAprModuleSettings.STC)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value) == LVRtsAprModuleSettings.STC.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value = LVRtsAprModuleSettings.STC.STC1;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value = LVRtsAprModuleSettings.STC.STC1;
                     } 
-                    else if (((LVRtsAprModuleSettings.STC)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value) == LVRtsAprModuleSettings.STC.STC1)
+                    else if (((LVRtsAprModuleSettings.STC)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value) == LVRtsAprModuleSettings.STC.STC1)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value = LVRtsAprModuleSettings.STC.STC2;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value = LVRtsAprModuleSettings.STC.STC2;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value = LVRtsAprModuleSettings.STC.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.STC].Value = LVRtsAprModuleSettings.STC.Off;
                     }
 
                 }
@@ -595,13 +595,13 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 case "RECTANGLE_21":
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
-                    if (((OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.MTIRUNNING].Value) == OnOffEnum.Off)
+                    if (((OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.MTIRUNNING].Value) == OnOffEnum.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.MTIRUNNING].Value = OnOffEnum.On;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.MTIRUNNING].Value = OnOffEnum.On;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.MTIRUNNING].Value = OnOffEnum.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.MTIRUNNING].Value = OnOffEnum.Off;
                     }
                 }
                 break;
@@ -610,30 +610,30 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 {
                     // The threshold cycles Off, Ftc, Cfar and back to Off; an unknown value resets
                     // to Off.
-                    if (((LVRtsAprModuleSettings.AutoDetecMode)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value) == LVRtsAprModuleSettings.AutoDetecMode.Off)
+                    if (((LVRtsAprModuleSettings.AutoDetecMode)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value) == LVRtsAprModuleSettings.AutoDetecMode.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value = LVRtsAprModuleSettings.AutoDetecMode.Ftc;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value = LVRtsAprModuleSettings.AutoDetecMode.Ftc;
                     }
-                    else if (((LVRtsAprModuleSettings.AutoDetecMode)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value) == LVRtsAprModuleSettings.AutoDetecMode.Ftc)
+                    else if (((LVRtsAprModuleSettings.AutoDetecMode)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value) == LVRtsAprModuleSettings.AutoDetecMode.Ftc)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value = LVRtsAprModuleSettings.AutoDetecMode.Cfar;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value = LVRtsAprModuleSettings.AutoDetecMode.Cfar;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value = LVRtsAprModuleSettings.AutoDetecMode.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.THRESHOLD].Value = LVRtsAprModuleSettings.AutoDetecMode.Off;
                     }
                 }
                 break;
                 case "RECTANGLE_20":
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
-                    if (((OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLATTARGETS].Value) == OnOffEnum.Off)
+                    if (((OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLATTARGETS].Value) == OnOffEnum.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLATTARGETS].Value = OnOffEnum.On;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLATTARGETS].Value = OnOffEnum.On;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLATTARGETS].Value = OnOffEnum.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLATTARGETS].Value = OnOffEnum.Off;
                     }
                 }
                 break;
@@ -642,26 +642,26 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 {
                     // The pulse count alternates between 4 and 8; any value other than 4 becomes
                     // 4.
-                    if (((LVRtsAprModuleSettings.IntegratorPulseNbr)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.INTEGRATORPULSENBR].Value) == LVRtsAprModuleSettings.IntegratorPulseNbr._4)
+                    if (((LVRtsAprModuleSettings.IntegratorPulseNbr)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.INTEGRATORPULSENBR].Value) == LVRtsAprModuleSettings.IntegratorPulseNbr._4)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.INTEGRATORPULSENBR].Value = LVRtsAprModuleSettings.IntegratorPulseNbr._8;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.INTEGRATORPULSENBR].Value = LVRtsAprModuleSettings.IntegratorPulseNbr._8;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.INTEGRATORPULSENBR].Value = LVRtsAprModuleSettings.IntegratorPulseNbr._4;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.INTEGRATORPULSENBR].Value = LVRtsAprModuleSettings.IntegratorPulseNbr._4;
                     }
                 }
                 break;
                 case "RECTANGLE_8":
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
-                    if (((OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FASTTIMECONSTANT].Value) == OnOffEnum.Off)
+                    if (((OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FASTTIMECONSTANT].Value) == OnOffEnum.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FASTTIMECONSTANT].Value = OnOffEnum.On;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FASTTIMECONSTANT].Value = OnOffEnum.On;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FASTTIMECONSTANT].Value = OnOffEnum.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FASTTIMECONSTANT].Value = OnOffEnum.Off;
                     }
                 }
                 break;
@@ -669,52 +669,52 @@ namespace RaltaLia.Radar.AnalogPulseRadar
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
                     // The log branch goes to the IAGC branch and back.
-                    if (((LVRtsAprModuleSettings.FlagLogLin)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value) == LVRtsAprModuleSettings.FlagLogLin.BrancheAmpliLogSelectionne)
+                    if (((LVRtsAprModuleSettings.FlagLogLin)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value) == LVRtsAprModuleSettings.FlagLogLin.BrancheAmpliLogSelectionne)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value = LVRtsAprModuleSettings.FlagLogLin.BrancheIagcSelectionne;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value = LVRtsAprModuleSettings.FlagLogLin.BrancheIagcSelectionne;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value = LVRtsAprModuleSettings.FlagLogLin.BrancheAmpliLogSelectionne;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FLAGLOGLIN].Value = LVRtsAprModuleSettings.FlagLogLin.BrancheAmpliLogSelectionne;
                     }
                 }
                 break;
                 case "RECTANGLE_9":
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
-                    if (((OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FIRSTSTAGEGAIN].Value) == OnOffEnum.Off)
+                    if (((OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FIRSTSTAGEGAIN].Value) == OnOffEnum.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FIRSTSTAGEGAIN].Value = OnOffEnum.On;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FIRSTSTAGEGAIN].Value = OnOffEnum.On;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FIRSTSTAGEGAIN].Value = OnOffEnum.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FIRSTSTAGEGAIN].Value = OnOffEnum.Off;
                     }
                 }
                 break;
                 case "RECTANGLE_33":
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
-                    if (((OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FAST].Value) == OnOffEnum.Off)
+                    if (((OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FAST].Value) == OnOffEnum.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FAST].Value = OnOffEnum.On;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FAST].Value = OnOffEnum.On;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FAST].Value = OnOffEnum.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.FAST].Value = OnOffEnum.Off;
                     }
                 }
                 break;
                 case "RECTANGLE_37":
                 if ((((LVInteractionEventArgs)e).Button == MouseButton.Left) && (((LVInteractionEventArgs)e).Event == MouseEvent.Down))
                 {
-                    if (((OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.BBNOISESUPERPRESSION].Value) == OnOffEnum.Off)
+                    if (((OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.BBNOISESUPERPRESSION].Value) == OnOffEnum.Off)
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.BBNOISESUPERPRESSION].Value = OnOffEnum.On;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.BBNOISESUPERPRESSION].Value = OnOffEnum.On;
                     }
                     else
                     {
-                        ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.BBNOISESUPERPRESSION].Value = OnOffEnum.Off;
+                        RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.BBNOISESUPERPRESSION].Value = OnOffEnum.Off;
                     }
                 }
                 break;
@@ -744,7 +744,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         /// </summary>
         private void mButton_PpiGainChanged(object sender, EventArgs e)
         {
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.PPIGAIN].Value = mButton.KnobValue;
+            RadarApp.GetApp().CurrentModule.Settings[(Int32)LVRtsAprModuleSettings.ModuleSettings.PPIGAIN].Value = mButton.KnobValue;
         }
 
         private void LVLanguage_Translate(object sender, System.EventArgs e)

@@ -176,7 +176,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		{
 			// The controller is looked up again on every write, so each write goes to the current
 			// module's controller even if the module changed since the last call.
-			mRtmIo = (IIo)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory.GetInstanceOf(typeof(IRtmController));
+			mRtmIo = (IIo)RadarApp.GetApp().CurrentModule.AcqFactory.GetInstanceOf(typeof(IRtmController));
 
             // All failures, including invalid casts of setting.Value, are only traced, so a bad
             // value never stops the rest of a full Write() pass.
