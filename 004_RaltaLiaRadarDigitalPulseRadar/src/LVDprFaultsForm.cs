@@ -234,20 +234,20 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// </summary>
 		private void mButtonClose_Click(object sender, EventArgs e)
 		{
-			LVDprFaults SpeedFaults = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
-			((CheckBox)this.mCheckBoxFault1).Checked = SpeedFaults.Fault1;
-			((CheckBox)this.mCheckBoxFault2).Checked = SpeedFaults.Fault2;
-			((CheckBox)this.mCheckBoxFault3).Checked = SpeedFaults.Fault3;
-			((CheckBox)this.mCheckBoxFault4).Checked = SpeedFaults.Fault4;
-			((CheckBox)this.mCheckBoxFault5).Checked = SpeedFaults.Fault5;
-			((CheckBox)this.mCheckBoxFault6).Checked = SpeedFaults.Fault6;
-			((CheckBox)this.mCheckBoxFault7).Checked = SpeedFaults.Fault7;
-			((CheckBox)this.mCheckBoxFault8).Checked = SpeedFaults.Fault8;
-			((CheckBox)this.mCheckBoxFault9).Checked = SpeedFaults.Fault9;
-			((CheckBox)this.mCheckBoxFault10).Checked = SpeedFaults.Fault10;
-			((CheckBox)this.mCheckBoxFault11).Checked = SpeedFaults.Fault11;
-            ((CheckBox)this.mCheckBoxFault12).Checked = SpeedFaults.Fault12;
-            ((CheckBox)this.mCheckBoxFault13).Checked = SpeedFaults.Fault13;
+			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
+			((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
+			((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
+			((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;
+			((CheckBox)this.mCheckBoxFault4).Checked = faults_settings.Fault4;
+			((CheckBox)this.mCheckBoxFault5).Checked = faults_settings.Fault5;
+			((CheckBox)this.mCheckBoxFault6).Checked = faults_settings.Fault6;
+			((CheckBox)this.mCheckBoxFault7).Checked = faults_settings.Fault7;
+			((CheckBox)this.mCheckBoxFault8).Checked = faults_settings.Fault8;
+			((CheckBox)this.mCheckBoxFault9).Checked = faults_settings.Fault9;
+			((CheckBox)this.mCheckBoxFault10).Checked = faults_settings.Fault10;
+			((CheckBox)this.mCheckBoxFault11).Checked = faults_settings.Fault11;
+            ((CheckBox)this.mCheckBoxFault12).Checked = faults_settings.Fault12;
+            ((CheckBox)this.mCheckBoxFault13).Checked = faults_settings.Fault13;
 			this.Hide();
 		}
 
@@ -257,20 +257,20 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// </summary>
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			LVDprFaults SpeedFaults = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
-			((CheckBox)this.mCheckBoxFault1).Checked = SpeedFaults.Fault1;
-			((CheckBox)this.mCheckBoxFault2).Checked = SpeedFaults.Fault2;
-			((CheckBox)this.mCheckBoxFault3).Checked = SpeedFaults.Fault3;
-			((CheckBox)this.mCheckBoxFault4).Checked = SpeedFaults.Fault4;
-			((CheckBox)this.mCheckBoxFault5).Checked = SpeedFaults.Fault5;
-			((CheckBox)this.mCheckBoxFault6).Checked = SpeedFaults.Fault6;
-			((CheckBox)this.mCheckBoxFault7).Checked = SpeedFaults.Fault7;
-			((CheckBox)this.mCheckBoxFault8).Checked = SpeedFaults.Fault8;
-			((CheckBox)this.mCheckBoxFault9).Checked = SpeedFaults.Fault9;
-			((CheckBox)this.mCheckBoxFault10).Checked = SpeedFaults.Fault10;
-			((CheckBox)this.mCheckBoxFault11).Checked = SpeedFaults.Fault11;
-            ((CheckBox)this.mCheckBoxFault12).Checked = SpeedFaults.Fault12;
-            ((CheckBox)this.mCheckBoxFault13).Checked = SpeedFaults.Fault13;
+			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
+			((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
+			((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
+			((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;
+			((CheckBox)this.mCheckBoxFault4).Checked = faults_settings.Fault4;
+			((CheckBox)this.mCheckBoxFault5).Checked = faults_settings.Fault5;
+			((CheckBox)this.mCheckBoxFault6).Checked = faults_settings.Fault6;
+			((CheckBox)this.mCheckBoxFault7).Checked = faults_settings.Fault7;
+			((CheckBox)this.mCheckBoxFault8).Checked = faults_settings.Fault8;
+			((CheckBox)this.mCheckBoxFault9).Checked = faults_settings.Fault9;
+			((CheckBox)this.mCheckBoxFault10).Checked = faults_settings.Fault10;
+			((CheckBox)this.mCheckBoxFault11).Checked = faults_settings.Fault11;
+            ((CheckBox)this.mCheckBoxFault12).Checked = faults_settings.Fault12;
+            ((CheckBox)this.mCheckBoxFault13).Checked = faults_settings.Fault13;
 			e.Cancel = true;
 			this.Hide();
 		}

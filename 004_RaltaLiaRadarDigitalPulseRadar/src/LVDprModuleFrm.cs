@@ -984,19 +984,19 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             RadarApp app = RadarApp.GetApp();
             string title = "";
             if (app == null) return;
-            SolidBrush myBrush, myBrush2;
+            SolidBrush backBrush, foreBrush;
 
             //Check if in fault. If so, put red in the status bar
             if (((LVDprFaults)((LVDprModule)((LVModularApp)app).CurrentModule).Settings[6].Value).Faults != 0)
             {
-                myBrush = new SolidBrush(Color.FromArgb(128, 0, 0));
-                myBrush2 = new SolidBrush(Color.FromArgb(255, 255, 255));
+                backBrush = new SolidBrush(Color.FromArgb(128, 0, 0));
+                foreBrush = new SolidBrush(Color.FromArgb(255, 255, 255));
                 title = Strings.Faults;
             }
             else
             {
-                myBrush = new SolidBrush(Color.FromKnownColor(KnownColor.Control));
-                myBrush2 = new SolidBrush(Color.FromKnownColor(KnownColor.ControlText));
+                backBrush = new SolidBrush(Color.FromKnownColor(KnownColor.Control));
+                foreBrush = new SolidBrush(Color.FromKnownColor(KnownColor.ControlText));
                 title = "";
                 // The no-fault branch returns before any painting, so the panel is left with the
                 // default look. The grey brushes and the empty title in this branch are never used.
@@ -1005,16 +1005,16 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
                 return;
             }
             
-            Font format = new Font(mStatusBar.Font.FontFamily, 8, FontStyle.Bold);
-            SizeF textSize = sbdevent.Graphics.MeasureString(title, format);
+            Font font = new Font(mStatusBar.Font.FontFamily, 8, FontStyle.Bold);
+            SizeF textSize = sbdevent.Graphics.MeasureString(title, font);
 	        // Centres the measured text in the panel: half the bounds minus half the text size,
 	        // offset by the panel origin. With a panel at X=200, 80 wide, and text 40 wide, the
 	        // text starts at 200 + 40 - 20 = 220.
 	        PointF point = new PointF(((float)sbdevent.Bounds.Width/2  - textSize.Width/2) + sbdevent.Bounds.X,
 		                                ((float)sbdevent.Bounds.Height/2 - textSize.Height/2) + sbdevent.Bounds.Y);
 
-            sbdevent.Graphics.FillRectangle(myBrush, sbdevent.Bounds);
-            sbdevent.Graphics.DrawString(title, format, myBrush2, point);
+            sbdevent.Graphics.FillRectangle(backBrush, sbdevent.Bounds);
+            sbdevent.Graphics.DrawString(title, font, foreBrush, point);
         }
 
         /// <source>

@@ -37,7 +37,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
         private SyriLioDprProbeController mProbeController;
         private LVLanguagePropertyProvider mLanguageProvider;
 
-		private MenuItem menuItem4;
+		private MenuItem mMenuItemSeparator1;
 
 		private MenuItem mMenuItemPan;
 		private MenuItem mMenuItemZoom;
@@ -761,7 +761,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			this.mMenuItemPan = new System.Windows.Forms.MenuItem();
 			this.mMenuItemZoom = new System.Windows.Forms.MenuItem();
 			this.mMenuItemZoomWindow = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
+			this.mMenuItemSeparator1 = new System.Windows.Forms.MenuItem();
 			this.mMenuItemHome = new System.Windows.Forms.MenuItem();
 			this.mMenuItemPreviousView = new System.Windows.Forms.MenuItem();
 			this.mMenuItemProbes = new System.Windows.Forms.MenuItem();
@@ -785,9 +785,9 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			this.mMenuItemZoomWindow.Index = 2;
 			this.mMenuItemZoomWindow.Text = "Zoom Window";
 			this.mLanguageProvider.SetTranslationID(this.mMenuItemZoomWindow, "LKEY_23");
-			this.mCodePropertyProvider.SetCode(this.menuItem4, "Always");
-			this.menuItem4.Index = 3;
-			this.menuItem4.Text = "-";
+			this.mCodePropertyProvider.SetCode(this.mMenuItemSeparator1, "Always");
+			this.mMenuItemSeparator1.Index = 3;
+			this.mMenuItemSeparator1.Text = "-";
 			this.mCodePropertyProvider.SetCode(this.mMenuItemHome, "Default");
 			this.mIdPropertyProvider.SetId(this.mMenuItemHome, "Home");
 			this.mMenuItemHome.Index = 4;
@@ -820,7 +820,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 				this.mMenuItemPan,
 				this.mMenuItemZoom,
 				this.mMenuItemZoomWindow,
-				this.menuItem4,
+				this.mMenuItemSeparator1,
 				this.mMenuItemHome,
 				this.mMenuItemPreviousView,
 				this.mMenuItemProbes,

@@ -106,24 +106,24 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 						mRtmIo.Write(RtmParameter.Baseline,(uint)((OnOffEnum)setting.Value));
 						break;
 					case Setting.PpiGain:
-						float o = (float)setting.Value;
+						float gain = (float)setting.Value;
 						// Passes the IEEE 754 bit pattern of the float, not a rounded integer, so
 						// the controller gets the exact value; a gain of 0.5 goes out as
 						// 0x3F000000.
-						uint p = *((uint*)&o);
-						mRtmIo.Write(RtmParameter.PpiGain , p );
+						uint gainBits = *((uint*)&gain);
+						mRtmIo.Write(RtmParameter.PpiGain , gainBits );
 						break;
 					case Setting.Noise:
 						mRtmIo.Write(RtmParameter.Noise, (uint)(OnOffEnum)setting.Value);
 						break;
 					case Setting.NoiseLevel:
-						float k = (float)setting.Value;
+						float noiseLevel = (float)setting.Value;
 						// The setting is held as a percentage (validated to 0..100) and sent as a
 						// fraction, so 25 is written as 0.25f and then sent by its bit pattern
 						// like the gain.
-						k = k / 100;
-						uint l = *((uint*)&k);
-						mRtmIo.Write(RtmParameter.NoiseLevel , l);
+						noiseLevel = noiseLevel / 100;
+						uint noiseLevelBits = *((uint*)&noiseLevel);
+						mRtmIo.Write(RtmParameter.NoiseLevel , noiseLevelBits);
 						break;
 					case Setting.Stc:
 						mRtmIo.Write(RtmParameter.Stc, (uint)(OnOffEnum)setting.Value);

@@ -133,8 +133,8 @@ namespace RaltaLia.RadarCommon
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
                     case "ModePRF":
-                        byte modeValue1 = Convert.ToByte(settings[setting].Value);
-                        packet = radarSynchronizerController.PrfMode(modeValue1);
+                        byte prfModeValue = Convert.ToByte(settings[setting].Value);
+                        packet = radarSynchronizerController.PrfMode(prfModeValue);
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
                     case "AntennaRotationMode":
@@ -185,8 +185,8 @@ namespace RaltaLia.RadarCommon
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_DUAL_CHANNEL_SAMPLER);
                         break;
                     case "Span":
-                        byte value1 = Convert.ToByte(settings[setting].Value);
-                        packet = dualChannelController.Range(value1);
+                        byte spanValue = Convert.ToByte(settings[setting].Value);
+                        packet = dualChannelController.Range(spanValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_DUAL_CHANNEL_SAMPLER);
                         break;
                     default:
