@@ -124,7 +124,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
             // Settings[6] holds the LVDprFaults object for this module. The same index is used in
             // StoreFaults, OnLoad, OnClosing and mButtonClose_Click, so it must stay in step
             // everywhere.
-            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
+            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
             for (int i = 0; i < faults.States.Length; i++)
             {
                 // Each key has the form "<group name>;<checkbox name>", the same format
@@ -197,7 +197,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
                     if (faults.States[i].Value != RaltaLia.LVFaultManager.Server.State.Absent) faults_settings.Fault13 = (faults.States[i].Value == RaltaLia.LVFaultManager.Server.State.Active) ? true : false;
                 }
             }
-            ((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value = faults_settings;
+            ((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value = faults_settings;
         }
 
 		#region Constructor, destructor
@@ -234,7 +234,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// </summary>
 		private void mButtonClose_Click(object sender, EventArgs e)
 		{
-			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
+			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
 			((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
 			((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
 			((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;
@@ -257,7 +257,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// </summary>
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
+			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
 			((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
 			((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
 			((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;
@@ -298,7 +298,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
         /// </summary>
         private void StoreFaults()
         {
-            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
+            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
             faults_settings.Fault1 = ((CheckBox)this.mCheckBoxFault1).Checked;
             faults_settings.Fault2 = ((CheckBox)this.mCheckBoxFault2).Checked;
             faults_settings.Fault3 = ((CheckBox)this.mCheckBoxFault3).Checked;
@@ -312,7 +312,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
             faults_settings.Fault11 = ((CheckBox)this.mCheckBoxFault11).Checked;
             faults_settings.Fault12 = ((CheckBox)this.mCheckBoxFault12).Checked;
             faults_settings.Fault13 = ((CheckBox)this.mCheckBoxFault13).Checked;
-            ((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value = faults_settings;
+            ((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value = faults_settings;
         }
 
 		#endregion
@@ -331,7 +331,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
         /// </summary>
         private void OnLoad(object sender, EventArgs e)
         {
-            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[6].Value;
+            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
             ((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
             ((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
             ((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;

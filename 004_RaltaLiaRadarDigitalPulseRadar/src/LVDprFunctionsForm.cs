@@ -35,7 +35,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// <summary>The check boxes show the stored functions.</summary>
 		private void LoadFunctions()
 		{
-			LVDprFaults faults = (LVDprFaults)Settings[6].Value;
+			LVDprFaults faults = (LVDprFaults)Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
 			mCheckBoxFunction1.Checked = faults.Function1;
 			mCheckBoxFunction2.Checked = faults.Function2;
 		}
@@ -43,10 +43,10 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// <summary>Stores the check boxes and sets the setting again, so it is written to the RTM.</summary>
 		private void StoreFunctions()
 		{
-			LVDprFaults faults = (LVDprFaults)Settings[6].Value;
+			LVDprFaults faults = (LVDprFaults)Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
 			faults.Function1 = mCheckBoxFunction1.Checked;
 			faults.Function2 = mCheckBoxFunction2.Checked;
-			Settings[6].Value = faults;
+			Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value = faults;
 		}
 	}
 }

@@ -243,12 +243,12 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             // Normal and index 4 is On.
             LVCommonSettings settings = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings;
 
-            settings[4].Value = LVRtsDprModuleSettings.HoldOnOffEnum.On;
-            settings[2].Value = LVRtsDprModuleSettings.COP.Normal;
-            settings[5].Value = OnOffEnum.Off;
-            settings[3].Value = 0.5f;
-            settings[1].Value = OnOffEnum.Off;
-            settings[0].Value = 0f;
+            settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.On;
+            settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Normal;
+            settings[(int)LVRtsDprModuleSettings.Setting.Stc].Value = OnOffEnum.Off;
+            settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value = 0.5f;
+            settings[(int)LVRtsDprModuleSettings.Setting.Noise].Value = OnOffEnum.Off;
+            settings[(int)LVRtsDprModuleSettings.Setting.NoiseLevel].Value = 0f;
 
             // Reset all embedded instruments
             ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).ResetInstrumentsSettings();
@@ -925,12 +925,12 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
         protected override void OnClosing(object sender, System.ComponentModel.CancelEventArgs e) {
             // Reset IP in settings and update fault client if it was changed by the user
             if (!mnewSession &&
-               (string)((LVApp)RadarApp.GetApp()).Settings[5].Value != ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText)
+               (string)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value != ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText)
             {
-                ((LVApp)RadarApp.GetApp()).Settings[5].Value = ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText;
+                ((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value = ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText;
                 // The port is set before the server address, so the address change is made with
                 // the port read from the application settings at index 6.
-                RadarApp.GetApp().FaultClient.PortNumber = (int)((LVApp)RadarApp.GetApp()).Settings[6].Value;
+                RadarApp.GetApp().FaultClient.PortNumber = (int)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.PortNumber].Value;
                 RadarApp.GetApp().FaultClient.ServerAddress = ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText;
             }
 
@@ -987,7 +987,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             SolidBrush backBrush, foreBrush;
 
             //Check if in fault. If so, put red in the status bar
-            if (((LVDprFaults)((LVDprModule)((LVModularApp)app).CurrentModule).Settings[6].Value).Faults != 0)
+            if (((LVDprFaults)((LVDprModule)((LVModularApp)app).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value).Faults != 0)
             {
                 backBrush = new SolidBrush(Color.FromArgb(128, 0, 0));
                 foreBrush = new SolidBrush(Color.FromArgb(255, 255, 255));

@@ -115,7 +115,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			mButton.Text = LVLanguage.GetText("LKEY_70",Assembly.GetExecutingAssembly());
 			AddOwnedForm(mButton);
 			// Setting 3 holds the PPI gain. The knob starts from the current module value.
-			mButton.KnobValue = (float)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[3].Value;
+			mButton.KnobValue = (float)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value;
 			mButton.KnobValueChanged +=new EventHandler(mButton_PpiGainChanged);
 
 			LVLanguage.Translate += new EventHandler(LVLanguage_Translate);
@@ -127,9 +127,9 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			// the stored values from the start.
 			SynchroniseToggleButtons();
 			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].SettingChanged +=new EventHandler(OnSettingChanged);
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].SettingChanged +=new EventHandler(OnSettingChanged);
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[2].SettingChanged +=new EventHandler(OnSettingChanged);
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[3].SettingChanged +=new EventHandler(OnSettingChanged);
+			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].SettingChanged +=new EventHandler(OnSettingChanged);
+			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged +=new EventHandler(OnSettingChanged);
+			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].SettingChanged +=new EventHandler(OnSettingChanged);
 
 			IFactory xAcqFactory = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory;
 			// The probe controller is created before UpdateAzimuth and the acquisition threads
@@ -198,14 +198,14 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 				case 5:
 					SynchroniseToggleButtons();
 					break;
-				case 4:
+				case (int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate:
 					SynchroniseToggleButtons();
 					break;
-				case 2:
+				case (int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity:
 					SynchroniseToggleButtons();
 					break;
-				case 3: //Ppi Gain
-					mButton.KnobValue = (float)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[3].Value;
+				case (int)LVRtsDprModuleSettings.Setting.PpiGain: //Ppi Gain
+					mButton.KnobValue = (float)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value;
 					break;
 				default:
 					break;
@@ -723,12 +723,12 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 				case "RECTANGLE_17":
 					if( ((LVInteractionEventArgs)e).Button == MouseButton.Left &&
 						((LVInteractionEventArgs)e).Event == MouseEvent.Click)
-						if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Hold;
-						else if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Off;
+						if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
+							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Hold;
+						else if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
+							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Off;
 						else
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].Value = LVRtsDprModuleSettings.HoldOnOffEnum.On;
+							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.On;
 					break;
 				case "RECTANGLE_8":
 					// The polarity toggle only responds while its label is enabled, which means
@@ -737,10 +737,10 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 						((LVInteractionEventArgs)e).Event == MouseEvent.Click &&
 						GetObject("MULTITEXT_26").IsEnabled)
 
-						if((LVRtsDprModuleSettings.COP)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[2].Value == LVRtsDprModuleSettings.COP.Normal)
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[2].Value = LVRtsDprModuleSettings.COP.Inverted;
+						if((LVRtsDprModuleSettings.COP)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value == LVRtsDprModuleSettings.COP.Normal)
+							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Inverted;
 						else
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[2].Value = LVRtsDprModuleSettings.COP.Normal;
+							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Normal;
 					break;
 				case "CIRCLE_6":
 					// The gain knob opens only while its circle is enabled.
@@ -838,7 +838,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 
 		private void mButton_PpiGainChanged(object sender, EventArgs e)
 		{
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[3].Value = mButton.KnobValue;
+			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value = mButton.KnobValue;
 		}
 
 		#region Synchronisation of Hardware LEDS
@@ -857,14 +857,14 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		{
 			ToggleOnOffButton("MULTITEXT_66",(OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].Value);
 			LVMultiText mtxt = (LVMultiText)GetObject("MULTITEXT_47");
-			if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
+			if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
 				mtxt.Text = LVLanguage.GetText("LKEY_200",Assembly.GetExecutingAssembly());
-			else if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[4].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
+			else if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
 				mtxt.Text = LVLanguage.GetText("LKEY_210",Assembly.GetExecutingAssembly());
 			else
 				mtxt.Text = LVLanguage.GetText("LKEY_201",Assembly.GetExecutingAssembly());
 			mtxt = (LVMultiText)GetObject("MULTITEXT_26");
-			if((LVRtsDprModuleSettings.COP)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[2].Value == LVRtsDprModuleSettings.COP.Normal)
+			if((LVRtsDprModuleSettings.COP)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value == LVRtsDprModuleSettings.COP.Normal)
 				mtxt.Text = LVLanguage.GetText("LKEY_208",Assembly.GetExecutingAssembly());
 			else
 				mtxt.Text = LVLanguage.GetText("LKEY_209",Assembly.GetExecutingAssembly());
