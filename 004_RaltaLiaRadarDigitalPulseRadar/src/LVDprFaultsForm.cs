@@ -124,7 +124,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
             // Settings[6] holds the LVDprFaults object for this module. The same index is used in
             // StoreFaults, OnLoad, OnClosing and mButtonClose_Click, so it must stay in step
             // everywhere.
-            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
+            LVDprFaults faults_settings = (LVDprFaults)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
             for (int i = 0; i < faults.States.Length; i++)
             {
                 // Each key has the form "<group name>;<checkbox name>", the same format
@@ -197,7 +197,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
                     if (faults.States[i].Value != RaltaLia.LVFaultManager.Server.State.Absent) faults_settings.Fault13 = (faults.States[i].Value == RaltaLia.LVFaultManager.Server.State.Active) ? true : false;
                 }
             }
-            ((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value = faults_settings;
+            RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value = faults_settings;
         }
 
 		#region Constructor, destructor
@@ -234,20 +234,20 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// </summary>
 		private void mButtonClose_Click(object sender, EventArgs e)
 		{
-			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
-			((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
-			((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
-			((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;
-			((CheckBox)this.mCheckBoxFault4).Checked = faults_settings.Fault4;
-			((CheckBox)this.mCheckBoxFault5).Checked = faults_settings.Fault5;
-			((CheckBox)this.mCheckBoxFault6).Checked = faults_settings.Fault6;
-			((CheckBox)this.mCheckBoxFault7).Checked = faults_settings.Fault7;
-			((CheckBox)this.mCheckBoxFault8).Checked = faults_settings.Fault8;
-			((CheckBox)this.mCheckBoxFault9).Checked = faults_settings.Fault9;
-			((CheckBox)this.mCheckBoxFault10).Checked = faults_settings.Fault10;
-			((CheckBox)this.mCheckBoxFault11).Checked = faults_settings.Fault11;
-            ((CheckBox)this.mCheckBoxFault12).Checked = faults_settings.Fault12;
-            ((CheckBox)this.mCheckBoxFault13).Checked = faults_settings.Fault13;
+			LVDprFaults faults_settings = (LVDprFaults)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
+			this.mCheckBoxFault1.Checked = faults_settings.Fault1;
+			this.mCheckBoxFault2.Checked = faults_settings.Fault2;
+			this.mCheckBoxFault3.Checked = faults_settings.Fault3;
+			this.mCheckBoxFault4.Checked = faults_settings.Fault4;
+			this.mCheckBoxFault5.Checked = faults_settings.Fault5;
+			this.mCheckBoxFault6.Checked = faults_settings.Fault6;
+			this.mCheckBoxFault7.Checked = faults_settings.Fault7;
+			this.mCheckBoxFault8.Checked = faults_settings.Fault8;
+			this.mCheckBoxFault9.Checked = faults_settings.Fault9;
+			this.mCheckBoxFault10.Checked = faults_settings.Fault10;
+			this.mCheckBoxFault11.Checked = faults_settings.Fault11;
+            this.mCheckBoxFault12.Checked = faults_settings.Fault12;
+            this.mCheckBoxFault13.Checked = faults_settings.Fault13;
 			this.Hide();
 		}
 
@@ -257,20 +257,20 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		/// </summary>
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
-			((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
-			((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
-			((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;
-			((CheckBox)this.mCheckBoxFault4).Checked = faults_settings.Fault4;
-			((CheckBox)this.mCheckBoxFault5).Checked = faults_settings.Fault5;
-			((CheckBox)this.mCheckBoxFault6).Checked = faults_settings.Fault6;
-			((CheckBox)this.mCheckBoxFault7).Checked = faults_settings.Fault7;
-			((CheckBox)this.mCheckBoxFault8).Checked = faults_settings.Fault8;
-			((CheckBox)this.mCheckBoxFault9).Checked = faults_settings.Fault9;
-			((CheckBox)this.mCheckBoxFault10).Checked = faults_settings.Fault10;
-			((CheckBox)this.mCheckBoxFault11).Checked = faults_settings.Fault11;
-            ((CheckBox)this.mCheckBoxFault12).Checked = faults_settings.Fault12;
-            ((CheckBox)this.mCheckBoxFault13).Checked = faults_settings.Fault13;
+			LVDprFaults faults_settings = (LVDprFaults)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
+			this.mCheckBoxFault1.Checked = faults_settings.Fault1;
+			this.mCheckBoxFault2.Checked = faults_settings.Fault2;
+			this.mCheckBoxFault3.Checked = faults_settings.Fault3;
+			this.mCheckBoxFault4.Checked = faults_settings.Fault4;
+			this.mCheckBoxFault5.Checked = faults_settings.Fault5;
+			this.mCheckBoxFault6.Checked = faults_settings.Fault6;
+			this.mCheckBoxFault7.Checked = faults_settings.Fault7;
+			this.mCheckBoxFault8.Checked = faults_settings.Fault8;
+			this.mCheckBoxFault9.Checked = faults_settings.Fault9;
+			this.mCheckBoxFault10.Checked = faults_settings.Fault10;
+			this.mCheckBoxFault11.Checked = faults_settings.Fault11;
+            this.mCheckBoxFault12.Checked = faults_settings.Fault12;
+            this.mCheckBoxFault13.Checked = faults_settings.Fault13;
 			e.Cancel = true;
 			this.Hide();
 		}
@@ -298,21 +298,21 @@ namespace RaltaLia.Radar.DigitalPulseRadar
         /// </summary>
         private void StoreFaults()
         {
-            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
-            faults_settings.Fault1 = ((CheckBox)this.mCheckBoxFault1).Checked;
-            faults_settings.Fault2 = ((CheckBox)this.mCheckBoxFault2).Checked;
-            faults_settings.Fault3 = ((CheckBox)this.mCheckBoxFault3).Checked;
-            faults_settings.Fault4 = ((CheckBox)this.mCheckBoxFault4).Checked;
-            faults_settings.Fault5 = ((CheckBox)this.mCheckBoxFault5).Checked;
-            faults_settings.Fault6 = ((CheckBox)this.mCheckBoxFault6).Checked;
-            faults_settings.Fault7 = ((CheckBox)this.mCheckBoxFault7).Checked;
-            faults_settings.Fault8 = ((CheckBox)this.mCheckBoxFault8).Checked;
-            faults_settings.Fault9 = ((CheckBox)this.mCheckBoxFault9).Checked;
-            faults_settings.Fault10 = ((CheckBox)this.mCheckBoxFault10).Checked;
-            faults_settings.Fault11 = ((CheckBox)this.mCheckBoxFault11).Checked;
-            faults_settings.Fault12 = ((CheckBox)this.mCheckBoxFault12).Checked;
-            faults_settings.Fault13 = ((CheckBox)this.mCheckBoxFault13).Checked;
-            ((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value = faults_settings;
+            LVDprFaults faults_settings = (LVDprFaults)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
+            faults_settings.Fault1 = this.mCheckBoxFault1.Checked;
+            faults_settings.Fault2 = this.mCheckBoxFault2.Checked;
+            faults_settings.Fault3 = this.mCheckBoxFault3.Checked;
+            faults_settings.Fault4 = this.mCheckBoxFault4.Checked;
+            faults_settings.Fault5 = this.mCheckBoxFault5.Checked;
+            faults_settings.Fault6 = this.mCheckBoxFault6.Checked;
+            faults_settings.Fault7 = this.mCheckBoxFault7.Checked;
+            faults_settings.Fault8 = this.mCheckBoxFault8.Checked;
+            faults_settings.Fault9 = this.mCheckBoxFault9.Checked;
+            faults_settings.Fault10 = this.mCheckBoxFault10.Checked;
+            faults_settings.Fault11 = this.mCheckBoxFault11.Checked;
+            faults_settings.Fault12 = this.mCheckBoxFault12.Checked;
+            faults_settings.Fault13 = this.mCheckBoxFault13.Checked;
+            RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value = faults_settings;
         }
 
 		#endregion
@@ -331,20 +331,20 @@ namespace RaltaLia.Radar.DigitalPulseRadar
         /// </summary>
         private void OnLoad(object sender, EventArgs e)
         {
-            LVDprFaults faults_settings = (LVDprFaults)((LVModule)((LVModularApp)RaltaLia.RadarCommon.RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
-            ((CheckBox)this.mCheckBoxFault1).Checked = faults_settings.Fault1;
-            ((CheckBox)this.mCheckBoxFault2).Checked = faults_settings.Fault2;
-            ((CheckBox)this.mCheckBoxFault3).Checked = faults_settings.Fault3;
-            ((CheckBox)this.mCheckBoxFault4).Checked = faults_settings.Fault4;
-            ((CheckBox)this.mCheckBoxFault5).Checked = faults_settings.Fault5;
-            ((CheckBox)this.mCheckBoxFault6).Checked = faults_settings.Fault6;
-            ((CheckBox)this.mCheckBoxFault7).Checked = faults_settings.Fault7;
-            ((CheckBox)this.mCheckBoxFault8).Checked = faults_settings.Fault8;
-            ((CheckBox)this.mCheckBoxFault9).Checked = faults_settings.Fault9;
-            ((CheckBox)this.mCheckBoxFault10).Checked = faults_settings.Fault10;
-            ((CheckBox)this.mCheckBoxFault11).Checked = faults_settings.Fault11;
-            ((CheckBox)this.mCheckBoxFault12).Checked = faults_settings.Fault12;
-            ((CheckBox)this.mCheckBoxFault13).Checked = faults_settings.Fault13;
+            LVDprFaults faults_settings = (LVDprFaults)RaltaLia.RadarCommon.RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value;
+            this.mCheckBoxFault1.Checked = faults_settings.Fault1;
+            this.mCheckBoxFault2.Checked = faults_settings.Fault2;
+            this.mCheckBoxFault3.Checked = faults_settings.Fault3;
+            this.mCheckBoxFault4.Checked = faults_settings.Fault4;
+            this.mCheckBoxFault5.Checked = faults_settings.Fault5;
+            this.mCheckBoxFault6.Checked = faults_settings.Fault6;
+            this.mCheckBoxFault7.Checked = faults_settings.Fault7;
+            this.mCheckBoxFault8.Checked = faults_settings.Fault8;
+            this.mCheckBoxFault9.Checked = faults_settings.Fault9;
+            this.mCheckBoxFault10.Checked = faults_settings.Fault10;
+            this.mCheckBoxFault11.Checked = faults_settings.Fault11;
+            this.mCheckBoxFault12.Checked = faults_settings.Fault12;
+            this.mCheckBoxFault13.Checked = faults_settings.Fault13;
         }
 
         /// <summary>

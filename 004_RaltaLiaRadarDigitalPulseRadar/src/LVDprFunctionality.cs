@@ -32,7 +32,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			else
 			{
 				msIp = ((LVRtsSettings)RadarApp.GetApp().Settings)[LVRtsSettings.Setting.mIpDefault].ToString();
-				model = (string)GetXmlAdminSettings().GetDefaultRtmModel();
+				model = GetXmlAdminSettings().GetDefaultRtmModel();
 				ValidateRtmType(Controller.GetType());
 			}
 			ConnectToRtm();

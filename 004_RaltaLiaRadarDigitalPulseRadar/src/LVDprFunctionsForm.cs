@@ -30,7 +30,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			Closing += (sender, e) => { e.Cancel = true; Hide(); };
 		}
 
-		private static LVCommonSettings Settings => ((LVModule)RadarApp.GetApp().CurrentModule).Settings;
+		private static LVCommonSettings Settings => RadarApp.GetApp().CurrentModule.Settings;
 
 		/// <summary>The check boxes show the stored functions.</summary>
 		private void LoadFunctions()

@@ -93,35 +93,35 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
 
             // Built the list to the different drawing list depending on the display enum object
             mDisplayList.Add(DISP.DISPLAY_0, new LVDprConnectionDiagram());
-            ((Form)mDisplayList[DISP.DISPLAY_0]).Location = this.ClientRectangle.Location;
-            ((Form)mDisplayList[DISP.DISPLAY_0]).Size = this.ClientSize;
-            ((DockContent)mDisplayList[DISP.DISPLAY_0]).HideOnClose = true;
-            ((Control)mDisplayList[DISP.DISPLAY_0]).Text = LVLanguage.GetText("LKEY_12", Assembly.GetExecutingAssembly());
-            ((LVDrawingContextMenu)((Control)mDisplayList[DISP.DISPLAY_0].PanelControl).ContextMenu).ItemClick += CD_ItemClick;
+            mDisplayList[DISP.DISPLAY_0].Location = this.ClientRectangle.Location;
+            mDisplayList[DISP.DISPLAY_0].Size = this.ClientSize;
+            mDisplayList[DISP.DISPLAY_0].HideOnClose = true;
+            mDisplayList[DISP.DISPLAY_0].Text = LVLanguage.GetText("LKEY_12", Assembly.GetExecutingAssembly());
+            ((LVDrawingContextMenu)mDisplayList[DISP.DISPLAY_0].PanelControl.ContextMenu).ItemClick += CD_ItemClick;
             // The translation ID lets a language change retitle the diagram with the same key that
             // set its initial text.
-            mLanguageProvider.SetTranslationID((object)mDisplayList[DISP.DISPLAY_0], "LKEY_12");
+            mLanguageProvider.SetTranslationID(mDisplayList[DISP.DISPLAY_0], "LKEY_12");
 
             mDisplayList.Add(DISP.DISPLAY_1, new LVDprSchematicDoc());
-            ((Form)mDisplayList[DISP.DISPLAY_1]).Location = this.ClientRectangle.Location;
-            ((Form)mDisplayList[DISP.DISPLAY_1]).Size = this.ClientSize;
-            ((DockContent)mDisplayList[DISP.DISPLAY_1]).HideOnClose = true;
-            ((Control)mDisplayList[DISP.DISPLAY_1]).Text = LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly());
-            ((LVDrawingContextMenu)((Control)mDisplayList[DISP.DISPLAY_1].PanelControl).ContextMenu).ItemClick += DPR_ItemClick;
-            mLanguageProvider.SetTranslationID((object)mDisplayList[DISP.DISPLAY_1], "LKEY_13");
+            mDisplayList[DISP.DISPLAY_1].Location = this.ClientRectangle.Location;
+            mDisplayList[DISP.DISPLAY_1].Size = this.ClientSize;
+            mDisplayList[DISP.DISPLAY_1].HideOnClose = true;
+            mDisplayList[DISP.DISPLAY_1].Text = LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly());
+            ((LVDrawingContextMenu)mDisplayList[DISP.DISPLAY_1].PanelControl.ContextMenu).ItemClick += DPR_ItemClick;
+            mLanguageProvider.SetTranslationID(mDisplayList[DISP.DISPLAY_1], "LKEY_13");
 
             mDisplayList.Add(DISP.DISPLAY_2, new LVDprMtdPpiProcDoc());
-            ((Form)mDisplayList[DISP.DISPLAY_2]).Location = this.ClientRectangle.Location;
-            ((Form)mDisplayList[DISP.DISPLAY_2]).Size = this.ClientSize;
-            ((DockContent)mDisplayList[DISP.DISPLAY_2]).HideOnClose = true;
-            ((Control)mDisplayList[DISP.DISPLAY_2]).Text = LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly());
-            ((LVDrawingContextMenu)((Control)mDisplayList[DISP.DISPLAY_2].PanelControl).ContextMenu).ItemClick += DMPP_ItemClick;
-            mLanguageProvider.SetTranslationID((object)mDisplayList[DISP.DISPLAY_2], "LKEY_14");
+            mDisplayList[DISP.DISPLAY_2].Location = this.ClientRectangle.Location;
+            mDisplayList[DISP.DISPLAY_2].Size = this.ClientSize;
+            mDisplayList[DISP.DISPLAY_2].HideOnClose = true;
+            mDisplayList[DISP.DISPLAY_2].Text = LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly());
+            ((LVDrawingContextMenu)mDisplayList[DISP.DISPLAY_2].PanelControl.ContextMenu).ItemClick += DMPP_ItemClick;
+            mLanguageProvider.SetTranslationID(mDisplayList[DISP.DISPLAY_2], "LKEY_14");
             //button panel
             AddOwnedForm(((LVDprMtdPpiProcDoc)mDisplayList[DISP.DISPLAY_2]).ButtonForm);
 
             settingsPanel = new LVDprModuleSettingsPanel();
-            mLanguageProvider.SetTranslationID((object)settingsPanel, "LKEY_68");
+            mLanguageProvider.SetTranslationID(settingsPanel, "LKEY_68");
             // The settings panel is docked right here, and the remote-control panel is later
             // docked below it, so it must exist before InitializeRemoteControlParameter runs.
             settingsPanel.Show(mDockPanel, WeifenLuo.WinFormsUI.Docking.DockState.DockRight);
@@ -241,7 +241,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             // Settings are addressed by index in the current module. The values below are the
             // reset defaults: index 0 is 0, index 3 is 0.5, indexes 1 and 5 are Off, index 2 is
             // Normal and index 4 is On.
-            LVCommonSettings settings = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings;
+            LVCommonSettings settings = RadarApp.GetApp().CurrentModule.Settings;
 
             settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.On;
             settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Normal;
@@ -251,7 +251,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             settings[(int)LVRtsDprModuleSettings.Setting.NoiseLevel].Value = 0f;
 
             // Reset all embedded instruments
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).ResetInstrumentsSettings();
+            RadarApp.GetApp().CurrentModule.ResetInstrumentsSettings();
         }
 
         /// <summary>
@@ -837,7 +837,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             // resolved by its assembly-qualified name, so that assembly must be loadable at run
             // time.
             setWaitCursor();
-            ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).StartInstrument(Type.GetType("RaltaLia.SyriLio.LVDataMonitor.LVDataMonitor, LVDataMonitor"));
+            RadarApp.GetApp().CurrentModule.StartInstrument(Type.GetType("RaltaLia.SyriLio.LVDataMonitor.LVDataMonitor, LVDataMonitor"));
         }
 
         /// <summary>
@@ -925,12 +925,12 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
         protected override void OnClosing(object sender, System.ComponentModel.CancelEventArgs e) {
             // Reset IP in settings and update fault client if it was changed by the user
             if (!mnewSession &&
-               (string)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value != ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText)
+               (string)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value != ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText)
             {
-                ((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value = ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText;
+                RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value = ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText;
                 // The port is set before the server address, so the address change is made with
                 // the port read from the application settings at index 6.
-                RadarApp.GetApp().FaultClient.PortNumber = (int)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.PortNumber].Value;
+                RadarApp.GetApp().FaultClient.PortNumber = (int)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.PortNumber].Value;
                 RadarApp.GetApp().FaultClient.ServerAddress = ((LVDprModuleFrm)sender).mOptionsDlg.IPAddressText;
             }
 
@@ -987,7 +987,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar {
             SolidBrush backBrush, foreBrush;
 
             //Check if in fault. If so, put red in the status bar
-            if (((LVDprFaults)((LVDprModule)((LVModularApp)app).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value).Faults != 0)
+            if (((LVDprFaults)((LVDprModule)app.CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.Faults].Value).Faults != 0)
             {
                 backBrush = new SolidBrush(Color.FromArgb(128, 0, 0));
                 foreBrush = new SolidBrush(Color.FromArgb(255, 255, 255));

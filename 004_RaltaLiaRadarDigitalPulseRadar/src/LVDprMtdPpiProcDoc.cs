@@ -81,10 +81,10 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 
 			mDrawingContextMenu.CodeProvider = mCodePropertyProvider;
 			mDrawingContextMenu.IdProvider = mIdPropertyProvider;
-			((System.Windows.Forms.Control) mSchemasDisplayPanel).ContextMenu = 
+			mSchemasDisplayPanel.ContextMenu = 
 				mDrawingContextMenu;
-			((LVDrawingContextMenu)((System.Windows.Forms.Control) mSchemasDisplayPanel).ContextMenu).EnableItemEvents();
-			((LVDrawingContextMenu)((System.Windows.Forms.Control) mSchemasDisplayPanel).ContextMenu).
+			((LVDrawingContextMenu)mSchemasDisplayPanel.ContextMenu).EnableItemEvents();
+			((LVDrawingContextMenu)mSchemasDisplayPanel.ContextMenu).
 				ItemClick +=new EventHandler(MenuItemClick);
 			mDrawingContextMenu.SetCode("Always, Default");
 			mSchemasDisplayPanel.DrawingContextMenuPop+=new EventHandler(DrawingContextMenuPop);
@@ -115,7 +115,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			mButton.Text = LVLanguage.GetText("LKEY_70",Assembly.GetExecutingAssembly());
 			AddOwnedForm(mButton);
 			// Setting 3 holds the PPI gain. The knob starts from the current module value.
-			mButton.KnobValue = (float)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value;
+			mButton.KnobValue = (float)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value;
 			mButton.KnobValueChanged +=new EventHandler(mButton_PpiGainChanged);
 
 			LVLanguage.Translate += new EventHandler(LVLanguage_Translate);
@@ -126,12 +126,12 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			// The toggle labels are filled before the setting handlers are attached, so they show
 			// the stored values from the start.
 			SynchroniseToggleButtons();
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].SettingChanged +=new EventHandler(OnSettingChanged);
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].SettingChanged +=new EventHandler(OnSettingChanged);
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged +=new EventHandler(OnSettingChanged);
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].SettingChanged +=new EventHandler(OnSettingChanged);
+			RadarApp.GetApp().CurrentModule.Settings[5].SettingChanged +=new EventHandler(OnSettingChanged);
+			RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].SettingChanged +=new EventHandler(OnSettingChanged);
+			RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].SettingChanged +=new EventHandler(OnSettingChanged);
+			RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].SettingChanged +=new EventHandler(OnSettingChanged);
 
-			IFactory xAcqFactory = ((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory;
+			IFactory xAcqFactory = RadarApp.GetApp().CurrentModule.AcqFactory;
 			// The probe controller is created before UpdateAzimuth and the acquisition threads
 			// start, because the docking handlers below use it as soon as a probe is docked.
 			mProbeController = (SyriLioDprProbeController)xAcqFactory.CreateInstance(typeof(SyriLioDprProbeController), null);
@@ -165,7 +165,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 
 			// In theory mode no hardware reports a display mode, so the PPI/MTD path is forced on.
 			// When connected, both paths start enabled until the first info packet selects one.
-			if(((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).ConnectionMode == ModuleConnectionMode.Theory) {
+			if(RadarApp.GetApp().CurrentModule.ConnectionMode == ModuleConnectionMode.Theory) {
 				SetPpiMtdPath(true);
 			}
 			else {
@@ -205,7 +205,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 					SynchroniseToggleButtons();
 					break;
 				case (int)LVRtsDprModuleSettings.Setting.PpiGain: //Ppi Gain
-					mButton.KnobValue = (float)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value;
+					mButton.KnobValue = (float)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value;
 					break;
 				default:
 					break;
@@ -299,15 +299,15 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			switch (Thread.CurrentThread.Name)
 			{
 				case "PPI":
-					xAcq = (IBasicAcqDataProvider)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+					xAcq = (IBasicAcqDataProvider)RadarApp.GetApp().CurrentModule.AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
 						xAcq.InitDataReception(typeof(LVPpiData), 1);
 					break;
 				case "Azimuth":
-					xAcq = (IBasicAcqDataProvider)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+					xAcq = (IBasicAcqDataProvider)RadarApp.GetApp().CurrentModule.AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
 						xAcq.InitDataReception(typeof(LVAzimuthData), 1);
 					break;
 				case "Info":
-					xAcq = (IBasicAcqDataProvider)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+					xAcq = (IBasicAcqDataProvider)RadarApp.GetApp().CurrentModule.AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
 						xAcq.InitDataReception(typeof(LVRadarInfoData), 1);
 					break;
 			}
@@ -715,20 +715,20 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 				case "RECTANGLE_21":
 					if( ((LVInteractionEventArgs)e).Button == MouseButton.Left &&
 						((LVInteractionEventArgs)e).Event == MouseEvent.Click)
-						if((OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].Value == OnOffEnum.On)
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].Value = OnOffEnum.Off;
+						if((OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[5].Value == OnOffEnum.On)
+							RadarApp.GetApp().CurrentModule.Settings[5].Value = OnOffEnum.Off;
 						else
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].Value = OnOffEnum.On;
+							RadarApp.GetApp().CurrentModule.Settings[5].Value = OnOffEnum.On;
 					break;
 				case "RECTANGLE_17":
 					if( ((LVInteractionEventArgs)e).Button == MouseButton.Left &&
 						((LVInteractionEventArgs)e).Event == MouseEvent.Click)
-						if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Hold;
-						else if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Off;
+						if((LVRtsDprModuleSettings.HoldOnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
+							RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Hold;
+						else if((LVRtsDprModuleSettings.HoldOnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
+							RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.Off;
 						else
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.On;
+							RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value = LVRtsDprModuleSettings.HoldOnOffEnum.On;
 					break;
 				case "RECTANGLE_8":
 					// The polarity toggle only responds while its label is enabled, which means
@@ -737,10 +737,10 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 						((LVInteractionEventArgs)e).Event == MouseEvent.Click &&
 						GetObject("MULTITEXT_26").IsEnabled)
 
-						if((LVRtsDprModuleSettings.COP)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value == LVRtsDprModuleSettings.COP.Normal)
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Inverted;
+						if((LVRtsDprModuleSettings.COP)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value == LVRtsDprModuleSettings.COP.Normal)
+							RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Inverted;
 						else
-							((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Normal;
+							RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value = LVRtsDprModuleSettings.COP.Normal;
 					break;
 				case "CIRCLE_6":
 					// The gain knob opens only while its circle is enabled.
@@ -838,7 +838,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 
 		private void mButton_PpiGainChanged(object sender, EventArgs e)
 		{
-			((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value = mButton.KnobValue;
+			RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.PpiGain].Value = mButton.KnobValue;
 		}
 
 		#region Synchronisation of Hardware LEDS
@@ -855,16 +855,16 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 		}
 		private void SynchroniseToggleButtons()
 		{
-			ToggleOnOffButton("MULTITEXT_66",(OnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[5].Value);
+			ToggleOnOffButton("MULTITEXT_66",(OnOffEnum)RadarApp.GetApp().CurrentModule.Settings[5].Value);
 			LVMultiText mtxt = (LVMultiText)GetObject("MULTITEXT_47");
-			if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
+			if((LVRtsDprModuleSettings.HoldOnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.On)
 				mtxt.Text = LVLanguage.GetText("LKEY_200",Assembly.GetExecutingAssembly());
-			else if((LVRtsDprModuleSettings.HoldOnOffEnum)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
+			else if((LVRtsDprModuleSettings.HoldOnOffEnum)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.BaselineAdjustementUpdate].Value == LVRtsDprModuleSettings.HoldOnOffEnum.Hold)
 				mtxt.Text = LVLanguage.GetText("LKEY_210",Assembly.GetExecutingAssembly());
 			else
 				mtxt.Text = LVLanguage.GetText("LKEY_201",Assembly.GetExecutingAssembly());
 			mtxt = (LVMultiText)GetObject("MULTITEXT_26");
-			if((LVRtsDprModuleSettings.COP)((LVModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value == LVRtsDprModuleSettings.COP.Normal)
+			if((LVRtsDprModuleSettings.COP)RadarApp.GetApp().CurrentModule.Settings[(int)LVRtsDprModuleSettings.Setting.ComparatorOutputPolarity].Value == LVRtsDprModuleSettings.COP.Normal)
 				mtxt.Text = LVLanguage.GetText("LKEY_208",Assembly.GetExecutingAssembly());
 			else
 				mtxt.Text = LVLanguage.GetText("LKEY_209",Assembly.GetExecutingAssembly());
@@ -1001,7 +1001,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
 			RadarApp app = RadarApp.GetApp();
 			if(app != null)
 			{
-				LVModule module = (LVModule)app.CurrentModule;
+				LVModule module = app.CurrentModule;
 				// When the module is disconnected or addressed at the loopback IP, the timer stops
 				// for good. Nothing in this class restarts it, so later reconnects do not bring
 				// the periodic write back.
