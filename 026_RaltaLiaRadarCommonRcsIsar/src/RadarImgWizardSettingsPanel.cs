@@ -190,9 +190,9 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			// propertyGrid.SelectedGridItem.Parent.Label contains the Parent Node label
 			// but un the DisplayName value and not the key value
 
-			string toto =propertyGrid.SelectedGridItem.Parent.Label;		// display value
+			string displayName =propertyGrid.SelectedGridItem.Parent.Label;		// display value
 
-			((Setting)propertyGrid.SelectedObject).GetCategoryKeyFromDisplayName( toto );
+			((Setting)propertyGrid.SelectedObject).GetCategoryKeyFromDisplayName( displayName );
 
 		}
 

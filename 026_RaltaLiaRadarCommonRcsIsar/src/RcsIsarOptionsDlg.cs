@@ -75,9 +75,9 @@ namespace RaltaLia.Radar.Common.RcsIsar
 
 			// Copied to a list first, because removing from Items while enumerating it would
 			// throw.
-			List<LVCultureInfo> listem = languagesComboBox.Items.Cast<LVCultureInfo>().ToList();
+			List<LVCultureInfo> languageItems = languagesComboBox.Items.Cast<LVCultureInfo>().ToList();
 
-			foreach (LVCultureInfo currentInfo in listem)
+			foreach (LVCultureInfo currentInfo in languageItems)
 			{
                 // Matched on the two-letter code, so regional variants such as fr-CA are also
                 // kept.
