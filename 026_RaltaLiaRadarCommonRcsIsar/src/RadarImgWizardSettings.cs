@@ -21,9 +21,9 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			/// the displayed text.
 			/// </summary>
 			[TranslationAttribute( "RaltaLia.Radar.Common.RcsIsar.Resources.Translation.Strings","WizardTraceOff")]	
-			Off=(int)0, 
+			Off=0, 
 			[TranslationAttribute( "RaltaLia.Radar.Common.RcsIsar.Resources.Translation.Strings", "WizardTraceOn")]
-			On=(int)1, 
+			On=1, 
 		}//WizardTraceStateEnum Enumeration
 
 		#region Constants

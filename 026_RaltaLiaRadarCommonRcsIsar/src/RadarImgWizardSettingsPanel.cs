@@ -249,7 +249,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 						// Each wheel notch is 120 units, giving one step per notch. For example, a
 						// Delta of 360 gives 3. Deltas smaller than 120 truncate to 0 and produce
 						// a zero step.
-						step = (int)(e.Delta/120);
+						step = e.Delta/120;
 						x = e.X;
 						y = e.Y;
 

@@ -98,7 +98,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			// Without a running app, fileMgr stays null.
 			if (RadarApp.GetApp() != null)
 			{
-				this.fileMgr = ((LVFileModule)((LVModularApp)RadarApp.GetApp()).CurrentModule).FileManager;
+				this.fileMgr = ((LVFileModule)RadarApp.GetApp().CurrentModule).FileManager;
 
 				this.fileMgr.ExternSerialize = true;
 				this.fileMgr.NewFileDefaultExt = "sar";
@@ -227,7 +227,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			result.OldSettingsData.Origin    = reader.ReadInt32();
 			result.OldSettingsData.WindowType = reader.ReadInt32();
 			result.OldSettingsData.NotesFlag = Convert.ToBoolean(reader.ReadInt32());
-			result.OldSettingsData.NotesLen = (uint)reader.ReadUInt32();
+			result.OldSettingsData.NotesLen = reader.ReadUInt32();
 
 			// Read the Notes text.
 			//
@@ -243,7 +243,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 				// of 8 or less gives empty notes.
 				for (int i = 0; i < result.OldSettingsData.NotesLen; i++)
 				{
-					char crtChar = (char)reader.ReadChar();
+					char crtChar = reader.ReadChar();
 
 					// There may be some strange stuff at the start of the notes, therefore skip the first 8 chars and what follows the first 0.
 					//
@@ -439,11 +439,11 @@ namespace RaltaLia.Radar.Common.RcsIsar
 						break;
 
 					case "Help.HomePage":
-						((LVApp)RadarApp.GetApp()).OpenBrowser("http://www.vendor.example");
+						RadarApp.GetApp().OpenBrowser("http://www.vendor.example");
 						break;
 
 					case "Help.ContactTechSupport":
-						((LVApp)RadarApp.GetApp()).OpenEmailClient("support@vendor.example", null, null, LVLanguage.GetText("LKEY_16", Assembly.GetExecutingAssembly()),
+						RadarApp.GetApp().OpenEmailClient("support@vendor.example", null, null, LVLanguage.GetText("LKEY_16", Assembly.GetExecutingAssembly()),
 							LVLanguage.GetText("LKEY_17", Assembly.GetExecutingAssembly()));
 						break;
 
@@ -541,7 +541,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			mAboutForm.SoftName = LVLanguage.GetText("LKEY_108", Assembly.GetExecutingAssembly());
 			if (RadarApp.GetApp() != null)
 			{
-				settings = (LVRtsSettings)((LVApp)RadarApp.GetApp()).Settings;
+				settings = (LVRtsSettings)RadarApp.GetApp().Settings;
 				mAboutForm.Version = (string)settings[LVRtsSettings.Setting.VERSION].Value;
 				iBirthYear = (int)settings[LVRtsSettings.Setting.COPY_BIRTHYEAR].Value;
 				iCurrentYear = (int)settings[LVRtsSettings.Setting.COPY_YEAR].Value;
@@ -647,7 +647,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
-			((LVApp)RadarApp.GetApp()).Dispose();
+			RadarApp.GetApp().Dispose();
 			base.OnClosing(e);
 		}
 

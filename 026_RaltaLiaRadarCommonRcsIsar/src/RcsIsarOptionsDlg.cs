@@ -38,7 +38,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 			// height; for example, 400 becomes 200.
 			this.faultManagerGroupBox.Visible = false;
 
-			Size = new Size(Size.Width, (int)(Size.Height/2));
+			Size = new Size(Size.Width, Size.Height/2);
 
 			InitializeLanguageList();
 		}

@@ -255,7 +255,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 						// One wheel notch reports a Delta of 120, so each notch is one step. For
 						// example, 240 gives 2 and -120 gives -1. A partial delta below 120
 						// truncates to 0.
-						step = (int)(e.Delta/120);
+						step = e.Delta/120;
 						x = e.X;
 						y = e.Y;
 

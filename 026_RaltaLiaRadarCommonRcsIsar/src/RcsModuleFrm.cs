@@ -234,7 +234,7 @@ namespace RaltaLia.Radar.Common.RcsIsar
 				MessageBox.Show(Strings.MsgAcquisitionAlreadyDone, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			else
 			{
-				mWizard = new RcsAquisitionWizard(((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory);
+				mWizard = new RcsAquisitionWizard(RadarApp.GetApp().CurrentModule.AcqFactory);
 				mWizard.FormClosed += OnWizardClosed;
 				mWizard.Show(this);
 			}
