@@ -74,7 +74,7 @@ namespace RaltaLia.RadarCommon
         {
             //Add ofSupportedLanguages
 
-            LVSetting offSupportedLanguages =
+            LVSetting languageSetting =
                 new LVSetting(
                     XMLLVRtsSettings.GetLanguage(),
                     (int)LVRtsSettings.Setting.Language,
@@ -88,7 +88,7 @@ namespace RaltaLia.RadarCommon
 
             // Setting enum values double as setting ids, so the indexer can look up any entry with
             // base[(int)s].
-            this.mSettings.Add(offSupportedLanguages);
+            this.mSettings.Add(languageSetting);
 
             string RtmIp = "";
             string FaultManagerAddress = "";

@@ -295,13 +295,13 @@ namespace RaltaLia.RadarCommon
                 switch (args.Setting.PropertyName)
                 {
                     case "Position_X":
-                        double value1 = Convert.ToDouble(settingsRemoteControl["Position_X"].Value) - 
+                        double positionXFraction = Convert.ToDouble(settingsRemoteControl["Position_X"].Value) - 
                             Math.Truncate((double)(object)settingsRemoteControl["Position_X"].Value);
                         // Position_X may only sit on even tenths. Its fraction is checked here:
                         // 3.5 gives 0.5, which rounds to 0.5; times 10 that is 5, and 5 % 2 is 1,
                         // so the value fails. Truncate works toward zero, so -3.5 gives -0.5 and
                         // fails the same way.
-                        if ((Math.Round(value1,1) * 10) % 2 != 0)
+                        if ((Math.Round(positionXFraction,1) * 10) % 2 != 0)
                         {
                             // A failing value drops by 0.1, so 3.5 becomes 3.4 and -3.5 becomes
                             // -3.6. The cast needs Value to be a boxed double; any other boxed
@@ -312,10 +312,10 @@ namespace RaltaLia.RadarCommon
                         }
                         break;
                     case "Position_Y":
-                        double value2 = Convert.ToDouble(settingsRemoteControl["Position_Y"].Value) -
+                        double positionYFraction = Convert.ToDouble(settingsRemoteControl["Position_Y"].Value) -
                             Math.Truncate((double)(object)settingsRemoteControl["Position_Y"].Value);
                         // Same 0.2 step rule as Position_X.
-                        if ((Math.Round(value2,1) * 10) % 2 != 0)
+                        if ((Math.Round(positionYFraction,1) * 10) % 2 != 0)
                         {
                             settingsRemoteControl["Position_Y"].Value = (double)(object)settingsRemoteControl["Position_Y"].Value - 0.1;
                             return;
@@ -326,9 +326,9 @@ namespace RaltaLia.RadarCommon
                         // the fraction. For 9.415, 941.5 leaves 0.5, which is an odd tenth, so the
                         // value drops by 0.001 to 9.414. Valid carrier values sit on steps of
                         // 0.002.
-                        double value3 = (Convert.ToDouble(settingsRemoteControl["FrequencyCarrier"].Value) * 100 -
+                        double carrierFraction = (Convert.ToDouble(settingsRemoteControl["FrequencyCarrier"].Value) * 100 -
                             Math.Truncate((double)(object)settingsRemoteControl["FrequencyCarrier"].Value * 100));
-                        if ((Math.Round(value3,1) * 10) % 2 != 0)
+                        if ((Math.Round(carrierFraction,1) * 10) % 2 != 0)
                         {
                             settingsRemoteControl["FrequencyCarrier"].Value = (double)(object)settingsRemoteControl["FrequencyCarrier"].Value - 0.001;
                             return;
@@ -336,11 +336,11 @@ namespace RaltaLia.RadarCommon
                         deviceConnected = radarTransmitter;
                         break;
                     case "PulseWidth":
-                        double value4 = Convert.ToDouble(settingsRemoteControl["PulseWidth"].Value) -
+                        double pulseWidthFraction = Convert.ToDouble(settingsRemoteControl["PulseWidth"].Value) -
                             Math.Truncate((double)(object)settingsRemoteControl["PulseWidth"].Value);
                         // Same 0.2 step rule as Position_X, but written only when the transmitter
                         // is present.
-                        if ((Math.Round(value4,1) * 10) % 2 != 0)
+                        if ((Math.Round(pulseWidthFraction,1) * 10) % 2 != 0)
                         {
                             settingsRemoteControl["PulseWidth"].Value = (double)(object)settingsRemoteControl["PulseWidth"].Value - 0.1;
                             return;
@@ -426,9 +426,9 @@ namespace RaltaLia.RadarCommon
 
             private int CompareSettingsValue(Object oldValue, Object newValue)
             {
-                double newdouble = Convert.ToDouble(oldValue);
-                double olddouble = Convert.ToDouble(newValue);
-                if (Math.Abs(newdouble - olddouble) < 1e-05)
+                double oldDouble = Convert.ToDouble(oldValue);
+                double newDouble = Convert.ToDouble(newValue);
+                if (Math.Abs(oldDouble - newDouble) < 1e-05)
                     return 0;
                 else
                     return 1;

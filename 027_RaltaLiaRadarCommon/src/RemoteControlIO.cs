@@ -272,59 +272,59 @@ namespace RaltaLia.RadarCommon
                     case "RFPower":
                         // Convert.ToByte throws outside 0 to 255, and the catch then skips this
                         // write.
-                        byte byteValue1 = Convert.ToByte(settings[setting].Value);
-                        packet = radarTransmitterController.RfPower(byteValue1);
+                        byte rfPowerValue = Convert.ToByte(settings[setting].Value);
+                        packet = radarTransmitterController.RfPower(rfPowerValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_RADAR_TRANSMITTER);
                         break;
                     case "Mode9620":
-                        byte byteValue2 = Convert.ToByte(settings[setting].Value);
-                        packet = radarTransmitterController.Mode(byteValue2);
+                        byte modeValue = Convert.ToByte(settings[setting].Value);
+                        packet = radarTransmitterController.Mode(modeValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_RADAR_TRANSMITTER);
                         break;
                     case "PulseWidth":
                         // Steps are 0.2 wide, starting at 0.2. Adding 0.5 before the truncating
                         // cast rounds halves up. Example: 1.0 gives 4, which Read turns back into
                         // 1.0.
-                        byte byteValue3 = (byte)((((double)settings[setting].Value - 0.2) * 24 / 4.8) + 0.5);
-                        packet = radarTransmitterController.PulseWidth(byteValue3);
+                        byte pulseWidthValue = (byte)((((double)settings[setting].Value - 0.2) * 24 / 4.8) + 0.5);
+                        packet = radarTransmitterController.PulseWidth(pulseWidthValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_RADAR_TRANSMITTER);
                         break;
                     case "FrequencyCarrier":
                         // Steps are 0.002 wide, starting at 8.0, so 9.41 gives 705. The short
                         // holds at most 32767, which is about 73.5.
-                        short shortValue = (short)((((double)settings[setting].Value - 8) * 1000 / 2) + 0.5);
-                        packet = radarTransmitterController.FrequencyCarrier(shortValue);
+                        short carrierValue = (short)((((double)settings[setting].Value - 8) * 1000 / 2) + 0.5);
+                        packet = radarTransmitterController.FrequencyCarrier(carrierValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_RADAR_TRANSMITTER);
                         break;
                     case "FrequencyFM":
                         // Steps are 0.025 wide, so values above 6.375 do not fit the byte.
-                        byte byteValue4 = (byte)Math.Round((double)settings[setting].Value / 0.025);
-                        packet = radarTransmitterController.FmFrequency(byteValue4);
+                        byte frequencyValue = (byte)Math.Round((double)settings[setting].Value / 0.025);
+                        packet = radarTransmitterController.FmFrequency(frequencyValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_RADAR_TRANSMITTER);
                         break;
                     case "Deviation":
-                        short shortValue2 = Convert.ToInt16(settings[setting].Value);
-                        packet = radarTransmitterController.FmDeviation(shortValue2);
+                        short deviationValue = Convert.ToInt16(settings[setting].Value);
+                        packet = radarTransmitterController.FmDeviation(deviationValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_RADAR_TRANSMITTER);
                         break;
                     case "FrequencyPRF":
-                        byte byteValue5 = Convert.ToByte(ConvertPrfFrequencyToValue((RemoteControlSettings.PRF_Frequency)settings[setting].Value));
-                        packet = radarSynchronizerController.PrfCode(byteValue5);
+                        byte codeValue = Convert.ToByte(ConvertPrfFrequencyToValue((RemoteControlSettings.PRF_Frequency)settings[setting].Value));
+                        packet = radarSynchronizerController.PrfCode(codeValue);
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
                     case "ModePRF":
-                        byte byteValue6 = Convert.ToByte(settings[setting].Value);
-                        packet = radarSynchronizerController.PrfMode(byteValue6);
+                        byte prfModeValue = Convert.ToByte(settings[setting].Value);
+                        packet = radarSynchronizerController.PrfMode(prfModeValue);
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
                     case "AntennaRotationMode":
-                        byte byteValue7 = Convert.ToByte(ConvertAntennaRotationModeToValue((RemoteControlSettings.AntennaRotationModes)settings[setting].Value));
-                        packet = radarSynchronizerController.RotationMode(byteValue7);
+                        byte rotationMode = Convert.ToByte(ConvertAntennaRotationModeToValue((RemoteControlSettings.AntennaRotationModes)settings[setting].Value));
+                        packet = radarSynchronizerController.RotationMode(rotationMode);
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
                     case "DisplayMode":
-                        byte byteValue8 = Convert.ToByte(settings[setting].Value);
-                        packet = radarSynchronizerController.DisplayMode(byteValue8);
+                        byte displayMode = Convert.ToByte(settings[setting].Value);
+                        packet = radarSynchronizerController.DisplayMode(displayMode);
                         mRtmIo.WriteCP210X(packet, DEVICE_ID_RADAR_SYNCHRONIZER);
                         break;
                     case "AntennaRotationSpeed":
@@ -361,17 +361,17 @@ namespace RaltaLia.RadarCommon
                     case "Origin":
                         // Percent maps to 0 to 4000 plus one, truncated and capped at 4000.
                         // Example: 50 gives 2001. The setting must hold a boxed float.
-                        short shortValue3 = (short)((float)settings[setting].Value * 4000.0 / 100.0 + 1);
-                        if (shortValue3 > 4000) 
+                        short originValue = (short)((float)settings[setting].Value * 4000.0 / 100.0 + 1);
+                        if (originValue > 4000) 
                         { 
-                            shortValue3 = 4000; 
+                            originValue = 4000; 
                         }
-                        packet = dualChannelController.Origin(shortValue3);
+                        packet = dualChannelController.Origin(originValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_DUAL_CHANNEL_SAMPLER);
                         break;
                     case "Span":
-                        byte byteValue9 = Convert.ToByte(settings[setting].Value);
-                        packet = dualChannelController.Range(byteValue9);
+                        byte spanValue = Convert.ToByte(settings[setting].Value);
+                        packet = dualChannelController.Range(spanValue);
                         mRtmIo.WriteFtdi(packet, DEVICE_ID_DUAL_CHANNEL_SAMPLER);
                         break;
                     default:

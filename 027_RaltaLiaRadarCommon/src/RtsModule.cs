@@ -63,12 +63,12 @@ namespace RaltaLia.RadarCommon
         /// </summary>
         public static void BringInstrumentToFront(string instrumentName)
         {
-            IntPtr HWND_TOP = FindWindow(null, instrumentName);
+            IntPtr instrumentWindow = FindWindow(null, instrumentName);
             {
-                if (HWND_TOP == IntPtr.Zero)
+                if (instrumentWindow == IntPtr.Zero)
                     return;
             }
-            SetForegroundWindow(HWND_TOP);
+            SetForegroundWindow(instrumentWindow);
         }
         #endregion
 
