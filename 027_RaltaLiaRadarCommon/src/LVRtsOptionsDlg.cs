@@ -62,13 +62,13 @@ namespace RaltaLia.RadarCommon
             {
                 // Settings 5, 6 and 7 hold address, port and activation. An unparsable stored
                 // address ends up as an empty box.
-                IPAddressText = (string)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value;
+                IPAddressText = (string)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value;
 
-                if (((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.PortNumber].Value != null)
-                    PortNumberText = (int)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.PortNumber].Value;
+                if (RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.PortNumber].Value != null)
+                    PortNumberText = (int)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.PortNumber].Value;
 
-                if (((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.EnableFaultManager].Value != null)
-                    activateCheckBox.Checked = (bool)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.EnableFaultManager].Value;
+                if (RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.EnableFaultManager].Value != null)
+                    activateCheckBox.Checked = (bool)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.EnableFaultManager].Value;
             }
 
             GenerateLanguagesComboBoxOptions();
@@ -433,7 +433,7 @@ namespace RaltaLia.RadarCommon
             if (this.mCurrentLanguage != currentCultureInfo.Name)
             {
                 RadarApp radarApp = RadarApp.GetApp();
-                ((LVApp)radarApp).Settings[(int)LVRtsSettings.Setting.Language].Value = currentCultureInfo.Name;
+                radarApp.Settings[(int)LVRtsSettings.Setting.Language].Value = currentCultureInfo.Name;
                 this.mCurrentLanguage = currentCultureInfo.Name;
             }
 
@@ -454,11 +454,11 @@ namespace RaltaLia.RadarCommon
                 // The port is stored before the address is read, so an invalid address still
                 // leaves the new port saved.
                 int portNumber = this.PortNumberText;
-                ((LVApp)radarApp).Settings[(int)LVRtsSettings.Setting.PortNumber].Value = portNumber;
+                radarApp.Settings[(int)LVRtsSettings.Setting.PortNumber].Value = portNumber;
                 XMLLVRtsSettings.SetFaultManagerPortNumber(portNumber);
 
                 string ipAddress = this.IPAddressText;
-                ((LVApp)radarApp).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value = ipAddress;
+                radarApp.Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value = ipAddress;
                 XMLLVRtsSettings.SetFaultManagerAddress(ipAddress);
 
                 // The live client takes the new endpoint only while activation is checked.
@@ -518,9 +518,9 @@ namespace RaltaLia.RadarCommon
                 languagesComboBox.SetLanguage(this.mCurrentLanguage);
 
             // Reverts the address and port boxes to the values last applied.
-            this.IPAddressText = (string)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value;
-            if (((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.PortNumber].Value != null)
-                this.PortNumberText = (int)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.PortNumber].Value;
+            this.IPAddressText = (string)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value;
+            if (RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.PortNumber].Value != null)
+                this.PortNumberText = (int)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.PortNumber].Value;
 
             // Close raises Closing, which cancels and hides, so the instance is reused.
             this.Close();
@@ -543,7 +543,7 @@ namespace RaltaLia.RadarCommon
             if (this.mCurrentLanguage != languagesComboBox.SelectedCultureInfo.CultureInfo.Name)
                 languagesComboBox.SetLanguage(this.mCurrentLanguage);
 
-            this.IPAddressText = (string)((LVApp)RadarApp.GetApp()).Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value;
+            this.IPAddressText = (string)RadarApp.GetApp().Settings[(int)LVRtsSettings.Setting.FaultManagerAddress].Value;
             // The close is cancelled so the dialog can be shown again with its state intact. The
             // Cancel button also ends here through Close.
             e.Cancel = true;

@@ -197,7 +197,7 @@ namespace RaltaLia.RadarCommon
                 settingsRemoteControlPanel.Text = LVLanguage.GetText("RemoteControlSettings",
                     Assembly.GetExecutingAssembly());
                 settingsRemoteControlPanel.InitGrid(settingsRemoteControl);
-                mLanguageProvider.SetTranslationID((Object)settingsRemoteControlPanel, "RemoteControlSettings");
+                mLanguageProvider.SetTranslationID(settingsRemoteControlPanel, "RemoteControlSettings");
 
                 // Add settings changed listeners.
                 settingsRemoteControl["Mode9620"].SettingsChanged +=
@@ -296,7 +296,7 @@ namespace RaltaLia.RadarCommon
                 {
                     case "Position_X":
                         double positionXFraction = Convert.ToDouble(settingsRemoteControl["Position_X"].Value) - 
-                            Math.Truncate((double)(object)settingsRemoteControl["Position_X"].Value);
+                            Math.Truncate((double)settingsRemoteControl["Position_X"].Value);
                         // Position_X may only sit on even tenths. Its fraction is checked here:
                         // 3.5 gives 0.5, which rounds to 0.5; times 10 that is 5, and 5 % 2 is 1,
                         // so the value fails. Truncate works toward zero, so -3.5 gives -0.5 and
@@ -307,17 +307,17 @@ namespace RaltaLia.RadarCommon
                             // -3.6. The cast needs Value to be a boxed double; any other boxed
                             // type throws InvalidCastException. The return skips the device write
                             // for the rejected value.
-                            settingsRemoteControl["Position_X"].Value = (double)(object)settingsRemoteControl["Position_X"].Value - 0.1;
+                            settingsRemoteControl["Position_X"].Value = (double)settingsRemoteControl["Position_X"].Value - 0.1;
                             return;
                         }
                         break;
                     case "Position_Y":
                         double positionYFraction = Convert.ToDouble(settingsRemoteControl["Position_Y"].Value) -
-                            Math.Truncate((double)(object)settingsRemoteControl["Position_Y"].Value);
+                            Math.Truncate((double)settingsRemoteControl["Position_Y"].Value);
                         // Same 0.2 step rule as Position_X.
                         if ((Math.Round(positionYFraction,1) * 10) % 2 != 0)
                         {
-                            settingsRemoteControl["Position_Y"].Value = (double)(object)settingsRemoteControl["Position_Y"].Value - 0.1;
+                            settingsRemoteControl["Position_Y"].Value = (double)settingsRemoteControl["Position_Y"].Value - 0.1;
                             return;
                         }
                         break;
@@ -327,22 +327,22 @@ namespace RaltaLia.RadarCommon
                         // value drops by 0.001 to 9.414. Valid carrier values sit on steps of
                         // 0.002.
                         double carrierFraction = (Convert.ToDouble(settingsRemoteControl["FrequencyCarrier"].Value) * 100 -
-                            Math.Truncate((double)(object)settingsRemoteControl["FrequencyCarrier"].Value * 100));
+                            Math.Truncate((double)settingsRemoteControl["FrequencyCarrier"].Value * 100));
                         if ((Math.Round(carrierFraction,1) * 10) % 2 != 0)
                         {
-                            settingsRemoteControl["FrequencyCarrier"].Value = (double)(object)settingsRemoteControl["FrequencyCarrier"].Value - 0.001;
+                            settingsRemoteControl["FrequencyCarrier"].Value = (double)settingsRemoteControl["FrequencyCarrier"].Value - 0.001;
                             return;
                         }
                         deviceConnected = radarTransmitter;
                         break;
                     case "PulseWidth":
                         double pulseWidthFraction = Convert.ToDouble(settingsRemoteControl["PulseWidth"].Value) -
-                            Math.Truncate((double)(object)settingsRemoteControl["PulseWidth"].Value);
+                            Math.Truncate((double)settingsRemoteControl["PulseWidth"].Value);
                         // Same 0.2 step rule as Position_X, but written only when the transmitter
                         // is present.
                         if ((Math.Round(pulseWidthFraction,1) * 10) % 2 != 0)
                         {
-                            settingsRemoteControl["PulseWidth"].Value = (double)(object)settingsRemoteControl["PulseWidth"].Value - 0.1;
+                            settingsRemoteControl["PulseWidth"].Value = (double)settingsRemoteControl["PulseWidth"].Value - 0.1;
                             return;
                         }
                         deviceConnected = radarTransmitter;
@@ -365,7 +365,7 @@ namespace RaltaLia.RadarCommon
                         // Value must be a boxed int here. The speed skips the magnitudes 1 and 2:
                         // ±1 falls back to 0 and ±2 jumps to ±3. Unlike the cases above there is
                         // no return, so this call goes on to the write at the end.
-                        switch((int)(object)settingsRemoteControl["AntennaRotationSpeed"].Value)
+                        switch((int)settingsRemoteControl["AntennaRotationSpeed"].Value)
                         {
                             //Set 0 if the value read is -1 or +1.
                             case -1:
@@ -834,14 +834,14 @@ namespace RaltaLia.RadarCommon
 
 				case "Tools.LVRtsAdministrator":		RadarApp.GetApp().StartRtmAdmin();			break;
 
-				case "Help.HomePage":					((LVApp)RadarApp.GetApp()).OpenBrowser("http://www.raltalia.example");  break;
+				case "Help.HomePage":					RadarApp.GetApp().OpenBrowser("http://www.raltalia.example");  break;
                 case "Help.AboutLVRts":                 mAboutForm.ShowDialog();            break;
                 // The update check uses the product name with "_Basic" appended and the product
                 // version from this assembly's file version info.
                 case "Help.Update":                     FileVersionInfo fileVerInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
                                                         SoftwareUpdaterClient.LVSoftwareUpdater.CheckForUpdate(true, fileVerInfo.ProductName+"_Basic", fileVerInfo.ProductVersion);
                                                         break;
-                case "Help.ContactTechSupport":         ((LVApp)RadarApp.GetApp()).OpenEmailClient("support@zallevia.example", null, null,
+                case "Help.ContactTechSupport":         RadarApp.GetApp().OpenEmailClient("support@zallevia.example", null, null,
                                                         LVLanguage.GetText("LKEY_16",Assembly.GetExecutingAssembly()), LVLanguage.GetText("LKEY_17",Assembly.GetExecutingAssembly()));
                                                         break;
 				// Ids not handled here, such as Tools.Options and Help.ContentAndIndex, go to the
@@ -957,9 +957,9 @@ namespace RaltaLia.RadarCommon
             if (threadReadRemoteControl != null)
                 threadReadRemoteControl.Join();
 			// sanity
-			((LVApp)RadarApp.GetApp()).MainForm = null;
+			RadarApp.GetApp().MainForm = null;
 			Hide();
-            ((LVApp)RadarApp.GetApp()).Dispose();
+            RadarApp.GetApp().Dispose();
 		}
 
         protected virtual void disposePanel()
@@ -985,7 +985,7 @@ namespace RaltaLia.RadarCommon
             mAboutForm.SoftName = LVLanguage.GetText("LKEY_108",
                     Assembly.GetExecutingAssembly());
 
-			LVRtsSettings appSettings = (LVRtsSettings) ((LVApp)RadarApp.GetApp()).Settings;
+			LVRtsSettings appSettings = (LVRtsSettings) RadarApp.GetApp().Settings;
             // Version must be a string and both years must be boxed ints.
             mAboutForm.Version = (string)appSettings[LVRtsSettings.Setting.Version].Value;
 
@@ -1349,18 +1349,18 @@ namespace RaltaLia.RadarCommon
                                                                      this.menuItemSep5,
                                                                      this.mMenuItemFileExit});
             this.mMenuItemFile.Text = "File";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemFile, "File");
+            mLanguageProvider.SetTranslationID(this.mMenuItemFile, "File");
 
             //Homepage menu item
             mIdProvider.SetId(this.mMenuItemHomepage, "Help.HomePage");
             this.mMenuItemHomepage.Index = 2;
             this.mMenuItemHomepage.Text = "Visit our Website";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemHomepage, "VisitHomePage");
+            mLanguageProvider.SetTranslationID(this.mMenuItemHomepage, "VisitHomePage");
 
             mIdProvider.SetId(this.mMenuItemFileNew, "File.New");
             this.mMenuItemFileNew.Index = 0;
             this.mMenuItemFileNew.Text = "Restore Default Settings";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemFileNew, "RestoreDefaultSettings");
+            mLanguageProvider.SetTranslationID(this.mMenuItemFileNew, "RestoreDefaultSettings");
 
             this.mTBSeparator.Name = "mTBSeparator";
             this.mTBSeparator.Style = ToolBarButtonStyle.Separator;
@@ -1397,21 +1397,21 @@ namespace RaltaLia.RadarCommon
             this.mMenuItemFilePrintSetup.Index = 2;
             this.mMenuItemFilePrintSetup.Tag = "";
             this.mMenuItemFilePrintSetup.Text = "Print Setup...";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemFilePrintSetup, "PrintSetupFileMenuLabel");
+            mLanguageProvider.SetTranslationID(this.mMenuItemFilePrintSetup, "PrintSetupFileMenuLabel");
             mIdProvider.SetId(this.mMenuItemFilePrintPreview, "File.PrintPreview");
             this.mMenuItemFilePrintPreview.Index = 3;
             this.mMenuItemFilePrintPreview.Tag = "";
             this.mMenuItemFilePrintPreview.Text = "Print Preview";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemFilePrintPreview, "PrintPreviewFileMenuLabel");
+            mLanguageProvider.SetTranslationID(this.mMenuItemFilePrintPreview, "PrintPreviewFileMenuLabel");
             mIdProvider.SetId(this.mMenuItemFilePrint, "File.Print");
             this.mMenuItemFilePrint.Index = 4;
             this.mMenuItemFilePrint.Tag = "";
             this.mMenuItemFilePrint.Text = "Print...";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemFilePrint, "PrintFileMenuLabel");
+            mLanguageProvider.SetTranslationID(this.mMenuItemFilePrint, "PrintFileMenuLabel");
             mIdProvider.SetId(this.mMenuItemFileExit, "File.Exit");
             this.mMenuItemFileExit.Index = 6;
             this.mMenuItemFileExit.Text = "Exit";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemFileExit, "Exit");
+            mLanguageProvider.SetTranslationID(this.mMenuItemFileExit, "Exit");
             // 
             // mMenuItemView
             // 
@@ -1429,38 +1429,38 @@ namespace RaltaLia.RadarCommon
                                                                      this.mMenuItemViewSchemas,
                                                                      this.mMenuItemViewMode});
             this.mMenuItemView.Text = "View";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemView, "View");
+            mLanguageProvider.SetTranslationID(this.mMenuItemView, "View");
             mIdProvider.SetId(this.mMenuItemViewHome, "View.Home");
             this.mMenuItemViewHome.Index = 0;
             this.mMenuItemViewHome.Text = "Home";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewHome, "Home");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewHome, "Home");
             mIdProvider.SetId(this.mMenuItemViewPrev, "View.PreviousView");
             this.mMenuItemViewPrev.Index = 1;
             this.mMenuItemViewPrev.Text = "Previous View";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewPrev, "PreviousView");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewPrev, "PreviousView");
 			mIdProvider.SetId(this.mMenuItemViewSB, "View.StatusBar");
 			this.mMenuItemViewSB.Index = 3;
 			this.mMenuItemViewSB.Text = "Status Bar";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewSB, "StatusBar");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewSB, "StatusBar");
 			this.mMenuItemViewSB.Checked = true;
 			mIdProvider.SetId(this.mMenuItemViewInstrPB, "View.InstrumentProbeBar");
 			this.mMenuItemViewInstrPB.Index = 4;
 			this.mMenuItemViewInstrPB.Text = "Instrument Probe Bar";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewInstrPB, "ProbeBar");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewInstrPB, "ProbeBar");
 			mIdProvider.SetId(this.mMenuItemViewStgns, "View.Settings");
 			this.mMenuItemViewStgns.Index = 5;
 			this.mMenuItemViewStgns.Text = "Settings";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewStgns, "Settings");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewStgns, "Settings");
             mIdProvider.SetId(this.mMenuItemViewRemCtrlSettings, "View.SettingsRemoteControl");
             this.mMenuItemViewRemCtrlSettings.Index = 6;
             this.mMenuItemViewRemCtrlSettings.Text = "Remote Control Settings";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewRemCtrlSettings, "RemoteCOntrolSettings");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewRemCtrlSettings, "RemoteCOntrolSettings");
             // Stays disabled until AddMenuItems runs from InitializeRemoteControlParameter.
             this.mMenuItemViewRemCtrlSettings.Enabled = false;
             mIdProvider.SetId(this.mMenuItemViewSchemasCD, "View.Schemas.ConnectionDiagram");
             this.mMenuItemViewSchemasCD.Index = 3;
             this.mMenuItemViewSchemasCD.Text = "RTM Connections";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewSchemasCD, "RTMConnections");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewSchemasCD, "RTMConnections");
             this.mMenuItemViewSchemasCD.Checked = true;
             mIdProvider.SetId(this.mMenuItemViewMode, "View.Mode");
             this.mMenuItemViewMode.Index = 9;
@@ -1469,20 +1469,20 @@ namespace RaltaLia.RadarCommon
                                                                          this.mMenuItemViewModeZoom,
                                                                          this.mMenuItemViewModeZW});
             this.mMenuItemViewMode.Text = "View Mode";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewMode, "ViewMode");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewMode, "ViewMode");
             mIdProvider.SetId(this.mMenuItemViewModePS, "View.Mode.PanSelect");
             this.mMenuItemViewModePS.Index = 0;
             this.mMenuItemViewModePS.Text = "Pan / Select";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewModePS, "PanSelect");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewModePS, "PanSelect");
             this.mMenuItemViewModePS.Checked = true;
             mIdProvider.SetId(this.mMenuItemViewModeZoom, "View.Mode.Zoom");
             this.mMenuItemViewModeZoom.Index = 1;
             this.mMenuItemViewModeZoom.Text = "Zoom";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewModeZoom, "Zoom");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewModeZoom, "Zoom");
             mIdProvider.SetId(this.mMenuItemViewModeZW, "View.Mode.ZoomWindow");
             this.mMenuItemViewModeZW.Index = 2;
             this.mMenuItemViewModeZW.Text = "Zoom Window";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemViewModeZW, "ZoomWindow");
+            mLanguageProvider.SetTranslationID(this.mMenuItemViewModeZW, "ZoomWindow");
 
             // 
             // mMenuItemLogoZallevia
@@ -1498,19 +1498,19 @@ namespace RaltaLia.RadarCommon
             mIdProvider.SetId(this.mMenuItemInstrRD, "Instruments.RadarDisplay");
             this.mMenuItemInstrRD.Index = 1;
             this.mMenuItemInstrRD.Text = "Radar Display ...";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemInstrRD, "RadarDisplay");
+            mLanguageProvider.SetTranslationID(this.mMenuItemInstrRD, "RadarDisplay");
 
             mIdProvider.SetId(this.mMenuItemInstrOsc, "Instruments.Oscilloscope");
             this.mMenuItemInstrOsc.Index = 0;
             this.mMenuItemInstrOsc.Text = "Oscilloscope...";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemInstrOsc, "LKEY_90");            
+            mLanguageProvider.SetTranslationID(this.mMenuItemInstrOsc, "LKEY_90");            
             // 
             // mMenuItemToolsOpt
             // 
             mIdProvider.SetId(this.mMenuItemToolsOpt, "Tools.Options");
             this.mMenuItemToolsOpt.Index = 0;
             this.mMenuItemToolsOpt.Text = "Options...";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemToolsOpt, "Options");
+            mLanguageProvider.SetTranslationID(this.mMenuItemToolsOpt, "Options");
             // 
             // mMenuItemHelp
             // 
@@ -1526,19 +1526,19 @@ namespace RaltaLia.RadarCommon
                                                                      this.menuItemSep6,
                                                                      this.mMenuItemHelpAbout});
             this.mMenuItemHelp.Text = "Help";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemHelp, "Help");
+            mLanguageProvider.SetTranslationID(this.mMenuItemHelp, "Help");
             mIdProvider.SetId(this.mMenuItemContactTechSupport, "Help.ContactTechSupport");
             this.mMenuItemContactTechSupport.Index = 3;
             this.mMenuItemContactTechSupport.Text = "Contact Technical Support";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemContactTechSupport, "ContactTechnicalSupport");
+            mLanguageProvider.SetTranslationID(this.mMenuItemContactTechSupport, "ContactTechnicalSupport");
             mIdProvider.SetId(this.mMenuItemHelpCnt, "Help.ContentAndIndex");
             this.mMenuItemHelpCnt.Index = 0;
             this.mMenuItemHelpCnt.Text = "Content and Index...";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemHelpCnt, "ContentAndIndex");
+            mLanguageProvider.SetTranslationID(this.mMenuItemHelpCnt, "ContentAndIndex");
             mIdProvider.SetId(this.mMenuItemHelpUpdate, "Help.Update");
             this.mMenuItemHelpUpdate.Index = 5;
             this.mMenuItemHelpUpdate.Text = "Check for Update";
-            mLanguageProvider.SetTranslationID((Object)this.mMenuItemHelpUpdate, "CheckForUpdate");
+            mLanguageProvider.SetTranslationID(this.mMenuItemHelpUpdate, "CheckForUpdate");
 
             // 
             // mTBBtnPan

@@ -103,7 +103,7 @@ namespace RaltaLia.RadarCommon
 
         public ArrayList Read(string device, ref int errorCode)
         {
-            mRtmIo = (IIo)((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory.GetInstanceOf(typeof(IRtmController));
+            mRtmIo = (IIo)RadarApp.GetApp().CurrentModule.AcqFactory.GetInstanceOf(typeof(IRtmController));
 
             if (((IRtmController)mRtmIo).GetControllerType() == ControllerType.None) return new ArrayList() { };
 
@@ -203,7 +203,7 @@ namespace RaltaLia.RadarCommon
         public virtual void Write(string setting)
         {
             //J'initialize un Acq io.
-            mRtmIo = (IIo)((LVModule)RadarApp.GetApp().CurrentModule).AcqFactory.GetInstanceOf(typeof(IRtmController));
+            mRtmIo = (IIo)RadarApp.GetApp().CurrentModule.AcqFactory.GetInstanceOf(typeof(IRtmController));
 
             //Faut quitter si on est ni en emu ni en PCI.
             if (((IRtmController)mRtmIo).GetControllerType() == ControllerType.None) return;

@@ -28,7 +28,7 @@ namespace RaltaLia.RadarCommon
                 {
                     // The string round trip rounds to two decimals. Both steps use the current
                     // culture, so they agree.
-                    return Convert.ToSingle(((float)(this.lvKBtn.Value / 10)).ToString("0.00"));   
+                    return Convert.ToSingle((this.lvKBtn.Value / 10).ToString("0.00"));   
                 }
             }
             set
@@ -43,7 +43,7 @@ namespace RaltaLia.RadarCommon
                 else
                 {
                     this.lvKBtn.Value = value * 10;
-                    this.ValueDisplay.NumericValue = (((float)this.lvKBtn.Value) / 10);
+                    this.ValueDisplay.NumericValue = (this.lvKBtn.Value / 10);
                     base.Refresh();
                 }
             }
@@ -56,9 +56,9 @@ namespace RaltaLia.RadarCommon
             {
                 f = 0;
             }
-            f = Convert.ToSingle(((float)f).ToString("0.00"));
+            f = Convert.ToSingle(f.ToString("0.00"));
             
-            this.ValueDisplay.NumericValue = ((float)(f)) / 10;
+            this.ValueDisplay.NumericValue = f / 10;
 
             if (ValueDisplay.Text != String.Empty)
                 if (KnobValueChanged != null)

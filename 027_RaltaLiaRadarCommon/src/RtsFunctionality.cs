@@ -142,7 +142,7 @@ namespace RaltaLia.RadarCommon
 
         protected LVRtmAdmin.XmlAdminSettings GetXmlAdminSettings()
         {
-            return (LVRtmAdmin.XmlAdminSettings)((RadarApp)RadarApp.GetApp()).GetXMLAdminSettings();
+            return (LVRtmAdmin.XmlAdminSettings)RadarApp.GetApp().GetXMLAdminSettings();
         }
 
         protected override void CheckPreconditions()
@@ -202,7 +202,7 @@ namespace RaltaLia.RadarCommon
         public bool isRtm9431_30()
         {
             // An exact string match, so a model with an extension returns false.
-            return ((LVRtmAdmin.XmlAdminSettings)GetXmlAdminSettings()).GetDefaultRtmModel() == "9431-30";
+            return GetXmlAdminSettings().GetDefaultRtmModel() == "9431-30";
         }
 
         protected void ValidateRtmType(Type ctrlType)

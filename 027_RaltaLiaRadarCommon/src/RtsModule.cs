@@ -154,7 +154,7 @@ namespace RaltaLia.RadarCommon
         /// <returns></returns>
         protected Form OnRequestMainForm()
         {
-            return ((RadarApp)RadarApp.GetApp()).MainForm;
+            return RadarApp.GetApp().MainForm;
         }
 
         /// <summary>
