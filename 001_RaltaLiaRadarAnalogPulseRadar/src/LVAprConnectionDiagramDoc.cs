@@ -254,8 +254,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
 		public System.Resources.ResourceManager GetRessMgr()
 		{
-			Assembly myAssembly = Assembly.GetExecutingAssembly();
-			return LVLanguage.GetTranslateResManager(myAssembly);
+			return LVLanguage.GetTranslateResManager(Assembly.GetExecutingAssembly());
 		}
 
 		private void MenuItemClick(Object sender, EventArgs e)
@@ -330,8 +329,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 		private void RedrawDocument()
 		{
 			ResetControl();
-			RadarApp oRtmPanelApp = RadarApp.GetApp();
-			oRtmPanelApp.CreatePc(this.mSchemasDisplayPanel, new PointF(2f, -7f), new SizeF(1.9f, 1.7f));
+			RadarApp.GetApp().CreatePc(this.mSchemasDisplayPanel, new PointF(2f, -7f), new SizeF(1.9f, 1.7f));
 			OnTranslate(null, new LVTranslateEventArgs(LVLanguage.ResourceManager, LVLanguage.LanguagePropertyProviderHashtable));
 		}
 	}

@@ -194,7 +194,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         public void SetFaults(RaltaLia.LVFaultManager.Server.FaultStates faults)
         {
             int z, j, k;
-            string[] strkey = new string[2];
+            string[] strkey;
 
 
             // Fault states are written into the current module's settings objects, not only onto
