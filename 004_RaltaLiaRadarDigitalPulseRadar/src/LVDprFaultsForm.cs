@@ -120,7 +120,7 @@ namespace RaltaLia.Radar.DigitalPulseRadar
         public void SetFaults(RaltaLia.LVFaultManager.Server.FaultStates faults)
         {
             int index;
-            string[] split_string = new string[2];
+            string[] split_string;
             // Settings[6] holds the LVDprFaults object for this module. The same index is used in
             // StoreFaults, OnLoad, OnClosing and mButtonClose_Click, so it must stay in step
             // everywhere.
