@@ -214,10 +214,10 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 			this.InitializeControl();
 
 			// Draw the PC
-			RadarApp RtmPanelApp = RadarApp.GetApp();
+			RadarApp radarApp = RadarApp.GetApp();
 			// The computer is drawn after InitializeControl so that it lands on the panel built
 			// from the XML resource set just above.
-			RtmPanelApp.CreatePc(mSchemasDisplayPanel, new PointF(2f, -7f), new SizeF(1.9f, 1.7f));
+			radarApp.CreatePc(mSchemasDisplayPanel, new PointF(2f, -7f), new SizeF(1.9f, 1.7f));
 			CreateZalleviaLogo();
 			
 			this.mDrawingContextMenu.CodeProvider = this.mCodePropertyProvider;
@@ -235,7 +235,7 @@ namespace RaltaLia.Radar.AnalogPulseRadar
 
 			this.Controls.Add(mSchemasDisplayPanel);
 			// Assign the cursor for Csh
-			RtmPanelApp.AssignCursor(mSchemasDisplayPanel);
+			radarApp.AssignCursor(mSchemasDisplayPanel);
 
 			// Applies the current UI culture once the controls exist, so the menu texts are
 			// translated on first display.
