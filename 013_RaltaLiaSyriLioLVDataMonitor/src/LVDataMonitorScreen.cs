@@ -82,26 +82,26 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 		/// </summary>
 		public void UpdateData(LVDataMonitorChannel data)
 		{	
-			float[] tempsShiftedData = data.FftValues;
+			float[] fftValues = data.FftValues;
 			bool[] isOutOfRange = data.AlarmValues;
 			float[] seuil = data.ThresholdValues;
 
 			for( int i = 0; i < this.mNormalColumns.Length; i++ )
 			{	
-				if( tempsShiftedData[i] > mMaxValue )
-					tempsShiftedData[i] = mMaxValue;
+				if( fftValues[i] > mMaxValue )
+					fftValues[i] = mMaxValue;
 
 				PointF p1 = new PointF();
 				p1 = (PointF)mNormalColumns[i].Points.GetValue(0);					
 				// Y grows downward, so a full-scale value puts the top at 0 and zero puts it at
 				// MAX_HEIGHT; with max 1.475, a value of 0.7375 gives Y 128 and height 128.
-				p1.Y = (MaxValue - tempsShiftedData[i]) * MAX_HEIGHT/MaxValue;
+				p1.Y = (MaxValue - fftValues[i]) * MAX_HEIGHT/MaxValue;
 
-				PointF p2 = new PointF(p1.X + mNormalColumns[i].Width, p1.Y + ((tempsShiftedData[i] * MAX_HEIGHT)/mMaxValue));				
+				PointF p2 = new PointF(p1.X + mNormalColumns[i].Width, p1.Y + ((fftValues[i] * MAX_HEIGHT)/mMaxValue));				
 
 				PointF[] points = new PointF[] {p1, p2};
 				mNormalColumns[i].Points = points;
-				mNormalColumns[i].Height = (tempsShiftedData[i] * MAX_HEIGHT)/mMaxValue;
+				mNormalColumns[i].Height = (fftValues[i] * MAX_HEIGHT)/mMaxValue;
 
 				if( !isOutOfRange[i] )
 				{
@@ -258,7 +258,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 			{											
 				this.mVDottedLines[i] = new LVPolyline(points, mDottedDisplayInfo);
 				this.mVDottedLines[i].Id = i;
-				this.mVDottedLines[i].Name = "Billy" + i.ToString();
+				this.mVDottedLines[i].Name = "VerticalGridLine" + i.ToString();
 
 				mGraphicLayer.Add(mVDottedLines[i]);				
 				
@@ -282,7 +282,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 			{
 				mHDottedLines[i] = new LVPolyline(points, mDottedDisplayInfo);				
 				mHDottedLines[i].Id = i;
-				mHDottedLines[i].Name = "Jimmy" + i.ToString();
+				mHDottedLines[i].Name = "HorizontalGridLine" + i.ToString();
 
 				mGraphicLayer.Add(mHDottedLines[i]);
 
