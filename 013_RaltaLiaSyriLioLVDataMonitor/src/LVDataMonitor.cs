@@ -37,7 +37,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 		/// </summary>
 		public IFactory AcqFactory
 		{
-			get { return (IFactory)mAcqFactory; }
+			get { return mAcqFactory; }
 		}
 		/// <summary>
 		/// Retourne l'instance globale d'application.

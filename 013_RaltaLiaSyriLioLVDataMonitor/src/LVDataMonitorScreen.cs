@@ -149,7 +149,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 		/// </summary>
 		public float getRatio()
 		{
-			return (float)((mNbrColumns * mColumnsWidth) + ((mNbrColumns - 1) * mSpacing)) / (float)MAX_HEIGHT;
+			return ((mNbrColumns * mColumnsWidth) + ((mNbrColumns - 1) * mSpacing)) / MAX_HEIGHT;
 		}
 
 		#region "Getter - Setter"

@@ -229,19 +229,19 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 		/// </summary>
 		public virtual void Write(IIo io)
 		{					
-			this.Write((LVSetting)this[Setting.Monitor1Enabled],io );
-			this.Write((LVSetting)this[Setting.Monitor2Enabled],io );
-			this.Write((LVSetting)this[Setting.Monitor3Enabled],io );
-			this.Write((LVSetting)this[Setting.Monitor1Prf],io );
-			this.Write((LVSetting)this[Setting.Monitor1SpectralComponent],io );
-			this.Write((LVSetting)this[Setting.Monitor2Prf],io );
-			this.Write((LVSetting)this[Setting.Monitor2SpectralComponent],io );
-			this.Write((LVSetting)this[Setting.Monitor3Prf],io );
-			this.Write((LVSetting)this[Setting.Monitor3SpectralComponent],io );
+			this.Write(this[Setting.Monitor1Enabled],io );
+			this.Write(this[Setting.Monitor2Enabled],io );
+			this.Write(this[Setting.Monitor3Enabled],io );
+			this.Write(this[Setting.Monitor1Prf],io );
+			this.Write(this[Setting.Monitor1SpectralComponent],io );
+			this.Write(this[Setting.Monitor2Prf],io );
+			this.Write(this[Setting.Monitor2SpectralComponent],io );
+			this.Write(this[Setting.Monitor3Prf],io );
+			this.Write(this[Setting.Monitor3SpectralComponent],io );
 			
-			this.Write((LVSetting)this[Setting.OutputMode],io);
-			this.Write((LVSetting)this[Setting.Azimuth],io);			
-			this.Write((LVSetting)this[Setting.SectorSelector],io);
+			this.Write(this[Setting.OutputMode],io);
+			this.Write(this[Setting.Azimuth],io);			
+			this.Write(this[Setting.SectorSelector],io);
 		}
 		
 		public override void Write(LVSetting setting)
