@@ -375,9 +375,8 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 
 		private void AddAcqClient(InitializeAcq ia, UpdateData ud)
 		{
-			IAcqClient tmp = new LVAcqClient(new InitializeAcq(ia),
-				new UpdateData(ud));
-			mAcqClients.Add(tmp);
+			mAcqClients.Add(new LVAcqClient(new InitializeAcq(ia),
+				new UpdateData(ud)));
 		}
 
 		#endregion

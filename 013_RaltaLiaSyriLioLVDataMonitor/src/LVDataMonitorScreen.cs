@@ -91,8 +91,7 @@ namespace RaltaLia.SyriLio.LVDataMonitor
 				if( fftValues[i] > mMaxValue )
 					fftValues[i] = mMaxValue;
 
-				PointF p1 = new PointF();
-				p1 = (PointF)mNormalColumns[i].Points.GetValue(0);					
+				PointF p1 = (PointF)mNormalColumns[i].Points.GetValue(0);					
 				// Y grows downward, so a full-scale value puts the top at 0 and zero puts it at
 				// MAX_HEIGHT; with max 1.475, a value of 0.7375 gives Y 128 and height 128.
 				p1.Y = (MaxValue - fftValues[i]) * MAX_HEIGHT/MaxValue;
