@@ -23,7 +23,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
     public class LVRadarDisplayMainFrm : RTSModuleFrm, ITranslatableContainer
     {
 
-        private MenuItem menuItem8;
+        private MenuItem menuColorScale;
         protected LVRadarDisplayOptionsPanel mOptionsPanel;
         /// <summary>
         /// Panel containing all of the dockable panels
@@ -67,26 +67,26 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         private LVModuleMenu mMainMenu;
         private LVIdPropertyProvider mIdPropertyProvider;
         private System.ComponentModel.IContainer components;
-        private MenuItem menuItem12;
-        private MenuItem menuItem13;
-        private MenuItem menuItem14;
-        private MenuItem menuItem15;
-        private MenuItem menuItem16;
-        private MenuItem menuItem17;
-        private MenuItem menuItem18;
-        private MenuItem menuItem19;
-        private MenuItem menuItem20;
-        private MenuItem menuItem24;
+        private MenuItem menuFile;
+        private MenuItem menuPrint;
+        private MenuItem menuPrintPreview;
+        private MenuItem menuPrintSetup;
+        private MenuItem menuExit;
+        private MenuItem menuView;
+        private MenuItem menuProperties;
+        private MenuItem menuSurveillance;
+        private MenuItem menuTools;
+        private MenuItem menuOptions;
         private LVLanguagePropertyProvider mLanguageProvider;
-        private MenuItem menuItem2;
-        private MenuItem menuItem22;
-        private MenuItem menuItem1;
-        private MenuItem menuItem21;
-        private MenuItem menuItem25;
-        private MenuItem menuItem26;
-        private MenuItem menuItem3;
-        private MenuItem menuItem4;
-        private MenuItem menuItem5;
+        private MenuItem menuEdit;
+        private MenuItem menuNewMap;
+        private MenuItem menuCursorCenter;
+        private MenuItem menuClear;
+        private MenuItem menuClearDisplay;
+        private MenuItem menuClearMap;
+        private MenuItem menuFileSeparator;
+        private MenuItem menuHelp;
+        private MenuItem menuContents;
         private System.Drawing.Printing.PrintDocument printScreenshot;
         private IIo mRtmIo;
 
@@ -327,7 +327,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
         public void hideMenuTrackStatusPanel()
         {
-            menuItem19.Visible = false;
+            menuSurveillance.Visible = false;
         }
 
 
@@ -478,26 +478,26 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             this.statusBar = new System.Windows.Forms.StatusBar();
             this.mMainMenu = new RaltaLia.Windows.Forms.LVModuleMenu();
             this.mIdPropertyProvider = new RaltaLia.Windows.Forms.LVIdPropertyProvider(this.components);
-            this.menuItem17 = new System.Windows.Forms.MenuItem();
-            this.menuItem18 = new System.Windows.Forms.MenuItem();
-            this.menuItem19 = new System.Windows.Forms.MenuItem();
-            this.menuItem8 = new System.Windows.Forms.MenuItem();
-            this.menuItem13 = new System.Windows.Forms.MenuItem();
-            this.menuItem14 = new System.Windows.Forms.MenuItem();
-            this.menuItem15 = new System.Windows.Forms.MenuItem();
-            this.menuItem16 = new System.Windows.Forms.MenuItem();
-            this.menuItem20 = new System.Windows.Forms.MenuItem();
-            this.menuItem24 = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
-            this.menuItem21 = new System.Windows.Forms.MenuItem();
-            this.menuItem25 = new System.Windows.Forms.MenuItem();
-            this.menuItem26 = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.menuItem22 = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
-            this.menuItem12 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.menuView = new System.Windows.Forms.MenuItem();
+            this.menuProperties = new System.Windows.Forms.MenuItem();
+            this.menuSurveillance = new System.Windows.Forms.MenuItem();
+            this.menuColorScale = new System.Windows.Forms.MenuItem();
+            this.menuPrint = new System.Windows.Forms.MenuItem();
+            this.menuPrintPreview = new System.Windows.Forms.MenuItem();
+            this.menuPrintSetup = new System.Windows.Forms.MenuItem();
+            this.menuExit = new System.Windows.Forms.MenuItem();
+            this.menuTools = new System.Windows.Forms.MenuItem();
+            this.menuOptions = new System.Windows.Forms.MenuItem();
+            this.menuEdit = new System.Windows.Forms.MenuItem();
+            this.menuClear = new System.Windows.Forms.MenuItem();
+            this.menuClearDisplay = new System.Windows.Forms.MenuItem();
+            this.menuClearMap = new System.Windows.Forms.MenuItem();
+            this.menuCursorCenter = new System.Windows.Forms.MenuItem();
+            this.menuNewMap = new System.Windows.Forms.MenuItem();
+            this.menuHelp = new System.Windows.Forms.MenuItem();
+            this.menuContents = new System.Windows.Forms.MenuItem();
+            this.menuFile = new System.Windows.Forms.MenuItem();
+            this.menuFileSeparator = new System.Windows.Forms.MenuItem();
             this.mLanguageProvider = new RaltaLia.Windows.Forms.LVLanguagePropertyProvider(this.components);
             this.SuspendLayout();
             // 
@@ -575,173 +575,173 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             // 
             this.mMainMenu.IdProvider = this.mIdPropertyProvider;
             this.mMainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem12,
-            this.menuItem2,
-            this.menuItem17,
-            this.menuItem20,
-            this.menuItem4});
+            this.menuFile,
+            this.menuEdit,
+            this.menuView,
+            this.menuTools,
+            this.menuHelp});
             // 
             // mIdPropertyProvider
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem17, "VIEW");
+            this.mIdPropertyProvider.SetId(this.menuView, "VIEW");
             // 
-            // menuItem17
+            // menuView
             // 
-            this.menuItem17.Index = 2;
-            this.menuItem17.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem18,
-            this.menuItem19,
-            this.menuItem8});
-            this.menuItem17.Text = "&View";
-            this.mLanguageProvider.SetTranslationID(this.menuItem17, "LKEY_18");
+            this.menuView.Index = 2;
+            this.menuView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuProperties,
+            this.menuSurveillance,
+            this.menuColorScale});
+            this.menuView.Text = "&View";
+            this.mLanguageProvider.SetTranslationID(this.menuView, "LKEY_18");
             // 
-            // menuItem18
+            // menuProperties
             // 
-            this.menuItem18.Checked = true;
-            this.mIdPropertyProvider.SetId(this.menuItem18, "PROPERTIES");
-            this.menuItem18.Index = 0;
-            this.menuItem18.Text = "&Properties";
-            this.mLanguageProvider.SetTranslationID(this.menuItem18, "LKEY_121");
+            this.menuProperties.Checked = true;
+            this.mIdPropertyProvider.SetId(this.menuProperties, "PROPERTIES");
+            this.menuProperties.Index = 0;
+            this.menuProperties.Text = "&Properties";
+            this.mLanguageProvider.SetTranslationID(this.menuProperties, "LKEY_121");
             // 
-            // menuItem19
+            // menuSurveillance
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem19, "SURVEILLANCE");
-            this.menuItem19.Index = 1;
-            this.menuItem19.Text = "&Surveillance";
-            this.mLanguageProvider.SetTranslationID(this.menuItem19, "LKEY_125");
+            this.mIdPropertyProvider.SetId(this.menuSurveillance, "SURVEILLANCE");
+            this.menuSurveillance.Index = 1;
+            this.menuSurveillance.Text = "&Surveillance";
+            this.mLanguageProvider.SetTranslationID(this.menuSurveillance, "LKEY_125");
             // 
-            // menuItem8
+            // menuColorScale
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem8, "ColorScale");
-            this.menuItem8.Index = 2;
-            this.menuItem8.Text = "Color Scale";
-            this.mLanguageProvider.SetTranslationID(this.menuItem8, "LKEY_145");
+            this.mIdPropertyProvider.SetId(this.menuColorScale, "ColorScale");
+            this.menuColorScale.Index = 2;
+            this.menuColorScale.Text = "Color Scale";
+            this.mLanguageProvider.SetTranslationID(this.menuColorScale, "LKEY_145");
             // 
-            // menuItem13
+            // menuPrint
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem13, "PRINT");
-            this.menuItem13.Index = 0;
-            this.menuItem13.Text = "&Print";
-            this.mLanguageProvider.SetTranslationID(this.menuItem13, "LKEY_21");
+            this.mIdPropertyProvider.SetId(this.menuPrint, "PRINT");
+            this.menuPrint.Index = 0;
+            this.menuPrint.Text = "&Print";
+            this.mLanguageProvider.SetTranslationID(this.menuPrint, "LKEY_21");
             // 
-            // menuItem14
+            // menuPrintPreview
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem14, "PRINTPREVIEW");
-            this.menuItem14.Index = 1;
-            this.menuItem14.Text = "P&rint Preview";
-            this.mLanguageProvider.SetTranslationID(this.menuItem14, "LKEY_22");
+            this.mIdPropertyProvider.SetId(this.menuPrintPreview, "PRINTPREVIEW");
+            this.menuPrintPreview.Index = 1;
+            this.menuPrintPreview.Text = "P&rint Preview";
+            this.mLanguageProvider.SetTranslationID(this.menuPrintPreview, "LKEY_22");
             // 
-            // menuItem15
+            // menuPrintSetup
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem15, "PRINTSETUP");
-            this.menuItem15.Index = 2;
-            this.menuItem15.Text = "Print &Setup";
-            this.mLanguageProvider.SetTranslationID(this.menuItem15, "LKEY_23");
+            this.mIdPropertyProvider.SetId(this.menuPrintSetup, "PRINTSETUP");
+            this.menuPrintSetup.Index = 2;
+            this.menuPrintSetup.Text = "Print &Setup";
+            this.mLanguageProvider.SetTranslationID(this.menuPrintSetup, "LKEY_23");
             // 
-            // menuItem16
+            // menuExit
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem16, "EXIT");
-            this.menuItem16.Index = 4;
-            this.menuItem16.Text = "&Exit";
-            this.mLanguageProvider.SetTranslationID(this.menuItem16, "LKEY_24");
+            this.mIdPropertyProvider.SetId(this.menuExit, "EXIT");
+            this.menuExit.Index = 4;
+            this.menuExit.Text = "&Exit";
+            this.mLanguageProvider.SetTranslationID(this.menuExit, "LKEY_24");
             // 
-            // menuItem20
+            // menuTools
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem20, "TOOLS");
-            this.menuItem20.Index = 3;
-            this.menuItem20.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem24});
-            this.menuItem20.Text = "&Tools";
-            this.mLanguageProvider.SetTranslationID(this.menuItem20, "LKEY_25");
+            this.mIdPropertyProvider.SetId(this.menuTools, "TOOLS");
+            this.menuTools.Index = 3;
+            this.menuTools.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuOptions});
+            this.menuTools.Text = "&Tools";
+            this.mLanguageProvider.SetTranslationID(this.menuTools, "LKEY_25");
             // 
-            // menuItem24
+            // menuOptions
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem24, "OPTIONS");
-            this.menuItem24.Index = 0;
-            this.menuItem24.Text = "&Options...";
-            this.mLanguageProvider.SetTranslationID(this.menuItem24, "LKEY_31");
+            this.mIdPropertyProvider.SetId(this.menuOptions, "OPTIONS");
+            this.menuOptions.Index = 0;
+            this.menuOptions.Text = "&Options...";
+            this.mLanguageProvider.SetTranslationID(this.menuOptions, "LKEY_31");
             // 
-            // menuItem2
+            // menuEdit
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem2, "EDIT");
-            this.menuItem2.Index = 1;
-            this.menuItem2.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem21,
-            this.menuItem1,
-            this.menuItem22});
-            this.menuItem2.Text = "&Edit";
-            this.mLanguageProvider.SetTranslationID(this.menuItem2, "LKEY_123");
+            this.mIdPropertyProvider.SetId(this.menuEdit, "EDIT");
+            this.menuEdit.Index = 1;
+            this.menuEdit.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuClear,
+            this.menuCursorCenter,
+            this.menuNewMap});
+            this.menuEdit.Text = "&Edit";
+            this.mLanguageProvider.SetTranslationID(this.menuEdit, "LKEY_123");
             // 
-            // menuItem21
+            // menuClear
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem21, "CLEAR");
-            this.menuItem21.Index = 0;
-            this.menuItem21.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem25,
-            this.menuItem26});
-            this.menuItem21.Text = "&Clear";
-            this.mLanguageProvider.SetTranslationID(this.menuItem21, "LKEY_26");
+            this.mIdPropertyProvider.SetId(this.menuClear, "CLEAR");
+            this.menuClear.Index = 0;
+            this.menuClear.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuClearDisplay,
+            this.menuClearMap});
+            this.menuClear.Text = "&Clear";
+            this.mLanguageProvider.SetTranslationID(this.menuClear, "LKEY_26");
             // 
-            // menuItem25
+            // menuClearDisplay
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem25, "CLEARDISPLAY");
-            this.menuItem25.Index = 0;
-            this.menuItem25.Text = "&Display";
-            this.mLanguageProvider.SetTranslationID(this.menuItem25, "LKEY_122");
+            this.mIdPropertyProvider.SetId(this.menuClearDisplay, "CLEARDISPLAY");
+            this.menuClearDisplay.Index = 0;
+            this.menuClearDisplay.Text = "&Display";
+            this.mLanguageProvider.SetTranslationID(this.menuClearDisplay, "LKEY_122");
             // 
-            // menuItem26
+            // menuClearMap
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem26, "CLEARMAP");
-            this.menuItem26.Index = 1;
-            this.menuItem26.Text = "&Map";
-            this.mLanguageProvider.SetTranslationID(this.menuItem26, "LKEY_124");
+            this.mIdPropertyProvider.SetId(this.menuClearMap, "CLEARMAP");
+            this.menuClearMap.Index = 1;
+            this.menuClearMap.Text = "&Map";
+            this.mLanguageProvider.SetTranslationID(this.menuClearMap, "LKEY_124");
             // 
-            // menuItem1
+            // menuCursorCenter
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem1, "SETCURSORCENTER");
-            this.menuItem1.Index = 1;
-            this.menuItem1.Text = "Center c&ursor";
-            this.mLanguageProvider.SetTranslationID(this.menuItem1, "LKEY_29");
+            this.mIdPropertyProvider.SetId(this.menuCursorCenter, "SETCURSORCENTER");
+            this.menuCursorCenter.Index = 1;
+            this.menuCursorCenter.Text = "Center c&ursor";
+            this.mLanguageProvider.SetTranslationID(this.menuCursorCenter, "LKEY_29");
             // 
-            // menuItem22
+            // menuNewMap
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem22, "NEWMAP");
-            this.menuItem22.Index = 2;
-            this.menuItem22.Text = "New &maps";
-            this.mLanguageProvider.SetTranslationID(this.menuItem22, "LKEY_30");
+            this.mIdPropertyProvider.SetId(this.menuNewMap, "NEWMAP");
+            this.menuNewMap.Index = 2;
+            this.menuNewMap.Text = "New &maps";
+            this.mLanguageProvider.SetTranslationID(this.menuNewMap, "LKEY_30");
             // 
-            // menuItem4
+            // menuHelp
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem4, "HELP");
-            this.menuItem4.Index = 4;
-            this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem5});
-            this.menuItem4.Text = "&Help";
-            this.mLanguageProvider.SetTranslationID(this.menuItem4, "LKEY_136");
+            this.mIdPropertyProvider.SetId(this.menuHelp, "HELP");
+            this.menuHelp.Index = 4;
+            this.menuHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuContents});
+            this.menuHelp.Text = "&Help";
+            this.mLanguageProvider.SetTranslationID(this.menuHelp, "LKEY_136");
             // 
-            // menuItem5
+            // menuContents
             // 
-            this.mIdPropertyProvider.SetId(this.menuItem5, "CONTENTS");
-            this.menuItem5.Index = 0;
-            this.menuItem5.Text = "&Contents and Index...";
-            this.mLanguageProvider.SetTranslationID(this.menuItem5, "LKEY_132");
+            this.mIdPropertyProvider.SetId(this.menuContents, "CONTENTS");
+            this.menuContents.Index = 0;
+            this.menuContents.Text = "&Contents and Index...";
+            this.mLanguageProvider.SetTranslationID(this.menuContents, "LKEY_132");
             // 
-            // menuItem12
+            // menuFile
             // 
-            this.menuItem12.Index = 0;
-            this.menuItem12.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem13,
-            this.menuItem14,
-            this.menuItem15,
-            this.menuItem3,
-            this.menuItem16});
-            this.menuItem12.Text = "&File";
-            this.mLanguageProvider.SetTranslationID(this.menuItem12, "LKEY_32");
+            this.menuFile.Index = 0;
+            this.menuFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuPrint,
+            this.menuPrintPreview,
+            this.menuPrintSetup,
+            this.menuFileSeparator,
+            this.menuExit});
+            this.menuFile.Text = "&File";
+            this.mLanguageProvider.SetTranslationID(this.menuFile, "LKEY_32");
             // 
-            // menuItem3
+            // menuFileSeparator
             // 
-            this.menuItem3.Index = 3;
-            this.menuItem3.Text = "-";
+            this.menuFileSeparator.Index = 3;
+            this.menuFileSeparator.Text = "-";
             // 
             // LVRadarDisplayMainFrm
             // 
@@ -799,41 +799,41 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     {
                         if (zoneChoose == LVRadarDisplaySettings.Mode.MTD)
                         {
-                            this.menuItem22.Enabled = true;
+                            this.menuNewMap.Enabled = true;
                         }
                         else
                         {
-                            this.menuItem22.Enabled = false;
+                            this.menuNewMap.Enabled = false;
                         }
                     }
                     if (LVRadarDisplay.GetApp() is LVRadarDisplayAnalogic || LVRadarDisplay.GetApp() is LVRadarDisplayTracking)
                     {
-                        this.menuItem22.Enabled = false;
+                        this.menuNewMap.Enabled = false;
                     }
                     break;
                 case "VIEW":
                     if (mSettingsPanel.IsHidden)
                     {
-                        menuItem18.Checked = false;
+                        menuProperties.Checked = false;
                     }
                     else
                     {
-                        menuItem18.Checked = true;
+                        menuProperties.Checked = true;
                     }
 
                     if (mTrackStatusPanel.IsHidden == false)
                     {
-                        menuItem19.Checked = true;
+                        menuSurveillance.Checked = true;
                     }
                     else
-                        menuItem19.Checked = false;
+                        menuSurveillance.Checked = false;
 
                     if (colorScalePanel.IsHidden == false)
                     {
-                        menuItem8.Checked = true;
+                        menuColorScale.Checked = true;
                     }
                     else
-                        menuItem8.Checked = false;
+                        menuColorScale.Checked = false;
 
                     break;
                 case "CLEAR":
@@ -841,18 +841,18 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     // same condition CLEARDISPLAY uses to choose the MTD layer.
                     if (zoneChoose == LVRadarDisplaySettings.Mode.PPI)
                     {
-                        menuItem25.Enabled = true;
-                        menuItem26.Enabled = false;
+                        menuClearDisplay.Enabled = true;
+                        menuClearMap.Enabled = false;
                     }
                     else if (zoneChoose == LVRadarDisplaySettings.Mode.MTD && isSurveillance == YesNoEnum.No)
                     {
-                        menuItem25.Enabled = true;
-                        menuItem26.Enabled = true;
+                        menuClearDisplay.Enabled = true;
+                        menuClearMap.Enabled = true;
                     }
                     else
                     {
-                        menuItem25.Enabled = true;
-                        menuItem26.Enabled = false;
+                        menuClearDisplay.Enabled = true;
+                        menuClearMap.Enabled = false;
                     }
                     break;
             }
@@ -922,12 +922,12 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     {
                         if (mSettingsPanel.IsHidden)
                         {
-                            menuItem18.Checked = true;
+                            menuProperties.Checked = true;
                             mSettingsPanel.Show();
                         }
                         else
                         {
-                            menuItem18.Checked = false;
+                            menuProperties.Checked = false;
                             mSettingsPanel.Hide();
                         }
                         break;
@@ -937,14 +937,14 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     {
                         if (mTrackStatusPanel.IsHidden)
                         {
-                            menuItem19.Checked = true;
+                            menuSurveillance.Checked = true;
                             // The track status panel is shown inside the dock panel. The colour
                             // scale opens floating.
                             mTrackStatusPanel.Show(mDockPanel);
                         }
                         else
                         {
-                            menuItem19.Checked = false;
+                            menuSurveillance.Checked = false;
                             mTrackStatusPanel.Hide();
                         }
                         break;
@@ -953,12 +953,12 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     {
                         if (colorScalePanel.IsHidden)
                         {
-                            menuItem8.Checked = true;
+                            menuColorScale.Checked = true;
                             colorScalePanel.Show(mDockPanel, DockState.Float);
                         }
                         else
                         {
-                            menuItem8.Checked = false;
+                            menuColorScale.Checked = false;
                             colorScalePanel.Hide();
                         }
                         break;
@@ -1066,13 +1066,13 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             }
             else
             {
-                float displayPanelHeight = (float)mDisplayWindow.Width;
-                float displayPanelWidth = (float)mDisplayWindow.Height;
-                float heightOverWidthDifference = (displayPanelHeight - displayPanelWidth) / 2;
+                float displayPanelWidth = (float)mDisplayWindow.Width;
+                float displayPanelHeight = (float)mDisplayWindow.Height;
+                float widthOverHeightDifference = (displayPanelWidth - displayPanelHeight) / 2;
 
                 // Example: an 800x600 window has a surplus of (800 - 600) / 2 = 100, so t_l
                 // becomes 660 - 100 = 560.
-                t_l = t_l - heightOverWidthDifference;
+                t_l = t_l - widthOverHeightDifference;
             }
 
             // The translations are fractions of the display mode. The width term is negated so the
