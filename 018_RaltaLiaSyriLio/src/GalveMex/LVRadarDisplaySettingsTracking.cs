@@ -91,20 +91,20 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			{
 				//EBL
 				case Setting.Ebl:
-					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegOnOff();
 					break;
 				case Setting.EblPosition:
 					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Degre=(int)((Setting)((LVSetting)sender).Value);
-					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegRefresh();
 					break;
 
 				//VRM
 				case Setting.Vrm:
-					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegOnOff();
 					break;
 				case Setting.VrmPosition:
 					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = (int)((Setting)((LVSetting)sender).Value) * (Single)(0.9);
-					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
+					((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegRefresh();
 					break;
 				 
 				case Setting.Range:

@@ -317,11 +317,11 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         }
 
         // performs code to test the radar.
-        public void CurDegRefreshTEST()
+        public void RaiseCurDegRefresh()
         {
             CurDegRefresh(this, null);
         }
-        public void CurDegOnOffTEST()
+        public void RaiseCurDegOnOff()
         {
             CurDegOnOff(this, null);
         }

@@ -87,18 +87,18 @@ using RaltaLia.SyriLio.LVRadarDisplay;
 		switch((LVRadarDisplaySettings.Setting)((LVSetting)sender).Id)
 		{
 			case LVRadarDisplaySettings.Setting.Ebl:
-                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
+                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegOnOff();
 				break;
 			case LVRadarDisplaySettings.Setting.EblPosition:
 				((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Degre = (int)(((LVSetting)sender).Value);
-				((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
+				((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegRefresh();
 				break;
 			case LVRadarDisplaySettings.Setting.Vrm:
-                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegOnOffTEST();
+                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegOnOff();
 				break;
 			case LVRadarDisplaySettings.Setting.VrmPosition:
                 ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = ((float)(int)(((LVSetting)sender).Value))*0.9f;
-                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.CurDegRefreshTEST();
+                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegRefresh();
 				break;
 			case LVRadarDisplaySettings.Setting.Range:
                 ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
