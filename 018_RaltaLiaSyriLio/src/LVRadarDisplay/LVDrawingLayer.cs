@@ -233,7 +233,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		}
 
 
-		private void InitializeLayer(RaltaLia.Drawing.IDrawingEngine mDrawingEngine, int displaySize)
+		private void InitializeLayer(RaltaLia.Drawing.IDrawingEngine aDrawingEngine, int displaySize)
 		{
 			try
 			{
@@ -264,7 +264,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 					{
 						if (c.MaxTextureHeight >= ii.Height && c.MaxTextureWidth >= c.MaxTextureWidth)
 						{
-							this.mLayerTexture = TextureLoader.FromFile(((I3DDrawingEngine) mDrawingEngine).GetDevice(), mGeographyFileName);
+							this.mLayerTexture = TextureLoader.FromFile(((I3DDrawingEngine) aDrawingEngine).GetDevice(), mGeographyFileName);
 						}
 						else
 						{
@@ -275,7 +275,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				}
 				else
 				{
-							this.mLayerTexture = TextureLoader.FromFile(((I3DDrawingEngine) mDrawingEngine).GetDevice(), mGeographyFileName);
+							this.mLayerTexture = TextureLoader.FromFile(((I3DDrawingEngine) aDrawingEngine).GetDevice(), mGeographyFileName);
 				}
 
 				// Any failure, including texture loading on the other branch, is caught below and

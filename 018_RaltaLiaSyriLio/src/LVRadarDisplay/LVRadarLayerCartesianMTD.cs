@@ -231,29 +231,29 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
     /// <returns></returns>
     protected override IAcqDataProvider InitializeAcq()
     {
-      IBasicAcqDataProvider tmpData = null;
+      IBasicAcqDataProvider dataProvider = null;
 
       // Each acquisition thread is told apart by its name. Any other name yields null.
       switch (Thread.CurrentThread.Name)
       {
         // For MTD reception thread initialize this thread to receive LVMtdData.
         case "Mtd":
-          tmpData =
+          dataProvider =
             (IBasicAcqDataProvider)((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
           // MTD reception is initialised with 96 and azimuth reception with 1. The azimuth handler
           // reads only aData[0].
-          tmpData.InitDataReception(typeof(LVMtdData), 96);
+          dataProvider.InitDataReception(typeof(LVMtdData), 96);
           break;
         // For azimuth reception thread initialize this thread to receive LVAzimuthData.
         case "Azimuth":
-          tmpData =
+          dataProvider =
             (IBasicAcqDataProvider)((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
-          tmpData.InitDataReception(typeof(LVAzimuthData), 1);
+          dataProvider.InitDataReception(typeof(LVAzimuthData), 1);
           break;
         default:
           break;
       }
-      return tmpData;
+      return dataProvider;
     }
 
     /// <summary>

@@ -128,13 +128,13 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			{
 				// With history on, the oldest iteration (the one after the current) is drawn first
 				// and the current one last, so the newest markers are drawn over older ones.
-				int investigation = mCurrentIteration + 1;
+				int startIteration = mCurrentIteration + 1;
 				if (mCurrentIteration >= mIterationNb)
 				{
-					investigation = 0;
+					startIteration = 0;
 				}
 
-				for (int j = investigation; j < mIterationNb; j++)
+				for (int j = startIteration; j < mIterationNb; j++)
 				{
 					DrawIteration(j, aDrawingEngine);
 				}
@@ -524,8 +524,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		/// <summary>
 		/// Remove tag for the last track, simply pass the bool at false
 		/// </summary>
-		/// <param name="aIndice"></param>
-		private void DontShowTag(int aIndice)
+		/// <param name="aTrack"></param>
+		private void DontShowTag(int aTrack)
 		{
 			for (int i = 0; i < mIterationNb; i++)
 			{
@@ -537,7 +537,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				{
 					lock (mLayerVertexList)
 					{
-						if (((WrapperVertexBuffer)(mLayerVertexList[i][j])).track == aIndice)
+						if (((WrapperVertexBuffer)(mLayerVertexList[i][j])).track == aTrack)
 						{
 							((WrapperVertexBuffer)(mLayerVertexList[i][j])).showTag = false;
 							MakeColorDarker(i, j);

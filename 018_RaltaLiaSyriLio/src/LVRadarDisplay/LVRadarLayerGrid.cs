@@ -97,7 +97,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		}
 
 		//--------------------------------------------------------------------------
-		private void InitializeLayer(IDrawingEngine mDrawingEngine, int displaySize)
+		private void InitializeLayer(IDrawingEngine aDrawingEngine, int displaySize)
 		{ 
 			mRangeRingsFormat = VertexFormats.Position | VertexFormats.Diffuse;
 
@@ -113,12 +113,12 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		}
 
 		//--------------------------------------------------------------------------
-		private void BuildGradation(object sender)
+		private void BuildGradation(object aVertexBuffer)
 		{
 			float radius = 0.5f;
-			if (sender != null)
+			if (aVertexBuffer != null)
 			{
-				VertexBuffer lVertexBuffer = ((VertexBuffer)sender);
+				VertexBuffer lVertexBuffer = ((VertexBuffer)aVertexBuffer);
 				// Lock(0, 0) locks the whole buffer.
 				GraphicsStream lStream = lVertexBuffer.Lock(0, 0, Microsoft.DirectX.Direct3D.LockFlags.NoOverwrite);
 				// This makes 144 vertices, two per mark, for 72 marks every 5 degrees. Draw

@@ -821,30 +821,30 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 					// 0.49996.
 					mVerticesTarget[0].Z = 0.49996f;
 
-					float lX = 0;
+					float lNorm = 0;
 					float lY = 0;
-					float _lX = 0;
-					float _lY = 0;
+					float lEndX = 0;
+					float lEndY = 0;
 					if (mEblOnOff == true)
 					{
 						// The direction is scaled to length 0.5, so the bearing line always
 						// reaches the scope edge whatever the cursor range. A zero vector leaves a
 						// zero-length line instead of dividing by zero.
-						lX = (float)Math.Sqrt(aX * aX + aY * aY); // Norme du vecteur
-						if (lX == 0)
+						lNorm = (float)Math.Sqrt(aX * aX + aY * aY); // Norme du vecteur
+						if (lNorm == 0)
 						{
-							_lX = 0;
-							_lY = 0;
+							lEndX = 0;
+							lEndY = 0;
 						}
 						else
 						{
-							_lX = aX / lX * 0.5f;
-							_lY = aY / lX * 0.5f;
+							lEndX = aX / lNorm * 0.5f;
+							lEndY = aY / lNorm * 0.5f;
 						}
 					}
 					mVerticesTarget[1].Color = mCursorTargetColor.ToArgb();
-					mVerticesTarget[1].X = (float)_lX;
-					mVerticesTarget[1].Y = (float)_lY;
+					mVerticesTarget[1].X = (float)lEndX;
+					mVerticesTarget[1].Y = (float)lEndY;
 					mVerticesTarget[1].Z = 0.49996f;
 					graphicsStream.Write(mVerticesTarget);
 					mLayerVertexCurTarget.Unlock();

@@ -271,7 +271,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		/// Fills sector indice with ArcNumber ring segments. Each segment is two triangles that
 		/// join the inner and outer radius at angle s and s+1 times SectorAngle.
 		/// </summary>
-		private void BuildLayer(object sender, int indice, int displaySize)
+		private void BuildLayer(object aVertexBuffer, int indice, int displaySize)
 		{
 			// Works out to 0.5 for any even size, so radii run from 0 to 0.5 and the -0.5 shifts
 			// below put the centre at the origin.
@@ -281,7 +281,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			try
 			{ 
 				// modify vertexbuffer contents
-				VertexBuffer vbuf = (VertexBuffer)sender; 
+				VertexBuffer vbuf = (VertexBuffer)aVertexBuffer; 
 				GraphicsStream stm = vbuf.Lock(0, 0, LockFlags.NoSystemLock); 
 
 				for(int aIndice = 0 ; aIndice < LVRTSDisplayConstants.ArcNumber ; ++aIndice)

@@ -260,16 +260,16 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 		protected override IAcqDataProvider InitializeAcq()
 		{
-			IBasicAcqDataProvider aacq = (IBasicAcqDataProvider)((RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+			IBasicAcqDataProvider dataProvider = (IBasicAcqDataProvider)((RaltaLia.SyriLio.LVRadarDisplay.LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
 			// Receives LVFftClutterMapData items; 64 is passed to InitDataReception.
-			aacq.InitDataReception(typeof(LVFftClutterMapData), 64);
-			return aacq;
+			dataProvider.InitDataReception(typeof(LVFftClutterMapData), 64);
+			return dataProvider;
 		}
 
 		protected override void RefreshDisplay(VertexBuffer vertexBuffer, int num)
 		{
 			int s = num;
-			int num4 = 0;
+			int vertexIndex = 0;
             
 			if(vertexBuffer != null)
 			{
@@ -279,7 +279,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 				for(int i = 0 ; i < LVRTSDisplayConstants.ArcNumber ; i++)
 				{
-					num4 = i * 6;
+					vertexIndex = i * 6;
 
 					lock(mUpdatedDrawLock)
 					{
@@ -289,69 +289,69 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						{
 							// The sum assumes the display colour's alpha byte is zero; any other
 							// alpha carries into the high bits.
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() + mDisplayColor;
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() + mDisplayColor;
 						}
 						else
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
 						}
 
-						num4++;
+						vertexIndex++;
 
 						if(((int)((ArrayList)mUpdatedDraw.drawList[0])[i]) != 0)
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() + mDisplayColor;
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() + mDisplayColor;
 						}
 						else
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
 						}
 
-						num4++;
+						vertexIndex++;
 
 						if(((int)((ArrayList)mUpdatedDraw.drawList[0])[i]) != 0)
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() + mDisplayColor;
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() + mDisplayColor;
 						}
 						else
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
 						}
 
-						num4++;
+						vertexIndex++;
 
 						if(((int)((ArrayList)mUpdatedDraw.drawList[0])[i]) != 0)
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() +mDisplayColor;
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() +mDisplayColor;
 						}
 						else
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
 						}
 						
-						num4++;
+						vertexIndex++;
 
 						if(((int)((ArrayList)mUpdatedDraw.drawList[0])[i]) != 0)
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() +mDisplayColor;
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() +mDisplayColor;
 						}
 						else
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
 						}
 
-						num4++;
+						vertexIndex++;
 
 						if(((int)((ArrayList)mUpdatedDraw.drawList[0])[i]) != 0)
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() +mDisplayColor;
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb((int)((ArrayList)mUpdatedDraw.drawList[0])[i],0,0, 0).ToArgb() +mDisplayColor;
 						}
 						else
 						{
-							mVertices[s][num4].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
+							mVertices[s][vertexIndex].Color = System.Drawing.Color.FromArgb(0,0,0, 0).ToArgb();
 						}
 
-						num4++;
+						vertexIndex++;
 					}
 				}
 
