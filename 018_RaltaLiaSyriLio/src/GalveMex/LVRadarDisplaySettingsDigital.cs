@@ -38,7 +38,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             {
                 throw new Exception("IIo est null!");
             }
-            Write((IIo)io);
+            Write(io);
 
         }
         /// <summary>
@@ -87,7 +87,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             {
                 throw new Exception("IIo est null!");
             }
-            Write(setting, (IIo)io);
+            Write(setting, io);
 
         }
         /// <summary>

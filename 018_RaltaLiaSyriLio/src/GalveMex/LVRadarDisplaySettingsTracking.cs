@@ -29,7 +29,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			{
 				throw new Exception("IIo est null!");
 			}
-			Write((IIo)io);
+			Write(io);
 
 		}
 		public virtual void Write(IIo io)
@@ -47,7 +47,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			{
 				throw new Exception("IIo est null!");
 			}
-			Write(setting, (IIo)io);
+			Write(setting, io);
 
 		}
 		public virtual void Write(LVSetting setting, IIo io)
