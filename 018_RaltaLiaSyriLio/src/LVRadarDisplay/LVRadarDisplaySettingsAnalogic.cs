@@ -97,7 +97,7 @@ using RaltaLia.SyriLio.LVRadarDisplay;
                 ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegOnOff();
 				break;
 			case LVRadarDisplaySettings.Setting.VrmPosition:
-                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = ((float)(int)(((LVSetting)sender).Value))*0.9f;
+                ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.Rayon = ((int)(((LVSetting)sender).Value))*0.9f;
                 ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).DisplayWindow.DisplayPanel.RaiseCurDegRefresh();
 				break;
 			case LVRadarDisplaySettings.Setting.Range:
@@ -107,12 +107,12 @@ using RaltaLia.SyriLio.LVRadarDisplay;
 				// again.
 				if(1.8f == (float)((LVSetting)sender).Value && LVRadarDisplay.GetApp().Settings[9].ToInt() >= 180)
 				{
-					LVRadarDisplay.GetApp().Settings[9].Value = (object)179;
+					LVRadarDisplay.GetApp().Settings[9].Value = 179;
                     ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
 				}
                     if (3.6f == (float)((LVSetting)sender).Value && LVRadarDisplay.GetApp().Settings[9].ToInt() >= 360)
                     {
-                        LVRadarDisplay.GetApp().Settings[9].Value = (object)359;
+                        LVRadarDisplay.GetApp().Settings[9].Value = 359;
                         ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
                     }
                     // The range goes to the hardware only after the marker has been clamped.
