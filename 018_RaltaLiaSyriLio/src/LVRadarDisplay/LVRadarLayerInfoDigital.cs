@@ -199,10 +199,10 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		// stays visible beneath them.
 		mDMSectorColor = System.Drawing.Color.FromArgb(75, 228, 0, 50);
 		mDMLineColor = System.Drawing.Color.FromArgb(150, 255, 0, 64);
-		LVRadarDisplayPanel displayPanel = (LVRadarDisplayPanel)(object)aDrawingEngine;
-		mDevice = ((I3DDrawingEngine)(object)aDrawingEngine).GetDevice();
+		LVRadarDisplayPanel displayPanel = (LVRadarDisplayPanel)aDrawingEngine;
+		mDevice = ((I3DDrawingEngine)aDrawingEngine).GetDevice();
 		mDrawingEngine = aDrawingEngine;
-		mPanel = (LVRadarDisplayPanel)(object)aDrawingEngine;
+		mPanel = (LVRadarDisplayPanel)aDrawingEngine;
 		mInfoText.cpt = default(CursorPosText);
 		mInfoText.snt = default(StaggeredNormalText);
 		mInfoText.st = default(ScaleText);
@@ -220,7 +220,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		LVRadarDisplay.GetApp().Settings[27].SettingChanged += OnSettingChanged;
 		LVRadarDisplay.GetApp().Settings[11].SettingChanged += OnSettingChanged;
 		LVRadarDisplay.GetApp().Settings[4].SettingChanged += OnSettingChanged;
-		if ((YesNoEnum)(object)LVRadarDisplay.GetApp().Settings[4].Value == YesNoEnum.Yes)
+		if ((YesNoEnum)LVRadarDisplay.GetApp().Settings[4].Value == YesNoEnum.Yes)
 		{
 			mbAlarmCountEnabled = true;
 		}
@@ -240,27 +240,27 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 	{
 		if (mLayerVertexCurTarget != null)
 		{
-			((System.IDisposable)mLayerVertexCurTarget).Dispose();
+			mLayerVertexCurTarget.Dispose();
 			mLayerVertexCurTarget = null;
 		}
 		if (mLayerVertexCurCercle != null)
 		{
-			((System.IDisposable)mLayerVertexCurCercle).Dispose();
+			mLayerVertexCurCercle.Dispose();
 			mLayerVertexCurCercle = null;
 		}
 		if (mLayerVertexDisplayCenter != null)
 		{
-			((System.IDisposable)mLayerVertexDisplayCenter).Dispose();
+			mLayerVertexDisplayCenter.Dispose();
 			mLayerVertexDisplayCenter = null;
 		}
 		if (mLayerVertexDMSector != null)
 		{
-			((System.IDisposable)mLayerVertexDMSector).Dispose();
+			mLayerVertexDMSector.Dispose();
 			mLayerVertexDMSector = null;
 		}
 		if (mLayerVertexDMLine != null)
 		{
-			((System.IDisposable)mLayerVertexDMLine).Dispose();
+			mLayerVertexDMLine.Dispose();
 			mLayerVertexDMLine = null;
 		}
 		if (mInfoText.Gradation != null)
@@ -269,7 +269,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			{
 				if (mInfoText.Gradation[i] != null)
 				{
-					((System.IDisposable)mInfoText.Gradation[i]).Dispose();
+					mInfoText.Gradation[i].Dispose();
 					mInfoText.Gradation[i] = null;
 				}
 			}
@@ -282,7 +282,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 				{
 					if (mInfoText.act.AlarmDynamicText[i][j] != null)
 					{
-						((System.IDisposable)mInfoText.act.AlarmDynamicText[i][j]).Dispose();
+						mInfoText.act.AlarmDynamicText[i][j].Dispose();
 						mInfoText.act.AlarmDynamicText[i][j] = null;
 					}
 				}
@@ -290,12 +290,12 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		if (mInfoText.act.AlarmStaticText != null)
 		{
-			((System.IDisposable)mInfoText.act.AlarmStaticText).Dispose();
+			mInfoText.act.AlarmStaticText.Dispose();
 			mInfoText.act.AlarmStaticText = null;
 		}
 		if (mInfoText.act.UnitStaticText != null)
 		{
-			((System.IDisposable)mInfoText.act.UnitStaticText).Dispose();
+			mInfoText.act.UnitStaticText.Dispose();
 			mInfoText.act.UnitStaticText = null;
 		}
 		if (mInfoText.cpt.RDynamicText != null)
@@ -306,7 +306,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 				{
 					if (mInfoText.cpt.RDynamicText[i][j] != null)
 					{
-						((System.IDisposable)mInfoText.cpt.RDynamicText[i][j]).Dispose();
+						mInfoText.cpt.RDynamicText[i][j].Dispose();
 						mInfoText.cpt.RDynamicText[i][j] = null;
 					}
 				}
@@ -314,7 +314,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		if (mInfoText.cpt.RStaticText != null)
 		{
-			((System.IDisposable)mInfoText.cpt.RStaticText).Dispose();
+			mInfoText.cpt.RStaticText.Dispose();
 			mInfoText.cpt.RStaticText = null;
 		}
 		if (mInfoText.cpt.ThetaDynamicText != null)
@@ -325,7 +325,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 				{
 					if (mInfoText.cpt.ThetaDynamicText[i][j] != null)
 					{
-						((System.IDisposable)mInfoText.cpt.ThetaDynamicText[i][j]).Dispose();
+						mInfoText.cpt.ThetaDynamicText[i][j].Dispose();
 						mInfoText.cpt.ThetaDynamicText[i][j] = null;
 					}
 				}
@@ -333,12 +333,12 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		if (mInfoText.cpt.ThetaStaticText != null)
 		{
-			((System.IDisposable)mInfoText.cpt.ThetaStaticText).Dispose();
+			mInfoText.cpt.ThetaStaticText.Dispose();
 			mInfoText.cpt.ThetaStaticText = null;
 		}
 		if (mInfoText.cpt.TitleText != null)
 		{
-			((System.IDisposable)mInfoText.cpt.TitleText).Dispose();
+			mInfoText.cpt.TitleText.Dispose();
 			mInfoText.cpt.TitleText = null;
 		}
 		if (mInfoText.snt.PRFDynamicText != null)
@@ -349,7 +349,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 				{
 					if (mInfoText.snt.PRFDynamicText[i][j] != null)
 					{
-						((System.IDisposable)mInfoText.snt.PRFDynamicText[i][j]).Dispose();
+						mInfoText.snt.PRFDynamicText[i][j].Dispose();
 						mInfoText.snt.PRFDynamicText[i][j] = null;
 					}
 				}
@@ -357,7 +357,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		if (mInfoText.snt.PRFStaticText != null)
 		{
-			((System.IDisposable)mInfoText.snt.PRFStaticText).Dispose();
+			mInfoText.snt.PRFStaticText.Dispose();
 			mInfoText.snt.PRFStaticText = null;
 		}
 		if (mInfoText.snt.SPEEDDynamicText != null)
@@ -368,7 +368,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 				{
 					if (mInfoText.snt.SPEEDDynamicText[i][j] != null)
 					{
-						((System.IDisposable)mInfoText.snt.SPEEDDynamicText[i][j]).Dispose();
+						mInfoText.snt.SPEEDDynamicText[i][j].Dispose();
 						mInfoText.snt.SPEEDDynamicText[i][j] = null;
 					}
 				}
@@ -376,7 +376,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		if (mInfoText.snt.SPEEDStaticText != null)
 		{
-			((System.IDisposable)mInfoText.snt.SPEEDStaticText).Dispose();
+			mInfoText.snt.SPEEDStaticText.Dispose();
 			mInfoText.snt.SPEEDStaticText = null;
 		}
 		if (mInfoText.snt.TitleText != null)
@@ -385,7 +385,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			{
 				if (mInfoText.snt.TitleText[i] != null)
 				{
-					((System.IDisposable)mInfoText.snt.TitleText[i]).Dispose();
+					mInfoText.snt.TitleText[i].Dispose();
 					mInfoText.snt.TitleText[i] = null;
 				}
 			}
@@ -398,7 +398,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 				{
 					if (mInfoText.st.ScaleDynamicText[i][j] != null)
 					{
-						((System.IDisposable)mInfoText.st.ScaleDynamicText[i][j]).Dispose();
+						mInfoText.st.ScaleDynamicText[i][j].Dispose();
 						mInfoText.st.ScaleDynamicText[i][j] = null;
 					}
 				}
@@ -406,7 +406,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		if (mInfoText.st.ScaleStaticText != null)
 		{
-			((System.IDisposable)mInfoText.st.ScaleStaticText).Dispose();
+			mInfoText.st.ScaleStaticText.Dispose();
 			mInfoText.st.ScaleStaticText = null;
 		}
 	}
@@ -443,16 +443,16 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 	/// </summary>
 	public override void Draw(IDrawingEngine aDrawingEngine)
 	{
-		if (((LVRadarDisplayPanel)(object)mDrawingEngine).BeginSceneCalled)
+		if (((LVRadarDisplayPanel)mDrawingEngine).BeginSceneCalled)
 		{
 			for (int i = 0; i < mInfoText.Gradation.Length; i++)
 			{
 				if (mInfoText.Gradation[i] != null)
 				{
-					((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.Gradation[i]);
+					((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.Gradation[i]);
 				}
 			}
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.st.ScaleStaticText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.st.ScaleStaticText);
 			// The loop stops at the shorter of the two arrays, so the two arrays can differ in
 			// length without an out-of-range access.
 			for (int i = 0; i < mInfoText.st.ScaleDynamicTextIndexToDraw.Length && i < mInfoText.st.ScaleDynamicText.Length; i++)
@@ -462,12 +462,12 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 					int index = mInfoText.st.ScaleDynamicTextIndexToDraw[i];
 					if (mInfoText.st.ScaleDynamicText[i].Length > index && index >= 0)
 					{
-						((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.st.ScaleDynamicText[i][index]);
+						((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.st.ScaleDynamicText[i][index]);
 					}
 				}
 			}
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.act.AlarmStaticText);
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.act.UnitStaticText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.act.AlarmStaticText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.act.UnitStaticText);
 			if (mbAlarmCountEnabled)
 			{
 				for (int i = 0; i < 4; i++)
@@ -477,13 +477,13 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 						int index = mInfoText.act.AlarmDynamicTextIndexToDraw[i];
 						if (mInfoText.act.AlarmDynamicText[i].Length > index && index >= 0)
 						{
-							((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.act.AlarmDynamicText[i][index]);
+							((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.act.AlarmDynamicText[i][index]);
 						}
 					}
 				}
 			}
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.snt.TitleText[mInfoText.snt.TitleTextIndexToDraw]);
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.snt.PRFStaticText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.snt.TitleText[mInfoText.snt.TitleTextIndexToDraw]);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.snt.PRFStaticText);
 			for (int i = 0; i < mInfoText.snt.PRFDynamicTextIndexToDraw.Length && i < mInfoText.snt.PRFDynamicText.Length; i++)
 			{
 				if (mInfoText.snt.PRFDynamicTextIndexToDraw[i] != -1)
@@ -491,11 +491,11 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 					int index = mInfoText.snt.PRFDynamicTextIndexToDraw[i];
 					if (mInfoText.snt.PRFDynamicText[i].Length > index && index >= 0)
 					{
-						((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.snt.PRFDynamicText[i][index]);
+						((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.snt.PRFDynamicText[i][index]);
 					}
 				}
 			}
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.snt.SPEEDStaticText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.snt.SPEEDStaticText);
 			for (int i = 0; i < mInfoText.snt.SPEEDDynamicTextIndexToDraw.Length && i < mInfoText.snt.SPEEDDynamicText.Length; i++)
 			{
 				if (mInfoText.snt.SPEEDDynamicTextIndexToDraw[i] != -1)
@@ -503,12 +503,12 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 					int index = mInfoText.snt.SPEEDDynamicTextIndexToDraw[i];
 					if (mInfoText.snt.SPEEDDynamicText[i].Length > index && index >= 0)
 					{
-						((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.snt.SPEEDDynamicText[i][index]);
+						((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.snt.SPEEDDynamicText[i][index]);
 					}
 				}
 			}
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.cpt.TitleText);
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.cpt.RStaticText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.cpt.TitleText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.cpt.RStaticText);
 			for (int i = 0; i < mInfoText.cpt.RDynamicTextIndexToDraw.Length && i < mInfoText.cpt.RDynamicText.Length; i++)
 			{
 				if (mInfoText.cpt.RDynamicTextIndexToDraw[i] != -1)
@@ -516,11 +516,11 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 					int index = mInfoText.cpt.RDynamicTextIndexToDraw[i];
 					if (mInfoText.cpt.RDynamicText[i].Length > index && index >= 0)
 					{
-						((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.cpt.RDynamicText[i][index]);
+						((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.cpt.RDynamicText[i][index]);
 					}
 				}
 			}
-			((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.cpt.ThetaStaticText);
+			((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.cpt.ThetaStaticText);
 			for (int i = 0; i < mInfoText.cpt.ThetaDynamicTextIndexToDraw.Length && i < mInfoText.cpt.ThetaDynamicText.Length; i++)
 			{
 				if (mInfoText.cpt.ThetaDynamicTextIndexToDraw[i] != -1)
@@ -528,7 +528,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 					int index = mInfoText.cpt.ThetaDynamicTextIndexToDraw[i];
 					if (mInfoText.cpt.ThetaDynamicText[i].Length > index && index >= 0)
 					{
-						((I3DDrawingEngine)(object)aDrawingEngine).DisplayText(mInfoText.cpt.ThetaDynamicText[i][index]);
+						((I3DDrawingEngine)aDrawingEngine).DisplayText(mInfoText.cpt.ThetaDynamicText[i][index]);
 					}
 				}
 			}
@@ -538,12 +538,12 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		if (mDataMonitorShow)
 		{
 			RefreshDMSector();
-			((I3DDrawingEngine)(object)aDrawingEngine).Render(mLayerVertexDMSector, CustomVertex.PositionColored.Format, mDMSectorPrecision - 2, null, PrimitiveType.TriangleFan, draw3DElement: true);
-			((I3DDrawingEngine)(object)aDrawingEngine).Render(mLayerVertexDMLine, CustomVertex.PositionColored.Format, 1, null, PrimitiveType.LineStrip, draw3DElement: true);
+			((I3DDrawingEngine)aDrawingEngine).Render(mLayerVertexDMSector, CustomVertex.PositionColored.Format, mDMSectorPrecision - 2, null, PrimitiveType.TriangleFan, draw3DElement: true);
+			((I3DDrawingEngine)aDrawingEngine).Render(mLayerVertexDMLine, CustomVertex.PositionColored.Format, 1, null, PrimitiveType.LineStrip, draw3DElement: true);
 		}
-		((I3DDrawingEngine)(object)aDrawingEngine).Render(mLayerVertexCurTarget, CustomVertex.PositionColored.Format, 4, null, PrimitiveType.TriangleList, draw3DElement: false);
-		((I3DDrawingEngine)(object)aDrawingEngine).Render(mLayerVertexCurCercle, CustomVertex.PositionColored.Format, mCerclePrecision, null, PrimitiveType.LineStrip, draw3DElement: false);
-		((I3DDrawingEngine)(object)aDrawingEngine).Render(mLayerVertexDisplayCenter, CustomVertex.PositionColored.Format, 2, null, PrimitiveType.TriangleFan, draw3DElement: false);
+		((I3DDrawingEngine)aDrawingEngine).Render(mLayerVertexCurTarget, CustomVertex.PositionColored.Format, 4, null, PrimitiveType.TriangleList, draw3DElement: false);
+		((I3DDrawingEngine)aDrawingEngine).Render(mLayerVertexCurCercle, CustomVertex.PositionColored.Format, mCerclePrecision, null, PrimitiveType.LineStrip, draw3DElement: false);
+		((I3DDrawingEngine)aDrawingEngine).Render(mLayerVertexDisplayCenter, CustomVertex.PositionColored.Format, 2, null, PrimitiveType.TriangleFan, draw3DElement: false);
 	}
 
 	/// <summary>
@@ -571,14 +571,14 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 		case "Info":
 		{
-			result = (IBasicAcqDataProvider)(object)((LVRadarDisplay)(object)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
-			((IBasicAcqDataProvider)(object)result).InitDataReception(typeof(LVRadarInfoData), 1024);
+			result = (IBasicAcqDataProvider)((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+			result.InitDataReception(typeof(LVRadarInfoData), 1024);
 			break;
 		}
 		case "AlarmCounter":
 		{
-			result = (IBasicAcqDataProvider)(object)((LVRadarDisplay)(object)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
-			((IBasicAcqDataProvider)(object)result).InitDataReception(typeof(LVAlarmCountData), 1);
+			result = (IBasicAcqDataProvider)((LVRadarDisplay)LVRadarDisplay.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+			result.InitDataReception(typeof(LVAlarmCountData), 1);
 			break;
 		}
 		}
@@ -600,17 +600,17 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 				break;
 			}
 			// A sector outside 0 to 1023 hides the sector overlay and resets it to sector 0.
-			if (((LVRadarInfoData)(object)aData[0]).DataMonitorSector < 0 || ((LVRadarInfoData)(object)aData[0]).DataMonitorSector > 1023)
+			if (((LVRadarInfoData)aData[0]).DataMonitorSector < 0 || ((LVRadarInfoData)aData[0]).DataMonitorSector > 1023)
 			{
 				mDataMonitorSector = 0;
 				mDataMonitorShow = false;
 			}
 			else
 			{
-				mDataMonitorSector = ((LVRadarInfoData)(object)aData[0]).DataMonitorSector;
+				mDataMonitorSector = ((LVRadarInfoData)aData[0]).DataMonitorSector;
 				mDataMonitorShow = true;
 			}
-			if (((LVRadarInfoData)(object)aData[0]).PrfMode.ToString().CompareTo("Staggered") == 0)
+			if (((LVRadarInfoData)aData[0]).PrfMode.ToString().CompareTo("Staggered") == 0)
 			{
 				mInfoText.snt.TitleTextIndexToDraw = 0;
 			}
@@ -624,33 +624,33 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			}
 			// Each decimal character becomes a digit index. For example, Prf 850 gives positions
 			// {8, 5, 0}. Only three positions exist.
-			for (int i = 0; i < ((LVRadarInfoData)(object)aData[0]).Prf.ToString().Length; i++)
+			for (int i = 0; i < ((LVRadarInfoData)aData[0]).Prf.ToString().Length; i++)
 			{
-				int digit = System.Convert.ToInt32(((LVRadarInfoData)(object)aData[0]).Prf.ToString().Substring(i, 1));
+				int digit = System.Convert.ToInt32(((LVRadarInfoData)aData[0]).Prf.ToString().Substring(i, 1));
 				mInfoText.snt.PRFDynamicTextIndexToDraw[i] = digit;
 			}
 			for (int i = 0; i < mInfoText.snt.SPEEDDynamicTextIndexToDraw.Length; i++)
 			{
 				mInfoText.snt.SPEEDDynamicTextIndexToDraw[i] = -1;
 			}
-			for (int i = 0; i < ((LVRadarInfoData)(object)aData[0]).Rpm.ToString().Length; i++)
+			for (int i = 0; i < ((LVRadarInfoData)aData[0]).Rpm.ToString().Length; i++)
 			{
-				int digit = System.Convert.ToInt32(((LVRadarInfoData)(object)aData[0]).Rpm.ToString().Substring(i, 1));
+				int digit = System.Convert.ToInt32(((LVRadarInfoData)aData[0]).Rpm.ToString().Substring(i, 1));
 				mInfoText.snt.SPEEDDynamicTextIndexToDraw[i] = digit;
 			}
 			// When PleaseWait turns on, the status text changes and the MTD and surveillance
 			// layers are reset. When it turns off, only the status text changes.
-			if (mPleaseWaitOld != ((LVRadarInfoData)(object)aData[0]).PleaseWait)
+			if (mPleaseWaitOld != ((LVRadarInfoData)aData[0]).PleaseWait)
 			{
-				mPleaseWaitOld = ((LVRadarInfoData)(object)aData[0]).PleaseWait;
-				LVRadarDisplayMainFrm mainForm = (LVRadarDisplayMainFrm)(object)LVRadarDisplay.GetApp().MainForm;
-				if ((object)mainForm != null)
+				mPleaseWaitOld = ((LVRadarInfoData)aData[0]).PleaseWait;
+				LVRadarDisplayMainFrm mainForm = (LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm;
+				if (mainForm != null)
 				{
-					if (((LVRadarInfoData)(object)aData[0]).PleaseWait)
+					if (((LVRadarInfoData)aData[0]).PleaseWait)
 					{
 						mainForm.StatusText = LVLanguage.GetText("LKEY_4", Assembly.GetExecutingAssembly());
-						((LVRadarLayerCartesianMTD)(object)mainForm.DisplayPanel.LayerManager.GetLayer(LVRadarDisplayLayerManager.Layer.Mtd)).ResetDisplay();
-						((LVRadarLayerCartesianSurveillance)(object)mainForm.DisplayPanel.LayerManager.GetLayer(LVRadarDisplayLayerManager.Layer.Surveillance)).ResetDisplay();
+						((LVRadarLayerCartesianMTD)mainForm.DisplayPanel.LayerManager.GetLayer(LVRadarDisplayLayerManager.Layer.Mtd)).ResetDisplay();
+						((LVRadarLayerCartesianSurveillance)mainForm.DisplayPanel.LayerManager.GetLayer(LVRadarDisplayLayerManager.Layer.Surveillance)).ResetDisplay();
 					}
 					else
 					{
@@ -670,9 +670,9 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			{
 				// For example, a count of 37 sets positions {3, 7} and leaves positions 2 and 3
 				// blank. Only four positions exist.
-				for (int k = 0; k < ((LVAlarmCountData)(object)aData[0]).Count.ToString().Length; k++)
+				for (int k = 0; k < ((LVAlarmCountData)aData[0]).Count.ToString().Length; k++)
 				{
-					int digit = System.Convert.ToInt32(((LVAlarmCountData)(object)aData[0]).Count.ToString().Substring(k, 1));
+					int digit = System.Convert.ToInt32(((LVAlarmCountData)aData[0]).Count.ToString().Substring(k, 1));
 					mInfoText.act.AlarmDynamicTextIndexToDraw[k] = digit;
 				}
 			}
@@ -704,7 +704,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		case 4:
 		{
-			if ((YesNoEnum)(object)((LVSetting)sender).Value == YesNoEnum.Yes)
+			if ((YesNoEnum)((LVSetting)sender).Value == YesNoEnum.Yes)
 			{
 				mbAlarmCountEnabled = true;
 			}
@@ -735,9 +735,9 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			int value = 360 - ((i * 20 == 0) ? 360 : (i * 20));
 			// Zero-pads to three characters: 0 becomes "000", 40 becomes "040", 340 stays "340".
 			label = ((value < 10) ? ("00" + value) : ((value >= 100) ? value.ToString() : ("0" + value)));
-			mInfoText.Gradation[i] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(label, System.Drawing.Color.FromArgb(255, 255, 255, 0), (float)(System.Math.Cos(Geometry.DegreeToRadian(90 + angle)) * 0.54000002145767212) - 0.025f, (float)(System.Math.Sin(Geometry.DegreeToRadian(90 + angle)) * 0.54000002145767212) - 0.01f);
+			mInfoText.Gradation[i] = ((I3DDrawingEngine)aDrawingEngine).CreateText(label, System.Drawing.Color.FromArgb(255, 255, 255, 0), (float)(System.Math.Cos(Geometry.DegreeToRadian(90 + angle)) * 0.54000002145767212) - 0.025f, (float)(System.Math.Sin(Geometry.DegreeToRadian(90 + angle)) * 0.54000002145767212) - 0.01f);
 		}
-		mInfoText.st.ScaleStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_6", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.25f, -0.53f);
+		mInfoText.st.ScaleStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_6", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.25f, -0.53f);
 		mInfoText.st.ScaleDynamicText = new Mesh[3][];
 		for (int j = 0; j < mInfoText.st.ScaleDynamicText.Length; j++)
 		{
@@ -748,7 +748,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 			for (int l = 0; l < mInfoText.st.ScaleDynamicText[k].Length; l++)
 			{
-				mInfoText.st.ScaleDynamicText[k][l] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(k switch
+				mInfoText.st.ScaleDynamicText[k][l] = ((I3DDrawingEngine)aDrawingEngine).CreateText(k switch
 				{
 					1 => "                " + l, 
 					0 => "              " + l, 
@@ -757,8 +757,8 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			}
 			mInfoText.st.ScaleDynamicTextIndexToDraw[k] = -1;
 		}
-		mInfoText.act.AlarmStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.53f);
-		mInfoText.act.UnitStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.5f);
+		mInfoText.act.AlarmStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.53f);
+		mInfoText.act.UnitStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.5f);
 		mInfoText.act.AlarmDynamicText = new Mesh[4][];
 		for (int m = 0; m < 4; m++)
 		{
@@ -769,7 +769,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 			for (int i = 0; i < 10; i++)
 			{
-				mInfoText.act.AlarmDynamicText[n][i] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(((n) switch
+				mInfoText.act.AlarmDynamicText[n][i] = ((I3DDrawingEngine)aDrawingEngine).CreateText(((n) switch
 				{
 					2 => "                            ", 
 					1 => "                          ", 
@@ -780,10 +780,10 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			mInfoText.act.AlarmDynamicTextIndexToDraw[n] = -1;
 		}
 		mInfoText.snt.TitleText = new Mesh[2];
-		mInfoText.snt.TitleText[0] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_7", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
-		mInfoText.snt.TitleText[1] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_8", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
+		mInfoText.snt.TitleText[0] = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_7", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
+		mInfoText.snt.TitleText[1] = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_8", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
 		mInfoText.snt.TitleTextIndexToDraw = 0;
-		mInfoText.snt.PRFStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_137", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.5f);
+		mInfoText.snt.PRFStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_137", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.5f);
 		mInfoText.snt.PRFDynamicText = new Mesh[3][];
 		for (int position = 0; position < mInfoText.snt.PRFDynamicText.Length; position++)
 		{
@@ -794,7 +794,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 			for (int digit = 0; digit < mInfoText.snt.PRFDynamicText[position].Length; digit++)
 			{
-				mInfoText.snt.PRFDynamicText[position][digit] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText((position) switch
+				mInfoText.snt.PRFDynamicText[position][digit] = ((I3DDrawingEngine)aDrawingEngine).CreateText((position) switch
 				{
 					1 => "              " + digit, 
 					0 => "            " + digit, 
@@ -803,7 +803,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			}
 			mInfoText.snt.PRFDynamicTextIndexToDraw[position] = -1;
 		}
-		mInfoText.snt.SPEEDStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_10", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.53f);
+		mInfoText.snt.SPEEDStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_10", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.53f);
 		mInfoText.snt.SPEEDDynamicText = new Mesh[3][];
 		for (int position = 0; position < mInfoText.snt.SPEEDDynamicText.Length; position++)
 		{
@@ -814,7 +814,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 			for (int digit = 0; digit < mInfoText.snt.SPEEDDynamicText[position].Length; digit++)
 			{
-				mInfoText.snt.SPEEDDynamicText[position][digit] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText((position) switch
+				mInfoText.snt.SPEEDDynamicText[position][digit] = ((I3DDrawingEngine)aDrawingEngine).CreateText((position) switch
 				{
 					1 => "                  " + digit, 
 					0 => "                " + digit, 
@@ -823,8 +823,8 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			}
 			mInfoText.snt.SPEEDDynamicTextIndexToDraw[position] = -1;
 		}
-		mInfoText.cpt.TitleText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_11", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.53f);
-		mInfoText.cpt.RStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_138", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.5f);
+		mInfoText.cpt.TitleText = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_11", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.53f);
+		mInfoText.cpt.RStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(LVLanguage.GetText("LKEY_138", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.5f);
 		mInfoText.cpt.RDynamicText = new Mesh[3][];
 		for (int position = 0; position < mInfoText.cpt.RDynamicText.Length; position++)
 		{
@@ -835,7 +835,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 			for (int digit = 0; digit < mInfoText.cpt.RDynamicText[position].Length; digit++)
 			{
-				mInfoText.cpt.RDynamicText[position][digit] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText((position) switch
+				mInfoText.cpt.RDynamicText[position][digit] = ((I3DDrawingEngine)aDrawingEngine).CreateText((position) switch
 				{
 					1 => "          " + digit, 
 					0 => "        " + digit, 
@@ -846,7 +846,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		// The cursor range and bearing start by showing "0".
 		mInfoText.cpt.RDynamicTextIndexToDraw[0] = 0;
-		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}", "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
+		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)aDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}", "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
 		mInfoText.cpt.ThetaDynamicText = new Mesh[3][];
 		for (int position = 0; position < mInfoText.cpt.ThetaDynamicText.Length; position++)
 		{
@@ -857,7 +857,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 			for (int digit = 0; digit < mInfoText.cpt.ThetaDynamicText[position].Length; digit++)
 			{
-				mInfoText.cpt.ThetaDynamicText[position][digit] = ((I3DDrawingEngine)(object)aDrawingEngine).CreateText((position) switch
+				mInfoText.cpt.ThetaDynamicText[position][digit] = ((I3DDrawingEngine)aDrawingEngine).CreateText((position) switch
 				{
 					1 => "          " + digit, 
 					0 => "        " + digit, 
@@ -877,7 +877,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		// Range × 100 ÷ rings, rounded up. For example, 1.8 with 1 ring gives 180, which shows as
 		// {1, 8, 0}. With 4 rings it gives 45. The result must fit in three digits.
-		int scale = (int)System.Math.Ceiling(LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f / (float)LVRadarDisplay.GetApp().Settings[11].ToInt());
+		int scale = (int)System.Math.Ceiling(LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f / LVRadarDisplay.GetApp().Settings[11].ToInt());
 		string scaleText = scale.ToString();
 		for (int index = 0; index < scaleText.Length; index++)
 		{
@@ -900,7 +900,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		mVerticesDMSector[0].Z = 0.49996f;
 		// X uses sine and Y uses cosine, so angle 0 points up and the angle grows clockwise. This
 		// matches the bearing labels.
-		angle = (float)mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber;
+		angle = mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber;
 		for (int i = 1; i < mDMSectorPrecision; i++)
 		{
 			mVerticesDMSector[i].Color = mDMSectorColor.ToArgb();
@@ -917,7 +917,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		mLayerVertexDMSector.Unlock();
 		GraphicsStream graphicsStream2 = mLayerVertexDMLine.Lock(0, 0, LockFlags.NoOverwrite);
 		// The line sits at start + 3°, the middle of the 6° fan, and wraps past 360°.
-		angle = (float)mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber + 3f;
+		angle = mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber + 3f;
 		if (angle >= 360f)
 		{
 			angle -= 360f;
@@ -1005,8 +1005,8 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		for (int i = 0; i <= mCerclePrecision; i++)
 		{
 			mVerticesTargetCercle[i].Color = mCursorTargetColor.ToArgb();
-			mVerticesTargetCercle[i].X = (float)(aX + System.Math.Cos(Geometry.DegreeToRadian(i * 360 / 12)) * (double)mCercleRayon);
-			mVerticesTargetCercle[i].Y = (float)(aY + System.Math.Sin(Geometry.DegreeToRadian(i * 360 / 12)) * (double)mCercleRayon);
+			mVerticesTargetCercle[i].X = (float)(aX + System.Math.Cos(Geometry.DegreeToRadian(i * 360 / 12)) * mCercleRayon);
+			mVerticesTargetCercle[i].Y = (float)(aY + System.Math.Sin(Geometry.DegreeToRadian(i * 360 / 12)) * mCercleRayon);
 			mVerticesTargetCercle[i].Z = 0.49996f;
 		}
 		graphicsStream.Write(mVerticesTargetCercle);
@@ -1033,7 +1033,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 
 	private void BuildTarget()
 	{
-		mLayerVertexCurTarget = new VertexBuffer(typeof(CustomVertex.PositionColored), 12, ((I3DDrawingEngine)(object)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
+		mLayerVertexCurTarget = new VertexBuffer(typeof(CustomVertex.PositionColored), 12, ((I3DDrawingEngine)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
 		GraphicsStream graphicsStream = mLayerVertexCurTarget.Lock(0, 0, LockFlags.NoOverwrite);
 		mVerticesTarget = new CustomVertex.PositionColored[12];
 		mVerticesTarget[0].Color = mCursorTargetColor.ToArgb();
@@ -1091,14 +1091,14 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 
 	private void BuildTargetCercle()
 	{
-		mLayerVertexCurCercle = new VertexBuffer(typeof(CustomVertex.PositionColored), mCerclePrecision + 1, ((I3DDrawingEngine)(object)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
+		mLayerVertexCurCercle = new VertexBuffer(typeof(CustomVertex.PositionColored), mCerclePrecision + 1, ((I3DDrawingEngine)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
 		GraphicsStream graphicsStream = mLayerVertexCurCercle.Lock(0, 0, LockFlags.NoOverwrite);
 		mVerticesTargetCercle = new CustomVertex.PositionColored[mCerclePrecision + 1];
 		for (int i = 0; i <= mCerclePrecision; i++)
 		{
 			mVerticesTargetCercle[i].Color = mCursorTargetColor.ToArgb();
-			mVerticesTargetCercle[i].X = (float)(System.Math.Cos(Geometry.DegreeToRadian(i * 360 / 12)) * (double)mCercleRayon);
-			mVerticesTargetCercle[i].Y = (float)(System.Math.Sin(Geometry.DegreeToRadian(i * 360 / 12)) * (double)mCercleRayon);
+			mVerticesTargetCercle[i].X = (float)(System.Math.Cos(Geometry.DegreeToRadian(i * 360 / 12)) * mCercleRayon);
+			mVerticesTargetCercle[i].Y = (float)(System.Math.Sin(Geometry.DegreeToRadian(i * 360 / 12)) * mCercleRayon);
 			mVerticesTargetCercle[i].Z = 0.49996f;
 		}
 		graphicsStream.Write(mVerticesTargetCercle);
@@ -1110,7 +1110,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 	/// </summary>
 	private void BuildCenter()
 	{
-		mLayerVertexDisplayCenter = new VertexBuffer(typeof(CustomVertex.PositionColored), 4, ((I3DDrawingEngine)(object)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
+		mLayerVertexDisplayCenter = new VertexBuffer(typeof(CustomVertex.PositionColored), 4, ((I3DDrawingEngine)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
 		GraphicsStream graphicsStream = mLayerVertexDisplayCenter.Lock(0, 0, LockFlags.NoOverwrite);
 		mVerticesCenter = new CustomVertex.PositionColored[4];
 		mVerticesCenter[0].Color = mCenterColor.ToArgb();
@@ -1140,14 +1140,14 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 	private void BuildDMSector()
 	{
 		float angle = 0f;
-		mLayerVertexDMSector = new VertexBuffer(typeof(CustomVertex.PositionColored), mDMSectorPrecision, ((I3DDrawingEngine)(object)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
+		mLayerVertexDMSector = new VertexBuffer(typeof(CustomVertex.PositionColored), mDMSectorPrecision, ((I3DDrawingEngine)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
 		GraphicsStream graphicsStream = mLayerVertexDMSector.Lock(0, 0, LockFlags.NoOverwrite);
 		mVerticesDMSector = new CustomVertex.PositionColored[mDMSectorPrecision];
 		mVerticesDMSector[0].Color = mDMSectorColor.ToArgb();
 		mVerticesDMSector[0].X = 0f;
 		mVerticesDMSector[0].Y = 0f;
 		mVerticesDMSector[0].Z = 0.49996f;
-		angle = (float)mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber;
+		angle = mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber;
 		for (int i = 1; i < mDMSectorPrecision; i++)
 		{
 			mVerticesDMSector[i].Color = mDMSectorColor.ToArgb();
@@ -1162,10 +1162,10 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		graphicsStream.Write(mVerticesDMSector);
 		mLayerVertexDMSector.Unlock();
-		mLayerVertexDMLine = new VertexBuffer(typeof(CustomVertex.PositionColored), 2, ((I3DDrawingEngine)(object)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
+		mLayerVertexDMLine = new VertexBuffer(typeof(CustomVertex.PositionColored), 2, ((I3DDrawingEngine)mDrawingEngine).GetDevice(), mUsage, CustomVertex.PositionColored.Format, Pool.Default);
 		GraphicsStream graphicsStream2 = mLayerVertexDMLine.Lock(0, 0, LockFlags.NoOverwrite);
 		mVerticesDMLine = new CustomVertex.PositionColored[2];
-		angle = (float)mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber + 3f;
+		angle = mDataMonitorSector * 360f / LVRTSDisplayConstants.SectorNumber + 3f;
 		if (angle >= 360f)
 		{
 			angle -= 360f;
@@ -1192,7 +1192,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		{
 			mInfoText.st.ScaleDynamicTextIndexToDraw[i] = -1;
 		}
-		int scale = (int)System.Math.Ceiling(mRange * 100f / (float)mRangeRing);
+		int scale = (int)System.Math.Ceiling(mRange * 100f / mRangeRing);
 		string text = scale.ToString();
 		for (int i = 0; i < text.Length; i++)
 		{
@@ -1229,8 +1229,8 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		// 450°, which points up, and Degre 90 gives 360°, which points right. This makes the
 		// bearing run clockwise from the top. The radius is then scaled so that Range × 100 maps
 		// to the 0.5 display edge, and divided by 0.9.
-		float aX = (float)(System.Math.Cos(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * (double)mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f));
-		float aY = (float)(System.Math.Sin(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * (double)mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f));
+		float aX = (float)(System.Math.Cos(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f));
+		float aY = (float)(System.Math.Sin(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f));
 		aX /= 0.9f;
 		aY /= 0.9f;
 		RefreshDisplay(aX, aY, mDrawingEngine);
@@ -1243,25 +1243,25 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 	/// </summary>
 	private void OnTranslate(object sender, System.EventArgs e)
 	{
-		mInfoText.st.ScaleStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_6", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.25f, -0.53f);
-		mInfoText.act.AlarmStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.53f);
-		mInfoText.act.UnitStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.5f);
+		mInfoText.st.ScaleStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_6", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.25f, -0.53f);
+		mInfoText.act.AlarmStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.53f);
+		mInfoText.act.UnitStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, 0.5f);
 		Geometry.ComputeBoundingBox(mInfoText.act.AlarmStaticText.LockVertexBuffer(LockFlags.None), mInfoText.act.AlarmStaticText.NumberVertices, CustomVertex.PositionColored.Format, out var min, out var max);
 		mInfoText.act.AlarmStaticText.UnlockVertexBuffer();
 		for (int i = 0; i < 4; i++)
 		{
 			for (int j = 0; j < 10; j++)
 			{
-				mInfoText.act.AlarmDynamicText[i][j] = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(j.ToString(), System.Drawing.Color.FromArgb(255, 0, 255, 0), max.X + 0.015f + (float)i * 0.015f, 0.53f);
+				mInfoText.act.AlarmDynamicText[i][j] = ((I3DDrawingEngine)mDrawingEngine).CreateText(j.ToString(), System.Drawing.Color.FromArgb(255, 0, 255, 0), max.X + 0.015f + i * 0.015f, 0.53f);
 			}
 			mInfoText.act.AlarmDynamicTextIndexToDraw[i] = -1;
 		}
-		mInfoText.snt.TitleText[0] = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_7", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
-		mInfoText.snt.TitleText[1] = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_8", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
-		mInfoText.snt.SPEEDStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_10", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.53f);
-		mInfoText.cpt.TitleText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_11", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.53f);
-		mInfoText.snt.PRFStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_137", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.5f);
-		mInfoText.cpt.RStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_138", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.5f);
-		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)(object)mDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}", "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
+		mInfoText.snt.TitleText[0] = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_7", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
+		mInfoText.snt.TitleText[1] = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_8", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.45f);
+		mInfoText.snt.SPEEDStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_10", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.53f);
+		mInfoText.cpt.TitleText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_11", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.53f);
+		mInfoText.snt.PRFStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_137", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), -0.54f, -0.5f);
+		mInfoText.cpt.RStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(LVLanguage.GetText("LKEY_138", Assembly.GetExecutingAssembly()), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.5f);
+		mInfoText.cpt.ThetaStaticText = ((I3DDrawingEngine)mDrawingEngine).CreateText(string.Format(LVLanguage.GetText("LKEY_139", Assembly.GetExecutingAssembly()) ?? "{0}", "θ"), System.Drawing.Color.FromArgb(255, 0, 255, 0), 0.32f, 0.47f);
 	}
 }
