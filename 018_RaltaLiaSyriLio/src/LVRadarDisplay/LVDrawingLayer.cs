@@ -143,7 +143,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 			mDevice = ((RaltaLia.Drawing.D3D.I3DDrawingEngine) aDrawingEngine).GetDevice();
 			mDrawingEngine = aDrawingEngine;
-			LVApp app = (LVApp) LVRadarDisplay.GetApp();
+			LVApp app = LVRadarDisplay.GetApp();
 			this.mGeographyFileName = app.Settings[(int)LVRadarDisplaySettings.Setting.GeographyFileName].ToString();
 			// rayon must be set before InitializeLayer, because BuildLayer reads it.
 			float maxradius =(float) app.Settings[(int)LVRadarDisplaySettings.Setting.Range].Value;

@@ -85,7 +85,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			get
 			{
-				return (IFactory)mAcqFactory;
+				return mAcqFactory;
 			}
 		}
 

@@ -64,7 +64,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 		public LVRadarLayer GetLayer(Layer layer)
 		{
-			return ((LVRadarLayer)this.mLayerList[((int)(Layer)layer)]);
+			return ((LVRadarLayer)this.mLayerList[((int)layer)]);
 		}
 
 		/// <summary>

@@ -156,7 +156,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             // Makes the application's parent window the owner of this form, so the form stays
             // above it and minimises with it. This runs after InitializeComponent because it needs
             // Handle.
-            IntPtr newParentHandle = ((LVApp)LVRadarDisplay.GetApp()).GetWndParent();
+            IntPtr newParentHandle = LVRadarDisplay.GetApp().GetWndParent();
             Win32.SetWindowLong(this.Handle, Win32.GWW_HWNDPARENT, newParentHandle);
 
             this.VisibleChanged += LVRadarDisplayMainFrm_VisibleChanged;
@@ -202,46 +202,46 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         /// </summary>
         public void ResetSettings()
         {
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Range].Value = 1.8f;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.UseGeography].Value = OnOffEnum.Off;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.RangeRings].Value = 1;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.BackgroundAlpha].Value = 40;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Freeze].Value = OnOffEnum.Off;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.History].Value = OnOffEnum.Off;
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.GeographyFileName].Value = "Airport.bmp";
-            ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.RefreshTimer].Value = 85;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].Value = 1.8f;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.UseGeography].Value = OnOffEnum.Off;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].Value = 1;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.BackgroundAlpha].Value = 40;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Freeze].Value = OnOffEnum.Off;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.History].Value = OnOffEnum.Off;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.GeographyFileName].Value = "Airport.bmp";
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RefreshTimer].Value = 85;
 
             if (((LVRadarDisplay)LVRadarDisplay.GetApp()) is LVRadarDisplayAnalogic || ((LVRadarDisplay)LVRadarDisplay.GetApp()) is LVRadarDisplayTracking)
             {
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.DisplayColor].Value = Color.LawnGreen;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiThreshold].Value = 0.12f;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiIntensity].Value = 50;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiDisplayMode].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 0;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Vrm].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.EblPosition].Value = 0;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Ebl].Value = OnOffEnum.Off;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.DisplayColor].Value = Color.LawnGreen;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiThreshold].Value = 0.12f;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiIntensity].Value = 50;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiDisplayMode].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 0;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Vrm].Value = OnOffEnum.Off;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.EblPosition].Value = 0;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Ebl].Value = OnOffEnum.Off;
 
             }
             else if (((LVRadarDisplay)LVRadarDisplay.GetApp()) is LVRadarDisplayDigital)
             {
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.DisplayColor].Value = Color.LawnGreen;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiThreshold].Value = 0.12f;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiIntensity].Value = 50;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.PpiDisplayMode].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Surveillance].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.AlarmCounter].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ClutterMapManThreshold].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.FftMapManThreshold].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.ClutterMapThreshold].Value = (float)1.5;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.FftMapThreshold].Value = (float)1.5;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MapDisplayColor].Value = Color.LawnGreen;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Primitives].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MtdThreshold].Value = 0f;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MapRequest].Value = OnOffEnum.Off;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MapType].Value = LVRadarDisplaySettings.MapType.FftMap0;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.MtdIntensity].Value = 50;
-                ((LVCommonSettings)(LVRadarDisplay.GetApp().Settings))[(int)LVRadarDisplaySettings.Setting.Mode].Value = LVRadarDisplaySettings.Mode.PPI;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.DisplayColor].Value = Color.LawnGreen;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiThreshold].Value = 0.12f;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiIntensity].Value = 50;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiDisplayMode].Value = LVRadarDisplaySettings.PpiMode.VariableIntensity;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Surveillance].Value = OnOffEnum.Off;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.AlarmCounter].Value = OnOffEnum.Off;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.ClutterMapManThreshold].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.FftMapManThreshold].Value = LVRadarDisplaySettings.DetectionMode.CFAR;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.ClutterMapThreshold].Value = (float)1.5;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.FftMapThreshold].Value = (float)1.5;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MapDisplayColor].Value = Color.LawnGreen;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Primitives].Value = OnOffEnum.Off;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MtdThreshold].Value = 0f;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MapRequest].Value = OnOffEnum.Off;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MapType].Value = LVRadarDisplaySettings.MapType.FftMap0;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MtdIntensity].Value = 50;
+                LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Mode].Value = LVRadarDisplaySettings.Mode.PPI;
             }
         }
 
@@ -351,7 +351,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             LVRadarDisplay app = (LVRadarDisplay)LVRadarDisplay.GetApp();
             if (app != null)
             {
-                ((LVApp)app).Dispose();
+                app.Dispose();
             }
 
             base.Dispose(disposing);
@@ -1022,10 +1022,10 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     Help.ShowHelp(this, mHelpProvider.HelpNamespace, @"Html\Radar Display.htm");
                     break;
                 case "Help.HomePage":
-                    ((LVApp)LVRadarDisplay.GetApp()).OpenBrowser("http://www.vendor.example");
+                    LVRadarDisplay.GetApp().OpenBrowser("http://www.vendor.example");
                     break;
                 case "Help.ContactTechSupport":
-                    ((LVApp)LVRadarDisplay.GetApp()).OpenEmailClient("support@vendor.example", null, null, LVLanguage.GetText("LKEY_129", Assembly.GetExecutingAssembly()), LVLanguage.GetText("LKEY_130", Assembly.GetExecutingAssembly()));
+                    LVRadarDisplay.GetApp().OpenEmailClient("support@vendor.example", null, null, LVLanguage.GetText("LKEY_129", Assembly.GetExecutingAssembly()), LVLanguage.GetText("LKEY_130", Assembly.GetExecutingAssembly()));
                     break;
                 default:
                     // IDs not handled here go to the base module form.
@@ -1058,16 +1058,16 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             // short one. This centres the square scope along that axis.
             if (mDisplayWindow.Height > mDisplayWindow.Width)
             {
-                float displayPanelHeight = (float)mDisplayWindow.Height;
-                float displayPanelWidth = (float)mDisplayWindow.Width;
+                float displayPanelHeight = mDisplayWindow.Height;
+                float displayPanelWidth = mDisplayWindow.Width;
                 float heightOverWidthDifference = (displayPanelHeight - displayPanelWidth) / 2;
 
                 t_t = t_t - heightOverWidthDifference;
             }
             else
             {
-                float displayPanelWidth = (float)mDisplayWindow.Width;
-                float displayPanelHeight = (float)mDisplayWindow.Height;
+                float displayPanelWidth = mDisplayWindow.Width;
+                float displayPanelHeight = mDisplayWindow.Height;
                 float widthOverHeightDifference = (displayPanelWidth - displayPanelHeight) / 2;
 
                 // Example: an 800x600 window has a surplus of (800 - 600) / 2 = 100, so t_l
@@ -1085,7 +1085,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             this.DrawingEngine.GetDevice().Transform.World = Microsoft.DirectX.Matrix.Transformation2D(
                                                    new Microsoft.DirectX.Vector2(0.0f, 0.0f),
                                                    0.0f,
-                                                   new Microsoft.DirectX.Vector2((float)(widthViewRatio * 0.90f), (float)(heightViewRatio * 0.90f)),
+                                                   new Microsoft.DirectX.Vector2(widthViewRatio * 0.90f, heightViewRatio * 0.90f),
                                                    new Microsoft.DirectX.Vector2(0.0f, 0.0f),
                                                    0.0f,
                                                    new Microsoft.DirectX.Vector2(widthTranslationViewRatio, heightTranslationViewRatio));
@@ -1231,16 +1231,16 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             // The top 100 page units are kept free for the logo, so the image fits into the area
             // height minus 100. A wider image fills the width, and a taller one fills the
             // remaining height and is centred horizontally.
-            if (((float)theImageApres.Width / (float)theImageApres.Height > (float)printingArea.Width / (float)(printingArea.Height - 100)))
+            if (((float)theImageApres.Width / theImageApres.Height > printingArea.Width / (printingArea.Height - 100)))
             {
-                ev.Graphics.DrawImage(theImageApres, printingArea.X, printingArea.Y + 100, printingArea.Width, (float)printingArea.Width / theImageApres.Width * theImageApres.Height);
+                ev.Graphics.DrawImage(theImageApres, printingArea.X, printingArea.Y + 100, printingArea.Width, printingArea.Width / theImageApres.Width * theImageApres.Height);
             }
             else
             {
                 // Example: a 200x400 image in a 700x1000 area is scaled by 900/400 = 2.25 to
                 // 450x900, and x = (700 - 450) / 2 = 125.
-                ev.Graphics.DrawImage(theImageApres, (printingArea.Width - ((float)(printingArea.Height - 100) / theImageApres.Height) * theImageApres.Width) / 2,
-                    printingArea.Y + 100, ((float)(printingArea.Height - 100) / theImageApres.Height) * theImageApres.Width, printingArea.Height - 100);
+                ev.Graphics.DrawImage(theImageApres, (printingArea.Width - ((printingArea.Height - 100) / theImageApres.Height) * theImageApres.Width) / 2,
+                    printingArea.Y + 100, ((printingArea.Height - 100) / theImageApres.Height) * theImageApres.Width, printingArea.Height - 100);
             }
 
 
@@ -1322,8 +1322,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         {
             // Before closing, activation and focus go back to the parent window supplied by the
             // application, so that window does not lose the foreground.
-            Win32.SetActiveWindow((long)((IntPtr)((LVApp)LVRadarDisplay.GetApp()).GetWndParent()).ToInt32());
-            Win32.SetFocus((long)((IntPtr)((LVApp)LVRadarDisplay.GetApp()).GetWndParent()).ToInt32());
+            Win32.SetActiveWindow(LVRadarDisplay.GetApp().GetWndParent().ToInt32());
+            Win32.SetFocus(LVRadarDisplay.GetApp().GetWndParent().ToInt32());
         }
     }
 }

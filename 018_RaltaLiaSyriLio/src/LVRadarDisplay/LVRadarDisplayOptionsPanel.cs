@@ -85,7 +85,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay {
             this.mLabelSlowest.Text = "Slowest";
             this.mLabelSlowest.TextAlign = ContentAlignment.TopRight;
             this.mLanguageProvider.SetTranslationID(this.mLabelSlowest, "LKEY_38");
-            this.AcceptButton = (IButtonControl)this.button1;
+            this.AcceptButton = this.button1;
             this.AutoScaleBaseSize = new Size(5, 13);
             this.ClientSize = new Size(312, 158);
             this.Controls.Add(this.button1);

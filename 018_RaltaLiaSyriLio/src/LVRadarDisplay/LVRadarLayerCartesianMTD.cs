@@ -392,7 +392,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                   type = ((LVMtdData)mUpdated[index])[i].ReportType,
                   X = tmpX,
                   Y = tmpY,
-                  Id = ((LVMtdReport)((LVMtdData)mUpdated[index])[i]).Id
+                  Id = ((LVMtdData)mUpdated[index])[i].Id
                 });
               }
             }
@@ -407,7 +407,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                 {
                   for (int j = mLayerVertexList[mCurrentIteration].Count - 1; j >= 0; j--)
                   {
-                    if (((WrapperVertexBuffer)mLayerVertexList[mCurrentIteration][j]).Id == ((LVMtdReport)((LVMtdData)mUpdated[index])[i]).Id)
+                    if (((WrapperVertexBuffer)mLayerVertexList[mCurrentIteration][j]).Id == ((LVMtdData)mUpdated[index])[i].Id)
                     {
                       lock (mLayerVertexList)
                       {
@@ -430,7 +430,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                     {
                       lock (mLayerVertexList)
                       {
-                        if (((WrapperVertexBuffer)mLayerVertexList[h][j]).Id == ((LVMtdReport)((LVMtdData)mUpdated[index])[i]).Id)
+                        if (((WrapperVertexBuffer)mLayerVertexList[h][j]).Id == ((LVMtdData)mUpdated[index])[i].Id)
                         {
                           if (((WrapperVertexBuffer)mLayerVertexList[h][j]).type == LVMtdReport.Type.Target)
                           {
@@ -532,23 +532,23 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         // (127,0,0). The positions are written again because the whole buffer is overwritten from
         // the start.
         mPrimitiveVertices[0].Color = Color.FromArgb((int)(mPrimitiveColor.R * colorRatio), (int)(mPrimitiveColor.G * colorRatio), (int)(mPrimitiveColor.B * colorRatio)).ToArgb();
-        mPrimitiveVertices[0].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mPrimitiveSize - 0.5f);
-        mPrimitiveVertices[0].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y + mPrimitiveSize - 0.5f);
+        mPrimitiveVertices[0].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mPrimitiveSize - 0.5f;
+        mPrimitiveVertices[0].Y = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y + mPrimitiveSize - 0.5f;
         mPrimitiveVertices[0].Z = 0.49996f;
 
         mPrimitiveVertices[1].Color = Color.FromArgb((int)(mPrimitiveColor.R * colorRatio), (int)(mPrimitiveColor.G * colorRatio), (int)(mPrimitiveColor.B * colorRatio)).ToArgb();
-        mPrimitiveVertices[1].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mPrimitiveSize - 0.5f);
-        mPrimitiveVertices[1].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y + mPrimitiveSize - 0.5f);
+        mPrimitiveVertices[1].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mPrimitiveSize - 0.5f;
+        mPrimitiveVertices[1].Y = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y + mPrimitiveSize - 0.5f;
         mPrimitiveVertices[1].Z = 0.49996f;
 
         mPrimitiveVertices[2].Color = Color.FromArgb((int)(mPrimitiveColor.R * colorRatio), (int)(mPrimitiveColor.G * colorRatio), (int)(mPrimitiveColor.B * colorRatio)).ToArgb();
-        mPrimitiveVertices[2].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mPrimitiveSize - 0.5f);
-        mPrimitiveVertices[2].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y - mPrimitiveSize - 0.5f);
+        mPrimitiveVertices[2].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mPrimitiveSize - 0.5f;
+        mPrimitiveVertices[2].Y = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y - mPrimitiveSize - 0.5f;
         mPrimitiveVertices[2].Z = 0.49996f;
 
         mPrimitiveVertices[3].Color = Color.FromArgb((int)(mPrimitiveColor.R * colorRatio), (int)(mPrimitiveColor.G * colorRatio), (int)(mPrimitiveColor.B * colorRatio)).ToArgb();
-        mPrimitiveVertices[3].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mPrimitiveSize - 0.5f);
-        mPrimitiveVertices[3].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y - mPrimitiveSize - 0.5f);
+        mPrimitiveVertices[3].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mPrimitiveSize - 0.5f;
+        mPrimitiveVertices[3].Y = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y - mPrimitiveSize - 0.5f;
         mPrimitiveVertices[3].Z = 0.49996f;
 
         gStream.Write(mPrimitiveVertices);
@@ -572,7 +572,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         // Every vertex is rewritten with the same geometry as in RefreshDisplayTarget, using
         // half-intensity yellow (127,127,0), so a withdrawn target keeps its place and only dims.
         mTargetVertices[0].Color = Color.FromArgb((int)(mTargetColor.R * colorRatio), (int)(mTargetColor.G * colorRatio), (int)(mTargetColor.B * colorRatio)).ToArgb();
-        mTargetVertices[0].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mTargetSize - 0.5f);
+        mTargetVertices[0].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mTargetSize - 0.5f;
         mTargetVertices[0].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y - mTargetSize * 0.8 - 0.5);
         mTargetVertices[0].Z = 0.49996f;
 
@@ -597,12 +597,12 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         mTargetVertices[4].Z = 0.49996f;
 
         mTargetVertices[5].Color = Color.FromArgb((int)(mTargetColor.R * colorRatio), (int)(mTargetColor.G * colorRatio), (int)(mTargetColor.B * colorRatio)).ToArgb();
-        mTargetVertices[5].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mTargetSize - 0.5f);
+        mTargetVertices[5].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mTargetSize - 0.5f;
         mTargetVertices[5].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y + mTargetSize * 0.8 - 0.5);
         mTargetVertices[5].Z = 0.49996f;
 
         mTargetVertices[6].Color = Color.FromArgb((int)(mTargetColor.R * colorRatio), (int)(mTargetColor.G * colorRatio), (int)(mTargetColor.B * colorRatio)).ToArgb();
-        mTargetVertices[6].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mTargetSize - 0.5f);
+        mTargetVertices[6].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X + mTargetSize - 0.5f;
         mTargetVertices[6].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y - mTargetSize * 0.8 - 0.5);
         mTargetVertices[6].Z = 0.49996f;
 
@@ -627,7 +627,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
         mTargetVertices[10].Z = 0.49996f;
 
         mTargetVertices[11].Color = Color.FromArgb((int)(mTargetColor.R * colorRatio), (int)(mTargetColor.G * colorRatio), (int)(mTargetColor.B * colorRatio)).ToArgb();
-        mTargetVertices[11].X = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mTargetSize - 0.5f);
+        mTargetVertices[11].X = ((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).X - mTargetSize - 0.5f;
         mTargetVertices[11].Y = (float)(((WrapperVertexBuffer)mLayerVertexList[aIteration][aIndex]).Y + mTargetSize * 0.8 - 0.5);
         mTargetVertices[11].Z = 0.49996f;
 

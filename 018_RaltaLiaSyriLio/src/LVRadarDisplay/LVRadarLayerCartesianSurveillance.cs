@@ -280,7 +280,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				{
 					for (int j = 0; j < ((LVSurveillanceData)mUpdated[i]).SurveillanceCount; j++)
 					{
-						if (((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Action == LVReportAction.Add)
+						if (((LVSurveillanceData)mUpdated[i])[j].Action == LVReportAction.Add)
 						{
 							// Raw coordinates are divided by half the 16-bit span, which brings
 							// them to about -1..1 with the radar at the origin.
@@ -311,7 +311,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							{
 								// Degrees are scaled to sector units. 360 would give SectorNumber,
 								// one past the last sector, so it is pinned to 1023.
-								if (indice != 360) lDataUpdate.indice = (int)(indice * (float)(LVRTSDisplayConstants.SectorNumber / 360f));
+								if (indice != 360) lDataUpdate.indice = (int)(indice * (LVRTSDisplayConstants.SectorNumber / 360f));
 								else lDataUpdate.indice = 1023;
 
 								lDataUpdate.State = ((LVSurveillanceData)mUpdated[i])[j].State;
@@ -319,7 +319,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 								lDataUpdate.Orientation = ((LVSurveillanceData)mUpdated[i])[j].Orientation;
 								lDataUpdate.X = x;
 								lDataUpdate.Y = y;
-								lDataUpdate.Id = ((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Id;
+								lDataUpdate.Id = ((LVSurveillanceData)mUpdated[i])[j].Id;
 
 								lock (mUpdatedForDraw)
 								{
@@ -328,7 +328,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							}
 
 						}
-						else if (((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Action == LVReportAction.Remove && !mHistoryEnabled)
+						else if (((LVSurveillanceData)mUpdated[i])[j].Action == LVReportAction.Remove && !mHistoryEnabled)
 						{
 							int maxCount = 0;
 							lock (mLayerVertexList)
@@ -342,7 +342,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 							{
 								lock (mLayerVertexList)
 								{
-									if (((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).Id == ((LVRadarReport)((LVSurveillanceData)mUpdated[i])[j]).Id)
+									if (((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).Id == ((LVSurveillanceData)mUpdated[i])[j].Id)
 									{
 										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).vertexBuffer.Dispose();
 										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).targetText.Dispose();
@@ -571,8 +571,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						VertexBuffer layerBuffer = ((WrapperVertexBuffer)(mLayerVertexList[aIteration][aIndice])).vertexBuffer;
 						GraphicsStream data = layerBuffer.Lock(0, 0, LockFlags.NoOverwrite);
 
-						float vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation)) * TARGET_RADIUS) + (float)(x - 0.5f);
-						float vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation)) * TARGET_RADIUS) + (float)(y - 0.5f);
+						float vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation)) * TARGET_RADIUS) + x - 0.5f;
+						float vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation)) * TARGET_RADIUS) + y - 0.5f;
 						// Each RGB channel is scaled by 0.65, e.g. 255 becomes 165. Alpha is left
 						// out, so it defaults to 255. The geometry is rebuilt from the stored
 						// position and heading because the vertex buffer is overwritten whole.
@@ -581,22 +581,22 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						mVertices[0].Y = vertYp;
 						mVertices[0].Z = TARGET_DEPTH;
 
-						vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation + 135)) * TARGET_RADIUS) + (float)(x - 0.5f);
-						vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation + 135)) * TARGET_RADIUS) + (float)(y - 0.5f);
+						vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation + 135)) * TARGET_RADIUS) + x - 0.5f;
+						vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation + 135)) * TARGET_RADIUS) + y - 0.5f;
 						mVertices[1].Color = (Color.FromArgb((int)(mTargetColor[track].R * factor), (int)(mTargetColor[track].G * factor), (int)(mTargetColor[track].B * factor))).ToArgb();
 						mVertices[1].X = vertXp;
 						mVertices[1].Y = vertYp;
 						mVertices[1].Z = TARGET_DEPTH;
 
-						vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation + 180)) * TARGET_TAIL_RADIUS) + (float)(x - 0.5f);
-						vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation + 180)) * TARGET_TAIL_RADIUS) + (float)(y - 0.5f);
+						vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation + 180)) * TARGET_TAIL_RADIUS) + x - 0.5f;
+						vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation + 180)) * TARGET_TAIL_RADIUS) + y - 0.5f;
 						mVertices[2].Color = (Color.FromArgb((int)(mTargetColor[track].R * factor), (int)(mTargetColor[track].G * factor), (int)(mTargetColor[track].B * factor))).ToArgb();
 						mVertices[2].X = vertXp;
 						mVertices[2].Y = vertYp;
 						mVertices[2].Z = TARGET_DEPTH;
 
-						vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation + 225)) * TARGET_RADIUS) + (float)(x - 0.5f);
-						vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation + 225)) * TARGET_RADIUS) + (float)(y - 0.5f);
+						vertXp = (float)(Math.Cos(Geometry.DegreeToRadian(aOrientation + 225)) * TARGET_RADIUS) + x - 0.5f;
+						vertYp = (float)(Math.Sin(Geometry.DegreeToRadian(aOrientation + 225)) * TARGET_RADIUS) + y - 0.5f;
 						mVertices[3].Color = (Color.FromArgb((int)(mTargetColor[track].R * factor), (int)(mTargetColor[track].G * factor), (int)(mTargetColor[track].B * factor))).ToArgb();
 						mVertices[3].X = vertXp;
 						mVertices[3].Y = vertYp;

@@ -843,8 +843,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						}
 					}
 					mVerticesTarget[1].Color = mCursorTargetColor.ToArgb();
-					mVerticesTarget[1].X = (float)lEndX;
-					mVerticesTarget[1].Y = (float)lEndY;
+					mVerticesTarget[1].X = lEndX;
+					mVerticesTarget[1].Y = lEndY;
 					mVerticesTarget[1].Z = 0.49996f;
 					graphicsStream.Write(mVerticesTarget);
 					mLayerVertexCurTarget.Unlock();

@@ -275,7 +275,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			// Works out to 0.5 for any even size, so radii run from 0 to 0.5 and the -0.5 shifts
 			// below put the centre at the origin.
-			float NewCenter = (float)( (float)(displaySize/2) / (float)displaySize);
+			float NewCenter = (float)(displaySize/2) / (float)displaySize;
 			int num = 0;
 			int s = indice;
 			try

@@ -131,7 +131,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			// triangles.
 			for (int i = 0; i < SYRILIODisplayConstants.SectorNumber; i++)
 			{
-			  ((I3DDrawingEngine)aDrawingEngine).Render(mLayerVertex[i], mLayerFormat, 2 * SYRILIODisplayConstants.ArcNumber, (Texture)null, PrimitiveType.TriangleList, true);
+			  ((I3DDrawingEngine)aDrawingEngine).Render(mLayerVertex[i], mLayerFormat, 2 * SYRILIODisplayConstants.ArcNumber, null, PrimitiveType.TriangleList, true);
 			}  
 
 			if (showAzimuthIndicator)
@@ -139,7 +139,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				if ((mAzimutIndicator != null) && mIndicatorShow)
 				{
 					((I3DDrawingEngine)aDrawingEngine).Render(mAzimutIndicator, CustomVertex.PositionColored.Format,
-											  1, (Texture)null, PrimitiveType.TriangleList, false);
+											  1, null, PrimitiveType.TriangleList, false);
 				}//END ((mAzimutIndicator != null) && mIndicatorShow)
 			}
 		}//END Draw(IDrawingEngine aDrawingEngine)
