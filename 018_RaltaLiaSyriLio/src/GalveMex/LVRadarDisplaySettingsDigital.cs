@@ -144,15 +144,13 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						break;
 					case Setting.ClutterMapThreshold:
 						// Scaled by 21844.666; for example 1.5 gives 32767.
-						uint tempClutterMap = (uint)((Single)setting.Value * 21844.666f);
-						io.Write(Dpr.RtmParameter.CLUTTER_MAP_THRESHOLD, tempClutterMap);
+						io.Write(Dpr.RtmParameter.CLUTTER_MAP_THRESHOLD, (uint)((Single)setting.Value * 21844.666f));
 						break;
 					case Setting.FftMapManThreshold:
 						io.Write(Dpr.RtmParameter.FFT_MAP_MAN_THRESHOLD, (uint)(setting.ToInt()));
 						break;
 					case Setting.FftMapThreshold:
-						uint tempFftMap = (uint)((Single)setting.Value * 21844.666f);
-						io.Write(Dpr.RtmParameter.FFT_MAP_THRESHOLD, tempFftMap);
+						io.Write(Dpr.RtmParameter.FFT_MAP_THRESHOLD, (uint)((Single)setting.Value * 21844.666f));
 						break;
 				}
 			}

@@ -242,9 +242,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				ImageInformation ii = new ImageInformation();
 				ii.Width = 0;
 				ii.Height = 0;
-				Caps c = new Caps();
 				System.Text.StringBuilder info = new System.Text.StringBuilder();
-				c = Manager.GetDeviceCaps(0, DeviceType.Hardware);
+				Caps c = Manager.GetDeviceCaps(0, DeviceType.Hardware);
 
 				try
 				{
@@ -296,11 +295,10 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				this.mLayerVertex.Dispose();
 			}
 			this.mLayerFormat = VertexFormats.Position | VertexFormats.Diffuse | VertexFormats.Texture1;
-			Usage layerUsage = Usage.None;
 			// Dynamic and write-only are needed to relock the buffer with NoOverwrite in
 			// RefreshLayer. The Default pool means the buffer is lost on a device reset, so
 			// RecreateLayer must rebuild it.
-			layerUsage = Usage.WriteOnly | Usage.Dynamic;
+			Usage layerUsage = Usage.WriteOnly | Usage.Dynamic;
 			if (this.mDevice.CreationParameters.Behavior.SoftwareVertexProcessing)
 			{
 				layerUsage |= Usage.SoftwareProcessing;

@@ -834,11 +834,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 
             // Enable alpha blend stuff
-            Caps lCaps = new Caps();
-
             // The blend caps are read from the default hardware adapter, whatever device type was
             // actually created.
-            lCaps = Manager.GetDeviceCaps(0, DeviceType.Hardware);
+            Caps lCaps = Manager.GetDeviceCaps(0, DeviceType.Hardware);
             if (lCaps.SourceBlendCaps.SupportsSourceAlpha)
             {
                 if (lCaps.SourceBlendCaps.SupportsInverseSourceColor)

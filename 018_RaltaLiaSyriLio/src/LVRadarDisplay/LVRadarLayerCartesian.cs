@@ -53,7 +53,6 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			mIterationNb = 32;
 			mCurrentIteration = 0;
 			mDevice = ((I3DDrawingEngine)aDrawingEngine).GetDevice();
-			mUsage = Usage.None;
 			mUsage = Usage.Dynamic | Usage.WriteOnly;
 			// A device created with software vertex processing needs buffers flagged for it too,
 			// or creating the dynamic buffer fails.

@@ -37,7 +37,6 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			mDisplayPanel = (LVRadarDisplayPanel)aDrawingEngine;
 			mDevice = ((I3DDrawingEngine)aDrawingEngine).GetDevice();
 
-			usage = Microsoft.DirectX.Direct3D.Usage.None;
 			usage = Microsoft.DirectX.Direct3D.Usage.WriteOnly | Microsoft.DirectX.Direct3D.Usage.Dynamic;
 
 			// On a device using software vertex processing, the buffers must be created with

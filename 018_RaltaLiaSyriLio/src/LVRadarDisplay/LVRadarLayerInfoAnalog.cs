@@ -822,7 +822,6 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 					mVerticesTarget[0].Z = 0.49996f;
 
 					float lNorm = 0;
-					float lY = 0;
 					float lEndX = 0;
 					float lEndY = 0;
 					if (mEblOnOff == true)
@@ -895,7 +894,6 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			// Dynamic write-only buffers match the per-refresh locks. SoftwareProcessing is added
 			// because a device created with software vertex processing needs it on its buffers.
-			mUsage = 0;
 			mUsage = Usage.WriteOnly | Usage.Dynamic;
 			
 			if (mDevice.CreationParameters.Behavior.SoftwareVertexProcessing)
@@ -1019,7 +1017,6 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		/// </summary>
 		private void UpdateScaleText()
 		{
-            string lText = String.Empty;
 			for (int i = 0; i < mInfoText.st.ScaleDynamicTextIndexToDraw.Length; i++)
 				mInfoText.st.ScaleDynamicTextIndexToDraw[i] = -1;
 

@@ -1020,7 +1020,6 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 	/// </summary>
 	private void BuildLayer()
 	{
-		mUsage = 0;
 		mUsage = Usage.Dynamic | Usage.WriteOnly;
 		if (mDevice.CreationParameters.Behavior.SoftwareVertexProcessing)
 		{
