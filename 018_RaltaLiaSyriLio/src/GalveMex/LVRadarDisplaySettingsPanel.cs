@@ -44,36 +44,36 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             //changer les 'items' peuvent être:
             //"Mode" (Pour digital)
             //"Surveilance" (Pour digital)
-			LVRadarDisplay.GetApp().Settings[4].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.AlarmCounter].SettingChanged += new EventHandler(OnSettingChanged);
 			// Every listed setting refreshes the grid when it changes; only Mode and Surveillance
 			// also switch which bag is shown.
-			LVRadarDisplay.GetApp().Settings[1].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.BackgroundAlpha].SettingChanged += new EventHandler(OnSettingChanged);
 			//Juste pour savoir quel 'PropertyBag' (défini dans le InitializeSettingsPanel) on doit afficher sur la grille!
-            LVRadarDisplay.GetApp().Settings[26].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[25].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[15].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[8].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[7].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[24].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[23].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[13].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[0].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[12].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[14].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[21].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[20].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.ClutterMapManThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.ClutterMapThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.DisplayColor].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Ebl].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.EblPosition].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.FftMapManThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.FftMapThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Freeze].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.GeographyFileName].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.History].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MapDisplayColor].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MapRequest].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MapType].SettingChanged += new EventHandler(OnSettingChanged);
             LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Mode].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[18].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[16].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[22].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[19].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[17].SettingChanged += new EventHandler(OnSettingChanged);
-			LVRadarDisplay.GetApp().Settings[5].SettingChanged += new EventHandler(OnSettingChanged);
-			LVRadarDisplay.GetApp().Settings[27].SettingChanged += new EventHandler(OnSettingChanged);
-			LVRadarDisplay.GetApp().Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MtdIntensity].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MtdThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiDisplayMode].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiIntensity].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiThreshold].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Primitives].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].SettingChanged += new EventHandler(OnSettingChanged);
 			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Surveillance].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[2].SettingChanged += new EventHandler(OnSettingChanged);
-            LVRadarDisplay.GetApp().Settings[10].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.UseGeography].SettingChanged += new EventHandler(OnSettingChanged);
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Vrm].SettingChanged += new EventHandler(OnSettingChanged);
             LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].SettingChanged += new EventHandler(OnSettingChanged);
 
 			//Au cas où quelqu'un changerai la langue...

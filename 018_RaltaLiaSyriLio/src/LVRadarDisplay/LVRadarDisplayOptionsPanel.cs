@@ -23,8 +23,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay {
             LVLanguage.LanguagePropertyProviderHashtable.Add(this, this.mLanguageProvider);
             // TrackBar throws if the value is outside 25 to 500, so the stored setting must
             // already be in that range.
-            this.trackTimerRefresh.Value = (int)LVRadarDisplay.GetApp().Settings[30].Value;
-            LVRadarDisplay.GetApp().Settings[30].SettingChanged += new EventHandler(this.OnSettingChanged);
+            this.trackTimerRefresh.Value = (int)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RefreshTimer].Value;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RefreshTimer].SettingChanged += new EventHandler(this.OnSettingChanged);
             this.SetLanguage(Thread.CurrentThread.CurrentUICulture.Name);
         }
 
@@ -115,14 +115,14 @@ namespace RaltaLia.SyriLio.LVRadarDisplay {
 
         protected void OnSettingChanged(object sender, EventArgs args) {
             // Only setting 30 drives the slider; the same handler could receive other settings.
-            if (((LVSetting)sender).Id == 30)
-                this.trackTimerRefresh.Value = (int)LVRadarDisplay.GetApp().Settings[30].Value;
+            if (((LVSetting)sender).Id == (int)LVRadarDisplaySettings.Setting.RefreshTimer)
+                this.trackTimerRefresh.Value = (int)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RefreshTimer].Value;
         }
 
         private void button1_Click(object sender, EventArgs e) {
             // Writing the setting raises SettingChanged, which sets the slider back to the same
             // value.
-            LVRadarDisplay.GetApp().Settings[30].Value = this.trackTimerRefresh.Value;
+            LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RefreshTimer].Value = this.trackTimerRefresh.Value;
             this.Hide();
         }
 

@@ -304,9 +304,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                 // The stored range divides out the 0.9 limit. Example: with a radius setting of 1,
                 // the largest accepted range of 90 is stored as 100.
                 if ((int)LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.RAY_VARIATION_DRAG_DROP].Value == 1)
-                    LVRadarDisplay.GetApp().Settings[9].Value = (int)((mRayon) / 0.9f);
+                    LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = (int)((mRayon) / 0.9f);
                 else
-                    LVRadarDisplay.GetApp().Settings[9].Value = 0;
+                    LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 0;
 
                 outContour = false;
                 CurDegRefresh(this, null);
@@ -444,9 +444,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
                 }
 
                 if ((int)LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.RAY_VARIATION_DRAG_DROP].Value == 1)
-                    LVRadarDisplay.GetApp().Settings[9].Value = (int)((mRayon) / 0.9f);
+                    LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = (int)((mRayon) / 0.9f);
                 else
-                    LVRadarDisplay.GetApp().Settings[9].Value = 0;
+                    LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 0;
 
                 if ((int)LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.DEGRE_VARIATION_DRAG_DROP].Value == 1)
                     LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.CUR_DEGRE_TO_DISPLAY].Value = (int)mDeg;

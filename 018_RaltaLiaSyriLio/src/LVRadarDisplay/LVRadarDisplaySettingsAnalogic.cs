@@ -105,14 +105,14 @@ using RaltaLia.SyriLio.LVRadarDisplay;
 				// Setting 9 is VrmPosition; it is pulled below 180 at 1.8 km and below 360 at 3.6
 				// km so the marker stays inside the new range. Each change refreshes the grid
 				// again.
-				if(1.8f == (float)((LVSetting)sender).Value && LVRadarDisplay.GetApp().Settings[9].ToInt() >= 180)
+				if(1.8f == (float)((LVSetting)sender).Value && LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].ToInt() >= 180)
 				{
-					LVRadarDisplay.GetApp().Settings[9].Value = 179;
+					LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 179;
                     ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
 				}
-                    if (3.6f == (float)((LVSetting)sender).Value && LVRadarDisplay.GetApp().Settings[9].ToInt() >= 360)
+                    if (3.6f == (float)((LVSetting)sender).Value && LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].ToInt() >= 360)
                     {
-                        LVRadarDisplay.GetApp().Settings[9].Value = 359;
+                        LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 359;
                         ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
                     }
                     // The range goes to the hardware only after the marker has been clamped.

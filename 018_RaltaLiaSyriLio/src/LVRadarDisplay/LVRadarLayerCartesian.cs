@@ -63,8 +63,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			InitializeLayer(aDrawingEngine, ((LVRadarDisplayPanel)aDrawingEngine).Height);
 			// Settings 12 and 13 are handled in OnSettingChanged, as history and freeze
 			// respectively.
-			LVRadarDisplay.GetApp().Settings[12].SettingChanged += OnSettingChanged;
-			LVRadarDisplay.GetApp().Settings[13].SettingChanged += OnSettingChanged;
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.History].SettingChanged += OnSettingChanged;
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Freeze].SettingChanged += OnSettingChanged;
 		}
 
 		public override void DeleteLayer()
@@ -153,7 +153,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			switch (((LVSetting)sender).Id)
 			{
-			case 12:
+			case (int)LVRadarDisplaySettings.Setting.History:
 				if ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.On)
 				{
 					mHistoryEnabled = true;
@@ -171,7 +171,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 					mCurrentIteration = 0;
 				}
 				break;
-			case 13:
+			case (int)LVRadarDisplaySettings.Setting.Freeze:
 				if ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.On)
 				{
 					mFreezeEnabled = true;

@@ -59,8 +59,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 
       BuildLayer();
-      ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[5].SettingChanged += OnSettingChanged;
-      ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[13].SettingChanged += OnSettingChanged;
+      ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[(int)LVRadarDisplaySettings.Setting.Primitives].SettingChanged += OnSettingChanged;
+      ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[(int)LVRadarDisplaySettings.Setting.Freeze].SettingChanged += OnSettingChanged;
 
     }
 
@@ -470,7 +470,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
     {
       switch (((LVSetting)sender).Id)
       {
-        case 5:
+        case (int)LVRadarDisplaySettings.Setting.Primitives:
           // Setting 5 only toggles whether primitives are drawn. Their buffers are kept, so
           // turning it back on shows them again.
           if ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.On)
@@ -478,7 +478,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
           else
             mShowPrimitives = false;
           break;
-        case 13:
+        case (int)LVRadarDisplaySettings.Setting.Freeze:
           // Turning setting 13 off clears every history slot, so nothing from the history stays on
           // screen.
           if ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.Off)

@@ -82,7 +82,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			//Build the layers
 			BuildLayer();
 
-			LVRadarDisplay.GetApp().Settings[13].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Freeze].SettingChanged += new EventHandler(OnSettingChanged);
 
 		}
 
@@ -231,7 +231,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			// Turning setting 13 off empties every history iteration. The base handler is still
 			// called afterwards.
-			if ((((LVSetting)sender).Id == 13) && ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.Off))
+			if ((((LVSetting)sender).Id == (int)LVRadarDisplaySettings.Setting.Freeze) && ((OnOffEnum)((LVSetting)sender).Value == OnOffEnum.Off))
 			{
 				for (int i = 0; i < mIterationNb; i++)
 				{

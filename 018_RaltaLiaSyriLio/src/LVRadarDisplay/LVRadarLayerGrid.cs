@@ -45,7 +45,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				usage |= Microsoft.DirectX.Direct3D.Usage.SoftwareProcessing;
 			InitializeLayer(aDrawingEngine, mDisplayPanel.Height);
 			//rebuild the range rings
-			LVRadarDisplay.GetApp().Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].SettingChanged += new EventHandler(OnSettingChanged);
 		}
 
 		//--------------------------------------------------------------------------
@@ -86,11 +86,11 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			//display of ranges into the layer
 			//rebuild the range rings
-			if (((LVSetting)sender).Id == 11)
+			if (((LVSetting)sender).Id == (int)LVRadarDisplaySettings.Setting.RangeRings)
 			{
 				BuildRangeRings(mDisplayPanel.Height,
-					(int)LVRadarDisplay.GetApp().Settings[27].ToFloat(),
-					LVRadarDisplay.GetApp().Settings[11].ToInt());
+					(int)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat(),
+					LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].ToInt());
 
 			}
 		}
@@ -100,8 +100,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{ 
 			mRangeRingsFormat = VertexFormats.Position | VertexFormats.Diffuse;
 
-			BuildRangeRings(displaySize, (int)LVRadarDisplay.GetApp().Settings[27].ToFloat(),
-				LVRadarDisplay.GetApp().Settings[11].ToInt());
+			BuildRangeRings(displaySize, (int)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat(),
+				LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].ToInt());
 
 			mGradationFormat = VertexFormats.Position | VertexFormats.Diffuse;
 			//create the angle graduation
@@ -156,9 +156,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			// The rings count is (range*100) / (int)(range*100/scale) in integer steps, read
 			// straight from settings 27 and 11. With range 50 and scale 4: 5000/1250 = 4 rings.
 			// With scale 3: 5000/1666 = 3. A scale above range*100 makes the divisor 0 and throws.
-			ringNumber = ((int)(LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100) /
-							(int)(LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100 /
-							LVRadarDisplay.GetApp().Settings[11].ToInt()));
+			ringNumber = ((int)(LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100) /
+							(int)(LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100 /
+							LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].ToInt()));
 			// Each ring takes GridSectorNumber line segments of 2 vertices. Draw passes
 			// GridSectorNumber*ringNumber as the line count, so these sizes must change together.
 			mRangeRingsVertex = new VertexBuffer((typeof(CustomVertex.PositionColored)), 2 * LVRTSDisplayConstants.GridSectorNumber *

@@ -147,13 +147,13 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             InitializeLayer(aDrawingEngine, panel.ClientSize.Height);
             // Local copies that OnSettingChanged keeps in step with settings 11 and 27 for
             // UpdateScaleText.
-            mRangeRing = LVRadarDisplay.GetApp().Settings[11].ToInt();
-            mRange = LVRadarDisplay.GetApp().Settings[27].ToFloat();
-            ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[27].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[11].SettingChanged += new EventHandler(OnSettingChanged);
-            ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[6].SettingChanged += new EventHandler(OnSettingChanged);
+            mRangeRing = LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].ToInt();
+            mRange = LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat();
+            ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[(int)LVRadarDisplaySettings.Setting.Range].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].SettingChanged += new EventHandler(OnSettingChanged);
+            ((LVRadarDisplay)LVRadarDisplay.GetApp()).Settings[(int)LVRadarDisplaySettings.Setting.Azimuth_Speed].SettingChanged += new EventHandler(OnSettingChanged);
             // Initial state of setting 6. Later changes arrive through OnSettingChanged.
-            if ((LVRadarDisplaySettings.ShowHide)LVRadarDisplay.GetApp().Settings[6].Value == LVRadarDisplaySettings.ShowHide.Hide)
+            if ((LVRadarDisplaySettings.ShowHide)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Azimuth_Speed].Value == LVRadarDisplaySettings.ShowHide.Hide)
                 showSpeed = false;
             else
                 showSpeed = true;
@@ -176,8 +176,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			mInfoText.cpt.ThetaDynamicTextIndexToDraw[1] = -1;
 			mInfoText.cpt.ThetaDynamicTextIndexToDraw[2] = -1;
 					
-			LVRadarDisplay.GetApp().Settings[7].Value = 0;
-			LVRadarDisplay.GetApp().Settings[9].Value = 0;
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.EblPosition].Value = 0;
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.VrmPosition].Value = 0;
 
             ((LVRadarDisplayMainFrm)LVRadarDisplay.GetApp().MainForm).SettingsPanel.RefreshPropertyGridSettings();
 
@@ -554,17 +554,17 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
             switch (((LVSetting)sender).Id)
             {
-			    case 11:
+			    case (int)LVRadarDisplaySettings.Setting.RangeRings:
 				    mRangeRing = ((LVSetting)sender).ToInt();
 				    UpdateScaleText();
 				    break;
-                case 27:
+                case (int)LVRadarDisplaySettings.Setting.Range:
                     mRange = ((LVSetting)sender).ToFloat();
 				    UpdateScaleText();
 				    OnCurDegRefresh(this, null);				
 				    break;
                 
-                case 6:
+                case (int)LVRadarDisplaySettings.Setting.Azimuth_Speed:
                     if ((LVRadarDisplaySettings.ShowHide)((LVSetting)sender).Value == LVRadarDisplaySettings.ShowHide.Hide)
                         showSpeed = false;
                     else
@@ -790,7 +790,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 			// Scale value is ceil(range × 100 / rings). For example, 1.8 × 100 / 1 = 180, which
 			// gives digits 1,8,0. It must stay below 1000 to fit the three positions.
-			int lTextToDisplayTotalNb = (int)Math.Ceiling((LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100 / LVRadarDisplay.GetApp().Settings[11].ToInt()));
+			int lTextToDisplayTotalNb = (int)Math.Ceiling((LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100 / LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].ToInt()));
 			string lScaleText = lTextToDisplayTotalNb.ToString();
 			for (int i = 0; i < lScaleText.Length; i++)
 			{
@@ -1034,22 +1034,22 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		/// </summary>
 		private void OnCurDegOnOff(object sender, EventArgs e)
 		{
-			if (LVRadarDisplay.GetApp().Settings[8].ToInt() == 0)
+			if (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Ebl].ToInt() == 0)
 			{
 				mEblOnOff = false;
 				OnCurDegRefresh(this, null);
 			}
-			else if (LVRadarDisplay.GetApp().Settings[8].ToInt() == 1)
+			else if (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Ebl].ToInt() == 1)
 			{
 				mEblOnOff = true;
 				OnCurDegRefresh(this, null);
 			}
-			if (LVRadarDisplay.GetApp().Settings[10].ToInt() == 0)
+			if (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Vrm].ToInt() == 0)
 			{
 				mVrmOnOff = false;
 				OnCurDegRefresh(this, null);
 			}
-			else if (LVRadarDisplay.GetApp().Settings[10].ToInt() == 1)
+			else if (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Vrm].ToInt() == 1)
 			{
 				mVrmOnOff = true;
 				OnCurDegRefresh(this, null);
@@ -1116,10 +1116,10 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			// divides by 0.9 to match the readout. For example, range 1.8, Rayon 90 and bearing 90
 			// give 90 × 0.5 / 180 / 0.9 ≈ 0.278.
 			lX = (float)(Math.Cos(Geometry.DegreeToRadian(Math.Abs(360 - (mPanel.Degre - 90))))
-				* mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100));
+				* mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100));
 
 			lY = (float)(Math.Sin(Geometry.DegreeToRadian(Math.Abs(360 - (mPanel.Degre - 90))))
-				* mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100));
+				* mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100));
 
 			lX = lX / 0.9f;
 			lY = lY / 0.9f;

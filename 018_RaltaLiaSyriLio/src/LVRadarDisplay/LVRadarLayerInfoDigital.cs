@@ -213,14 +213,14 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		// start.
 		mPanel.CurDegRefresh += OnCurDegRefresh;
 		InitializeLayer(aDrawingEngine, displayPanel.ClientSize.Height);
-		mRangeRing = LVRadarDisplay.GetApp().Settings[11].ToInt();
-		mRange = LVRadarDisplay.GetApp().Settings[27].ToFloat();
+		mRangeRing = LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].ToInt();
+		mRange = LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat();
 		// Settings 27 (range), 11 (range rings) and 4 (alarm count on or off) are the ones handled
 		// in OnSettingChanged.
-		LVRadarDisplay.GetApp().Settings[27].SettingChanged += OnSettingChanged;
-		LVRadarDisplay.GetApp().Settings[11].SettingChanged += OnSettingChanged;
-		LVRadarDisplay.GetApp().Settings[4].SettingChanged += OnSettingChanged;
-		if ((YesNoEnum)LVRadarDisplay.GetApp().Settings[4].Value == YesNoEnum.Yes)
+		LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].SettingChanged += OnSettingChanged;
+		LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].SettingChanged += OnSettingChanged;
+		LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.AlarmCounter].SettingChanged += OnSettingChanged;
+		if ((YesNoEnum)LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.AlarmCounter].Value == YesNoEnum.Yes)
 		{
 			mbAlarmCountEnabled = true;
 		}
@@ -688,13 +688,13 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 	{
 		switch (((LVSetting)sender).Id)
 		{
-		case 11:
+		case (int)LVRadarDisplaySettings.Setting.RangeRings:
 		{
 			mRangeRing = ((LVSetting)sender).ToInt();
 			UpdateScaleText();
 			break;
 		}
-		case 27:
+		case (int)LVRadarDisplaySettings.Setting.Range:
 		{
 			mRange = ((LVSetting)sender).ToFloat();
 			UpdateScaleText();
@@ -702,7 +702,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 			OnCurDegRefresh(this, null);
 			break;
 		}
-		case 4:
+		case (int)LVRadarDisplaySettings.Setting.AlarmCounter:
 		{
 			if ((YesNoEnum)((LVSetting)sender).Value == YesNoEnum.Yes)
 			{
@@ -877,7 +877,7 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		}
 		// Range × 100 ÷ rings, rounded up. For example, 1.8 with 1 ring gives 180, which shows as
 		// {1, 8, 0}. With 4 rings it gives 45. The result must fit in three digits.
-		int scale = (int)System.Math.Ceiling(LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f / LVRadarDisplay.GetApp().Settings[11].ToInt());
+		int scale = (int)System.Math.Ceiling(LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100f / LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.RangeRings].ToInt());
 		string scaleText = scale.ToString();
 		for (int index = 0; index < scaleText.Length; index++)
 		{
@@ -1228,8 +1228,8 @@ public class LVRadarLayerInfoDigital : LVRadarLayerAcq
 		// 450°, which points up, and Degre 90 gives 360°, which points right. This makes the
 		// bearing run clockwise from the top. The radius is then scaled so that Range × 100 maps
 		// to the 0.5 display edge, and divided by 0.9.
-		float aX = (float)(System.Math.Cos(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f));
-		float aY = (float)(System.Math.Sin(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[27].ToFloat() * 100f));
+		float aX = (float)(System.Math.Cos(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100f));
+		float aY = (float)(System.Math.Sin(Geometry.DegreeToRadian(System.Math.Abs(360f - (mPanel.Degre - 90f)))) * mPanel.Rayon) * (0.5f / (LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Range].ToFloat() * 100f));
 		aX /= 0.9f;
 		aY /= 0.9f;
 		RefreshDisplay(aX, aY, mDrawingEngine);

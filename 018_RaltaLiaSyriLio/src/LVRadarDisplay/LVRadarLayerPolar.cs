@@ -108,8 +108,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.KEY_MAP_COLOR].SettingChanged += new EventHandler(OnSettingChanged);
 			// Settings 18 and 19 both drive the modulator maximum; see the matching case in
 			// OnSettingChanged.
-			LVRadarDisplay.GetApp().Settings[18].SettingChanged += new EventHandler(OnSettingChanged);
-			LVRadarDisplay.GetApp().Settings[19].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.MtdIntensity].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.PpiIntensity].SettingChanged += new EventHandler(OnSettingChanged);
         
 			LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.KEY_HISTORY].SettingChanged += new EventHandler(OnSettingChanged);
 			LVRadarDisplay.GetApp().Settings[LVRadarDisplaySettings.KEY_FREEZE].SettingChanged += new EventHandler(OnSettingChanged);
@@ -242,8 +242,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						mDisplayColor = value.ToArgb();
 					}
 				}break;
-				case 18 :
-				case 19 :
+				case (int)LVRadarDisplaySettings.Setting.MtdIntensity :
+				case (int)LVRadarDisplaySettings.Setting.PpiIntensity :
 				{
 					// Maps the setting value onto the modulator ceiling: 0 gives 255, 100 gives
 					// 255 - 249 = 6. The product is truncated to int.

@@ -82,9 +82,9 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 
 			// Setting 6 is the azimuth marker show/hide flag; it is read here once at startup and
 			// then kept up to date through OnSettingChanged.
-			LVRadarDisplay.GetApp().Settings[6].SettingChanged += new EventHandler(OnSettingChanged);
+			LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Azimuth_Speed].SettingChanged += new EventHandler(OnSettingChanged);
 
-			if (((LVRadarDisplaySettings.ShowHide)(LVRadarDisplay.GetApp().Settings[6]).Value) == LVRadarDisplaySettings.ShowHide.Hide)
+			if (((LVRadarDisplaySettings.ShowHide)(LVRadarDisplay.GetApp().Settings[(int)LVRadarDisplaySettings.Setting.Azimuth_Speed]).Value) == LVRadarDisplaySettings.ShowHide.Hide)
 			{
 				showAzimuthIndicator = false;
 			}
@@ -890,7 +890,7 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 		{
 			base.OnSettingChanged(sender, args);
 
-			if (((LVSetting)sender).Id == 6)
+			if (((LVSetting)sender).Id == (int)LVRadarDisplaySettings.Setting.Azimuth_Speed)
 			{
 				if ((LVRadarDisplaySettings.ShowHide)((LVSetting)sender).Value == LVRadarDisplaySettings.ShowHide.Hide)
 				{
