@@ -41,7 +41,7 @@ namespace RaltaLia.Instruments.Scope
             // labels. A value of 0 uses Ids 7 and 8, 1 uses Ids 5 and 6, and 2 uses Ids 3 and 4.
             // The setting's Value must unbox to int. With any other value the title labels keep
             // their colour.
-            int num = (int)Scope.GetApp().Module.ScopeNewSettings["CurrentData"].Value;
+            int currentData = (int)Scope.GetApp().Module.ScopeNewSettings["CurrentData"].Value;
             switch (((LVSetting)sender).Id)
             {
                 // The XY curve takes the colour on every persistence layer, for both line and
@@ -80,7 +80,7 @@ namespace RaltaLia.Instruments.Scope
                     posTraceCursorM2[1].ItemColor = (Color)((LVSetting)sender).Value;
                     // The title follows the M2 colour only while data set 2 is displayed, so the
                     // title matches the visible traces.
-                    if (num == 2)
+                    if (currentData == 2)
                         labelCh2Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
@@ -89,7 +89,7 @@ namespace RaltaLia.Instruments.Scope
                     curveM2Ch[0].DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceM2[0].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursorM2[0].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (num == 2)
+                    if (currentData == 2)
                         labelCh1Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
@@ -98,7 +98,7 @@ namespace RaltaLia.Instruments.Scope
                     curveM1Ch[1].DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceM1[1].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursorM1[1].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (num == 1)
+                    if (currentData == 1)
                         labelCh2Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
@@ -107,7 +107,7 @@ namespace RaltaLia.Instruments.Scope
                     curveM1Ch[0].DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceM1[0].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursorM1[0].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (num == 1)
+                    if (currentData == 1)
                         labelCh1Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
@@ -121,7 +121,7 @@ namespace RaltaLia.Instruments.Scope
                     }
                     graphicPosTrace[1].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursor[1].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (num == 0)
+                    if (currentData == 0)
                         labelCh2Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
@@ -137,7 +137,7 @@ namespace RaltaLia.Instruments.Scope
                     // 1 traces.
                     graphicXCursor.ItemColor = (Color)((LVSetting)sender).Value;
                     xCursor.ItemColor = (Color)((LVSetting)sender).Value;
-                    if (num == 0)
+                    if (currentData == 0)
                         labelCh1Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;

@@ -22,13 +22,13 @@ namespace RaltaLia.Instruments.Scope
             LVGraphicPointCurve memory2 = memNo == 0 ? curveM1Ch[1] : curveM2Ch[1];
 
             ScopeModule module = Scope.GetApp().Module;
-            ScopeNewSettings sss = ((ScopeModule)Scope.GetApp().Module).ScopeNewSettings;
+            ScopeNewSettings settings = ((ScopeModule)Scope.GetApp().Module).ScopeNewSettings;
 
             float y;
             int i;
 
-            int ch1Input = (int)sss["Ch1Input"].Value;
-            int ch2Input = (int)sss["Ch2Input"].Value;
+            int ch1Input = (int)settings["Ch1Input"].Value;
+            int ch2Input = (int)settings["Ch2Input"].Value;
 
             memory1.ClearData();
             for (i = 0; i < nbrAcqPoints; i++)
@@ -74,39 +74,39 @@ namespace RaltaLia.Instruments.Scope
         public virtual void DisplayCurves()
         {
             ScopeModule instr = Scope.GetApp().Module;
-            ScopeNewSettings sss = ((ScopeModule)instr).ScopeNewSettings;
+            ScopeNewSettings settings = ((ScopeModule)instr).ScopeNewSettings;
             int[] chInput = new int[2];
             int[] chScale = new int[2];
             int[] chInvert = new int[2];
             float[] chPosition = new float[2];
             float[] m1ChPosition = new float[2];
             float[] m2ChPosition = new float[2];
-            chInput[0] = (int)sss["Ch1Input"].Value;
-            chScale[0] = (int)sss["Ch1Scale"].Value;
-            chInvert[0] = (int)sss["Ch1Invert"].Value;
-            chPosition[0] = sss.Position1;
-            m1ChPosition[0] = sss.PositionM1Ch1;
-            m1ChPosition[1] = sss.PositionM1Ch2;
-            float posX = sss.PositionX;
-            chInput[1] = (int)sss["Ch2Input"].Value;
-            chScale[1] = (int)sss["Ch2Scale"].Value;
-            chInvert[1] = (int)sss["Ch2Invert"].Value;
-            chPosition[1] = sss.Position2;
-            m2ChPosition[0] = sss.PositionM2Ch1;
-            m2ChPosition[1] = sss.PositionM2Ch2;
+            chInput[0] = (int)settings["Ch1Input"].Value;
+            chScale[0] = (int)settings["Ch1Scale"].Value;
+            chInvert[0] = (int)settings["Ch1Invert"].Value;
+            chPosition[0] = settings.Position1;
+            m1ChPosition[0] = settings.PositionM1Ch1;
+            m1ChPosition[1] = settings.PositionM1Ch2;
+            float posX = settings.PositionX;
+            chInput[1] = (int)settings["Ch2Input"].Value;
+            chScale[1] = (int)settings["Ch2Scale"].Value;
+            chInvert[1] = (int)settings["Ch2Invert"].Value;
+            chPosition[1] = settings.Position2;
+            m2ChPosition[0] = settings.PositionM2Ch1;
+            m2ChPosition[1] = settings.PositionM2Ch2;
 
             int traceSelected;
-            int viewMemories = (int)sss["ViewMemories"].Value;
-            EnabledDisabledEnum mem1Enabled = sss.Mem1Enabled;
-            EnabledDisabledEnum mem2Enabled = sss.Mem2Enabled;
-            int showLastAcq = (int)sss["ShowLastAcq"].Value;
-            int mathOn = (int)sss["ChMathFonction"].Value;
-            float mathPos = sss.PositionMath;
-            float trigPos = sss.TrigPosition;
-            int xyMode = (int)sss["XYMode"].Value;
-            int xySamples = (int)sss["Persistence"].Value;
-            int isExtActive = (int)sss["ChExtVisible"].Value;
-            int extScale = (int)sss["ChExtScale"].Value;
+            int viewMemories = (int)settings["ViewMemories"].Value;
+            EnabledDisabledEnum mem1Enabled = settings.Mem1Enabled;
+            EnabledDisabledEnum mem2Enabled = settings.Mem2Enabled;
+            int showLastAcq = (int)settings["ShowLastAcq"].Value;
+            int mathOn = (int)settings["ChMathFonction"].Value;
+            float mathPos = settings.PositionMath;
+            float trigPos = settings.TrigPosition;
+            int xyMode = (int)settings["XYMode"].Value;
+            int xySamples = (int)settings["Persistence"].Value;
+            int isExtActive = (int)settings["ChExtVisible"].Value;
+            int extScale = (int)settings["ChExtScale"].Value;
 
             float curveLen;
 

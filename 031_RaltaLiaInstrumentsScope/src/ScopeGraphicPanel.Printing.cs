@@ -22,7 +22,7 @@ namespace RaltaLia.Instruments.Scope
 		{
 			// The settings are read once here and only used after printing, to restore the screen
 			// colours.
-			ScopeColorSettings scc = Scope.GetApp().Module.ColorSettings;
+			ScopeColorSettings colorSettings = Scope.GetApp().Module.ColorSettings;
 			
 			// Every visible item is set to black before printing so the graph prints in ink only.
 			// Leaving an item out would print it in its screen colour.
@@ -109,21 +109,21 @@ namespace RaltaLia.Instruments.Scope
 			// item blackened above but not set back here keeps printing colours on screen. The
 			// pairs must stay matched: for example, xCursor and graphicXCursor take
 			// LastAcquisition1Color, and the trigger items take AxisColor.
-			graphicGrid.BackgroundColor = (Color)scc[ScopeColorSettings.Setting.BackgroundColor].Value;
-			graphicGrid.BorderColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value;
+			graphicGrid.BackgroundColor = (Color)colorSettings[ScopeColorSettings.Setting.BackgroundColor].Value;
+			graphicGrid.BorderColor = (Color)colorSettings[ScopeColorSettings.Setting.AxisColor].Value;
 
-			graphicGrid.ItemColor = (Color)scc[ScopeColorSettings.Setting.GridColor].Value;
-			graphicHAxis.ItemColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value;
-			graphicVAxis.ItemColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value; 
-			graphicTrigLevel.ItemColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value;
-			graphicPosTrace[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
-			graphicPosTrace[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
-			graphicPosTraceM1[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
-			graphicPosTraceM1[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
-			graphicPosTraceM2[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
-			graphicPosTraceM2[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
-			graphicPosTraceMath.ItemColor = (Color)scc[ScopeColorSettings.Setting.MathColor].Value;
-			graphicPosTraceExt.ItemColor = (Color)scc[ScopeColorSettings.Setting.ExtColor].Value;
+			graphicGrid.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.GridColor].Value;
+			graphicHAxis.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.AxisColor].Value;
+			graphicVAxis.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.AxisColor].Value; 
+			graphicTrigLevel.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.AxisColor].Value;
+			graphicPosTrace[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
+			graphicPosTrace[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
+			graphicPosTraceM1[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
+			graphicPosTraceM1[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
+			graphicPosTraceM2[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
+			graphicPosTraceM2[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
+			graphicPosTraceMath.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.MathColor].Value;
+			graphicPosTraceExt.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.ExtColor].Value;
 			// On screen, label text is drawn black on the coloured marker. For printing, it was
 			// white on the black marker, so it stays readable.
 			graphicTrigLevel.TextColor = Color.Black;
@@ -135,19 +135,19 @@ namespace RaltaLia.Instruments.Scope
 			graphicPosTraceM2[1].TextColor = Color.Black;
 			graphicPosTraceMath.TextColor = Color.Black;
 			graphicPosTraceExt.TextColor = Color.Black;
-			posTraceCursor[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
-			posTraceCursor[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
-			posTraceCursorM1[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
-			posTraceCursorM1[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
-			posTraceCursorM2[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
-			posTraceCursorM2[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
-			posTraceCursorMath.ItemColor = (Color)scc[ScopeColorSettings.Setting.MathColor].Value;
-			posTraceCursorExt.ItemColor = (Color)scc[ScopeColorSettings.Setting.ExtColor].Value;
-			xCursor.ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
-			trigDelayCursor.ItemColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value;
-			trigLevelCursor.ItemColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value;
-			graphicXCursor.ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
-			graphicTrigDelay.ItemColor = (Color)scc[ScopeColorSettings.Setting.AxisColor].Value;
+			posTraceCursor[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
+			posTraceCursor[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
+			posTraceCursorM1[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
+			posTraceCursorM1[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
+			posTraceCursorM2[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
+			posTraceCursorM2[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
+			posTraceCursorMath.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.MathColor].Value;
+			posTraceCursorExt.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.ExtColor].Value;
+			xCursor.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
+			trigDelayCursor.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.AxisColor].Value;
+			trigLevelCursor.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.AxisColor].Value;
+			graphicXCursor.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
+			graphicTrigDelay.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.AxisColor].Value;
 			graphicXCursor.TextColor = Color.Black;
 			graphicTrigDelay.TextColor = Color.Black;
 			// Uses the same null checks and bound as the blackening loop, so that every curve
@@ -155,36 +155,36 @@ namespace RaltaLia.Instruments.Scope
 			for (int ntrace = 0; ntrace < (int)NBR_TRACE_MAX_PERSISTENCE; ntrace++)
 			{
 				if (CurveCh(0)[ntrace] != null)
-					CurveCh(0)[ntrace].ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
+					CurveCh(0)[ntrace].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
 				if (CurveCh(0)[ntrace] != null)
-					CurveCh(0)[ntrace].DotColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
+					CurveCh(0)[ntrace].DotColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
 				if (CurveCh(1)[ntrace] != null)
-					CurveCh(1)[ntrace].ItemColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
+					CurveCh(1)[ntrace].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
 				if (CurveCh(1)[ntrace] != null)
-					CurveCh(1)[ntrace].DotColor = (Color)scc[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
+					CurveCh(1)[ntrace].DotColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
 				if (curveXY[ntrace] != null)
-					curveXY[ntrace].ItemColor = (Color)scc[ScopeColorSettings.Setting.XYColor].Value;
+					curveXY[ntrace].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.XYColor].Value;
 				if (curveXY[ntrace] != null)
-					curveXY[ntrace].DotColor = (Color)scc[ScopeColorSettings.Setting.XYColor].Value;
+					curveXY[ntrace].DotColor = (Color)colorSettings[ScopeColorSettings.Setting.XYColor].Value;
 			}
-			curveExt.ItemColor = (Color)scc[ScopeColorSettings.Setting.ExtColor].Value;
-			curveExt.DotColor = (Color)scc[ScopeColorSettings.Setting.ExtColor].Value;
-			curveM1Ch[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
-			curveM1Ch[0].DotColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
-			curveM1Ch[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
-			curveM1Ch[1].DotColor = (Color)scc[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
-			curveM2Ch[0].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
-			curveM2Ch[0].DotColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
-			curveM2Ch[1].ItemColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
-			curveM2Ch[1].DotColor = (Color)scc[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
-			curveMath.ItemColor = (Color)scc[ScopeColorSettings.Setting.MathColor].Value;
-			curveMath.DotColor = (Color)scc[ScopeColorSettings.Setting.MathColor].Value;
-			curveExt.ItemColor = (Color)scc[ScopeColorSettings.Setting.ExtColor].Value;
-			curveExt.DotColor = (Color)scc[ScopeColorSettings.Setting.ExtColor].Value;
-			verticalCursor1.ItemColor = (Color)scc[ScopeColorSettings.Setting.Cursor1Color].Value;		
-			verticalCursor2.ItemColor = (Color)scc[ScopeColorSettings.Setting.Cursor2Color].Value;
-			horizontalCursor1.ItemColor = (Color)scc[ScopeColorSettings.Setting.Cursor1Color].Value;		
-			horizontalCursor2.ItemColor = (Color)scc[ScopeColorSettings.Setting.Cursor2Color].Value;
+			curveExt.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.ExtColor].Value;
+			curveExt.DotColor = (Color)colorSettings[ScopeColorSettings.Setting.ExtColor].Value;
+			curveM1Ch[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
+			curveM1Ch[0].DotColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
+			curveM1Ch[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
+			curveM1Ch[1].DotColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
+			curveM2Ch[0].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
+			curveM2Ch[0].DotColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
+			curveM2Ch[1].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
+			curveM2Ch[1].DotColor = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
+			curveMath.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.MathColor].Value;
+			curveMath.DotColor = (Color)colorSettings[ScopeColorSettings.Setting.MathColor].Value;
+			curveExt.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.ExtColor].Value;
+			curveExt.DotColor = (Color)colorSettings[ScopeColorSettings.Setting.ExtColor].Value;
+			verticalCursor1.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Cursor1Color].Value;		
+			verticalCursor2.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Cursor2Color].Value;
+			horizontalCursor1.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Cursor1Color].Value;		
+			horizontalCursor2.ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.Cursor2Color].Value;
 		}
 
 		/// <summary>

@@ -93,16 +93,16 @@ namespace RaltaLia.Instruments.Scope
         protected void AverageData(float[] curveData, Curve curveId)
         {
             int value = (int)Scope.GetApp().Module.ScopeNewSettings["Average"].Value;
-            float num = 1f / (float)(value + 1);
+            float factor = 1f / (float)(value + 1);
             if (IsAveragingDataIsNullFromCurve(curveId))
             {
                 // On the first sweep after a reset the buffer is allocated and the factor forced
                 // to 1, so the average starts as an exact copy of this curve instead of being
                 // pulled toward zero.
                 InitAveragingDataFromCurveAndLength(curveId, curveData.Length);
-                num = 1f;
+                factor = 1f;
             }
-            CalculAveragingDataFromCurveDataAndFactor(curveId, curveData, num);
+            CalculAveragingDataFromCurveDataAndFactor(curveId, curveData, factor);
         }
 
         protected bool IsAveragingDataIsNullFromCurve(Curve curveId)
@@ -192,14 +192,14 @@ namespace RaltaLia.Instruments.Scope
             ScopeNewSettings scopeNewSettings = Scope.GetApp().Module.ScopeNewSettings;
             // This value is read as an integer and used in XY mode: 1 or 3 shows memory 1, and 2
             // or 3 shows memory 2.
-            int num = (int)scopeNewSettings["ViewMemories"].Value;
+            int viewMemories = (int)scopeNewSettings["ViewMemories"].Value;
             ScopeColorSettings colorSettings = Scope.GetApp().Module.ColorSettings;
-            Color displayColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
-            Color displayColor2 = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
-            Color displayColor3 = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
-            Color displayColor4 = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
-            Color displayColor5 = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
-            Color displayColor6 = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
+            Color lastAcquisition1Color = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;
+            Color lastAcquisition2Color = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition2Color].Value;
+            Color memory1Ch1Color = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch1Color].Value;
+            Color memory1Ch2Color = (Color)colorSettings[ScopeColorSettings.Setting.Memory1Ch2Color].Value;
+            Color memory2Ch1Color = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch1Color].Value;
+            Color memory2Ch2Color = (Color)colorSettings[ScopeColorSettings.Setting.Memory2Ch2Color].Value;
             switch (args.Setting.Name)
             {
                 case "DisplayMode":
@@ -290,26 +290,26 @@ namespace RaltaLia.Instruments.Scope
                     }
                     else if ((ScopeNewSettings.ViewMemoriesEnum)scopeNewSettings["ViewMemories"].Value == ScopeNewSettings.ViewMemoriesEnum.Memory1)
                     {
-                        for (int num2 = 0; num2 < nbrChannels; num2++)
+                        for (int ch = 0; ch < nbrChannels; ch++)
                         {
-                            graphicPosTraceM1[num2].DoDraw = true;
-                            graphicPosTraceM2[num2].DoDraw = false;
+                            graphicPosTraceM1[ch].DoDraw = true;
+                            graphicPosTraceM2[ch].DoDraw = false;
                         }
                     }
                     else if ((ScopeNewSettings.ViewMemoriesEnum)scopeNewSettings["ViewMemories"].Value == ScopeNewSettings.ViewMemoriesEnum.Memory2)
                     {
-                        for (int num3 = 0; num3 < nbrChannels; num3++)
+                        for (int ch = 0; ch < nbrChannels; ch++)
                         {
-                            graphicPosTraceM1[num3].DoDraw = false;
-                            graphicPosTraceM2[num3].DoDraw = true;
+                            graphicPosTraceM1[ch].DoDraw = false;
+                            graphicPosTraceM2[ch].DoDraw = true;
                         }
                     }
                     else if ((ScopeNewSettings.ViewMemoriesEnum)scopeNewSettings["ViewMemories"].Value == ScopeNewSettings.ViewMemoriesEnum.Both)
                     {
-                        for (int num4 = 0; num4 < nbrChannels; num4++)
+                        for (int ch = 0; ch < nbrChannels; ch++)
                         {
-                            graphicPosTraceM1[num4].DoDraw = true;
-                            graphicPosTraceM2[num4].DoDraw = true;
+                            graphicPosTraceM1[ch].DoDraw = true;
+                            graphicPosTraceM2[ch].DoDraw = true;
                         }
                     }
 
@@ -358,18 +358,18 @@ namespace RaltaLia.Instruments.Scope
                             graphicPosTrace[i].DoDraw = true;
                         }
 
-                        if (num == 1 || num == 3)
+                        if (viewMemories == 1 || viewMemories == 3)
                         {
                             for (int m = 0; m < nbrChannels; m++)
                             {
                                 graphicPosTraceM1[m].DoDraw = true;
                             }
                         }
-                        if (num == 2 || num == 3)
+                        if (viewMemories == 2 || viewMemories == 3)
                         {
-                            for (int num5 = 0; num5 < nbrChannels; num5++)
+                            for (int ch = 0; ch < nbrChannels; ch++)
                             {
-                                graphicPosTraceM2[num5].DoDraw = true;
+                                graphicPosTraceM2[ch].DoDraw = true;
                             }
                         }
 
@@ -396,14 +396,14 @@ namespace RaltaLia.Instruments.Scope
                     graphicPosTrace[0].DoDraw = false;
                     graphicPosTrace[1].DoDraw = true;
                     // Channels beyond the second have no role in XY mode.
-                    for (int num6 = 2; num6 < nbrChannels; num6++)
+                    for (int ch = 2; ch < nbrChannels; ch++)
                     {
-                        graphicPosTrace[num6].DoDraw = false;
+                        graphicPosTrace[ch].DoDraw = false;
                     }
-                    for (int num7 = 0; num7 < nbrChannels; num7++)
+                    for (int ch = 0; ch < nbrChannels; ch++)
                     {
-                        graphicPosTraceM1[num7].DoDraw = false;
-                        graphicPosTraceM2[num7].DoDraw = false;
+                        graphicPosTraceM1[ch].DoDraw = false;
+                        graphicPosTraceM2[ch].DoDraw = false;
                     }
                     graphicPosTraceMath.DoDraw = false;
                     graphicPosTraceExt.DoDraw = false;
@@ -417,25 +417,25 @@ namespace RaltaLia.Instruments.Scope
                     // traceActive is reset and every slot is cleared, so the new persistence depth
                     // starts from empty curves.
                     traceActive = 0;
-                    for (int num8 = 0; num8 < 16; num8++)
+                    for (int slot = 0; slot < 16; slot++)
                     {
-                        for (int num9 = 0; num9 < nbrChannels; num9++)
+                        for (int ch = 0; ch < nbrChannels; ch++)
                         {
                             // Unlike in the DisplayMode case, the slots are not checked for null
                             // here, so every one of the 16 slots must exist.
-                            CurveCh(num9)[num8].ClearData();
+                            CurveCh(ch)[slot].ClearData();
                         }
-                        curveXY[num8].ClearData();
+                        curveXY[slot].ClearData();
                     }
                     // Slots beyond nbrTrace are hidden. Slots below it are not switched back on
                     // here.
-                    for (int num10 = nbrTrace; num10 < 16; num10++)
+                    for (int slot = nbrTrace; slot < 16; slot++)
                     {
-                        for (int num11 = 0; num11 < nbrChannels; num11++)
+                        for (int ch = 0; ch < nbrChannels; ch++)
                         {
-                            CurveCh(num11)[num10].DoDraw = false;
+                            CurveCh(ch)[slot].DoDraw = false;
                         }
-                        curveXY[num10].DoDraw = false;
+                        curveXY[slot].DoDraw = false;
                     }
                     break;
 
@@ -444,18 +444,18 @@ namespace RaltaLia.Instruments.Scope
                 case "CurrentData":
                     if ((ScopeNewSettings.CurrentDataEnum)scopeNewSettings["CurrentData"].Value == ScopeNewSettings.CurrentDataEnum.LastAcquisition)
                     {
-                        labelCh1Title.ForeColor = displayColor;
-                        labelCh2Title.ForeColor = displayColor2;
+                        labelCh1Title.ForeColor = lastAcquisition1Color;
+                        labelCh2Title.ForeColor = lastAcquisition2Color;
                     }
                     else if ((ScopeNewSettings.CurrentDataEnum)scopeNewSettings["CurrentData"].Value == ScopeNewSettings.CurrentDataEnum.Memory1)
                     {
-                        labelCh1Title.ForeColor = displayColor3;
-                        labelCh2Title.ForeColor = displayColor4;
+                        labelCh1Title.ForeColor = memory1Ch1Color;
+                        labelCh2Title.ForeColor = memory1Ch2Color;
                     }
                     else if ((ScopeNewSettings.CurrentDataEnum)scopeNewSettings["CurrentData"].Value == ScopeNewSettings.CurrentDataEnum.Memory2)
                     {
-                        labelCh1Title.ForeColor = displayColor5;
-                        labelCh2Title.ForeColor = displayColor6;
+                        labelCh1Title.ForeColor = memory2Ch1Color;
+                        labelCh2Title.ForeColor = memory2Ch2Color;
                     }
                     UpdateCursorsData();
                     break;
@@ -486,7 +486,7 @@ namespace RaltaLia.Instruments.Scope
             ScopeNewSettings.SourceEnum triggerSource = this.scopeTrigger.TriggerSource;
             float triggerLevel = this.scopeTrigger.TriggerLevel;
             // This flag is computed but never read below.
-            bool num = (int)scopeSettings["ChExtVisible"].Value != 1;
+            bool extHidden = (int)scopeSettings["ChExtVisible"].Value != 1;
             float posY;
             switch(triggerSource)
             {

@@ -306,8 +306,8 @@ namespace RaltaLia.Instruments.Scope
 
 			// Point count comes from the first array; every other array in curveData must be at
 			// least this long. An empty list throws here.
-			int j1 = ((float[])curveData[0]).Length;
-			for (int j = 0; j < j1; j++)
+			int pointCount = ((float[])curveData[0]).Length;
+			for (int j = 0; j < pointCount; j++)
 			{
 				for (int k = 0; k < nbrChannels; k++)
 				{

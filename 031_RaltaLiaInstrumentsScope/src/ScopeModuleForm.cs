@@ -1225,16 +1225,16 @@ namespace RaltaLia.Instruments.Scope
 
             Image img = RaltaLia.Windows.GuiComponents.Properties.Resources.zalleviaLogo;
 
-            float width = img.Width / (float)img.Height;
+            float widthRatio = img.Width / (float)img.Height;
 
             // The logo is drawn 150 wide, and its height keeps the image's aspect ratio. Example:
             // a 300x100 image gives a width ratio of 3, so it is drawn 150x50. Its x position
             // still uses the image's own width, not 150.
-            e.Graphics.DrawImage(img, clippingRectangleBounds.Width - (img.Width + 20), 25, 150, 150 / width);
+            e.Graphics.DrawImage(img, clippingRectangleBounds.Width - (img.Width + 20), 25, 150, 150 / widthRatio);
             #endregion //Logo
 
 
-            int val = 15;
+            int margin = 15;
             if (clippingRectangleBounds.Width > clippingRectangleBounds.Height)
             {
                 // On landscape pages the graph and the data are printed on separate pages.
@@ -1250,12 +1250,12 @@ namespace RaltaLia.Instruments.Scope
                 {
 
                     //SIZE IN FONCTION TO KEEP PROPORTION
-                    int size = (int)clippingRectangleBounds.Height - (25 + img.Height + 25 + 2 * val);
+                    int size = (int)clippingRectangleBounds.Height - (25 + img.Height + 25 + 2 * margin);
                     // The first of two landscape pages draws the graph, with its height filling
-                    // what is left below the logo band and two margins of val, and its width set
-                    // at 4:3 from that height. Example: with height 700, an image 100 high and val
+                    // what is left below the logo band and two margins, and its width set
+                    // at 4:3 from that height. Example: with height 700, an image 100 high and margin
                     // 15, size = 700 - (25+100+25+30) = 520, so the graph is 693 x 520.
-                    scopeGraphicPanel.PrintScopeGraphicPanel(e, new Point(val, 25 + img.Height + 25), new System.Drawing.Size((int)(size * 4 / 3f), size));
+                    scopeGraphicPanel.PrintScopeGraphicPanel(e, new Point(margin, 25 + img.Height + 25), new System.Drawing.Size((int)(size * 4 / 3f), size));
 
                     // There are more pages to print.
                     e.HasMorePages = true;
@@ -1267,10 +1267,10 @@ namespace RaltaLia.Instruments.Scope
             }
             else
             {
-                // In portrait, the graph spans the page width minus two margins of val, at a 3:4
+                // In portrait, the graph spans the page width minus two margins, at a 3:4
                 // height. The data block starts 25 units below the graph.
-                scopeGraphicPanel.PrintScopeGraphicPanel(e, new Point(val, 25 + img.Height + 25), new System.Drawing.Size((int)(clippingRectangleBounds.Width - 2 * val), (int)(((clippingRectangleBounds.Width - 2 * val) * 3.0f / 4.0f))));
-                scopeGraphicPanel.PrintData(e.Graphics, new Point(57, 25 + img.Height + 25 + (int)((clippingRectangleBounds.Width - 2 * val) * 3.0f / 4.0f) + 25));
+                scopeGraphicPanel.PrintScopeGraphicPanel(e, new Point(margin, 25 + img.Height + 25), new System.Drawing.Size((int)(clippingRectangleBounds.Width - 2 * margin), (int)(((clippingRectangleBounds.Width - 2 * margin) * 3.0f / 4.0f))));
+                scopeGraphicPanel.PrintData(e.Graphics, new Point(57, 25 + img.Height + 25 + (int)((clippingRectangleBounds.Width - 2 * margin) * 3.0f / 4.0f) + 25));
 
                 // There are no more pages to print.
                 e.HasMorePages = false;
@@ -1349,7 +1349,7 @@ namespace RaltaLia.Instruments.Scope
         /// Adds one report value. The key is translated at the time of the call, so the label
         /// follows the current language.
         /// </summary>
-        private void AddRecord(ref ArrayList data, string text, string obj)
+        private void AddRecord(ref ArrayList data, string key, string valueText)
         {
             // Instrument
             string instrument = Scope.GetApp().GetType().Name;
@@ -1360,7 +1360,7 @@ namespace RaltaLia.Instruments.Scope
             {
                 // Text that cannot be read as a number is recorded as 0, so the report always has
                 // one entry per label.
-                value = Convert.ToSingle(obj);
+                value = Convert.ToSingle(valueText);
             }
             catch
             {
@@ -1368,7 +1368,7 @@ namespace RaltaLia.Instruments.Scope
             }
 
             // and add the record
-            recordData = new LVRecordData(instrument, LVLanguage.GetText(text, System.Reflection.Assembly.GetExecutingAssembly()),
+            recordData = new LVRecordData(instrument, LVLanguage.GetText(key, System.Reflection.Assembly.GetExecutingAssembly()),
                                                               value);
             data.Add(recordData);
         }

@@ -45,7 +45,7 @@ namespace RaltaLia.Instruments
         /// <param name="points"></param>
         public void CalculParameter(int nbrPts, float[] points)
         {
-            var test = false;
+            var thresholdCrossed = false;
             var nSeuilMin = -1;
             var nSeuilMax = 0;
 
@@ -100,9 +100,9 @@ namespace RaltaLia.Instruments
                 if (direction)
                 {
                     // test if the inferior threshold is crossed
-                    if ((points[i] < seuilInf) && (points[i + 1] >= seuilInf)) test = true;
+                    if ((points[i] < seuilInf) && (points[i + 1] >= seuilInf)) thresholdCrossed = true;
                     // test if you crossed the median average
-                    if (((points[i] < median) && (points[i + 1] >= median)) && test)
+                    if (((points[i] < median) && (points[i + 1] >= median)) && thresholdCrossed)
                     {
                         // test if you are in the first period to get the X min
                         if (startIndex == -1)
@@ -118,16 +118,16 @@ namespace RaltaLia.Instruments
                         xMax = i + (median - points[i]) / (points[i + 1] - points[i]);
 
                         nbPeriods++;
-                        test = false;
+                        thresholdCrossed = false;
                     }
                 }
                 // else signal down
                 else
                 {
                     // test if the superior threshold is crossed
-                    if ((points[i] > seuilSup) && (points[i + 1] <= seuilSup)) test = true;
+                    if ((points[i] > seuilSup) && (points[i + 1] <= seuilSup)) thresholdCrossed = true;
                     // test if you crossed the median average
-                    if (((points[i] > median) && (points[i + 1] <= median)) && test)
+                    if (((points[i] > median) && (points[i + 1] <= median)) && thresholdCrossed)
                     {
                         // test if you are in the first period to get the X min
                         if (startIndex == -1)
@@ -141,7 +141,7 @@ namespace RaltaLia.Instruments
                         // get the exact position of the signal
                         xMax = i + (points[i] - median) / (points[i] - points[i + 1]);
                         nbPeriods++;
-                        test = false;
+                        thresholdCrossed = false;
                     }
                 }
             }
