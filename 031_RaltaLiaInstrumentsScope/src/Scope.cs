@@ -59,7 +59,7 @@ namespace RaltaLia.Instruments.Scope
         #region Propriétés
         public IFactory AcqFactory
         {
-            get { return (IFactory)mAcqFactory; }
+            get { return mAcqFactory; }
         }
 
         public ScopeModule Module

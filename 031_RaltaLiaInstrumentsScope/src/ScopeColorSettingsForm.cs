@@ -71,7 +71,7 @@ namespace RaltaLia.Instruments.Scope
             {
                 PropertyBag	pb = new PropertyBag();
                 ActivateSection( 
-                    (LVCommonSettings)Scope.GetApp().Module.ColorSettings
+                    Scope.GetApp().Module.ColorSettings
                     , pb
                     , new LVSettingCategory( "Color") );
                 return pb;

@@ -38,7 +38,7 @@ namespace RaltaLia.Instruments.Scope
                     }
                 case "IWindowsFormProxy":
                     {
-                        Form f = ((LVApp)Scope.GetApp()).MainForm;
+                        Form f = Scope.GetApp().MainForm;
                         if (f != null)
                         {
                             objectInstance = new ScopeFormProxy(f);

@@ -22,7 +22,7 @@ namespace RaltaLia.Instruments.Scope
             LVGraphicPointCurve memory2 = memNo == 0 ? curveM1Ch[1] : curveM2Ch[1];
 
             ScopeModule module = Scope.GetApp().Module;
-            ScopeNewSettings settings = ((ScopeModule)Scope.GetApp().Module).ScopeNewSettings;
+            ScopeNewSettings settings = Scope.GetApp().Module.ScopeNewSettings;
 
             float y;
             int i;
@@ -35,8 +35,8 @@ namespace RaltaLia.Instruments.Scope
             {
                 // Samples the live curve at every integer x up to nbrAcqPoints, so the stored
                 // curve has evenly spaced points whatever the source spacing.
-                y = CurveCh(0)[traceActive].GetYAtXPosition((float)i);
-                memory1.AddData((float)i, y);
+                y = CurveCh(0)[traceActive].GetYAtXPosition(i);
+                memory1.AddData(i, y);
             }
             memory1.HorizontalAxis = memNo == 0 ? curveHM1Axis : curveHM2Axis;
             memory1.VerticalAxis = memNo == 0 ? curveVM1Axis[0] : curveVM2Axis[0];
@@ -45,8 +45,8 @@ namespace RaltaLia.Instruments.Scope
             memory2.ClearData();
             for (i = 0; i < nbrAcqPoints; i++)
             {
-                y = CurveCh(1)[traceActive].GetYAtXPosition((float)i);
-                memory2.AddData((float)i, y);
+                y = CurveCh(1)[traceActive].GetYAtXPosition(i);
+                memory2.AddData(i, y);
             }
             memory2.HorizontalAxis = memNo == 0 ? curveHM1Axis : curveHM2Axis;
             memory2.VerticalAxis = memNo == 0 ? curveVM1Axis[1] : curveVM2Axis[1];
@@ -74,7 +74,7 @@ namespace RaltaLia.Instruments.Scope
         public virtual void DisplayCurves()
         {
             ScopeModule instr = Scope.GetApp().Module;
-            ScopeNewSettings settings = ((ScopeModule)instr).ScopeNewSettings;
+            ScopeNewSettings settings = instr.ScopeNewSettings;
             int[] chInput = new int[2];
             int[] chScale = new int[2];
             int[] chInvert = new int[2];
@@ -117,8 +117,8 @@ namespace RaltaLia.Instruments.Scope
                 curveXY[traceActive].ClearData();
                 for (int j = 0; j < nbrAcqPoints; j++)
                 {
-                    float ch1Val = CurveCh(0)[traceActive].GetYAtXPosition((float)j);
-                    float ch2Val = CurveCh(1)[traceActive].GetYAtXPosition((float)j);
+                    float ch1Val = CurveCh(0)[traceActive].GetYAtXPosition(j);
+                    float ch2Val = CurveCh(1)[traceActive].GetYAtXPosition(j);
                     curveXY[traceActive].AddData(ch1Val, ch2Val);
                 }
                 curveXY[traceActive].DoDraw = true;

@@ -67,7 +67,7 @@ namespace RaltaLia.Instruments.Scope
 			// Persistence slots may be null until a trace has been stored in them, so each one is
 			// checked before it is recoloured. The loop bound must match the array sizes of
 			// CurveCh and curveXY.
-			for (int ntrace = 0; ntrace < (int)NBR_TRACE_MAX_PERSISTENCE; ntrace++)
+			for (int ntrace = 0; ntrace < NBR_TRACE_MAX_PERSISTENCE; ntrace++)
 			{
 				if (CurveCh(0)[ntrace] != null)
 					CurveCh(0)[ntrace].ItemColor = Color.Black;
@@ -152,7 +152,7 @@ namespace RaltaLia.Instruments.Scope
 			graphicTrigDelay.TextColor = Color.Black;
 			// Uses the same null checks and bound as the blackening loop, so that every curve
 			// changed for printing gets its colour back.
-			for (int ntrace = 0; ntrace < (int)NBR_TRACE_MAX_PERSISTENCE; ntrace++)
+			for (int ntrace = 0; ntrace < NBR_TRACE_MAX_PERSISTENCE; ntrace++)
 			{
 				if (CurveCh(0)[ntrace] != null)
 					CurveCh(0)[ntrace].ItemColor = (Color)colorSettings[ScopeColorSettings.Setting.LastAcquisition1Color].Value;

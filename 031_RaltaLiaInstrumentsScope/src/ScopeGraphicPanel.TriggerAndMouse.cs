@@ -484,7 +484,7 @@ namespace RaltaLia.Instruments.Scope
                 xCursor.Position = graphicXCursor.MoveabledPos;
                 // Unlike the delay, this adds the axis Min after dividing by the span rather than
                 // scaling to data units. It stores a fraction of the marker axis in PositionX.
-                posX = (float)(graphicXCursor.MoveabledPos / (graphicXCursor.MoveabledAxis.Max - graphicXCursor.MoveabledAxis.Min) + graphicXCursor.MoveabledAxis.Min);
+                posX = (graphicXCursor.MoveabledPos / (graphicXCursor.MoveabledAxis.Max - graphicXCursor.MoveabledAxis.Min) + graphicXCursor.MoveabledAxis.Min);
                 settings["PositionX"].Value = posX;
                 DisplayCurves();
                 UpdateCursorsData();
@@ -547,7 +547,7 @@ namespace RaltaLia.Instruments.Scope
 
                 // Maps the marker fraction onto the source channel's vertical range plus its Min.
                 // Example: fraction 0.5 on a -5..5 axis gives 0.
-                level = (float)(graphicTrigLevel.MoveabledPos / (graphicTrigLevel.MoveabledAxis.Max - graphicTrigLevel.MoveabledAxis.Min) * (curveVAxis[(int)trigSource].Max - curveVAxis[(int)trigSource].Min) + curveVAxis[(int)trigSource].Min);
+                level = (graphicTrigLevel.MoveabledPos / (graphicTrigLevel.MoveabledAxis.Max - graphicTrigLevel.MoveabledAxis.Min) * (curveVAxis[(int)trigSource].Max - curveVAxis[(int)trigSource].Min) + curveVAxis[(int)trigSource].Min);
                 scopeTrigger.TriggerLevel = level;
                 UpdateTrigLevel(level);
                 DisplayCurves();
@@ -665,7 +665,7 @@ namespace RaltaLia.Instruments.Scope
                 posTraceCursorActive.Position = graphicPosTraceActive.MoveabledPos;
                 // Converts the marker to a fraction of its axis offset by the axis Min.
                 // StoreTracePosition receives this value rather than raw axis data.
-                float posTraceData = (float)(graphicPosTraceActive.MoveabledPos / (graphicPosTraceActive.MoveabledAxis.Max - graphicPosTraceActive.MoveabledAxis.Min) + graphicPosTraceActive.MoveabledAxis.Min);
+                float posTraceData = (graphicPosTraceActive.MoveabledPos / (graphicPosTraceActive.MoveabledAxis.Max - graphicPosTraceActive.MoveabledAxis.Min) + graphicPosTraceActive.MoveabledAxis.Min);
 
                 StoreTracePosition(graphicPosTraceActive, posTraceData);
 

@@ -430,13 +430,13 @@ namespace RaltaLia.Instruments.Scope
 			if((ScopeNewSettings.OnOffEnum)settings["XYMode"].Value == ScopeNewSettings.OnOffEnum.Off) 
 			{
 				txt = LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".semiScope", System.Reflection.Assembly.GetExecutingAssembly()) + " ";
-				if((float)(tblocal * 1000000f) < 100)
+				if((tblocal * 1000000f) < 100)
 				{
-					txt += (((float)(tblocal * 1000000f)).ToString("0.00")) + " " + LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".uS", System.Reflection.Assembly.GetExecutingAssembly()); 
+					txt += ((tblocal * 1000000f).ToString("0.00")) + " " + LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".uS", System.Reflection.Assembly.GetExecutingAssembly()); 
 				}
-				else if((float)(tblocal * 1000) < 100)
+				else if((tblocal * 1000) < 100)
 				{
-					txt += (((float)(tblocal * 1000)).ToString("0.00")) + " "+ LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".mS", System.Reflection.Assembly.GetExecutingAssembly());
+					txt += ((tblocal * 1000).ToString("0.00")) + " "+ LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".mS", System.Reflection.Assembly.GetExecutingAssembly());
 				}
 				else
 				{
@@ -450,13 +450,13 @@ namespace RaltaLia.Instruments.Scope
 				// example a time base of 0.001 gives 0.02 V, which is shown as 20.00 in
 				// millivolts.
 				float delta = tblocal * 20;
-				if((float)(delta * 1000000f) < 100)
+				if((delta * 1000000f) < 100)
 				{
-					txt += (((float)(delta * 1000000f)).ToString("0.00")) + " " + LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".uVdiv", System.Reflection.Assembly.GetExecutingAssembly());
+					txt += ((delta * 1000000f).ToString("0.00")) + " " + LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".uVdiv", System.Reflection.Assembly.GetExecutingAssembly());
 				}
-				else if((float)(delta * 1000) < 100)
+				else if((delta * 1000) < 100)
 				{
-					txt += (((float)(delta * 1000)).ToString("0.00")) + " " + LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".mVdiv", System.Reflection.Assembly.GetExecutingAssembly());
+					txt += ((delta * 1000).ToString("0.00")) + " " + LVLanguage.GetText(typeof(RaltaLia.Instruments.Scope.ScopeGraphicPanel).FullName + ".mVdiv", System.Reflection.Assembly.GetExecutingAssembly());
 				}
 				else
 				{

@@ -86,7 +86,7 @@ namespace RaltaLia.Instruments.Scope
         public virtual int Initialize()
         {
             ScopeModuleForm scopeModuleForm = new ScopeModuleForm(mParentWindow, scopeNewSettings);
-            Controls.Add((Component)scopeModuleForm);
+            Controls.Add(scopeModuleForm);
             return 0;
         }
 

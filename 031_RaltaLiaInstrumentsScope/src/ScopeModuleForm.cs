@@ -480,7 +480,7 @@ namespace RaltaLia.Instruments.Scope
 
             aboutForm.Title = LVLanguage.GetText("LKEY_206", Assembly.GetExecutingAssembly());
             aboutForm.SoftName = LVLanguage.GetText("LKEY_207", Assembly.GetExecutingAssembly());
-            ScopeAppSettings settings = (ScopeAppSettings)((LVApp)Scope.GetApp()).Settings;
+            ScopeAppSettings settings = (ScopeAppSettings)Scope.GetApp().Settings;
             aboutForm.Version = (string)settings[ScopeAppSettings.Setting.Version].Value;
             int fromYear = (int)settings[ScopeAppSettings.Setting.FromYear].Value;
             int toYear = (int)settings[ScopeAppSettings.Setting.ToYear].Value;
