@@ -101,9 +101,7 @@ namespace RaltaLia.Instruments.Scope
             // Listen on port
             string channelName = instrumentType.FullName + ".Channel";
 
-            int port = 9115;
-
-            port = 9270;
+            int port = 9270;
 
             System.Collections.IDictionary props = new System.Collections.Hashtable();
             props["name"] = channelName;

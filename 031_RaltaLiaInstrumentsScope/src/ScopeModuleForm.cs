@@ -188,7 +188,7 @@ namespace RaltaLia.Instruments.Scope
         {
             // The rows must stay in the same order as the values in GetTableData. Each row is a
             // label key with a unit key, and the report matches rows to values by position.
-            LVRecordSetting param = new LVRecordSetting();
+            LVRecordSetting param;
 
             instrument = Scope.GetApp().GetType().Name;
             instrumentName = Strings.LKEY_205;
@@ -1353,7 +1353,7 @@ namespace RaltaLia.Instruments.Scope
         {
             // Instrument
             string instrument = Scope.GetApp().GetType().Name;
-            LVRecordData recordData = new LVRecordData();
+            LVRecordData recordData;
 
             float value;
             try
