@@ -62,17 +62,17 @@ namespace RaltaLia.Instruments.Scope
 
 			// Outside XY mode the cursors read each channel's voltage and the time. In XY mode
 			// only the horizontal axis value is meaningful.
-			if (xyMode == 0) //XYMode == 0
+			if (xyMode == (int)ScopeNewSettings.OnOffEnum.Off) //XYMode == 0
 			{
 				// CurrentData 1 and 2 read the M1 and M2 curves; any other value reads the live
 				// trace.
 				switch (currentData)
 				{
-					case 1:
+					case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 						y1 = curveM1Ch[0].GetYAtXPosition(tsAxis1);
 						y2 = curveM1Ch[0].GetYAtXPosition(tsAxis2);
 						break;
-					case 2:
+					case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 						y1 = curveM2Ch[0].GetYAtXPosition(tsAxis1);
 						y2 = curveM2Ch[0].GetYAtXPosition(tsAxis2);
 						break;
@@ -88,11 +88,11 @@ namespace RaltaLia.Instruments.Scope
 				// Channel 2 ...
 				switch (currentData)
 				{
-					case 1:
+					case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 						y1 = curveM1Ch[1].GetYAtXPosition(tsAxis1);
 						y2 = curveM1Ch[1].GetYAtXPosition(tsAxis2);
 						break;
-					case 2:
+					case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 						y1 = curveM2Ch[1].GetYAtXPosition(tsAxis1);
 						y2 = curveM2Ch[1].GetYAtXPosition(tsAxis2);
 						break;
@@ -227,7 +227,7 @@ namespace RaltaLia.Instruments.Scope
 			labelCh2Diff.Text = ((v2ch2 - v1ch2).ToString("0.00"));
 
 			// -- Channel 1 --
-			if (xyMode == 0)
+			if (xyMode == (int)ScopeNewSettings.OnOffEnum.Off)
 			{
 				labelCh1C1.Text = v1ch1.ToString("0.00");
 				labelCh1C2.Text = v2ch1.ToString("0.00");
@@ -419,7 +419,7 @@ namespace RaltaLia.Instruments.Scope
 			}
 
 			// ON/OFF
-			if (inputOnOff == 0)
+			if (inputOnOff == (int)ScopeNewSettings.OnOffEnum.Off)
 			{
 				chStr = chStr +
 					  ScopeNewSettings.OnOffEnum.Off.ToString();
@@ -427,7 +427,7 @@ namespace RaltaLia.Instruments.Scope
 			else
 			{
 				// AC/DC
-				if (coupling == 0)
+				if (coupling == (int)ScopeNewSettings.AcDcEnum.AC)
 					chStr = chStr + ScopeNewSettings.AcDcEnum.AC.ToString() + " ";
 				else
 					chStr = chStr + ScopeNewSettings.AcDcEnum.DC.ToString() + " ";
@@ -476,12 +476,12 @@ namespace RaltaLia.Instruments.Scope
 
 			switch (currentDataVal)
 			{
-				case 1:
+				case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 					numDataPoints = curveM1Ch[0].Data.Count;
 					for (int indP = 0; indP < nbrAcqPoints; indP++)
 						yAxis[indP] = curveM1Ch[0].GetYAtXPosition(indP);
 					break;
-				case 2:
+				case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 					numDataPoints = curveM2Ch[0].Data.Count;
 					for (int indP = 0; indP < nbrAcqPoints; indP++)
 						yAxis[indP] = curveM2Ch[0].GetYAtXPosition(indP);
@@ -499,12 +499,12 @@ namespace RaltaLia.Instruments.Scope
 
 			switch (currentDataVal)
 			{
-				case 1:
+				case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 					numDataPoints = curveM1Ch[1].Data.Count;
 					for (int indP = 0; indP < nbrAcqPoints; indP++)
 						yAxis[indP] = curveM1Ch[1].GetYAtXPosition(indP);
 					break;
-				case 2:
+				case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 					numDataPoints = curveM2Ch[1].Data.Count;
 					for (int indP = 0; indP < nbrAcqPoints; indP++)
 						yAxis[indP] = curveM2Ch[1].GetYAtXPosition(indP);

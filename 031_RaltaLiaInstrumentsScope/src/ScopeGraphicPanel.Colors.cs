@@ -46,7 +46,7 @@ namespace RaltaLia.Instruments.Scope
             {
                 // The XY curve takes the colour on every persistence layer, for both line and
                 // dots.
-                case 0:
+                case (int)ScopeColorSettings.Setting.XYColor:
                     for (int index = 0; index < NBR_TRACE_MAX_PERSISTENCE; ++index)
                     {
                         curveXY[index].ItemColor = (Color)((LVSetting)sender).Value;
@@ -55,7 +55,7 @@ namespace RaltaLia.Instruments.Scope
                     Refresh();
                     break;
                 // The Ext curve, its position marker and its position cursor share one colour.
-                case 1:
+                case (int)ScopeColorSettings.Setting.ExtColor:
                     curveExt.ItemColor = (Color)((LVSetting)sender).Value;
                     curveExt.DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceExt.ItemColor = (Color)((LVSetting)sender).Value;
@@ -63,7 +63,7 @@ namespace RaltaLia.Instruments.Scope
                     Refresh();
                     break;
                 // The Math curve, its position marker and its position cursor share one colour.
-                case 2:
+                case (int)ScopeColorSettings.Setting.MathColor:
                     curveMath.ItemColor = (Color)((LVSetting)sender).Value;
                     curveMath.DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceMath.ItemColor = (Color)((LVSetting)sender).Value;
@@ -73,47 +73,47 @@ namespace RaltaLia.Instruments.Scope
                 // Odd Ids 3, 5 and 7 colour channel 2 (index 1), and even Ids 4, 6 and 8 colour
                 // channel 1 (index 0). Ids 3 and 4 belong to the M2 set, 5 and 6 to the M1 set,
                 // and 7 and 8 to the main set.
-                case 3:
+                case (int)ScopeColorSettings.Setting.Memory2Ch2Color:
                     curveM2Ch[1].ItemColor = (Color)((LVSetting)sender).Value;
                     curveM2Ch[1].DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceM2[1].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursorM2[1].ItemColor = (Color)((LVSetting)sender).Value;
                     // The title follows the M2 colour only while data set 2 is displayed, so the
                     // title matches the visible traces.
-                    if (currentData == 2)
+                    if (currentData == (int)ScopeNewSettings.CurrentDataEnum.Memory2)
                         labelCh2Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
-                case 4:
+                case (int)ScopeColorSettings.Setting.Memory2Ch1Color:
                     curveM2Ch[0].ItemColor = (Color)((LVSetting)sender).Value;
                     curveM2Ch[0].DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceM2[0].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursorM2[0].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (currentData == 2)
+                    if (currentData == (int)ScopeNewSettings.CurrentDataEnum.Memory2)
                         labelCh1Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
-                case 5:
+                case (int)ScopeColorSettings.Setting.Memory1Ch2Color:
                     curveM1Ch[1].ItemColor = (Color)((LVSetting)sender).Value;
                     curveM1Ch[1].DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceM1[1].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursorM1[1].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (currentData == 1)
+                    if (currentData == (int)ScopeNewSettings.CurrentDataEnum.Memory1)
                         labelCh2Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
-                case 6:
+                case (int)ScopeColorSettings.Setting.Memory1Ch1Color:
                     curveM1Ch[0].ItemColor = (Color)((LVSetting)sender).Value;
                     curveM1Ch[0].DotColor = (Color)((LVSetting)sender).Value;
                     graphicPosTraceM1[0].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursorM1[0].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (currentData == 1)
+                    if (currentData == (int)ScopeNewSettings.CurrentDataEnum.Memory1)
                         labelCh1Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
                 // The main channel 2 traces are coloured on all persistence layers, together with
                 // the channel's position marker and cursor.
-                case 7:
+                case (int)ScopeColorSettings.Setting.LastAcquisition2Color:
                     for (int index = 0; index < NBR_TRACE_MAX_PERSISTENCE; ++index)
                     {
                         CurveCh(1)[index].ItemColor = (Color)((LVSetting)sender).Value;
@@ -121,11 +121,11 @@ namespace RaltaLia.Instruments.Scope
                     }
                     graphicPosTrace[1].ItemColor = (Color)((LVSetting)sender).Value;
                     posTraceCursor[1].ItemColor = (Color)((LVSetting)sender).Value;
-                    if (currentData == 0)
+                    if (currentData == (int)ScopeNewSettings.CurrentDataEnum.LastAcquisition)
                         labelCh2Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
-                case 8:
+                case (int)ScopeColorSettings.Setting.LastAcquisition1Color:
                     for (int index = 0; index < NBR_TRACE_MAX_PERSISTENCE; ++index)
                     {
                         CurveCh(0)[index].ItemColor = (Color)((LVSetting)sender).Value;
@@ -137,25 +137,25 @@ namespace RaltaLia.Instruments.Scope
                     // 1 traces.
                     graphicXCursor.ItemColor = (Color)((LVSetting)sender).Value;
                     xCursor.ItemColor = (Color)((LVSetting)sender).Value;
-                    if (currentData == 0)
+                    if (currentData == (int)ScopeNewSettings.CurrentDataEnum.LastAcquisition)
                         labelCh1Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
                 // Id 9 is cursor 2 and Id 10 is cursor 1. DisplayCursors runs before the title
                 // label takes the new colour.
-                case 9:
+                case (int)ScopeColorSettings.Setting.Cursor2Color:
                     DisplayCursors();
                     labelCurs2Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
-                case 10:
+                case (int)ScopeColorSettings.Setting.Cursor1Color:
                     DisplayCursors();
                     labelCurs1Title.ForeColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
                 // The axes, the trigger level and delay markers and cursors, and the grid border
                 // share one colour. Grid lines take Id 12 separately.
-                case 11:
+                case (int)ScopeColorSettings.Setting.AxisColor:
                     graphicHAxis.ItemColor = (Color)((LVSetting)sender).Value;
                     graphicVAxis.ItemColor = (Color)((LVSetting)sender).Value;
                     graphicTrigLevel.ItemColor = (Color)((LVSetting)sender).Value;
@@ -165,11 +165,11 @@ namespace RaltaLia.Instruments.Scope
                     graphicGrid.BorderColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
-                case 12:
+                case (int)ScopeColorSettings.Setting.GridColor:
                     graphicGrid.ItemColor = (Color)((LVSetting)sender).Value;
                     Refresh();
                     break;
-                case 13:
+                case (int)ScopeColorSettings.Setting.BackgroundColor:
                     // The background colour goes to the graphic panel and all five of its regions.
                     graphicPanel.BackColor = (Color)((LVSetting)sender).Value;
                     graphicPanel.NorthPanelcolor = (Color)((LVSetting)sender).Value;

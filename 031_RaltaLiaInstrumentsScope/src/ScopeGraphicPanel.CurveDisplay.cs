@@ -60,14 +60,14 @@ namespace RaltaLia.Instruments.Scope
                 posTrigM1 = curveHAxis[traceActive].Min;
                 // Records which channels were on, so a memory taken from an off channel stays
                 // hidden.
-                m1ChOn[0] = ch1Input != 0;
-                m1ChOn[1] = ch2Input != 0;
+                m1ChOn[0] = ch1Input != (int)ScopeNewSettings.OnOffEnum.Off;
+                m1ChOn[1] = ch2Input != (int)ScopeNewSettings.OnOffEnum.Off;
             }
             else if (memNo == 1)
             {
                 posTrigM2 = curveHAxis[traceActive].Min;
-                m2ChOn[0] = ch1Input != 0;
-                m2ChOn[1] = ch2Input != 0;
+                m2ChOn[0] = ch1Input != (int)ScopeNewSettings.OnOffEnum.Off;
+                m2ChOn[1] = ch2Input != (int)ScopeNewSettings.OnOffEnum.Off;
             }
         }
 
@@ -112,7 +112,7 @@ namespace RaltaLia.Instruments.Scope
 
             // In XY mode, channel 1 values become X and channel 2 values become Y. All time-domain
             // curves are hidden.
-            if (xyMode == 1)
+            if (xyMode == (int)ScopeNewSettings.OnOffEnum.On)
             {
                 curveXY[traceActive].ClearData();
                 for (int j = 0; j < nbrAcqPoints; j++)
@@ -156,7 +156,7 @@ namespace RaltaLia.Instruments.Scope
                 curveVAxis[1].Min = -chPosition[1] * curveLen;
                 curveVAxis[1].Max = (1 - chPosition[1]) * curveLen;
 
-                if (chInvert[0] == 1)
+                if (chInvert[0] == (int)ScopeNewSettings.OnOffEnum.On)
                 {
                     // Inversion swaps the signs of Min and Max, so Min ends up greater than Max
                     // and the axis runs the other way. It is applied after the position shift so
@@ -165,7 +165,7 @@ namespace RaltaLia.Instruments.Scope
                     curveHAxis[traceActive].Max = -curveHAxis[traceActive].Max;
                 }
 
-                if (chInvert[1] == 1)
+                if (chInvert[1] == (int)ScopeNewSettings.OnOffEnum.On)
                 {
                     curveVAxis[1].Min = -curveVAxis[1].Min;
                     curveVAxis[1].Max = -curveVAxis[1].Max;
@@ -175,8 +175,8 @@ namespace RaltaLia.Instruments.Scope
             {
                 curveXY[traceActive].DoDraw = false;
 
-                bool memoryDisplayedCh1 = viewMemories == 1 || viewMemories == 3;
-                bool memoryDisplayedCh2 = viewMemories == 2 || viewMemories == 3;
+                bool memoryDisplayedCh1 = viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Memory1 || viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Both;
+                bool memoryDisplayedCh2 = viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Memory2 || viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Both;
 
                 // Provisional values, overwritten below once the per-channel stored state is taken
                 // into account.
@@ -186,7 +186,7 @@ namespace RaltaLia.Instruments.Scope
                 curveM2Ch[1].DoDraw = memoryDisplayedCh2 && mem2Enabled == EnabledDisabledEnum.Enabled;
 
                 #region Show signals to be displayed
-                if (mathOn == 1)
+                if (mathOn == (int)ScopeNewSettings.ChannelMath.Ch1PlusCh2)
                 {
                     curveMath.ClearData();
                     for (int i = 0; i < nbrAcqPoints; i++)
@@ -212,7 +212,7 @@ namespace RaltaLia.Instruments.Scope
                     }
                 }
 
-                if (mathOn == 2)
+                if (mathOn == (int)ScopeNewSettings.ChannelMath.Ch1LessCh2)
                 {
                     curveMath.ClearData();
                     for (int i = 0; i < nbrAcqPoints; i++)
@@ -230,16 +230,16 @@ namespace RaltaLia.Instruments.Scope
                         curveMath.AddData(i, val);
                     }
                 }
-                curveMath.DoDraw = mathOn != 0;
+                curveMath.DoDraw = mathOn != (int)ScopeNewSettings.ChannelMath.None;
 
-                curveExt.DoDraw = isExtActive == 1;
+                curveExt.DoDraw = isExtActive == (int)ScopeNewSettings.OnOffEnum.On;
 
                 // CalculTrig must run before the live horizontal window is set, because its result
                 // becomes that window's start.
                 traceSelected = CalculTrig();
                 for (int j = 0; j < nbrTrace; j++)
                 {
-                    CurveCh(0)[j].DoDraw = chInput[0] != 0 && showLastAcq == 1;
+                    CurveCh(0)[j].DoDraw = chInput[0] != (int)ScopeNewSettings.OnOffEnum.Off && showLastAcq == (int)ScopeNewSettings.OnOffEnum.On;
                 }
                 // These values replace the ones set above. A memory is drawn only if its channel
                 // was active when it was stored.
@@ -247,7 +247,7 @@ namespace RaltaLia.Instruments.Scope
                 curveM2Ch[0].DoDraw = m2ChOn[0] && memoryDisplayedCh2 && mem2Enabled == EnabledDisabledEnum.Enabled;
                 for (int j = 0; j < nbrTrace; j++)
                 {
-                    CurveCh(1)[j].DoDraw = chInput[1] != 0 && showLastAcq == 1;
+                    CurveCh(1)[j].DoDraw = chInput[1] != (int)ScopeNewSettings.OnOffEnum.Off && showLastAcq == (int)ScopeNewSettings.OnOffEnum.On;
                 }
                 curveM1Ch[1].DoDraw = m1ChOn[1] && memoryDisplayedCh1 && mem1Enabled == EnabledDisabledEnum.Enabled;
                 curveM2Ch[1].DoDraw = m2ChOn[1] && memoryDisplayedCh2 && mem2Enabled == EnabledDisabledEnum.Enabled;
@@ -269,7 +269,7 @@ namespace RaltaLia.Instruments.Scope
 
                     // Only the live channel axis is inverted. The memory axes keep their
                     // orientation.
-                    if (chInvert[j] == 1)
+                    if (chInvert[j] == (int)ScopeNewSettings.OnOffEnum.On)
                     {
                         curveVAxis[j].Min = -curveVAxis[j].Min;
                         curveVAxis[j].Max = -curveVAxis[j].Max;

@@ -209,7 +209,7 @@ namespace RaltaLia.Instruments.Scope
                         bool showPoints = (ScopeNewSettings.DisplayModeEnum)scopeNewSettings["DisplayMode"].Value == ScopeNewSettings.DisplayModeEnum.Dots;
                         // 16 is the number of persistence slots per channel, used here and in the
                         // Persistence case.
-                        for (int j = 0; j < 16; j++)
+                        for (int j = 0; j < NBR_TRACE_MAX_PERSISTENCE; j++)
                         {
                             for (int k = 0; k < nbrChannels; k++)
                             {
@@ -358,14 +358,14 @@ namespace RaltaLia.Instruments.Scope
                             graphicPosTrace[i].DoDraw = true;
                         }
 
-                        if (viewMemories == 1 || viewMemories == 3)
+                        if (viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Memory1 || viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Both)
                         {
                             for (int m = 0; m < nbrChannels; m++)
                             {
                                 graphicPosTraceM1[m].DoDraw = true;
                             }
                         }
-                        if (viewMemories == 2 || viewMemories == 3)
+                        if (viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Memory2 || viewMemories == (int)ScopeNewSettings.ViewMemoriesEnum.Both)
                         {
                             for (int ch = 0; ch < nbrChannels; ch++)
                             {
@@ -373,12 +373,12 @@ namespace RaltaLia.Instruments.Scope
                             }
                         }
 
-                        if ((int)scopeNewSettings["ChMathFonction"].Value != 0)
+                        if ((int)scopeNewSettings["ChMathFonction"].Value != (int)ScopeNewSettings.ChannelMath.None)
                         {
                             graphicPosTraceMath.DoDraw = true;
                         }
 
-                        if ((int)scopeNewSettings["ChExtVisible"].Value == 1)
+                        if ((int)scopeNewSettings["ChExtVisible"].Value == (int)ScopeNewSettings.OnOffEnum.On)
                         {
                             graphicPosTraceExt.DoDraw = true;
                         }
@@ -417,7 +417,7 @@ namespace RaltaLia.Instruments.Scope
                     // traceActive is reset and every slot is cleared, so the new persistence depth
                     // starts from empty curves.
                     traceActive = 0;
-                    for (int slot = 0; slot < 16; slot++)
+                    for (int slot = 0; slot < NBR_TRACE_MAX_PERSISTENCE; slot++)
                     {
                         for (int ch = 0; ch < nbrChannels; ch++)
                         {
@@ -429,7 +429,7 @@ namespace RaltaLia.Instruments.Scope
                     }
                     // Slots beyond nbrTrace are hidden. Slots below it are not switched back on
                     // here.
-                    for (int slot = nbrTrace; slot < 16; slot++)
+                    for (int slot = nbrTrace; slot < NBR_TRACE_MAX_PERSISTENCE; slot++)
                     {
                         for (int ch = 0; ch < nbrChannels; ch++)
                         {
@@ -486,7 +486,7 @@ namespace RaltaLia.Instruments.Scope
             ScopeNewSettings.SourceEnum triggerSource = this.scopeTrigger.TriggerSource;
             float triggerLevel = this.scopeTrigger.TriggerLevel;
             // This flag is computed but never read below.
-            bool extHidden = (int)scopeSettings["ChExtVisible"].Value != 1;
+            bool extHidden = (int)scopeSettings["ChExtVisible"].Value != (int)ScopeNewSettings.OnOffEnum.On;
             float posY;
             switch(triggerSource)
             {

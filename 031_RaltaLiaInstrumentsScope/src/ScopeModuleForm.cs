@@ -1049,7 +1049,7 @@ namespace RaltaLia.Instruments.Scope
             int refreshMode = (int)settings["RefreshMode"].Value;
             int interval = 0;
             //Calcule l'intervalle en fonction de ce qui change selon le mode:
-            if ((int)settings["XYMode"].Value == 0)
+            if ((int)settings["XYMode"].Value == (int)ScopeNewSettings.OnOffEnum.Off)
                 interval = ((int)settings["TimeBase"].Value / 1000000) * 40;
             else
                 interval = ((int)settings["XYSampling"].Value / 1000000) * 40;
@@ -1294,7 +1294,7 @@ namespace RaltaLia.Instruments.Scope
             }
             int interval = 0;
             //Calcule l'intervalle en fonction de ce qui change selon le mode:
-            if ((int)settings["XYMode"].Value == 0)
+            if ((int)settings["XYMode"].Value == (int)ScopeNewSettings.OnOffEnum.Off)
                 interval = ((int)settings["TimeBase"].Value / 1000000) * 40;
             else
                 interval = ((int)settings["XYSampling"].Value / 1000000) * 40;
