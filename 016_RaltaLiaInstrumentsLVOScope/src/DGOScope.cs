@@ -643,8 +643,8 @@ namespace RaltaLia.Instruments.LVOScope
 		{
 			// The setting Id tells which of the two subscribed settings changed. Any other Id is
 			// ignored.
-			int ip=(int)((LVSetting)sender).Id;
-			switch(ip)
+			int settingId=(int)((LVSetting)sender).Id;
+			switch(settingId)
 			{
 				case (int)LVOScopeModuleSettings.Setting.RangeGateDistance:
 					//
@@ -762,7 +762,7 @@ namespace RaltaLia.Instruments.LVOScope
 			float PageHeight;
 			float PageWidth;
 
-			int m = 50;
+			int margin = 50;
 
 			float LogoHeight;
 			float scale=1;
@@ -807,9 +807,9 @@ namespace RaltaLia.Instruments.LVOScope
 			h=mBitmapToPrint.Height;
 
 			// The space left for the graph is the print area minus the logo band and a total
-			// margin of m on each axis, half above and half below.
-			PageHeight=printBounds.Height-LogoHeight-m;
-			PageWidth=printBounds.Width-m;
+			// margin on each axis, half above and half below.
+			PageHeight=printBounds.Height-LogoHeight-margin;
+			PageWidth=printBounds.Width-margin;
 
 			// The bitmap is first scaled to fill the available width. For an 800 x 600 bitmap and
 			// a 750 x 1000 print area with a 50-unit logo, PageWidth is 700 and PageHeight is 900.
@@ -830,8 +830,8 @@ namespace RaltaLia.Instruments.LVOScope
 			// The graph is centred in the space left over. In the example above, x is 25 + (700 -
 			// 700) / 2 = 25 and y is 50 + 25 + (900 - 525) / 2 = 262.5.
 			e.Graphics.DrawImage(mBitmapToPrint,
-				(int)((float)(m/2 + ((float)(PageWidth-w)/2.0))),
-				(float)(LogoHeight + m/2 + ((float)(PageHeight-h)/2.0f)),
+				(int)((float)(margin/2 + ((float)(PageWidth-w)/2.0))),
+				(float)(LogoHeight + margin/2 + ((float)(PageHeight-h)/2.0f)),
 				(int)w,
 				(int)h);
 		

@@ -77,15 +77,15 @@ namespace RaltaLia.Instruments.LVOScope
 
         private static void InitRemoteService(Type instrumentType, Type instrumentFactoryType)
         {
-            string str = instrumentType.FullName + ".Channel";
+            string channelName = instrumentType.FullName + ".Channel";
             int port = 9035;  // default LVOScope port
             Hashtable properties = new Hashtable();
-            properties["name"] = str;
+            properties["name"] = channelName;
             properties["port"] = port;
             properties["rejectRemoteRequests"] = true;
-            BinaryServerFormatterSinkProvider provider1 = new BinaryServerFormatterSinkProvider();
-            provider1.TypeFilterLevel = TypeFilterLevel.Full;
-            ChannelServices.RegisterChannel(new TcpChannel(properties, new BinaryClientFormatterSinkProvider(), provider1), false);
+            BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();
+            serverProvider.TypeFilterLevel = TypeFilterLevel.Full;
+            ChannelServices.RegisterChannel(new TcpChannel(properties, new BinaryClientFormatterSinkProvider(), serverProvider), false);
             RemotingConfiguration.RegisterWellKnownServiceType(instrumentFactoryType, instrumentFactoryType.Name + ".rem", WellKnownObjectMode.Singleton);
         }
 

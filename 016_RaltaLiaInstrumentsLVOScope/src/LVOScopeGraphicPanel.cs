@@ -90,7 +90,7 @@ namespace RaltaLia.Instruments.LVOScope
             {
                 // The colours are read on every new buffer, so a colour change also affects the
                 // fade gradient of the next traces, not only the first repaint.
-                Color l_Color = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
+                Color l_CurveColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
                 Color backColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
 
                 int R, G, B;
@@ -140,9 +140,9 @@ namespace RaltaLia.Instruments.LVOScope
                     // colour. With a curve R of 0, a background R of 200 and a factor of 0.25, R =
                     // 0.25 * (0 - 200) + 200 = 150. Because the factor stays between 0 and 1, the
                     // result always lies between the two channel values, within 0..255.
-                    R = (int)((l_Colorfactor * (l_Color.R - backColor.R)) + backColor.R);
-                    G = (int)((l_Colorfactor * (l_Color.G - backColor.G)) + backColor.G);
-                    B = (int)((l_Colorfactor * (l_Color.B - backColor.B)) + backColor.B);
+                    R = (int)((l_Colorfactor * (l_CurveColor.R - backColor.R)) + backColor.R);
+                    G = (int)((l_Colorfactor * (l_CurveColor.G - backColor.G)) + backColor.G);
+                    B = (int)((l_Colorfactor * (l_CurveColor.B - backColor.B)) + backColor.B);
 
                     mCurve1[i % nbrTrace].ItemColor = Color.FromArgb(R, G, B);
                     mCurve2[i % nbrTrace].ItemColor = Color.FromArgb(R, G, B);
@@ -166,7 +166,7 @@ namespace RaltaLia.Instruments.LVOScope
             // then restore them once the graph has been rendered into the bitmap. The Y axis is
             // restored with the X axis colour, because BuildGrid and the AxisColor setting give
             // both axes the same colour.
-            Color l_Color1 = mXRange.ItemColor;
+            Color l_AxisColor = mXRange.ItemColor;
 
             mYScale.ItemColor = Color.Black;
             mYScale.TextColor = Color.Black;
@@ -174,7 +174,7 @@ namespace RaltaLia.Instruments.LVOScope
             mXRange.ItemColor = Color.Black;
             mXRange.TextColor = Color.Black;
 
-            Color l_Color3 = mGraphicGrid.BorderColor;
+            Color l_BorderColor = mGraphicGrid.BorderColor;
 
             mGraphicGrid.BorderColor = Color.Black;
 
@@ -187,13 +187,13 @@ namespace RaltaLia.Instruments.LVOScope
             myBitmap = mGraphicPanel.Print();
             graphicPanelGraphics.DrawImage(myBitmap, new Rectangle(mGraphicPanel.Location.X, mGraphicPanel.Location.Y, mGraphicPanel.Size.Width, mGraphicPanel.Size.Height), 0, 0, mGraphicPanel.ClientSize.Width, mGraphicPanel.ClientSize.Height, GraphicsUnit.Pixel);
 
-            mYScale.ItemColor = l_Color1;
-            mYScale.TextColor = l_Color1;
+            mYScale.ItemColor = l_AxisColor;
+            mYScale.TextColor = l_AxisColor;
 
-            mXRange.ItemColor = l_Color1;
-            mXRange.TextColor = l_Color1;
+            mXRange.ItemColor = l_AxisColor;
+            mXRange.TextColor = l_AxisColor;
 
-            mGraphicGrid.BorderColor = l_Color3;
+            mGraphicGrid.BorderColor = l_BorderColor;
 
             myBitmap = new Bitmap(mLVOScopeInfoPanel.ClientSize.Width, mLVOScopeInfoPanel.ClientSize.Height);
 

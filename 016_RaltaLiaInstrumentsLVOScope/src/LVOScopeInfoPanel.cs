@@ -251,7 +251,7 @@ namespace RaltaLia.Instruments.LVOScope
 			
 			Pen penStatus = new Pen( this.mLabelStatus.ForeColor, 2 );
 			Pen penScale = new Pen( this.mLabelScale.ForeColor, 2 );
-			Pen penGRD= new Pen(this.mLabelRGD.ForeColor, 2);
+			Pen penRGD= new Pen(this.mLabelRGD.ForeColor, 2);
 			
 			// The frames are built from label locations and client sizes, so moving or resizing a
 			// label in the designer moves its frame with it. The status frame takes the status
@@ -264,18 +264,18 @@ namespace RaltaLia.Instruments.LVOScope
 			// One frame spans from the range gate panel to the right edge of the azimuth panel:
 			// 368 - 96 + 144 = 416 wide at designer sizes. It relies on the azimuth panel sitting
 			// to the right of the range gate panel on the same row.
-			e.Graphics.DrawRectangle(penGRD, new Rectangle(mPanelRGD.Location, new Size(mPanelAzimuth.Location.X - mPanelRGD.Location.X + mPanelAzimuth.ClientRectangle.Size.Width, mPanelAzimuth.ClientRectangle.Size.Height)));
+			e.Graphics.DrawRectangle(penRGD, new Rectangle(mPanelRGD.Location, new Size(mPanelAzimuth.Location.X - mPanelRGD.Location.X + mPanelAzimuth.ClientRectangle.Size.Width, mPanelAzimuth.ClientRectangle.Size.Height)));
 			
 			// This vertical line on the left edge of the azimuth panel separates the azimuth area
 			// from the range gate distance inside the shared frame.
-			e.Graphics.DrawLine (penGRD, (float) mPanelAzimuth.Location.X, (float)mPanelAzimuth.Location.Y, (float)mPanelAzimuth.Location.X, (float)mPanelAzimuth.Location.Y + (float) mPanelAzimuth.ClientRectangle.Size.Height);
+			e.Graphics.DrawLine (penRGD, (float) mPanelAzimuth.Location.X, (float)mPanelAzimuth.Location.Y, (float)mPanelAzimuth.Location.X, (float)mPanelAzimuth.Location.Y + (float) mPanelAzimuth.ClientRectangle.Size.Height);
 
 				
 			// The pens are created on each paint, so they are disposed here to avoid leaking GDI
 			// handles.
 			penStatus.Dispose();
 			penScale.Dispose();
-			penGRD.Dispose();
+			penRGD.Dispose();
 		}
 
 		#endregion
