@@ -406,10 +406,10 @@ namespace RaltaLia.Instruments.LVOScope
 				new EventHandler( DocPanelResize );
 
 
-			((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth ].SettingChanged+= 
+			((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth ].SettingChanged+= 
 				new EventHandler(this.OnSettingsChanged);
 
-			((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance ].SettingChanged+= 
+			((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance ].SettingChanged+= 
 				new EventHandler(this.OnSettingsChanged);
 
 			TranslateAboutDialog();
@@ -620,7 +620,7 @@ namespace RaltaLia.Instruments.LVOScope
 			mAboutForm.Title = LVLanguage.GetText("LKEY_11",System.Reflection.Assembly.GetExecutingAssembly());
 			mAboutForm.SoftName = LVLanguage.GetText("LKEY_12",System.Reflection.Assembly.GetExecutingAssembly());
 			
-			LVOScopeSettings lSettings = ( ( LVOScopeSettings )( ( LVOScope )( LVOScope.GetApp() ) ).Settings );
+			LVOScopeSettings lSettings = ( ( LVOScopeSettings )LVOScope.GetApp().Settings );
 
 			// The version setting is stored as a float and always shown with two decimals, so 1.5
 			// shows as 1.50.
@@ -643,7 +643,7 @@ namespace RaltaLia.Instruments.LVOScope
 		{
 			// The setting Id tells which of the two subscribed settings changed. Any other Id is
 			// ignored.
-			int settingId=(int)((LVSetting)sender).Id;
+			int settingId=((LVSetting)sender).Id;
 			switch(settingId)
 			{
 				case (int)LVOScopeModuleSettings.Setting.RangeGateDistance:
@@ -655,7 +655,7 @@ namespace RaltaLia.Instruments.LVOScope
 						// The range-gate distance is rounded to two decimals and followed by a
 						// translated unit. A value of 12.345 shows as 12.35 (or 12.34, depending
 						// on binary rounding) plus the unit text.
-						mOScopeInfoCloseUp.RGDText= (Math.Round((double)(float)((LVOScopeModuleSettings) ((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value,2)).ToString("0.00")+" "+LVLanguage.GetText("LKEY_36",System.Reflection.Assembly.GetExecutingAssembly());
+						mOScopeInfoCloseUp.RGDText= (Math.Round((float)((LVOScopeModuleSettings) LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value,2)).ToString("0.00")+" "+LVLanguage.GetText("LKEY_36",System.Reflection.Assembly.GetExecutingAssembly());
 						// The readout is refreshed only while the close-up window exists. If it
 						// does not exist yet, nothing is updated here.
 						return;
@@ -666,7 +666,7 @@ namespace RaltaLia.Instruments.LVOScope
 					{
 						// The azimuth is truncated to a whole number before it is shown with a
 						// degree sign, so 45.9 shows as 45 °.
-						mOScopeInfoCloseUp.AzimuthText=((int) ((LVOScopeModuleSettings) ((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value).ToString()+" °";
+						mOScopeInfoCloseUp.AzimuthText=((int) ((LVOScopeModuleSettings) LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value).ToString()+" °";
 					}
 					break;
 			}
@@ -814,24 +814,24 @@ namespace RaltaLia.Instruments.LVOScope
 			// The bitmap is first scaled to fill the available width. For an 800 x 600 bitmap and
 			// a 750 x 1000 print area with a 50-unit logo, PageWidth is 700 and PageHeight is 900.
 			// The scale is then 0.875, giving 700 x 525.
-			scale=(float)(PageWidth/w);
-			w=(float)(w*scale);
-			h=(float)(h*scale);
+			scale=PageWidth/w;
+			w=w*scale;
+			h=h*scale;
 
 			// The bitmap is scaled down a second time only when the width fit would run past the
 			// available height, so the aspect ratio is kept either way.
 			if (h>PageHeight)
 			{
-				scale=(float)(PageHeight/h);
-				w=(float)(w*scale);
-				h=(float)(h*scale);
+				scale=PageHeight/h;
+				w=w*scale;
+				h=h*scale;
 			}
 	
 			// The graph is centred in the space left over. In the example above, x is 25 + (700 -
 			// 700) / 2 = 25 and y is 50 + 25 + (900 - 525) / 2 = 262.5.
 			e.Graphics.DrawImage(mBitmapToPrint,
-				(int)((float)(margin/2 + ((float)(PageWidth-w)/2.0))),
-				(float)(LogoHeight + margin/2 + ((float)(PageHeight-h)/2.0f)),
+				(int)((float)(margin/2 + ((PageWidth-w)/2.0))),
+				LogoHeight + margin/2 + ((PageHeight-h)/2.0f),
 				(int)w,
 				(int)h);
 		
@@ -847,10 +847,10 @@ namespace RaltaLia.Instruments.LVOScope
 			//
 			// Trick to give back focus to Acq
 			//
-			Win32.SetActiveWindow((int)((LVApp)LVOScope.GetApp()).GetWndParent().ToInt32());
+			Win32.SetActiveWindow(LVOScope.GetApp().GetWndParent().ToInt32());
 			// Activation and focus are handed back to the parent window so that it regains input
 			// when this form closes.
-			Win32.SetFocus((int)((LVApp)LVOScope.GetApp()).GetWndParent().ToInt32());
+			Win32.SetFocus(LVOScope.GetApp().GetWndParent().ToInt32());
 		}
 		#endregion Private Methods and handlers
 

@@ -90,8 +90,8 @@ namespace RaltaLia.Instruments.LVOScope
             {
                 // The colours are read on every new buffer, so a colour change also affects the
                 // fade gradient of the next traces, not only the first repaint.
-                Color l_CurveColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
-                Color backColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
+                Color l_CurveColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
+                Color backColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
 
                 int R, G, B;
                 float l_Colorfactor;
@@ -219,16 +219,16 @@ namespace RaltaLia.Instruments.LVOScope
 
             // unhook event
             // for all settings
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.GridColor].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].SettingChanged -= new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Persistence].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.GridColor].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].SettingChanged -= new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Persistence].SettingChanged -= new EventHandler(OnSettingsChanged);
             LVLanguage.Translate -= new EventHandler(LVLanguage_Translate);
 
             if (disposing)
@@ -248,49 +248,49 @@ namespace RaltaLia.Instruments.LVOScope
         /// </summary>
         protected void BuildGrid()
         {
-            nbrTrace = (int)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Persistence].Value;
+            nbrTrace = (int)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Persistence].Value;
             traceActive = 0;
-            mLVOScopeInfoPanel.BackgroundColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
+            mLVOScopeInfoPanel.BackgroundColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
 
             // Each tracker range maps to a fixed full-scale X value. The axis always gets 18 steps
             // to match the grid's 18 vertical divisions: with Max 3.6 the spacing is 0.2. A range
             // value outside these three leaves Max unchanged.
-            if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range1_8)
+            if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range1_8)
             {
                 mXRange.Max = 1.8f;
                 mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_33", System.Reflection.Assembly.GetExecutingAssembly());
             }
-            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range3_6)
+            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range3_6)
             {
                 mXRange.Max = 3.6f;
                 mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_34",System.Reflection.Assembly.GetExecutingAssembly());
             }
-            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range7_2)
+            else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range7_2)
             {
                 mXRange.Max = 7.2f;
                 mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_35", System.Reflection.Assembly.GetExecutingAssembly());
             }
             mXRange.ScaleFormat = "0.0";
             mXRange.Min = 0.0f;
-            mXRange.Spacing = (float)(mXRange.Max / 18);
+            mXRange.Spacing = (mXRange.Max / 18);
             mXRange.Orientation = RaltaLia.Windows.Forms.Orientation.HORIZONTAL;
             mXRange.Text = LVLanguage.GetText("LKEY_27", System.Reflection.Assembly.GetExecutingAssembly());            // index for resources
-            mXRange.ItemColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].Value;
+            mXRange.ItemColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].Value;
             mXRange.TextColor = mXRange.ItemColor;
             mXRange.ShowLastNumber = false;
             mXRange.ShowFirstNumber = false;
 
             // The font sizes are divided by the screen DPI so the text keeps the same size at any
             // DPI setting. At 96 DPI the sizes are 14 and 10.
-            mXRange.TitleFont = new Font(FontFamily.GenericSansSerif, 1344 / (float)(this.CreateGraphics().DpiX));
-            mXRange.ScaleFont = new Font(FontFamily.GenericSansSerif, 960 / (float)(this.CreateGraphics().DpiX));
+            mXRange.TitleFont = new Font(FontFamily.GenericSansSerif, 1344 / (this.CreateGraphics().DpiX));
+            mXRange.ScaleFont = new Font(FontFamily.GenericSansSerif, 960 / (this.CreateGraphics().DpiX));
 
             mGraphicPanel.AddDrawableToPanel(mXRange, RaltaLia.Windows.Forms.Orientation.HORIZONTAL);
 
             // The 0.5 scale needs two decimals on its labels, so its spacing of 0.05 stays
             // readable. The 1.0 and 2.0 scales use one decimal. The Y axis is cut into 10 steps to
             // match the grid's 10 horizontal divisions.
-            if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._0_5)
+            if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._0_5)
             {
                 mYScale.Max = 0.5f;
                 mYScale.ScaleFormat = "0.00";
@@ -299,12 +299,12 @@ namespace RaltaLia.Instruments.LVOScope
             }
             else
             {
-                if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._1_0)
+                if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._1_0)
                 {
                     mYScale.Max = 1.0f;
                     mLVOScopeInfoPanel.ScaleText = LVLanguage.GetText("LKEY_14", System.Reflection.Assembly.GetExecutingAssembly());
                 }
-                else if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._2_0)
+                else if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._2_0)
                 {
                     mYScale.Max = 2.0f;
                     mLVOScopeInfoPanel.ScaleText = LVLanguage.GetText("LKEY_15",System.Reflection.Assembly.GetExecutingAssembly());
@@ -313,15 +313,15 @@ namespace RaltaLia.Instruments.LVOScope
                 mYScale.Text = LVLanguage.GetText("LKEY_28", System.Reflection.Assembly.GetExecutingAssembly());
             }
             mYScale.Min = 0.0f;
-            mYScale.Spacing = (float)(mYScale.Max / 10);
+            mYScale.Spacing = (mYScale.Max / 10);
             mYScale.Orientation = RaltaLia.Windows.Forms.Orientation.VERTICAL;
-            mYScale.ItemColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].Value;
+            mYScale.ItemColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].Value;
             mYScale.TextColor = mYScale.ItemColor;
             mYScale.ShowLastNumber = true;
             mYScale.ShowFirstNumber = true;
 
-            mYScale.TitleFont = new Font(FontFamily.GenericSansSerif, 1344 / (float)(this.CreateGraphics().DpiX));
-            mYScale.ScaleFont = new Font(FontFamily.GenericSansSerif, 960 / (float)(this.CreateGraphics().DpiX));
+            mYScale.TitleFont = new Font(FontFamily.GenericSansSerif, 1344 / (this.CreateGraphics().DpiX));
+            mYScale.ScaleFont = new Font(FontFamily.GenericSansSerif, 960 / (this.CreateGraphics().DpiX));
 
             mGraphicPanel.AddDrawableToPanel(mYScale, RaltaLia.Windows.Forms.Orientation.VERTICAL);
 
@@ -332,7 +332,7 @@ namespace RaltaLia.Instruments.LVOScope
                 mCurve1[i].HorizontalAxis = mXRange;
                 mCurve1[i].VerticalAxis = mYScale;
                 mCurve1[i].LineWidth = 1.0f;
-                mCurve1[i].ItemColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
+                mCurve1[i].ItemColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
                 mCurve1[i].Id = "";
                 // Sized for up to 256 points per trace. Points sends each curve half of its
                 // buffer.
@@ -345,7 +345,7 @@ namespace RaltaLia.Instruments.LVOScope
                 mCurve2[i].HorizontalAxis = mXRange;
                 mCurve2[i].VerticalAxis = mYScale;
                 mCurve2[i].LineWidth = 1.0f;
-                mCurve2[i].ItemColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
+                mCurve2[i].ItemColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].Value;
                 mCurve2[i].Id = "";
                 mCurve2[i].MaxDataNumber = 2 * 128;
                 mGraphicPanel.AddDrawableToPanel(mCurve2[i], RaltaLia.Windows.Forms.Orientation.MAIN);
@@ -357,9 +357,9 @@ namespace RaltaLia.Instruments.LVOScope
             mGraphicGrid = new LVGraphicGrid();
             mGraphicGrid.VerticalDivisionNb = 18;
             mGraphicGrid.HorizontalDivisionNb = 10;
-            mGraphicGrid.BackgroundColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
+            mGraphicGrid.BackgroundColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].Value;
             mGraphicGrid.BorderColor = mYScale.ItemColor;
-            mGraphicGrid.ItemColor = (Color)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.GridColor].Value;
+            mGraphicGrid.ItemColor = (Color)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.GridColor].Value;
             mGraphicPanel.AddDrawableToPanel(mGraphicGrid, RaltaLia.Windows.Forms.Orientation.MAIN);
 
             mCursor = new LVGraphicCursor();
@@ -369,31 +369,31 @@ namespace RaltaLia.Instruments.LVOScope
 
             // The cursor colour shows the tracker status: lime when locked, red for manual, yellow
             // for scanning. Any other status keeps the previous colour.
-            if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Locked)
+            if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Locked)
             {
                 mCursor.ItemColor = STATUS_LOCKED;
                 mCursor.WideBandColor = STATUS_LOCKED;
             }
-            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Manual)
+            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Manual)
             {
                 mCursor.ItemColor = STATUS_MANUAL;
                 mCursor.WideBandColor = STATUS_MANUAL;
             }
-            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Scan)
+            else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Scan)
             {
                 mCursor.ItemColor = STATUS_SCAN;
                 mCursor.WideBandColor = STATUS_SCAN;
             }
 
-            mCursor.Position = (float)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value;
+            mCursor.Position = (float)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value;
             mCursor.WideCursor = true;
 
             mGraphicPanel.AddDrawableToPanel(mCursor, RaltaLia.Windows.Forms.Orientation.MAIN);
 
             mLVOScopeInfoPanel.UpdateStatus();
             // The gate distance is shown with two decimals, followed by the localized unit text.
-            mLVOScopeInfoPanel.RGDText = Math.Round((float)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value, 2).ToString("0.00") + " " + LVLanguage.GetText("LKEY_36", System.Reflection.Assembly.GetExecutingAssembly());
-            mLVOScopeInfoPanel.AzimuthText = ((int)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value).ToString() + " °";
+            mLVOScopeInfoPanel.RGDText = Math.Round((float)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value, 2).ToString("0.00") + " " + LVLanguage.GetText("LKEY_36", System.Reflection.Assembly.GetExecutingAssembly());
+            mLVOScopeInfoPanel.AzimuthText = ((int)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value).ToString() + " °";
             mGraphicPanel.Refresh();
 
         }
@@ -410,16 +410,16 @@ namespace RaltaLia.Instruments.LVOScope
 
             // hook event, present in module.Settings(m_ModuleData.Settings)
             // for all settings
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.GridColor].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].SettingChanged += new EventHandler(OnSettingsChanged);
-            ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Persistence].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.BackgroundColor].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.CurveColor].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.AxisColor].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.GridColor].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].SettingChanged += new EventHandler(OnSettingsChanged);
+            ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Persistence].SettingChanged += new EventHandler(OnSettingsChanged);
         }
 
         /// <summary>
@@ -431,29 +431,29 @@ namespace RaltaLia.Instruments.LVOScope
             switch (((LVSetting)sender).Id)
             {
                 case (int)LVOScopeModuleSettings.Setting.Range:
-                    if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range1_8)
+                    if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range1_8)
                     {
                         mXRange.Max = 1.8f;
                         mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_33", System.Reflection.Assembly.GetExecutingAssembly());
                     }
-                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range3_6)
+                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range3_6)
                     {
                         mXRange.Max = 3.6f;
                         mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_34", System.Reflection.Assembly.GetExecutingAssembly());
                     }
-                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range7_2)
+                    else if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value == LVTrackerInfoData.TrackerRange.Range7_2)
                     {
                         mXRange.Max = 7.2f;
                         mLVOScopeInfoPanel.RangeText = LVLanguage.GetText("LKEY_35", System.Reflection.Assembly.GetExecutingAssembly());
                     }
-                    mXRange.Spacing = (float)(mXRange.Max / 18);
+                    mXRange.Spacing = (mXRange.Max / 18);
                     break;
                 case (int)LVOScopeModuleSettings.Setting.RangeGateDistance:
-                    mCursor.Position = (float)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value;
-                    mLVOScopeInfoPanel.RGDText = Math.Round((float)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value,2).ToString("0.00") + " " + LVLanguage.GetText("LKEY_36", System.Reflection.Assembly.GetExecutingAssembly());
+                    mCursor.Position = (float)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value;
+                    mLVOScopeInfoPanel.RGDText = Math.Round((float)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value,2).ToString("0.00") + " " + LVLanguage.GetText("LKEY_36", System.Reflection.Assembly.GetExecutingAssembly());
                     break;
                 case (int)LVOScopeModuleSettings.Setting.Azimuth:
-                    mLVOScopeInfoPanel.AzimuthText = ((int)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value).ToString() + " °";
+                    mLVOScopeInfoPanel.AzimuthText = ((int)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value).ToString() + " °";
                     break;
                 case (int)LVOScopeModuleSettings.Setting.Scale:
                     // The Scale case reads the value from the sender, while the other cases read
@@ -480,21 +480,21 @@ namespace RaltaLia.Instruments.LVOScope
                         mYScale.ScaleFormat = "0.0";
                         mYScale.Text = LVLanguage.GetText("LKEY_28", System.Reflection.Assembly.GetExecutingAssembly());
                     }
-                    mYScale.Spacing = (float)(mYScale.Max / 10);
+                    mYScale.Spacing = (mYScale.Max / 10);
                     Refresh();
                     break;
                 case (int)LVOScopeModuleSettings.Setting.Status:
-                    if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Locked)
+                    if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Locked)
                     {
                         mCursor.ItemColor = STATUS_LOCKED;
                         mCursor.WideBandColor = STATUS_LOCKED;
                     }
-                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Manual)
+                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Manual)
                     {
                         mCursor.ItemColor = STATUS_MANUAL;
                         mCursor.WideBandColor = STATUS_MANUAL;
                     }
-                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Scan)
+                    else if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value == LVTrackerInfoData.TrackerStatus.Scan)
                     {
                         mCursor.ItemColor = STATUS_SCAN;
                         mCursor.WideBandColor = STATUS_SCAN;
@@ -556,7 +556,7 @@ namespace RaltaLia.Instruments.LVOScope
             // the settings cannot be read, so nothing is updated.
             if (LVOScope.GetApp() != null)
             {
-                if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._0_5)
+                if ((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value == LVOScopeModuleSettings.Scale._0_5)
                 {
                     mYScale.Text = LVLanguage.GetText("LKEY_29", System.Reflection.Assembly.GetExecutingAssembly());
                 }

@@ -123,21 +123,21 @@ namespace RaltaLia.Instruments.LVOScope
 			// branch sets both the text and the colour, so the status frame drawn in OnPaint
 			// follows the same colour. A status outside Locked, Manual and Scan leaves the label as
 			// it was.
-			if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
+			if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
 				LVTrackerInfoData.TrackerStatus.Locked)
 			{
 				this.mLabelStatus.Text = LVLanguage.GetText("LKEY_30", Assembly.GetExecutingAssembly());
 				this.mLabelStatus.ForeColor = LVOScopeGraphicPanel.STATUS_LOCKED;
 			}
 			else if (
-				(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
+				(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
 				LVTrackerInfoData.TrackerStatus.Manual)
 			{
 				this.mLabelStatus.Text = LVLanguage.GetText("LKEY_31", Assembly.GetExecutingAssembly());
 				this.mLabelStatus.ForeColor = LVOScopeGraphicPanel.STATUS_MANUAL;
 			}
 			else if (
-				(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
+				(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
 				LVTrackerInfoData.TrackerStatus.Scan)
 			{
 				this.mLabelStatus.Text = LVLanguage.GetText("LKEY_32", Assembly.GetExecutingAssembly());
@@ -312,19 +312,19 @@ namespace RaltaLia.Instruments.LVOScope
 				mLabelRange.Text = LVLanguage.GetText("LKEY_40", Assembly.GetExecutingAssembly());
 				
 				// A range value outside the three handled cases leaves the previous text.
-				if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
+				if ((LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
 					LVTrackerInfoData.TrackerRange.Range1_8)
 				{
 					mLabelRangeValue.Text = LVLanguage.GetText("LKEY_33", Assembly.GetExecutingAssembly());
 				}
 				else if (
-					(LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
+					(LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
 					LVTrackerInfoData.TrackerRange.Range3_6)
 				{
 					mLabelRangeValue.Text = LVLanguage.GetText("LKEY_34", Assembly.GetExecutingAssembly());
 				}
 				else if (
-					(LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
+					(LVTrackerInfoData.TrackerRange)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value ==
 					LVTrackerInfoData.TrackerRange.Range7_2)
 				{
 					mLabelRangeValue.Text = LVLanguage.GetText("LKEY_35", Assembly.GetExecutingAssembly());
@@ -335,37 +335,37 @@ namespace RaltaLia.Instruments.LVOScope
 				// The range gate distance is rounded to two decimals and followed by a translated
 				// unit. For example, 12.345 gives "12.35" plus the unit. Convert.ToString uses the
 				// current culture, so the decimal separator follows it.
-				mLabelRGDValue.Text = Convert.ToString(Math.Round(((float) ((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value), 2)) + " " +LVLanguage.GetText("LKEY_36", Assembly.GetExecutingAssembly());
+				mLabelRGDValue.Text = Convert.ToString(Math.Round(((float) ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value), 2)) + " " +LVLanguage.GetText("LKEY_36", Assembly.GetExecutingAssembly());
 				
 							
 				mLabelScale.Text = LVLanguage.GetText("LKEY_39", Assembly.GetExecutingAssembly());
 				// A scale value outside _0_5, _1_0 and _2_0 keeps the previous text.
-				if(((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale._0_5)
+				if(((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale._0_5)
 				{
 					mLabelScaleValue.Text = LVLanguage.GetText("LKEY_13", Assembly.GetExecutingAssembly());
 				}
-				else if (((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale._1_0)
+				else if (((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale._1_0)
 				{
 					mLabelScaleValue.Text = LVLanguage.GetText("LKEY_14", Assembly.GetExecutingAssembly());
 				}
-				else if (((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale._2_0)
+				else if (((LVOScopeModuleSettings.Scale)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Scale].Value) == LVOScopeModuleSettings.Scale._2_0)
 				{
 					mLabelScaleValue.Text = LVLanguage.GetText("LKEY_15", Assembly.GetExecutingAssembly());
 				}
 				
-				if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
+				if ((LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
 					LVTrackerInfoData.TrackerStatus.Locked)
 				{
 					this.mLabelStatus.Text = LVLanguage.GetText("LKEY_30", Assembly.GetExecutingAssembly());
 				}
 				else if (
-					(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
+					(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
 					LVTrackerInfoData.TrackerStatus.Manual)
 				{
 					this.mLabelStatus.Text = LVLanguage.GetText("LKEY_31", Assembly.GetExecutingAssembly());
 				}
 				else if (
-					(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)((LVOScope) LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
+					(LVTrackerInfoData.TrackerStatus)((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value ==
 					LVTrackerInfoData.TrackerStatus.Scan)
 				{
 					this.mLabelStatus.Text = LVLanguage.GetText("LKEY_32", Assembly.GetExecutingAssembly());

@@ -90,14 +90,14 @@ namespace RaltaLia.Instruments.LVOScope
 			mSettings.Add(new LVSetting(0.0f, (int) Setting.RangeGateDistance, typeof(float)));
 			// Only entries given an "OScope" category appear in the settings panel; the rest are
 			// runtime values with no display text.
-			mSettings.Add(new LVComboBoxSetting((object) Scale._1_0, (int) Setting.Scale, "LKEY_17", "LKEY_16", "LKEY_18", typeof(Scale), new LVSettingCategory[] { new LVSettingCategory("OScope")}));			
+			mSettings.Add(new LVComboBoxSetting(Scale._1_0, (int) Setting.Scale, "LKEY_17", "LKEY_16", "LKEY_18", typeof(Scale), new LVSettingCategory[] { new LVSettingCategory("OScope")}));			
 			mSettings.Add(new LVSetting(LVTrackerInfoData.TrackerStatus.Manual, (int) Setting.Status, typeof(LVTrackerInfoData.TrackerStatus)));
 			mSettings.Add(new LVSetting(0, (int) Setting.Azimuth, typeof(int)));			
 			mSettings.Add(new LVSetting(System.Drawing.Color.Turquoise, (int) Setting.CurveColor, "LKEY_24", "LKEY_19", "LKEY_25", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("OScope") }, null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));
 			mSettings.Add(new LVSetting(System.Drawing.Color.Gray, (int) Setting.GridColor, "LKEY_37", "LKEY_19", "LKEY_38", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("OScope") }, null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));
 			mSettings.Add(new LVSetting(System.Drawing.Color.White, (int) Setting.AxisColor, "LKEY_22", "LKEY_19", "LKEY_23", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("OScope") }, null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));
 			mSettings.Add(new LVSetting(System.Drawing.Color.Black, (int) Setting.BackgroundColor, "LKEY_20", "LKEY_19", "LKEY_21", typeof(System.Drawing.Color), new LVSettingCategory[] { new LVSettingCategory("OScope") }, null, new IValidater[] { new LVTypeValidater(typeof(System.Drawing.Color)) }));
-			mSettings.Add(new LVComboBoxSetting((object) Persistence.Off, (int) Setting.Persistence, "LKEY_57", "LKEY_16", "LKEY_58", typeof(Persistence), new LVSettingCategory[] { new LVSettingCategory("OScope")}));			
+			mSettings.Add(new LVComboBoxSetting(Persistence.Off, (int) Setting.Persistence, "LKEY_57", "LKEY_16", "LKEY_58", typeof(Persistence), new LVSettingCategory[] { new LVSettingCategory("OScope")}));			
 		}
 
 		public new LVSetting this[Setting s]

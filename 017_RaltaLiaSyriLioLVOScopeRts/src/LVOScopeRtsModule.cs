@@ -121,14 +121,14 @@ namespace RaltaLia.SyriLio.LVOScopeRts
 
             // The thread name chosen in StartThreads decides which data type this provider
             // receives, so the names must match exactly.
-            switch ((string)Thread.CurrentThread.Name)
+            switch (Thread.CurrentThread.Name)
             {
                 case "OScopeData":
-                    lAcqDataProvider = (IBasicAcqDataProvider)((LVOScope)LVOScope.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+                    lAcqDataProvider = (IBasicAcqDataProvider)LVOScope.GetApp().AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
                     lAcqDataProvider.InitDataReception(typeof(LVOScopeData), 1);
                     break;
                 case "TrackerInfoData":
-                    lAcqDataProvider = (IBasicAcqDataProvider)((LVOScope)LVOScope.GetApp()).AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
+                    lAcqDataProvider = (IBasicAcqDataProvider)LVOScope.GetApp().AcqFactory.CreateInstance(typeof(LVBasicAcqDataProvider), null);
                     lAcqDataProvider.InitDataReception(typeof(LVTrackerInfoData), 1);
                     break;
             }
@@ -148,14 +148,14 @@ namespace RaltaLia.SyriLio.LVOScopeRts
             switch (lThreadName)
             {
                 case "OScopeData":
-                    ((LVOScopeModuleForm)((LVOScope)LVOScope.GetApp()).Module.ModuleForm).Points = ((LVOScopeData)aData[0]).Points;
+                    ((LVOScopeModuleForm)LVOScope.GetApp().Module.ModuleForm).Points = ((LVOScopeData)aData[0]).Points;
                     break;
                 case "TrackerInfoData":
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value = ((LVTrackerInfoData)aData[0]).RangeGateDistance;
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value = ((LVTrackerInfoData)aData[0]).Range;
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value = ((LVTrackerInfoData)aData[0]).Status;
-                    ((LVOScopeModuleSettings)((LVOScope)LVOScope.GetApp()).Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value = UpdateAzimuth(((LVTrackerInfoData)aData[0]).Azimuth);
-                    ((LVOScopeModuleForm)((LVOScope)LVOScope.GetApp()).Module.ModuleForm).GraphicPanel.Refresh();
+                    ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.RangeGateDistance].Value = ((LVTrackerInfoData)aData[0]).RangeGateDistance;
+                    ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Range].Value = ((LVTrackerInfoData)aData[0]).Range;
+                    ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Status].Value = ((LVTrackerInfoData)aData[0]).Status;
+                    ((LVOScopeModuleSettings)LVOScope.GetApp().Module.Settings)[LVOScopeModuleSettings.Setting.Azimuth].Value = UpdateAzimuth(((LVTrackerInfoData)aData[0]).Azimuth);
+                    ((LVOScopeModuleForm)LVOScope.GetApp().Module.ModuleForm).GraphicPanel.Refresh();
                     break;
             }
             }, null);
@@ -176,7 +176,7 @@ namespace RaltaLia.SyriLio.LVOScopeRts
 
             // -1 means no azimuth and is passed through unchanged.
             if (anAzimuth != -1)
-                lRetAzimuth = (int)((450 - Math.Floor((double)((float)anAzimuth / 1024f * 360f))) % 360);
+                lRetAzimuth = (int)((450 - Math.Floor((float)anAzimuth / 1024f * 360f)) % 360);
             return lRetAzimuth;
         } 
 
