@@ -273,12 +273,8 @@ namespace RaltaLia.Instruments.LVOScope
 
 		public ResourceManager GetRessMgr()
 		{
-			System.Reflection.Assembly ThisExe;
-
-			ThisExe = System.Reflection.Assembly.GetExecutingAssembly();
-
 			// Translated resources are looked up for this assembly, not the calling one.
-			return ( LVLanguage.GetTranslateResManager( ThisExe ) );
+			return ( LVLanguage.GetTranslateResManager( System.Reflection.Assembly.GetExecutingAssembly() ) );
 
 		}
 
