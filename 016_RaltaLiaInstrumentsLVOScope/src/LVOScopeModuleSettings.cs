@@ -126,7 +126,7 @@ namespace RaltaLia.Instruments.LVOScope
 			{
 				// Id 0 is Setting.GetData, the only setting with a hardware parameter; every other
 				// id is only traced.
-				if (0 == aSetting.Id)
+				if ((int) Setting.GetData == aSetting.Id)
 				{
 					// The value is unboxed as int and then cast to uint, so a negative value wraps
 					// to a large unsigned number instead of failing.
