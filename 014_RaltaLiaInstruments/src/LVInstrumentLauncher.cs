@@ -34,7 +34,7 @@ namespace RaltaLia.Instruments
         private static Type GetInstrumentType(string instrumentTypeName, Assembly a)
         {
         Type instrumentType = null;
-        Type[] types = new Type[0];
+        Type[] types;
 
         try
         {
