@@ -469,7 +469,7 @@ namespace RaltaLia.Instruments.Scope
 
 			try
 			{
-				module = (RaltaLia.LVModule)RaltaLia.Instruments.Scope.Scope.GetApp().Module;
+				module = RaltaLia.Instruments.Scope.Scope.GetApp().Module;
 
 				acqModule = (RaltaLia.Acq.IIo)module.AcqFactory.GetInstanceOf(typeof(IRtmController));
 			}
@@ -495,7 +495,7 @@ namespace RaltaLia.Instruments.Scope
 			float timeBase = (int)this.TimeBase;
 			if (timeBase == -1)
 			{
-				timeBase = (float)this.CustomTimeBaseValue * (int)this.CustomTimeBaseUnit;
+				timeBase = this.CustomTimeBaseValue * (int)this.CustomTimeBaseUnit;
 			}
 
 			float xySampling = (int)this.XYSampling;
@@ -503,7 +503,7 @@ namespace RaltaLia.Instruments.Scope
 			{
 				// Custom XY sampling is value times unit times 50, so the XY period and the time
 				// base share one scale before both are divided by 1e9 below.
-				xySampling = (float)this.CustomSamplingValue * (int)this.CustomSamplingUnit * 50;
+				xySampling = this.CustomSamplingValue * (int)this.CustomSamplingUnit * 50;
 			}
 
 			float tempsBase;

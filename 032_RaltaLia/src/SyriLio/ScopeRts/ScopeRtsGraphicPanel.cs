@@ -177,60 +177,60 @@ namespace RaltaLia.SyriLio.ScopeRts
                 #region XY
                 if (xySelection == (int)ScopeNewSettings.OnOffEnum.On)
                 {
-                    ((LVGraphicCurve)curveXY[traceActive]).ClearData();
+                    curveXY[traceActive].ClearData();
                     // Builds the XY trace point by point. Channel 1 at sample i gives X and
                     // channel 2 at the same sample gives Y, so both channels need at least
                     // nbrAcqPoints samples to give matching pairs.
                     for (int i = 0; i < nbrAcqPoints; i++)
                     {
-                        float yV0 = ((LVGraphicCurve)CurveCh((int)Channel.Channel1)[traceActive]).GetYAtXPosition(i);
-                        float yV1 = ((LVGraphicCurve)CurveCh((int)Channel.Channel2)[traceActive]).GetYAtXPosition(i);
+                        float yV0 = CurveCh((int)Channel.Channel1)[traceActive].GetYAtXPosition(i);
+                        float yV1 = CurveCh((int)Channel.Channel2)[traceActive].GetYAtXPosition(i);
 
-                        ((LVGraphicCurve)curveXY[traceActive]).AddData(yV0, yV1);
+                        curveXY[traceActive].AddData(yV0, yV1);
                     }
 
-                    ((LVGraphicDrawable)curveXY[traceActive]).DoDraw = true;
+                    curveXY[traceActive].DoDraw = true;
 
-                    ((LVGraphicDrawable)curveMath).DoDraw = false;
+                    curveMath.DoDraw = false;
 
                     for (int i = 0; i < nbrTrace; i++)
                     {
-                        ((LVGraphicDrawable)CurveCh(0)[i]).DoDraw = false;
-                        ((LVGraphicDrawable)CurveCh(1)[i]).DoDraw = false;
+                        CurveCh(0)[i].DoDraw = false;
+                        CurveCh(1)[i].DoDraw = false;
                     }
 
-                    ((LVGraphicDrawable)curveExt).DoDraw = false;
+                    curveExt.DoDraw = false;
 
                     // valueOfOneDivision is 1000 divided by the span of the grid axis. The axis
                     // then covers ±scale·span/2000. Example: a grid span of 10 and a scale of 2000
                     // give 200 per unit and an axis from −5 to 5. That is 10 units over the
                     // window, or 1 unit per grid step per 1000 of scale.
-                    valueOfOneDivision = 1000f / (((LVGraphicAxis)graphicHAxis).Max - ((LVGraphicAxis)graphicHAxis).Min);
+                    valueOfOneDivision = 1000f / (graphicHAxis.Max - graphicHAxis.Min);
 
-                    ((LVGraphicAxis)curveHAxis[traceActive]).Min = -channelScale[0] / valueOfOneDivision / 2;
+                    curveHAxis[traceActive].Min = -channelScale[0] / valueOfOneDivision / 2;
 
-                    ((LVGraphicAxis)curveHAxis[traceActive]).Max = channelScale[0] / valueOfOneDivision / 2;
+                    curveHAxis[traceActive].Max = channelScale[0] / valueOfOneDivision / 2;
 
-                    valueOfOneDivision = 1000f / (((LVGraphicAxis)graphicVAxis).Max - ((LVGraphicAxis)graphicVAxis).Min);
+                    valueOfOneDivision = 1000f / (graphicVAxis.Max - graphicVAxis.Min);
 
-                    ((LVGraphicAxis)curveVAxis[1]).Min = -channelScale[1] / valueOfOneDivision / 2;
-                    ((LVGraphicAxis)curveVAxis[1]).Max = channelScale[1] / valueOfOneDivision / 2;
+                    curveVAxis[1].Min = -channelScale[1] / valueOfOneDivision / 2;
+                    curveVAxis[1].Max = channelScale[1] / valueOfOneDivision / 2;
 
 
                     
                     // Moves the zero along the window while keeping the span. The position is the
                     // fraction of the span that lies below zero. Example: span 10 and position
                     // 0.25 give −2.5 to 7.5; position 0.5 keeps it centred.
-                    scaleWindowHeightOffset = (((LVGraphicAxis)curveHAxis[traceActive]).Max - ((LVGraphicAxis)curveHAxis[traceActive]).Min);
+                    scaleWindowHeightOffset = (curveHAxis[traceActive].Max - curveHAxis[traceActive].Min);
 
-                    ((LVGraphicAxis)curveHAxis[traceActive]).Min = -xPosition * scaleWindowHeightOffset;
-                    ((LVGraphicAxis)curveHAxis[traceActive]).Max = (1 - xPosition) * scaleWindowHeightOffset;
+                    curveHAxis[traceActive].Min = -xPosition * scaleWindowHeightOffset;
+                    curveHAxis[traceActive].Max = (1 - xPosition) * scaleWindowHeightOffset;
 
 
-                    scaleWindowHeightOffset = (((LVGraphicAxis)curveVAxis[1]).Max - ((LVGraphicAxis)curveVAxis[1]).Min);
+                    scaleWindowHeightOffset = (curveVAxis[1].Max - curveVAxis[1].Min);
 
-                    ((LVGraphicAxis)curveVAxis[1]).Min = -channelPosition[1] * scaleWindowHeightOffset;
-                    ((LVGraphicAxis)curveVAxis[1]).Max = (1 - channelPosition[1]) * scaleWindowHeightOffset;
+                    curveVAxis[1].Min = -channelPosition[1] * scaleWindowHeightOffset;
+                    curveVAxis[1].Max = (1 - channelPosition[1]) * scaleWindowHeightOffset;
 
 
 
@@ -238,21 +238,21 @@ namespace RaltaLia.SyriLio.ScopeRts
                     // fraction of the window. This is done last, after the position shift.
                     if (channelInvert[0] == (int)ScopeNewSettings.OnOffEnum.On)
                     {
-                        ((LVGraphicAxis)curveHAxis[traceActive]).Min = -((LVGraphicAxis)curveHAxis[traceActive]).Min;
-                        ((LVGraphicAxis)curveHAxis[traceActive]).Max = -((LVGraphicAxis)curveHAxis[traceActive]).Max;
+                        curveHAxis[traceActive].Min = -curveHAxis[traceActive].Min;
+                        curveHAxis[traceActive].Max = -curveHAxis[traceActive].Max;
                     }
 
                     if (channelInvert[1] == (int)ScopeNewSettings.OnOffEnum.On)
                     {
-                        ((LVGraphicAxis)curveVAxis[1]).Min = -((LVGraphicAxis)curveVAxis[1]).Min;
-                        ((LVGraphicAxis)curveVAxis[1]).Max = -((LVGraphicAxis)curveVAxis[1]).Max;
+                        curveVAxis[1].Min = -curveVAxis[1].Min;
+                        curveVAxis[1].Max = -curveVAxis[1].Max;
                     }
 
 
                 }
                 else
                 {
-                    ((LVGraphicDrawable)curveXY[traceActive]).DoDraw = false;
+                    curveXY[traceActive].DoDraw = false;
 
                     // The same ViewMemories value decides both memories. M1andM2 makes both
                     // visible.
@@ -263,36 +263,36 @@ namespace RaltaLia.SyriLio.ScopeRts
                     M1ViewingSelection m2Sel = (M1ViewingSelection)viewMemories;
                     m2ChVisible = (m2Sel == M1ViewingSelection.M2 || m2Sel == M1ViewingSelection.M1andM2);
 
-                    ((LVGraphicDrawable)curveM1Ch[0]).DoDraw = (m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    ((LVGraphicDrawable)curveM1Ch[1]).DoDraw = (m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    ((LVGraphicDrawable)curveM2Ch[0]).DoDraw = (m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    ((LVGraphicDrawable)curveM2Ch[1]).DoDraw = (m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM1Ch[0].DoDraw = (m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM1Ch[1].DoDraw = (m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM2Ch[0].DoDraw = (m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM2Ch[1].DoDraw = (m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
 
                     ///--------------- Courbe math -------------------
                     if (math == (int)ScopeNewSettings.OnOffEnum.On)
                     {
-                        ((LVGraphicCurve)curveMath).ClearData();
+                        curveMath.ClearData();
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
                             // Stops at the shorter of the two channel curves, so the math trace is
                             // never longer than either input.
-                            if ((i >= ((LVGraphicCurve)(CurveCh(0)[traceActive])).Data.Count) ||
-                                (i >= ((LVGraphicCurve)(CurveCh(1)[traceActive])).Data.Count))
+                            if ((i >= CurveCh(0)[traceActive].Data.Count) ||
+                                (i >= CurveCh(1)[traceActive].Data.Count))
                             {
                                 break;
                             }
 
                             // The math is done in screen pixels, not volts. Each sample is turned
                             // into its pixel row on its own channel axis.
-                            int yI0 = ((LVGraphicCurve)(CurveCh(0)[traceActive])).VerticalAxis.GetImgDataFromAxisData(((PointF)((LVGraphicCurve)(CurveCh(0)[traceActive])).Data[i]).Y);
-                            int yI1 = ((LVGraphicCurve)(CurveCh(1)[traceActive])).VerticalAxis.GetImgDataFromAxisData(((PointF)((LVGraphicCurve)(CurveCh(1)[traceActive])).Data[i]).Y);
+                            int yI0 = CurveCh(0)[traceActive].VerticalAxis.GetImgDataFromAxisData(CurveCh(0)[traceActive].Data[i].Y);
+                            int yI1 = CurveCh(1)[traceActive].VerticalAxis.GetImgDataFromAxisData(CurveCh(1)[traceActive].Data[i].Y);
 
-                            int yZ0 = ((LVGraphicCurve)(CurveCh(0)[traceActive])).VerticalAxis.GetImgDataFromAxisData(0);
+                            int yZ0 = CurveCh(0)[traceActive].VerticalAxis.GetImgDataFromAxisData(0);
                             // The pixel gap between the two channels' zero lines. Subtracting it
                             // moves channel 2 onto channel 1's zero row, so both values are
                             // measured from the same baseline.
-                            int diffZero = ((LVGraphicCurve)(CurveCh(1)[traceActive])).VerticalAxis.GetImgDataFromAxisData(0) - yZ0;
+                            int diffZero = CurveCh(1)[traceActive].VerticalAxis.GetImgDataFromAxisData(0) - yZ0;
 
                             yI1 -= diffZero;
 
@@ -300,44 +300,44 @@ namespace RaltaLia.SyriLio.ScopeRts
                             // onto yZ0. It is converted back through channel 1's axis, so the
                             // result is what the two displayed heights add up to in channel 1
                             // units.
-                            float mathValue = ((LVGraphicCurve)(CurveCh(0)[traceActive])).VerticalAxis.GetAxisDataFromImgData(yI0 + yI1 - yZ0);
+                            float mathValue = CurveCh(0)[traceActive].VerticalAxis.GetAxisDataFromImgData(yI0 + yI1 - yZ0);
 
-                            ((LVGraphicCurve)curveMath).AddData(i, mathValue);
+                            curveMath.AddData(i, mathValue);
                         }
                     }
 
                     else if (math == (int)ScopeNewSettings.ChannelMath.Ch1LessCh2)
                     {
-                        ((LVGraphicCurve)curveMath).ClearData();
+                        curveMath.ClearData();
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
-                            if ((i >= ((LVGraphicCurve)(CurveCh(0)[traceActive])).Data.Count) ||
-                                (i >= ((LVGraphicCurve)(CurveCh(1)[traceActive])).Data.Count))
+                            if ((i >= CurveCh(0)[traceActive].Data.Count) ||
+                                (i >= CurveCh(1)[traceActive].Data.Count))
                             {
                                 break;
                             }
 
-                            int yI0 = ((LVGraphicCurve)(CurveCh(0)[traceActive])).VerticalAxis.GetImgDataFromAxisData(((PointF)((LVGraphicCurve)(CurveCh(0)[traceActive])).Data[i]).Y);
-                            int yI1 = ((LVGraphicCurve)(CurveCh(1)[traceActive])).VerticalAxis.GetImgDataFromAxisData(((PointF)((LVGraphicCurve)(CurveCh(1)[traceActive])).Data[i]).Y);
+                            int yI0 = CurveCh(0)[traceActive].VerticalAxis.GetImgDataFromAxisData(CurveCh(0)[traceActive].Data[i].Y);
+                            int yI1 = CurveCh(1)[traceActive].VerticalAxis.GetImgDataFromAxisData(CurveCh(1)[traceActive].Data[i].Y);
 
-                            int yZ0 = ((LVGraphicCurve)(CurveCh(0)[traceActive])).VerticalAxis.GetImgDataFromAxisData(0);
-                            int diffZero = ((LVGraphicCurve)(CurveCh(1)[traceActive])).VerticalAxis.GetImgDataFromAxisData(0) - yZ0;
+                            int yZ0 = CurveCh(0)[traceActive].VerticalAxis.GetImgDataFromAxisData(0);
+                            int diffZero = CurveCh(1)[traceActive].VerticalAxis.GetImgDataFromAxisData(0) - yZ0;
 
                             yI1 -= diffZero;
 
                             // Same as the sum, but gives channel 1 minus channel 2: yZ0 + (yI0 −
                             // yZ0) − (yI1 − yZ0).
-                            float mathValue = ((LVGraphicCurve)(CurveCh(0)[traceActive])).VerticalAxis.GetAxisDataFromImgData(yI0 - yI1 + yZ0);
+                            float mathValue = CurveCh(0)[traceActive].VerticalAxis.GetAxisDataFromImgData(yI0 - yI1 + yZ0);
 
-                            ((LVGraphicCurve)curveMath).AddData(i, mathValue);
+                            curveMath.AddData(i, mathValue);
                         }
                     }
 
-                    ((LVGraphicDrawable)curveMath).DoDraw = (math == (int)ScopeNewSettings.OnOffEnum.Off ? false : true);
+                    curveMath.DoDraw = (math == (int)ScopeNewSettings.OnOffEnum.Off ? false : true);
 
                     //---------------- Courbe Ext ------------------
-                    ((LVGraphicDrawable)curveExt).DoDraw = (extVisible == (int)ScopeNewSettings.OnOffEnum.On ? true : false);
+                    curveExt.DoDraw = (extVisible == (int)ScopeNewSettings.OnOffEnum.On ? true : false);
 
                     int xOffset = 0;
                     // The trigger search gives the first sample shown. The live horizontal axis
@@ -347,21 +347,21 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                     for (int i = 0; i < nbrTrace; i++)
                     {
-                        ((LVGraphicDrawable)CurveCh(0)[i]).DoDraw = (channelInput[(int)Channel.Channel1] == (int)ScopeNewSettings.OnOffEnum.On ?
+                        CurveCh(0)[i].DoDraw = (channelInput[(int)Channel.Channel1] == (int)ScopeNewSettings.OnOffEnum.On ?
                             ((showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false)) : false);
                     }
 
-                    ((LVGraphicDrawable)curveM1Ch[0]).DoDraw = (m1ChOn[0] && m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
-                    ((LVGraphicDrawable)curveM2Ch[0]).DoDraw = (m2ChOn[0] && m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM1Ch[0].DoDraw = (m1ChOn[0] && m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM2Ch[0].DoDraw = (m2ChOn[0] && m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
 
                     for (int i = 0; i < nbrTrace; i++)
                     {
-                        ((LVGraphicDrawable)CurveCh(1)[i]).DoDraw = (channelInput[(int)Channel.Channel2] == (int)ScopeNewSettings.OnOffEnum.On ?
+                        CurveCh(1)[i].DoDraw = (channelInput[(int)Channel.Channel2] == (int)ScopeNewSettings.OnOffEnum.On ?
                                     (showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false) : false);
                     }
 
-                    ((LVGraphicDrawable)curveM1Ch[1]).DoDraw = (m1ChOn[1] && m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
-                    ((LVGraphicDrawable)curveM2Ch[1]).DoDraw = (m2ChOn[1] && m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM1Ch[1].DoDraw = (m1ChOn[1] && m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM2Ch[1].DoDraw = (m2ChOn[1] && m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
 
 
                     //-----------------------------------------------
@@ -378,55 +378,55 @@ namespace RaltaLia.SyriLio.ScopeRts
                         // Same scale-to-axis and position steps as the XY branch, repeated for
                         // each live channel. Example: grid span 8, scale 1000, position 0.5 give
                         // −4 to 4.
-                        valueOfOneDivision = 1000f / (((LVGraphicAxis)graphicVAxis).Max - ((LVGraphicAxis)graphicVAxis).Min);
+                        valueOfOneDivision = 1000f / (graphicVAxis.Max - graphicVAxis.Min);
 
-                        ((LVGraphicAxis)curveVAxis[i]).Min = -channelScale[i] / valueOfOneDivision / 2;
-                        ((LVGraphicAxis)curveVAxis[i]).Max = channelScale[i] / valueOfOneDivision / 2;
+                        curveVAxis[i].Min = -channelScale[i] / valueOfOneDivision / 2;
+                        curveVAxis[i].Max = channelScale[i] / valueOfOneDivision / 2;
 
-                        scaleWindowHeightOffset = (((LVGraphicAxis)curveVAxis[i]).Max - ((LVGraphicAxis)curveVAxis[i]).Min);
+                        scaleWindowHeightOffset = (curveVAxis[i].Max - curveVAxis[i].Min);
 
-                        ((LVGraphicAxis)curveVAxis[i]).Min = -channelPosition[i] * scaleWindowHeightOffset;
-                        ((LVGraphicAxis)curveVAxis[i]).Max = (1 - channelPosition[i]) * scaleWindowHeightOffset;
+                        curveVAxis[i].Min = -channelPosition[i] * scaleWindowHeightOffset;
+                        curveVAxis[i].Max = (1 - channelPosition[i]) * scaleWindowHeightOffset;
 
 
-                        ((LVGraphicAxis)curveVM1Axis[i]).Min = -m1ChannelPosition[i] * scaleWindowHeightOffset;
-                        ((LVGraphicAxis)curveVM1Axis[i]).Max = (1 - m1ChannelPosition[i]) * scaleWindowHeightOffset;
+                        curveVM1Axis[i].Min = -m1ChannelPosition[i] * scaleWindowHeightOffset;
+                        curveVM1Axis[i].Max = (1 - m1ChannelPosition[i]) * scaleWindowHeightOffset;
 
-                        ((LVGraphicAxis)curveVM2Axis[i]).Min = -m2ChannelPosition[i] * scaleWindowHeightOffset;
-                        ((LVGraphicAxis)curveVM2Axis[i]).Max = (1 - m2ChannelPosition[i]) * scaleWindowHeightOffset;
+                        curveVM2Axis[i].Min = -m2ChannelPosition[i] * scaleWindowHeightOffset;
+                        curveVM2Axis[i].Max = (1 - m2ChannelPosition[i]) * scaleWindowHeightOffset;
 
                         if (channelInvert[i] == (int)ScopeNewSettings.OnOffEnum.On)
                         {
-                            ((LVGraphicAxis)curveVAxis[i]).Min = -((LVGraphicAxis)curveVAxis[i]).Min;
-                            ((LVGraphicAxis)curveVAxis[i]).Max = -((LVGraphicAxis)curveVAxis[i]).Max;
+                            curveVAxis[i].Min = -curveVAxis[i].Min;
+                            curveVAxis[i].Max = -curveVAxis[i].Max;
                         }
                     }
 
                     // The span is read after the loop. If channel 1 is inverted, its limits were
                     // negated, so this span is negative and the math axis flips with channel 1.
-                    scaleWindowHeightOffset = (((LVGraphicAxis)curveVAxis[0]).Max - ((LVGraphicAxis)curveVAxis[0]).Min);
+                    scaleWindowHeightOffset = (curveVAxis[0].Max - curveVAxis[0].Min);
 
-                    ((LVGraphicAxis)curveVMathAxis).Min = -mathPosition * scaleWindowHeightOffset;
-                    ((LVGraphicAxis)curveVMathAxis).Max = ((1 - mathPosition) * scaleWindowHeightOffset);
+                    curveVMathAxis.Min = -mathPosition * scaleWindowHeightOffset;
+                    curveVMathAxis.Max = ((1 - mathPosition) * scaleWindowHeightOffset);
 
-                    valueOfOneDivision = 1000f / (((LVGraphicAxis)graphicVAxis).Max - ((LVGraphicAxis)graphicVAxis).Min);
+                    valueOfOneDivision = 1000f / (graphicVAxis.Max - graphicVAxis.Min);
 
-                    ((LVGraphicAxis)curveVAxis[curveVAxis.Length - 1]).Min = -externalChannelScale / valueOfOneDivision / 2;
-                    ((LVGraphicAxis)curveVAxis[curveVAxis.Length - 1]).Max = externalChannelScale / valueOfOneDivision / 2;
+                    curveVAxis[curveVAxis.Length - 1].Min = -externalChannelScale / valueOfOneDivision / 2;
+                    curveVAxis[curveVAxis.Length - 1].Max = externalChannelScale / valueOfOneDivision / 2;
 
-                    scaleWindowHeightOffset = (((LVGraphicAxis)curveVAxis[curveVAxis.Length - 1]).Max - ((LVGraphicAxis)curveVAxis[curveVAxis.Length - 1]).Min);
+                    scaleWindowHeightOffset = (curveVAxis[curveVAxis.Length - 1].Max - curveVAxis[curveVAxis.Length - 1].Min);
 
-                    ((LVGraphicAxis)curveVAxis[curveVAxis.Length - 1]).Min = -trigPosition * scaleWindowHeightOffset;
-                    ((LVGraphicAxis)curveVAxis[curveVAxis.Length - 1]).Max = (1 - trigPosition) * scaleWindowHeightOffset;
+                    curveVAxis[curveVAxis.Length - 1].Min = -trigPosition * scaleWindowHeightOffset;
+                    curveVAxis[curveVAxis.Length - 1].Max = (1 - trigPosition) * scaleWindowHeightOffset;
 
-                    ((LVGraphicAxis)curveHM1Axis).Min = posTrigM1;
-                    ((LVGraphicAxis)curveHM1Axis).Max = posTrigM1 + nbrDisplayedPoints - 1;
+                    curveHM1Axis.Min = posTrigM1;
+                    curveHM1Axis.Max = posTrigM1 + nbrDisplayedPoints - 1;
 
-                    ((LVGraphicAxis)curveHM2Axis).Min = posTrigM2;
-                    ((LVGraphicAxis)curveHM2Axis).Max = posTrigM2 + nbrDisplayedPoints - 1;
+                    curveHM2Axis.Min = posTrigM2;
+                    curveHM2Axis.Max = posTrigM2 + nbrDisplayedPoints - 1;
 
-                    ((LVGraphicAxis)curveHAxis[traceActive]).Min = xOffset;
-                    ((LVGraphicAxis)curveHAxis[traceActive]).Max = xOffset + nbrDisplayedPoints - 1;
+                    curveHAxis[traceActive].Min = xOffset;
+                    curveHAxis[traceActive].Max = xOffset + nbrDisplayedPoints - 1;
 
                 }
                 #endregion
@@ -715,29 +715,29 @@ namespace RaltaLia.SyriLio.ScopeRts
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
                         // dataCount is the real number of points. The y buffer is always filled to
                         // nbrAcqPoints, so CalculACDCF is the one that limits itself to dataCount.
-                        dataCount = ((LVGraphicCurve)curveM1Ch[0]).Data.Count;
+                        dataCount = curveM1Ch[0].Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
-                            y[i] = ((LVGraphicCurve)curveM1Ch[0]).GetYAtXPosition(i);
+                            y[i] = curveM1Ch[0].GetYAtXPosition(i);
                         }
                         break;
 
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
-                        dataCount = ((LVGraphicCurve)curveM2Ch[0]).Data.Count;
+                        dataCount = curveM2Ch[0].Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
-                            y[i] = ((LVGraphicCurve)curveM2Ch[0]).GetYAtXPosition(i);
+                            y[i] = curveM2Ch[0].GetYAtXPosition(i);
                         }
                         break;
 
                     default:
-                        dataCount = ((LVGraphicCurve)CurveCh(0)[traceActive]).Data.Count;
+                        dataCount = CurveCh(0)[traceActive].Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
-                            y[i] = ((LVGraphicCurve)CurveCh(0)[traceActive]).GetYAtXPosition(i);
+                            y[i] = CurveCh(0)[traceActive].GetYAtXPosition(i);
                         }
                         break;
 
@@ -755,29 +755,29 @@ namespace RaltaLia.SyriLio.ScopeRts
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
                         // The same y buffer is reused for channel 2. Channel 1's results are
                         // already computed, so overwriting it is harmless.
-                        dataCount = ((LVGraphicCurve)curveM1Ch[1]).Data.Count;
+                        dataCount = curveM1Ch[1].Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
-                            y[i] = ((LVGraphicCurve)curveM1Ch[1]).GetYAtXPosition(i);
+                            y[i] = curveM1Ch[1].GetYAtXPosition(i);
                         }
                         break;
 
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
-                        dataCount = ((LVGraphicCurve)curveM2Ch[1]).Data.Count;
+                        dataCount = curveM2Ch[1].Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
-                            y[i] = ((LVGraphicCurve)curveM2Ch[1]).GetYAtXPosition(i);
+                            y[i] = curveM2Ch[1].GetYAtXPosition(i);
                         }
                         break;
 
                     default:
-                        dataCount = ((LVGraphicCurve)CurveCh(1)[traceActive]).Data.Count;
+                        dataCount = CurveCh(1)[traceActive].Data.Count;
 
                         for (int i = 0; i < nbrAcqPoints; i++)
                         {
-                            y[i] = ((LVGraphicCurve)CurveCh(1)[traceActive]).GetYAtXPosition(i);
+                            y[i] = CurveCh(1)[traceActive].GetYAtXPosition(i);
                         }
                         break;
                 }
@@ -1083,16 +1083,16 @@ namespace RaltaLia.SyriLio.ScopeRts
             //calcul
             int vPixel;
 
-            vPixel = ((LVGraphicAxis)graphicVAxis).GetImgDataFromAxisData(horizontalCursor1.Position);
+            vPixel = graphicVAxis.GetImgDataFromAxisData(horizontalCursor1.Position);
 
-            chDataV0 = ((LVGraphicAxis)curveVAxis[0]).GetAxisDataFromImgData(vPixel);
-            chDataV1 = ((LVGraphicAxis)curveVAxis[1]).GetAxisDataFromImgData(vPixel);
+            chDataV0 = curveVAxis[0].GetAxisDataFromImgData(vPixel);
+            chDataV1 = curveVAxis[1].GetAxisDataFromImgData(vPixel);
 
 
-            vPixel = ((LVGraphicAxis)graphicVAxis).GetImgDataFromAxisData(horizontalCursor2.Position);
+            vPixel = graphicVAxis.GetImgDataFromAxisData(horizontalCursor2.Position);
 
-            chDataV0Bis = ((LVGraphicAxis)curveVAxis[0]).GetAxisDataFromImgData(vPixel);
-            chDataV1Bis = ((LVGraphicAxis)curveVAxis[1]).GetAxisDataFromImgData(vPixel);
+            chDataV0Bis = curveVAxis[0].GetAxisDataFromImgData(vPixel);
+            chDataV1Bis = curveVAxis[1].GetAxisDataFromImgData(vPixel);
            
 
             labelCh2C1.Text = chDataV1.ToString(format1);
@@ -1160,15 +1160,15 @@ namespace RaltaLia.SyriLio.ScopeRts
 
             //calcul
             int hPixel;
-            hPixel = ((LVGraphicAxis)graphicHAxis).GetImgDataFromAxisData(verticalCursor1.Position);
+            hPixel = graphicHAxis.GetImgDataFromAxisData(verticalCursor1.Position);
             // The cursor position becomes a sample position on the live horizontal axis, which
             // includes the trigger offset. Memory curves are read at that same sample.
-            chDataV0 = ((LVGraphicAxis)curveHAxis[traceActive]).GetAxisDataFromImgData(hPixel);
+            chDataV0 = curveHAxis[traceActive].GetAxisDataFromImgData(hPixel);
 
 
 
-            hPixel = ((LVGraphicAxis)graphicHAxis).GetImgDataFromAxisData(verticalCursor2.Position);
-            chDataV0Bis = ((LVGraphicAxis)curveHAxis[traceActive]).GetAxisDataFromImgData(hPixel);
+            hPixel = graphicHAxis.GetImgDataFromAxisData(verticalCursor2.Position);
+            chDataV0Bis = curveHAxis[traceActive].GetAxisDataFromImgData(hPixel);
 
 
 
@@ -1180,21 +1180,21 @@ namespace RaltaLia.SyriLio.ScopeRts
                 {
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 
-                        chDataV1 = ((LVGraphicCurve)curveM1Ch[0]).GetYAtXPosition(chDataV0);
-                        chDataV1Bis = ((LVGraphicCurve)curveM1Ch[0]).GetYAtXPosition(chDataV0Bis);
+                        chDataV1 = curveM1Ch[0].GetYAtXPosition(chDataV0);
+                        chDataV1Bis = curveM1Ch[0].GetYAtXPosition(chDataV0Bis);
 
                         break;
 
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 
-                        chDataV1 = ((LVGraphicCurve)curveM2Ch[0]).GetYAtXPosition(chDataV0);
-                        chDataV1Bis = ((LVGraphicCurve)curveM2Ch[0]).GetYAtXPosition(chDataV0Bis);
+                        chDataV1 = curveM2Ch[0].GetYAtXPosition(chDataV0);
+                        chDataV1Bis = curveM2Ch[0].GetYAtXPosition(chDataV0Bis);
                         break;
 
                     default:
 
-                        chDataV1 = ((LVGraphicCurve)CurveCh((int)Channel.Channel1)[traceActive]).GetYAtXPosition(chDataV0);
-                        chDataV1Bis = ((LVGraphicCurve)CurveCh((int)Channel.Channel1)[traceActive]).GetYAtXPosition(chDataV0Bis);
+                        chDataV1 = CurveCh((int)Channel.Channel1)[traceActive].GetYAtXPosition(chDataV0);
+                        chDataV1Bis = CurveCh((int)Channel.Channel1)[traceActive].GetYAtXPosition(chDataV0Bis);
                         
                         break;
 
@@ -1209,21 +1209,21 @@ namespace RaltaLia.SyriLio.ScopeRts
                 {
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 
-                        chDataV1 = ((LVGraphicCurve)curveM1Ch[1]).GetYAtXPosition(chDataV0);
-                        chDataV1Bis = ((LVGraphicCurve)curveM1Ch[1]).GetYAtXPosition(chDataV0Bis);
+                        chDataV1 = curveM1Ch[1].GetYAtXPosition(chDataV0);
+                        chDataV1Bis = curveM1Ch[1].GetYAtXPosition(chDataV0Bis);
 
                         break;
 
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 
-                        chDataV1 = ((LVGraphicCurve)curveM2Ch[1]).GetYAtXPosition(chDataV0);
-                        chDataV1Bis = ((LVGraphicCurve)curveM2Ch[1]).GetYAtXPosition(chDataV0Bis);
+                        chDataV1 = curveM2Ch[1].GetYAtXPosition(chDataV0);
+                        chDataV1Bis = curveM2Ch[1].GetYAtXPosition(chDataV0Bis);
                         break;
 
                     default:
 
-                        chDataV1 = ((LVGraphicCurve)CurveCh((int)Channel.Channel2)[traceActive]).GetYAtXPosition(chDataV0);
-                        chDataV1Bis = ((LVGraphicCurve)CurveCh((int)Channel.Channel2)[traceActive]).GetYAtXPosition(chDataV0Bis);
+                        chDataV1 = CurveCh((int)Channel.Channel2)[traceActive].GetYAtXPosition(chDataV0);
+                        chDataV1Bis = CurveCh((int)Channel.Channel2)[traceActive].GetYAtXPosition(chDataV0Bis);
 
                         break;
                 }
