@@ -581,8 +581,8 @@ namespace RaltaLia.Instruments.Scope
 								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Apr.RtmParameter.Rtm_AdcConversionPeriod, rtmVal);
 								// The chirp controller takes its own byte code for the time base,
 								// in addition to the period written to the acquisition controller.
-								byte val2 = this.GetChirpTimeBase();
-								this.chirpController.ScopeTimebase(val2);
+								byte chirpTimeBase = this.GetChirpTimeBase();
+								this.chirpController.ScopeTimebase(chirpTimeBase);
 								break;
 							case RaltaLia.SyriLio.ScopeRts.ScopeRtsModule.ModuleType.Dpr:
 								acqModule.Write(RaltaLia.SyriLio.BeldaVia.Data.Dpr.RtmParameter.Dpr_AdcConversionPeriod, rtmVal);

@@ -30,7 +30,7 @@ namespace RaltaLia.SyriLio.ScopeRts
         /// Static, so every panel instance in the process shares this one lock. Monitor locks are
         /// reentrant, which lets UpdateCurvesCoupling lock again when DisplayCurves calls it.
         /// </summary>
-        private static object lockThis = new object();
+        private static object displayLock = new object();
 
         #endregion
         #region "Constructeurs"
@@ -97,7 +97,7 @@ namespace RaltaLia.SyriLio.ScopeRts
         /// </summary>
         public override void DisplayCurves()
         {
-            lock (lockThis)
+            lock (displayLock)
             {
 
              
@@ -144,8 +144,8 @@ namespace RaltaLia.SyriLio.ScopeRts
                 bool m2ChVisible;
 
                 int viewMemories = (int)scopeSettings["ViewMemories"].Value;
-                int m1ChON = (int)scopeSettings["Mem1Enabled"].Value;
-                int m2ChON = (int)scopeSettings["Mem2Enabled"].Value;
+                int mem1Enabled = (int)scopeSettings["Mem1Enabled"].Value;
+                int mem2Enabled = (int)scopeSettings["Mem2Enabled"].Value;
                 int showLastAcq = (int)scopeSettings["ShowLastAcq"].Value;
                 int math = (int)scopeSettings["ChMathFonction"].Value;
                 float mathPosition = scopeSettings.PositionMath;
@@ -263,10 +263,10 @@ namespace RaltaLia.SyriLio.ScopeRts
                     M1ViewingSelection m2Sel = (M1ViewingSelection)viewMemories;
                     m2ChVisible = (m2Sel == M1ViewingSelection.M2 || m2Sel == M1ViewingSelection.M1andM2);
 
-                    curveM1Ch[0].DoDraw = (m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    curveM1Ch[1].DoDraw = (m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    curveM2Ch[0].DoDraw = (m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    curveM2Ch[1].DoDraw = (m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM1Ch[0].DoDraw = (m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM1Ch[1].DoDraw = (m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM2Ch[0].DoDraw = (m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM2Ch[1].DoDraw = (m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
 
                     ///--------------- Courbe math -------------------
                     if (math == (int)ScopeNewSettings.OnOffEnum.On)
@@ -351,8 +351,8 @@ namespace RaltaLia.SyriLio.ScopeRts
                             ((showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false)) : false);
                     }
 
-                    curveM1Ch[0].DoDraw = (m1ChOn[0] && m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
-                    curveM2Ch[0].DoDraw = (m2ChOn[0] && m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM1Ch[0].DoDraw = (m1ChOn[0] && m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM2Ch[0].DoDraw = (m2ChOn[0] && m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
 
                     for (int i = 0; i < nbrTrace; i++)
                     {
@@ -360,8 +360,8 @@ namespace RaltaLia.SyriLio.ScopeRts
                                     (showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false) : false);
                     }
 
-                    curveM1Ch[1].DoDraw = (m1ChOn[1] && m1ChVisible && (m1ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
-                    curveM2Ch[1].DoDraw = (m2ChOn[1] && m2ChVisible && (m2ChON == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM1Ch[1].DoDraw = (m1ChOn[1] && m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM2Ch[1].DoDraw = (m2ChOn[1] && m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
 
 
                     //-----------------------------------------------
@@ -442,7 +442,7 @@ namespace RaltaLia.SyriLio.ScopeRts
         /// </summary>
         public override void UpdateOtherData()
         {
-            lock (lockThis)
+            lock (displayLock)
             {
 
             
@@ -617,12 +617,12 @@ namespace RaltaLia.SyriLio.ScopeRts
 
             // The Channel enum values 0, 1 and 2 index the coupling array in the order Ch1, Ch2,
             // Ext.
-            int index = channelCoupling[(int)ch];
+            int coupling = channelCoupling[(int)ch];
 
             
-            if (index == (int)ScopeNewSettings.AcDcEnum.AC)
+            if (coupling == (int)ScopeNewSettings.AcDcEnum.AC)
             {
-                lock (lockThis)
+                lock (displayLock)
                 {
                     for (int i = 0; i < nbrAcqPoints; i++)
                     {
@@ -681,9 +681,9 @@ namespace RaltaLia.SyriLio.ScopeRts
                 double cRMS2;
                 double cFreq2;
 
-                double loopDenominator = 1.0;
+                double freqDivisor = 1.0;
 
-                double nbrDivInWindow;
+                double samplePeriod;
 
                 float[] y = new float[nbrAcqPoints];
 
@@ -705,7 +705,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                 // The time base times the division count, spread over the gaps between displayed
                 // points. Example: 1000 × 10 divisions over 501 points gives 20 per point
                 // interval.
-                nbrDivInWindow = sourceTimeBase * graphicGrid.VerticalDivisionNb / (nbrDisplayedPoints-1);
+                samplePeriod = sourceTimeBase * graphicGrid.VerticalDivisionNb / (nbrDisplayedPoints-1);
 
                 
 
@@ -748,7 +748,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                 //Channel 1 --> (cDC)(cRMS)(cFreq)
 
-                freq1Found = calcul.CalculACDCF(dataCount, y, nbrDivInWindow, out cDC, out cRMS, out cFreq);
+                freq1Found = calcul.CalculACDCF(dataCount, y, samplePeriod, out cDC, out cRMS, out cFreq);
 
                 switch (currentData)
                 {
@@ -786,7 +786,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                 //Channel 2 --> (cDC2)(cRMS2)(cFreq2)
 
-                freq2Found = calcul.CalculACDCF(dataCount, y, nbrDivInWindow, out cDC2, out cRMS2, out cFreq2);
+                freq2Found = calcul.CalculACDCF(dataCount, y, samplePeriod, out cDC2, out cRMS2, out cFreq2);
 
 
                 //determine in which unit we must display the Freq
@@ -797,29 +797,29 @@ namespace RaltaLia.SyriLio.ScopeRts
                     // 1e6 and shows 2.5. A value of exactly 1000 stays in base units.
                     if (cFreq > 1000000)
                     {
-                        loopDenominator = 1000000;
+                        freqDivisor = 1000000;
                     }
                     else if (cFreq > 1000)
                     {
-                        loopDenominator = 1000;
+                        freqDivisor = 1000;
                     }
                 }
                 else if (freq2Found)
                 {
                     if (cFreq2 > 1000000)
                     {
-                        loopDenominator = 1000000;
+                        freqDivisor = 1000000;
                     }
                     else if (cFreq2 > 1000)
                     {
-                        loopDenominator = 1000;
+                        freqDivisor = 1000;
                     }
                 }
 
 
                 if (freq1Found)
                 {
-                    double cFreqF = cFreq / loopDenominator;
+                    double cFreqF = cFreq / freqDivisor;
                     SetLabelTextThreadSafe(labelCh1Freq, CustomFormatFloat(cFreqF));
 
                     SetLabelTextThreadSafe(labelCh1RMS, cRMS.ToString("0.000"));
@@ -837,7 +837,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
                 if (freq2Found)
                 {
-                    double cFreq2F = cFreq2 / loopDenominator;
+                    double cFreq2F = cFreq2 / freqDivisor;
                     SetLabelTextThreadSafe(labelCh2Freq, CustomFormatFloat(cFreq2F));
 
                     SetLabelTextThreadSafe(labelCh2RMS, cRMS2.ToString("0.000"));
@@ -851,7 +851,7 @@ namespace RaltaLia.SyriLio.ScopeRts
 
 
                 // The frequency title shows the same divisor, so the unit matches the numbers.
-                UpdateFreqTitle(loopDenominator);
+                UpdateFreqTitle(freqDivisor);
             }
             catch (Exception ex)
             {
@@ -1134,10 +1134,10 @@ namespace RaltaLia.SyriLio.ScopeRts
 
             float timeBase;
 
-            float chDataV0;
-            float chDataV1;
-            float chDataV0Bis;
-            float chDataV1Bis; ;
+            float x1;
+            float y1;
+            float x2;
+            float y2; ;
 
 
 
@@ -1163,12 +1163,12 @@ namespace RaltaLia.SyriLio.ScopeRts
             hPixel = graphicHAxis.GetImgDataFromAxisData(verticalCursor1.Position);
             // The cursor position becomes a sample position on the live horizontal axis, which
             // includes the trigger offset. Memory curves are read at that same sample.
-            chDataV0 = curveHAxis[traceActive].GetAxisDataFromImgData(hPixel);
+            x1 = curveHAxis[traceActive].GetAxisDataFromImgData(hPixel);
 
 
 
             hPixel = graphicHAxis.GetImgDataFromAxisData(verticalCursor2.Position);
-            chDataV0Bis = curveHAxis[traceActive].GetAxisDataFromImgData(hPixel);
+            x2 = curveHAxis[traceActive].GetAxisDataFromImgData(hPixel);
 
 
 
@@ -1180,58 +1180,58 @@ namespace RaltaLia.SyriLio.ScopeRts
                 {
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 
-                        chDataV1 = curveM1Ch[0].GetYAtXPosition(chDataV0);
-                        chDataV1Bis = curveM1Ch[0].GetYAtXPosition(chDataV0Bis);
+                        y1 = curveM1Ch[0].GetYAtXPosition(x1);
+                        y2 = curveM1Ch[0].GetYAtXPosition(x2);
 
                         break;
 
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 
-                        chDataV1 = curveM2Ch[0].GetYAtXPosition(chDataV0);
-                        chDataV1Bis = curveM2Ch[0].GetYAtXPosition(chDataV0Bis);
+                        y1 = curveM2Ch[0].GetYAtXPosition(x1);
+                        y2 = curveM2Ch[0].GetYAtXPosition(x2);
                         break;
 
                     default:
 
-                        chDataV1 = CurveCh((int)Channel.Channel1)[traceActive].GetYAtXPosition(chDataV0);
-                        chDataV1Bis = CurveCh((int)Channel.Channel1)[traceActive].GetYAtXPosition(chDataV0Bis);
+                        y1 = CurveCh((int)Channel.Channel1)[traceActive].GetYAtXPosition(x1);
+                        y2 = CurveCh((int)Channel.Channel1)[traceActive].GetYAtXPosition(x2);
                         
                         break;
 
                 }
 
-                SetLabelTextThreadSafe(labelCh1C1, chDataV1.ToString("0.00"));
-                SetLabelTextThreadSafe(labelCh1C2, chDataV1Bis.ToString("0.00"));
-                SetLabelTextThreadSafe(labelCh1Diff, (chDataV1Bis - chDataV1).ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh1C1, y1.ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh1C2, y2.ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh1Diff, (y2 - y1).ToString("0.00"));
 
 
                 switch (currentData)
                 {
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory1:
 
-                        chDataV1 = curveM1Ch[1].GetYAtXPosition(chDataV0);
-                        chDataV1Bis = curveM1Ch[1].GetYAtXPosition(chDataV0Bis);
+                        y1 = curveM1Ch[1].GetYAtXPosition(x1);
+                        y2 = curveM1Ch[1].GetYAtXPosition(x2);
 
                         break;
 
                     case (int)ScopeNewSettings.CurrentDataEnum.Memory2:
 
-                        chDataV1 = curveM2Ch[1].GetYAtXPosition(chDataV0);
-                        chDataV1Bis = curveM2Ch[1].GetYAtXPosition(chDataV0Bis);
+                        y1 = curveM2Ch[1].GetYAtXPosition(x1);
+                        y2 = curveM2Ch[1].GetYAtXPosition(x2);
                         break;
 
                     default:
 
-                        chDataV1 = CurveCh((int)Channel.Channel2)[traceActive].GetYAtXPosition(chDataV0);
-                        chDataV1Bis = CurveCh((int)Channel.Channel2)[traceActive].GetYAtXPosition(chDataV0Bis);
+                        y1 = CurveCh((int)Channel.Channel2)[traceActive].GetYAtXPosition(x1);
+                        y2 = CurveCh((int)Channel.Channel2)[traceActive].GetYAtXPosition(x2);
 
                         break;
                 }
 
 
-                SetLabelTextThreadSafe(labelCh2C1, chDataV1.ToString("0.00"));
-                SetLabelTextThreadSafe(labelCh2C2, chDataV1Bis.ToString("0.00"));
-                SetLabelTextThreadSafe(labelCh2Diff, (chDataV1Bis - chDataV1).ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh2C1, y1.ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh2C2, y2.ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh2Diff, (y2 - y1).ToString("0.00"));
 
 
                
@@ -1279,11 +1279,11 @@ namespace RaltaLia.SyriLio.ScopeRts
                 //mode affichage "XY" (X autre que le temps (YY, LX)
 
                 //Ch1
-                SetLabelTextThreadSafe(labelCh1C1, chDataV0.ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh1C1, x1.ToString("0.00"));
                 // In XY mode the horizontal axis reads channel 1, so the cursor values are channel
                 // 1 levels. The channel 2 and time labels are cleared.
-                SetLabelTextThreadSafe(labelCh1C2, chDataV0Bis.ToString("0.00"));
-                SetLabelTextThreadSafe(labelCh1Diff, (chDataV0Bis - chDataV0).ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh1C2, x2.ToString("0.00"));
+                SetLabelTextThreadSafe(labelCh1Diff, (x2 - x1).ToString("0.00"));
 
                 //Ch2
                 SetLabelTextThreadSafe(labelCh2C1, "");
