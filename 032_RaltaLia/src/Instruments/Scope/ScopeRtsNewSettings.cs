@@ -386,7 +386,7 @@ namespace RaltaLia.Instruments.Scope
 			// Average is read-only when 'Persistence <> OFF'
 			this["Average"].ReadOnly = ((this.Persistence != RaltaLia.Instruments.Scope.ScopeNewSettings.PersistenceEnum.Off) ? true : false);
 			// Persistence is read-only when 'Average <> OFF'
-			this["Persistence"].ReadOnly = (((int)this.Average != 0) ? true : false);
+			this["Persistence"].ReadOnly = ((this.Average != RaltaLia.Instruments.Scope.ScopeNewSettings.Averaging.Off) ? true : false);
 
 			// ViewMemories is read-only when XY=ON or ( Mem1=Disabled and Mem2=Disabled)
 			this["ViewMemories"].ReadOnly = ((this.XYMode == RaltaLia.Instruments.Scope.ScopeNewSettings.OnOffEnum.On) || ((this.Mem1Enabled == EnabledDisabledEnum.Disabled) && (this.Mem2Enabled == EnabledDisabledEnum.Disabled)));
@@ -493,13 +493,13 @@ namespace RaltaLia.Instruments.Scope
 			// The enum value of TimeBase is taken as the period in nanoseconds; -1 marks Custom,
 			// in which case the custom value is scaled by the integer value of its unit enum.
 			float timeBase = (int)this.TimeBase;
-			if (timeBase == -1)
+			if (timeBase == (int)ScopeNewSettings.TimeBaseEnum.Custom)
 			{
 				timeBase = this.CustomTimeBaseValue * (int)this.CustomTimeBaseUnit;
 			}
 
 			float xySampling = (int)this.XYSampling;
-			if (xySampling == -1)
+			if (xySampling == (int)ScopeNewSettings.XYSamplingEnum.Custom)
 			{
 				// Custom XY sampling is value times unit times 50, so the XY period and the time
 				// base share one scale before both are divided by 1e9 below.

@@ -1068,11 +1068,11 @@ namespace RaltaLia.SyriLio.ScopeRts
             int ch2Scale = (int)scopeSettings["Ch2Scale"].Value;//volt per division
 
             // Scales below 2000 get a third decimal, because their values are small.
-            if (ch1Scale < 2000)
+            if (ch1Scale < (int)ScopeNewSettings.Scale._2_V)
             {
                 format0 = "0.000";
             }
-            if (ch2Scale < 2000)
+            if (ch2Scale < (int)ScopeNewSettings.Scale._2_V)
             {
                 format1 = "0.000";
             }
