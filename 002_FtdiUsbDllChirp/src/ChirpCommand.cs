@@ -15,67 +15,67 @@ namespace FtdiUsbDll.Chirp
         public static readonly byte Acknowledge = 0x31;
         public static global::Usb.Controller.Command Origin(short data)
         {
-            return new global::Usb.Controller.Command((byte)0x40, data);
+            return new global::Usb.Controller.Command(0x40, data);
         }
 
         public static global::Usb.Controller.Command Span(short data) 
         {
-            return new global::Usb.Controller.Command((byte) 0x41, data);
+            return new global::Usb.Controller.Command(0x41, data);
         }
 
         public static global::Usb.Controller.Command Modulation(short data)
         {
-            return new global::Usb.Controller.Command((byte)0x42, data);
+            return new global::Usb.Controller.Command(0x42, data);
         }
 
         public static global::Usb.Controller.Command IFChirpOutput(short data) 
         {
-            return new global::Usb.Controller.Command((byte) 0x43, data);
+            return new global::Usb.Controller.Command(0x43, data);
         }
 
         public static global::Usb.Controller.Command MonitorAOutput(short data) 
         {
-             return new global::Usb.Controller.Command((byte) 0x44, data);
+             return new global::Usb.Controller.Command(0x44, data);
         }
 
         public static global::Usb.Controller.Command MonitorBOutput(short data) 
         {
-            return new global::Usb.Controller.Command((byte) 0x45, data);
+            return new global::Usb.Controller.Command(0x45, data);
         }
 
         public static global::Usb.Controller.Command Domain(short data) 
         {
-            return new global::Usb.Controller.Command((byte) 0x46, data);
+            return new global::Usb.Controller.Command(0x46, data);
         }
 
         public static global::Usb.Controller.Command BT(short data) 
         {
-            return new global::Usb.Controller.Command((byte) 0x47, data);
+            return new global::Usb.Controller.Command(0x47, data);
         }
 
         public static global::Usb.Controller.Command WeightingWindow(short data)
         {
-            return new global::Usb.Controller.Command((byte) 0x48, data);
+            return new global::Usb.Controller.Command(0x48, data);
         }
 
         public static global::Usb.Controller.Command ScopeProbe1(short data)
         {
-            return new global::Usb.Controller.Command((byte) 0x49, data);
+            return new global::Usb.Controller.Command(0x49, data);
         }
 
         public static global::Usb.Controller.Command ScopeProbe2(short data)
         {
-            return new global::Usb.Controller.Command((byte) 0x4A, data);
+            return new global::Usb.Controller.Command(0x4A, data);
         }
 
         public static global::Usb.Controller.Command ScopeExtTrig(short data)
         {
-            return new global::Usb.Controller.Command((byte) 0x4B, data);
+            return new global::Usb.Controller.Command(0x4B, data);
         }
 
         public static global::Usb.Controller.Command SpectrumProbe1(short data)
         {
-            return new global::Usb.Controller.Command((byte) 0x4C, data);
+            return new global::Usb.Controller.Command(0x4C, data);
         }
         /// <summary>
         /// Refresh, presence and firmware-start commands carry no short parameter, only the command
@@ -83,20 +83,20 @@ namespace FtdiUsbDll.Chirp
         /// </summary>
         public static global::Usb.Controller.Command RefreshScope()
         {
-            return new global::Usb.Controller.Command((byte) 0x4D);
+            return new global::Usb.Controller.Command(0x4D);
         }
         public static global::Usb.Controller.Command RefreshSpectrum()
         {
-            return new global::Usb.Controller.Command((byte) 0x4E);
+            return new global::Usb.Controller.Command(0x4E);
         }
         public static global::Usb.Controller.Command ScopeTimebase(short data)
         {
-            return new global::Usb.Controller.Command((byte) 0x4F, data);
+            return new global::Usb.Controller.Command(0x4F, data);
         }
 
         public static global::Usb.Controller.Command AskForPresence()
         {
-            return new global::Usb.Controller.Command((byte)0x50);
+            return new global::Usb.Controller.Command(0x50);
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace FtdiUsbDll.Chirp
         /// </summary>
         public static global::Usb.Controller.Command SpectrumProbe2(short data)
         {
-            return new global::Usb.Controller.Command((byte)0x51, data);
+            return new global::Usb.Controller.Command(0x51, data);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace FtdiUsbDll.Chirp
         /// </summary>
         public static global::Usb.Controller.Command UpdateFirmware(int data)
         {
-            return new global::Usb.Controller.Command((byte)0x52, data, 8);
+            return new global::Usb.Controller.Command(0x52, data, 8);
         }
     }
 }
