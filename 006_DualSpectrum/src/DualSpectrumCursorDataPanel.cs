@@ -112,15 +112,15 @@ namespace DualSpectrum
             float trace1CursorX1Data = trace1Curve.HorizontalAxis.GetAxisDataFromImgData(trace1CursorX1ImgData);
             float trace1CursorX2Data = trace1Curve.HorizontalAxis.GetAxisDataFromImgData(trace1CursorX2ImgData);
 
-            float tracetrace1CursorX1Value = trace1Curve.GetYAtXPosition(trace1CursorX1Data);
-            float tracetrace1CursorX2Value = trace1Curve.GetYAtXPosition(trace1CursorX2Data);
+            float trace1CursorX1Value = trace1Curve.GetYAtXPosition(trace1CursorX1Data);
+            float trace1CursorX2Value = trace1Curve.GetYAtXPosition(trace1CursorX2Data);
             // Cursor 2 minus cursor 1, so the difference is negative when cursor 2 reads lower.
             // For example, 1.25 and 0.75 give 0.75 - 1.25 = -0.50.
-            float diffTrace1 = tracetrace1CursorX2Value - tracetrace1CursorX1Value;
+            float diffTrace1 = trace1CursorX2Value - trace1CursorX1Value;
 
             // "0.00" formats with the current culture, so the decimal separator can be a comma.
-            LVThreadSafe.SetText(trace1Cursor1Label, tracetrace1CursorX1Value.ToString("0.00"));
-            LVThreadSafe.SetText(trace1Cursor2Label, tracetrace1CursorX2Value.ToString("0.00"));
+            LVThreadSafe.SetText(trace1Cursor1Label, trace1CursorX1Value.ToString("0.00"));
+            LVThreadSafe.SetText(trace1Cursor2Label, trace1CursorX2Value.ToString("0.00"));
             LVThreadSafe.SetText(trace1DiffLabel, diffTrace1.ToString("0.00"));
 
             // Trace 2 is sampled at the X values taken from trace 1's axis, so both rows refer to

@@ -375,9 +375,9 @@ namespace DualSpectrum
         /// </summary>
         private void OnSettingsChanged(object sender, SettingEventArgs args)
         {
-            string t = args.Setting.PropertyName;
+            string propertyName = args.Setting.PropertyName;
 
-            if (t == "Trace1" || t == "Trace2" || t == "ColorTrace1" || t == "ColorTrace2" || t == "GraphType" || t == "Cursors")
+            if (propertyName == "Trace1" || propertyName == "Trace2" || propertyName == "ColorTrace1" || propertyName == "ColorTrace2" || propertyName == "GraphType" || propertyName == "Cursors")
             {
                 // Panel heights are adjusted before the graphs are rebuilt, so the redraw uses the
                 // final size.

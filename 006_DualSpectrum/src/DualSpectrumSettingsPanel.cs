@@ -162,7 +162,7 @@ namespace DualSpectrum
 		private void OnMouseWheel(object sender, MouseEventArgs e)
 		{
 			int clicks = 0, mousex = 0, mousey = 0;
-			bool min = false;
+			bool fineStep = false;
 
 			// Wheel events may still arrive after disposal or before InitGrid has assigned an
 			// object.
@@ -189,10 +189,10 @@ namespace DualSpectrum
 
 					if (!sm.ReadOnly)
 					{
-						// Equality test: Ctrl alone sets min, while Ctrl with Shift or Alt does
+						// Equality test: Ctrl alone sets fineStep, while Ctrl with Shift or Alt does
 						// not.
-						min = ModifierKeys == Keys.Control;
-						((IStepConverter)sm.Converter).MouseWheel(clicks, mousex, mousey, min, sm);
+						fineStep = ModifierKeys == Keys.Control;
+						((IStepConverter)sm.Converter).MouseWheel(clicks, mousex, mousey, fineStep, sm);
 						RefreshGrid();
 					}
 				}
