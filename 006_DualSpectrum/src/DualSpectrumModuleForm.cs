@@ -268,38 +268,36 @@ namespace DualSpectrum
 
             float logoHeight;
             Image img = global::DualSpectrum.Properties.Resources.zalleviaLogo;
-            float proportion = (float)img.Width / (float)img.Height;
+            float proportion = (float)img.Width / img.Height;
             // The logo is always drawn 150 units wide, so its height follows the image's aspect
             // ratio and keeps it from stretching.
             logoHeight = 150 / proportion;
             e.Graphics.DrawImage(img, graphicRectangle.Width - (img.Width + 20), 25, 150, logoHeight);
 
-            float logoHeightProportional = logoHeight;
-
-            float maxHeightAvailable = graphicRectangle.Height - logoHeightProportional - marginPixels;
+            float maxHeightAvailable = graphicRectangle.Height - logoHeight - marginPixels;
             float maxWidthAvailable = graphicRectangle.Width - marginPixels;
 
-            float dualSpectrumImgWidthProportional = (float)this.bitmapToPrint.Width;
-            float dualSpectrumImgHeightProportional = (float)this.bitmapToPrint.Height;
+            float dualSpectrumImgWidthProportional = this.bitmapToPrint.Width;
+            float dualSpectrumImgHeightProportional = this.bitmapToPrint.Height;
 
             // The image is fitted to the available width first. The height check below shrinks it
             // further only when that scaled height would overflow, so the aspect ratio is kept in
             // both cases.
-            float proportionWidthHeight = (float)maxWidthAvailable / dualSpectrumImgWidthProportional;
+            float proportionWidthHeight = maxWidthAvailable / dualSpectrumImgWidthProportional;
 
-            dualSpectrumImgWidthProportional = (float)(dualSpectrumImgWidthProportional * proportionWidthHeight);
-            dualSpectrumImgHeightProportional = (float)(dualSpectrumImgHeightProportional * proportionWidthHeight);
+            dualSpectrumImgWidthProportional = dualSpectrumImgWidthProportional * proportionWidthHeight;
+            dualSpectrumImgHeightProportional = dualSpectrumImgHeightProportional * proportionWidthHeight;
 
             // Verify if is bigger like height
             if (dualSpectrumImgHeightProportional > maxHeightAvailable)
             {
-                float proportionHeightWidth = maxHeightAvailable / (float)dualSpectrumImgHeightProportional;
+                float proportionHeightWidth = maxHeightAvailable / dualSpectrumImgHeightProportional;
 
                 // Width
-                dualSpectrumImgWidthProportional = (float)(dualSpectrumImgWidthProportional * proportionHeightWidth);
+                dualSpectrumImgWidthProportional = dualSpectrumImgWidthProportional * proportionHeightWidth;
 
                 // Height
-                dualSpectrumImgHeightProportional = (float)(dualSpectrumImgHeightProportional * proportionHeightWidth);
+                dualSpectrumImgHeightProportional = dualSpectrumImgHeightProportional * proportionHeightWidth;
             }
 
             // The image is centred in the space left over, offset by half the margin and placed

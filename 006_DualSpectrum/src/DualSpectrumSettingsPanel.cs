@@ -52,9 +52,9 @@ namespace DualSpectrum
 		/// </summary>
 		public void InitGrid(Setting setting)
 		{
-			((Setting)setting).RefreshNotification+=new EventHandler(OnRefreshNotification);
-			((Setting)setting).Translate();
-			SelectedObject = (object)setting;
+			setting.RefreshNotification+=new EventHandler(OnRefreshNotification);
+			setting.Translate();
+			SelectedObject = setting;
 			RefreshGrid();
 		}
 
