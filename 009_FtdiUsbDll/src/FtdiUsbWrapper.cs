@@ -128,8 +128,7 @@ namespace FtdiUsbDll
         // FT_SetTimeouts
         public FT_STATUS SetTimeouts(uint readTimeout, uint writeTimeout)
         {
-            FT_STATUS ftStatus = FT_SetTimeouts(deviceHandle, readTimeout, writeTimeout);
-            return ftStatus;
+            return FT_SetTimeouts(deviceHandle, readTimeout, writeTimeout);
         }
 
         // FT_GetQueueStatus and FT_Read
@@ -221,29 +220,25 @@ namespace FtdiUsbDll
         // FT_GetStatus
         public FT_STATUS GetStatus(ref uint rxQueue, ref uint txQueue, ref uint eventStatus)
         {
-            FT_STATUS ftStatus = FT_GetStatus(deviceHandle, ref rxQueue, ref txQueue, ref eventStatus);
-            return ftStatus;
+            return FT_GetStatus(deviceHandle, ref rxQueue, ref txQueue, ref eventStatus);
         }
 
         // FT_Purge
         public FT_STATUS Purge(uint mask)
         {
-            FT_STATUS ftStatus = FT_Purge(deviceHandle, mask);
-            return ftStatus;
+            return FT_Purge(deviceHandle, mask);
         }
 
         // FT_ResetDevice
         public FT_STATUS ResetDevice()
         {
-            FT_STATUS ftStatus = FT_ResetDevice(deviceHandle);
-            return ftStatus;
+            return FT_ResetDevice(deviceHandle);
         }
 
         // FT_CyclePort
         public FT_STATUS CyclePort()
         {
-            FT_STATUS ftStatus = FT_CyclePort(deviceHandle);
-            return ftStatus;
+            return FT_CyclePort(deviceHandle);
         }
 
         // Extracts string version from the UInt32 version number given by FT_GetDriverVersion / FT_GetLibraryVersion
