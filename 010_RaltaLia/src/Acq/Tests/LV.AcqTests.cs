@@ -182,8 +182,7 @@ namespace RaltaLia.Acq.Tests
 				// on the array bounds check.
 				if ( index >= this.Size || index < 0 )
 				{
-					Exception e = new Exception( "Index hors du tableau!" );
-					throw e;
+					throw new Exception( "Index hors du tableau!" );
 				}
 				return ( mData[ index ] );
 			}

@@ -136,7 +136,6 @@ namespace RaltaLia.Acq.Tests
 			LVAcqData[] AData;
 			int nRead = 0;
 			int nOkIter = 0;
-			Random rnd = new Random();
 			while ( nRead < NB_ITER )
 			{
 				// ReadAll waits up to 1000 ms for data; each item holds the bytes 0..63 written by
@@ -164,7 +163,6 @@ namespace RaltaLia.Acq.Tests
 			LVAcqData[] AData;
 			int nRead = 0;
 			int nOkIter = 0;
-			Random rnd = new Random();
 			while ( mShouldRun )
 			{
 				AData = (LVAcqData[])mDataBuffer2.ReadAll( 1000 ).ToArray( typeof( LVAcqData ) );
