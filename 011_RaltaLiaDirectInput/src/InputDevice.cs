@@ -190,10 +190,10 @@ namespace RaltaLia.DirectInput
                     nomsManettes.Add(d.DeviceInformation.InstanceName);
                 }
 
-                string[] nams = new string[nomsManettes.Count];
-                nomsManettes.CopyTo(nams);
+                string[] names = new string[nomsManettes.Count];
+                nomsManettes.CopyTo(names);
 
-                return nams;
+                return names;
             }
         }
 
@@ -508,10 +508,10 @@ namespace RaltaLia.DirectInput
             if (GetInputDevice(deviceIndex) == null)
                 return;
 
-            int valHex = GetAxisID(currentAxis, deviceIndex);
-            if (valHex != -1)
+            int axisId = GetAxisID(currentAxis, deviceIndex);
+            if (axisId != -1)
             {
-                GetInputDevice(deviceIndex).Properties.SetRange(ParameterHow.ById, valHex,
+                GetInputDevice(deviceIndex).Properties.SetRange(ParameterHow.ById, axisId,
                                                                     new InputRange(inputRangeMin[currentAxis],
                                                                                     inputRangeMax[currentAxis]));
             }
