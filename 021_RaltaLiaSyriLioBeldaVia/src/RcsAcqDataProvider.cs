@@ -14,8 +14,8 @@ public class RcsAcqDataProvider : LVDedicatedAcqDataProvider
 {
 	public RcsAcqDataProvider(IFactory acqFactory)
 	{
-		((LVBasicAcqDataProvider)this).mBufferController = (IBufferController)acqFactory.GetInstanceOf(typeof(IRtmController));
-		((LVBasicAcqDataProvider)this).mIIo = (IIo)acqFactory.GetInstanceOf(typeof(IRtmController));
+		mBufferController = (IBufferController)acqFactory.GetInstanceOf(typeof(IRtmController));
+		mIIo = (IIo)acqFactory.GetInstanceOf(typeof(IRtmController));
 		InitDataReception(typeof(RcsIsarAcqData), 1);
 	}
 
@@ -40,10 +40,10 @@ public class RcsAcqDataProvider : LVDedicatedAcqDataProvider
 	/// </summary>
 	protected override void InitDataReception(Type dataType, int bufferSize)
 	{
-		((LVBasicAcqDataProvider)this).mDataType = dataType;
-		((LVBasicAcqDataProvider)this).mDataBuffer = new LVAcqDataBuffer(dataType, bufferSize, allowReception: true);
-		((LVBasicAcqDataProvider)this).mBufferController.AddBuffer(((LVBasicAcqDataProvider)this).mDataBuffer);
-		((LVBasicAcqDataProvider)this).mIsReady = true;
+		mDataType = dataType;
+		mDataBuffer = new LVAcqDataBuffer(dataType, bufferSize, allowReception: true);
+		mBufferController.AddBuffer(mDataBuffer);
+		mIsReady = true;
 	}
 
 	protected override void RequestData()

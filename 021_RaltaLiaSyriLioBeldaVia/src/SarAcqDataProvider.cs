@@ -14,8 +14,8 @@ public class SarAcqDataProvider : LVDedicatedAcqDataProvider
 {
 	public SarAcqDataProvider(IFactory acqFactory)
 	{
-		((LVBasicAcqDataProvider)this).mBufferController = (IBufferController)acqFactory.GetInstanceOf(typeof(IRtmController));
-		((LVBasicAcqDataProvider)this).mIIo = (IIo)acqFactory.GetInstanceOf(typeof(IRtmController));
+		mBufferController = (IBufferController)acqFactory.GetInstanceOf(typeof(IRtmController));
+		mIIo = (IIo)acqFactory.GetInstanceOf(typeof(IRtmController));
 		InitDataReception(typeof(SarAcqData), 1);
 	}
 
@@ -25,7 +25,7 @@ public class SarAcqDataProvider : LVDedicatedAcqDataProvider
 		{
 			// Any failure, including a read timeout, yields one default SarAcqData instead of an
 			// exception.
-			return (LVAcqData[])((LVBasicAcqDataProvider)this).mDataBuffer.ReadAll().ToArray(((LVBasicAcqDataProvider)this).mDataType);
+			return (LVAcqData[])mDataBuffer.ReadAll().ToArray(mDataType);
 		}
 		catch (Exception)
 		{
@@ -42,10 +42,10 @@ public class SarAcqDataProvider : LVDedicatedAcqDataProvider
 	/// </summary>
 	protected override void InitDataReception(Type dataType, int bufferSize)
 	{
-		((LVBasicAcqDataProvider)this).mDataType = dataType;
-		((LVBasicAcqDataProvider)this).mDataBuffer = new SarAcqDataBuffer(dataType, bufferSize, allowReception: true);
-		((LVBasicAcqDataProvider)this).mBufferController.AddBuffer(((LVBasicAcqDataProvider)this).mDataBuffer);
-		((LVBasicAcqDataProvider)this).mIsReady = true;
+		mDataType = dataType;
+		mDataBuffer = new SarAcqDataBuffer(dataType, bufferSize, allowReception: true);
+		mBufferController.AddBuffer(mDataBuffer);
+		mIsReady = true;
 	}
 
 	/// <summary>
