@@ -57,10 +57,7 @@ namespace RaltaLia.SyriLio.BeldaVia
         /// <returns>The read data as a byte array</returns>
         protected override byte[] ReadChannelB()
         {
-            byte[] data = new byte[0];
-            data = controllerB.ReadData();
-            
-            return data;
+            return controllerB.ReadData();
         }
         /// <summary>
         /// Write the command to the 9616 USB device
@@ -79,10 +76,9 @@ namespace RaltaLia.SyriLio.BeldaVia
         /// <returns>The result of the Acknowledge</returns>
         protected override ChirpCommand.ResultCode ReadAcknowledge()
         {
-            byte[] ack = new byte[0];
             ChirpCommand.ResultCode result = ChirpCommand.ResultCode.None;
             //read the ack
-            ack = controllerA.ReadData();
+            byte[] ack = controllerA.ReadData();
             ChirpCommand.DumpCommand(ack);
 
             //if the ack response is ok

@@ -22,10 +22,7 @@ namespace RaltaLia.SyriLio.BeldaVia
         {
             try
             {
-                LVAcqData[] ret;
-                ret = base.GetData(666);  //On passe en param la durée d'acquisition
-
-                return ret;
+                return base.GetData(666);  //On passe en param la durée d'acquisition
             }
             catch (Exception)
             {

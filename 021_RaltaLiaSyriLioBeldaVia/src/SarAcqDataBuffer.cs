@@ -60,8 +60,7 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 		}
 		else
 		{
-			WaitHandle[] array = mEvents;
-			num = WaitHandle.WaitAny(array);
+			num = WaitHandle.WaitAny(mEvents);
 		}
 		switch (num)
 		{
@@ -90,7 +89,6 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 				object obj = mDataList[mWritePtr];
 				((LVAcqData)obj).Assign(array2);
 				arrayList.Add(obj);
-				_ = arrayList.Count;
 			}
 			break;
 		case 1:
