@@ -51,21 +51,21 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 	{
 		ArrayList arrayList = new ArrayList();
 		base.AllowDataReception = true;
-		int num;
+		int eventIndex;
 		if (timeOut != -1)
 		{
 			// Index 0 is the data-received event and index 1 the acquisition-end event; any other
 			// result is a timeout, which throws.
-			num = WaitHandle.WaitAny(mEvents, timeOut);
+			eventIndex = WaitHandle.WaitAny(mEvents, timeOut);
 		}
 		else
 		{
-			num = WaitHandle.WaitAny(mEvents);
+			eventIndex = WaitHandle.WaitAny(mEvents);
 		}
-		switch (num)
+		switch (eventIndex)
 		{
 		default:
-			if (num == WaitHandle.WaitTimeout)
+			if (eventIndex == WaitHandle.WaitTimeout)
 			{
 				throw new Exception("Le Time out de " + timeOut + "ms a été atteint !");
 			}
@@ -82,13 +82,13 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 					// Returns null rather than an empty list when woken with nothing queued.
 					return null;
 				}
-				byte[] array2 = (byte[])dataInQueue[0];
+				byte[] frame = (byte[])dataInQueue[0];
 				dataInQueue.RemoveAt(0);
 				// The frame goes to the slot at the current write pointer, which Write has already
 				// advanced past the slot it used.
-				object obj = mDataList[mWritePtr];
-				((LVAcqData)obj).Assign(array2);
-				arrayList.Add(obj);
+				object slot = mDataList[mWritePtr];
+				((LVAcqData)slot).Assign(frame);
+				arrayList.Add(slot);
 			}
 			break;
 		case 1:
@@ -109,11 +109,11 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 		}
 		lock (mDataList)
 		{
-			object obj = mSizeLock;
+			object lockObject = mSizeLock;
 			bool lockTaken = false;
 			try
 			{
-				Monitor.Enter(obj, ref lockTaken);
+				Monitor.Enter(lockObject, ref lockTaken);
 				// When the ring is full, the oldest slot is given up by moving the read pointer
 				// before the write pointer advances.
 				if (mSize == mAllocatedSize)
@@ -129,32 +129,32 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 			{
 				if (lockTaken)
 				{
-					Monitor.Exit(obj);
+					Monitor.Exit(lockObject);
 				}
 			}
-			byte[] array = new byte[length];
+			byte[] frame = new byte[length];
 			// The frame is copied because the caller may reuse rawData after this returns.
-			Array.Copy(rawData, sourceIndex, array, 0, length);
-			dataInQueue.Add(array);
-			obj = mWritePtrLock;
+			Array.Copy(rawData, sourceIndex, frame, 0, length);
+			dataInQueue.Add(frame);
+			lockObject = mWritePtrLock;
 			lockTaken = false;
 			try
 			{
-				Monitor.Enter(obj, ref lockTaken);
+				Monitor.Enter(lockObject, ref lockTaken);
 				mWritePtr = ComputeNextValue(mWritePtr);
 			}
 			finally
 			{
 				if (lockTaken)
 				{
-					Monitor.Exit(obj);
+					Monitor.Exit(lockObject);
 				}
 			}
-			obj = mSizeLock;
+			lockObject = mSizeLock;
 			lockTaken = false;
 			try
 			{
-				Monitor.Enter(obj, ref lockTaken);
+				Monitor.Enter(lockObject, ref lockTaken);
 				if (mSize < mAllocatedSize)
 				{
 					mSize++;
@@ -165,7 +165,7 @@ public class SarAcqDataBuffer : LVAcqDataBuffer
 			{
 				if (lockTaken)
 				{
-					Monitor.Exit(obj);
+					Monitor.Exit(lockObject);
 				}
 			}
 		}
