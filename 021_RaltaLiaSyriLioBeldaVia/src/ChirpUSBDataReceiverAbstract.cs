@@ -369,26 +369,26 @@ namespace RaltaLia.SyriLio.BeldaVia
 
         private bool CommandIsRefreshScope(byte[] command)
         {
-            if (command == null || command.Length < 6)
+            if (command == null || command.Length < ChirpCommand.COMMAND_SIZE)
                 return false;
 
-            return command[2] == 77;
+            return command[(int)ChirpCommand.CommandStructure.Id] == (byte)ChirpCommand.ID.RefreshScope;
         }
 
         private bool CommandIsRefreshDualSpectrum(byte[] command)
         {
-            if (command == null || command.Length < 6)
+            if (command == null || command.Length < ChirpCommand.COMMAND_SIZE)
                 return false;
 
-            return command[2] == 78;
+            return command[(int)ChirpCommand.CommandStructure.Id] == (byte)ChirpCommand.ID.RefreshSpectrum;
         }
 
         private bool CommandIsUpdatingFirmware(byte[] command)
         {
-            if (command == null || command.Length < 8)
+            if (command == null || command.Length < ChirpCommand.COMMAND_LARGE_SIZE)
                 return false;
 
-            return command[2] == 82;
+            return command[(int)ChirpCommand.CommandStructure.Id] == (byte)ChirpCommand.ID.UpdateFirmware;
         }
 
         /// <summary>
