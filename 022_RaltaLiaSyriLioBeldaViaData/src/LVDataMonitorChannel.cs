@@ -52,7 +52,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
                 Array.Copy(mFftPoints, 0, results, 0, nbValues);
                 for (int i = 0; i < results.Length; i++)
                 {
-                    results[i] = ((float) results[i]/32767.0f) * (1.5f);
+                    results[i] = (results[i]/32767.0f) * (1.5f);
                 }
 
                 return results;
@@ -69,7 +69,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
                 Array.Copy(mThresholdPoints, 0, results, 0, nbValues);
                 for (int i = 0; i < results.Length; i++)
                 {
-                    results[i] = ((float)results[i] / 32767.0f) * (1.5f);
+                    results[i] = (results[i] / 32767.0f) * (1.5f);
                 }
                 return results;
             }

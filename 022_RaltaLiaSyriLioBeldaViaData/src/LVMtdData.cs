@@ -102,7 +102,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
                                         + mData[_offSet + 3],
                                         (LVReportAction)mData[_offSet + 4],
                                         (LVMtdReport.Type)mData[_offSet + 5],
-                                        new PointF((float)coordX, (float)coordY)
+                                        new PointF(coordX, coordY)
                                       );
             }
         }

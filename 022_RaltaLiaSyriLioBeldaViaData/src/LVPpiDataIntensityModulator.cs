@@ -87,7 +87,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
                     {
                         // Below Min the level steps by C1 / (1 + Min) = 16 per index; 0 stays
                         // black.
-                        val = (((float)C1) / (1 + min)) * (1 + i);
+                        val = (C1 / (1 + min)) * (1 + i);
                     }
                 }
                 else

@@ -54,7 +54,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         {
             get
             {
-                return (int)mData[4];
+                return mData[4];
             }
         }
 
@@ -71,7 +71,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         {
             get
             {
-                return (int)(mData[6] << 8 | mData[7]);
+                return (mData[6] << 8 | mData[7]);
             }
         }
 

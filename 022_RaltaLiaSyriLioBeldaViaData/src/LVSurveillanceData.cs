@@ -132,9 +132,9 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
                                                 + mData[_offSet + 3],
                                                (LVReportAction)mData[_offSet + 4],
                                                (mData[_offSet + 8] << 8) + mData[_offSet + 1 + 8],
-                                               (int)mData[_offSet + 2 + 8],
-                                               (int)mData[_offSet + 3 + 8],
-                                               new PointF((float)coordX, (float)coordY)
+                                               mData[_offSet + 2 + 8],
+                                               mData[_offSet + 3 + 8],
+                                               new PointF(coordX, coordY)
                                               );
             }
         }
