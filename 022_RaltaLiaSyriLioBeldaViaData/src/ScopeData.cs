@@ -103,7 +103,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         /// </summary>
         public byte[] GetChannelData(int index)
         {
-            byte[] channel = new byte[NB_MAX * 4];
+            byte[] channel = new byte[NB_MAX * DATA_SIZE];
 
             for (int dataIndex = 0; dataIndex < (NB_MAX * DATA_SIZE); dataIndex++)
             {
