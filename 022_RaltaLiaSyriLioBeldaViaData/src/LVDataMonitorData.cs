@@ -70,39 +70,39 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
                     // Byte 0 of the block header is the monitor id.
                     if (index == mData[offset])
                     {
-                        short temp;
+                        short fftPoint;
                         for (int i = 0; i < NbValues; i++)
                         {
-                            temp = 0;
+                            fftPoint = 0;
                             unsafe
                             {
                                 // 1er niveau: 4 entier dans le pkt, 2eme niveau: 2 octets de poid fort/faible, 3eme niveau nleme item
-                                *((byte*)&temp) = mData[offset + (4 + (i * 2)) + 1];
-                                *(((byte*)&temp) + 1) = mData[offset + (4 + (i * 2))];
+                                *((byte*)&fftPoint) = mData[offset + (4 + (i * 2)) + 1];
+                                *(((byte*)&fftPoint) + 1) = mData[offset + (4 + (i * 2))];
                             }
 
                             // FFT points are big-endian: the first byte goes in the high half.
-                            values[i] = temp;
+                            values[i] = fftPoint;
                         }
 
                         // On pointe sur la section Seuils
                         offset += 4 * (NbValues / 2);
-                        int tmp32;
+                        int threshold;
                         for (int i = 0; i < NbValues; i++)
                         {
-                            tmp32 = 0;
+                            threshold = 0;
                             unsafe
                             {
                                 // 4octets, mais c'est dingue dans l'autre sens, c'est dans l'ordre inverse maintenant! soit le MSB en "dernier"
-                                *((byte*)&tmp32) = mData[offset + (4 + (i * 4))];
-                                *(((byte*)&tmp32) + 1) = mData[offset + (4 + (i * 4)) + 1];
-                                *(((byte*)&tmp32) + 2) = mData[offset + (4 + (i * 4)) + 2];
-                                *(((byte*)&tmp32) + 3) = mData[offset + (4 + (i * 4)) + 3];
+                                *((byte*)&threshold) = mData[offset + (4 + (i * 4))];
+                                *(((byte*)&threshold) + 1) = mData[offset + (4 + (i * 4)) + 1];
+                                *(((byte*)&threshold) + 2) = mData[offset + (4 + (i * 4)) + 2];
+                                *(((byte*)&threshold) + 3) = mData[offset + (4 + (i * 4)) + 3];
                             }
 
                             // Thresholds are little-endian 32-bit values, read after skipping the
                             // N / 2 words of FFT data.
-                            thresholdValues[i] = tmp32;
+                            thresholdValues[i] = threshold;
                         }
 
                         return new LVDataMonitorChannel(values, thresholdValues);

@@ -19,10 +19,10 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         private Type mReportType;
         private PointF mCoordinates;
 
-        public LVMtdReport(int id, LVReportAction action, Type t, PointF coordinates)
+        public LVMtdReport(int id, LVReportAction action, Type reportType, PointF coordinates)
             : base(id, action)
         {
-            mReportType = t;
+            mReportType = reportType;
             mCoordinates = coordinates;
         }
 

@@ -118,20 +118,20 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         {
             get
             {
-                TrackerStatus x = TrackerStatus.Locked;
+                TrackerStatus status = TrackerStatus.Locked;
                 if (PointerStatusLock)
                 {
-                    x = TrackerStatus.Locked;
+                    status = TrackerStatus.Locked;
                 }
                 else if (PointerStatusMan)
                 {
-                    x = TrackerStatus.Manual;
+                    status = TrackerStatus.Manual;
                 }
                 else if (PointerStatusScan)
                 {
-                    x = TrackerStatus.Scan;
+                    status = TrackerStatus.Scan;
                 }
-                return x;
+                return status;
             }
         }
 
