@@ -42,7 +42,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Tests
 
             for (int i = 0; i < 64; i++)
             {
-                Assert.IsTrue(l_ppi_data[i]==(int)(i*4));
+                Assert.IsTrue(l_ppi_data[i]==(i*4));
             }
         }
     }
