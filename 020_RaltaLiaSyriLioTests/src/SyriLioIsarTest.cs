@@ -67,7 +67,7 @@ namespace RaltaLia.SyriLio.Tests
                 voltage = IsarCalculs.GetVoltageScale((int)valueEnum);
                 // The scale must satisfy 5 / scale = 1024 × averages. For 8 averages that gives 5
                 // / 8192.
-                Assert.AreEqual(1024 * ((int)valueEnum), 5 / (double)voltage);
+                Assert.AreEqual(1024 * ((int)valueEnum), 5 / voltage);
             }
         }
 
@@ -256,8 +256,8 @@ namespace RaltaLia.SyriLio.Tests
             int ampIndex = 1;
             while (azIndex <= lastAzimut)
             {
-                Assert.AreEqual(acqData[IsarCalculs.GetIndexFromAzimut(azIndex)].Q, (double)amplitudes[ampIndex] / voltageScale + centerLevel);
-                Assert.AreEqual(acqData[IsarCalculs.GetIndexFromAzimut(azIndex)].I, (double)amplitudes[ampIndex + 1] / voltageScale + centerLevel);
+                Assert.AreEqual(acqData[IsarCalculs.GetIndexFromAzimut(azIndex)].Q, amplitudes[ampIndex] / voltageScale + centerLevel);
+                Assert.AreEqual(acqData[IsarCalculs.GetIndexFromAzimut(azIndex)].I, amplitudes[ampIndex + 1] / voltageScale + centerLevel);
 
                 azIndex++;
                 ampIndex += 2;
