@@ -327,9 +327,9 @@ namespace RaltaLia.SyriLio.Tests
 
             for (int i = 0; i < 16; i++)
             {
-                double o = IsarCalculs.GetColorLimit(i, firstLimit, perLimit);
+                double colorLimit = IsarCalculs.GetColorLimit(i, firstLimit, perLimit);
                 // Thresholds step linearly from firstLimit. Here i = 15 gives -20 + 15 × -2 = -50.
-                Assert.AreEqual(firstLimit + (i * perLimit), o);
+                Assert.AreEqual(firstLimit + (i * perLimit), colorLimit);
             }
         }
 
@@ -340,10 +340,10 @@ namespace RaltaLia.SyriLio.Tests
 
             for (int i = 0; i < 256; i++)
             {
-                double a = IsarCalculs.GetAmplitude(i, ampli);
+                double amplitude = IsarCalculs.GetAmplitude(i, ampli);
                 // GetAmplitude returns power in decibels, 10·log10(Q² + I²). For example, Q = 3
                 // and I = 4 give 25, which is about 13.98 dB.
-                Assert.AreEqual((ampli[i * 2 + 1] * ampli[i * 2 + 1]) + (ampli[i * 2 + 2] * ampli[i * 2 + 2]), Math.Pow(10, a / 10), 0.000001);
+                Assert.AreEqual((ampli[i * 2 + 1] * ampli[i * 2 + 1]) + (ampli[i * 2 + 2] * ampli[i * 2 + 2]), Math.Pow(10, amplitude / 10), 0.000001);
             }
         }
 
