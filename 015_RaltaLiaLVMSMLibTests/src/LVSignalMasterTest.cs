@@ -110,13 +110,13 @@ namespace RaltaLia.LVMSMLib.Tests
 
             for (int i = 0; i < rtmNb; i++)
             {
-                byte[] lTemp;
+                byte[] lIpAddress;
                 // Each found transport holds the replying unit's address as four bytes, printed in
                 // dotted form, e.g. 192.168.0.10.
-                lTemp = lTransportArray[i].GetHisIPAdd();
+                lIpAddress = lTransportArray[i].GetHisIPAdd();
 
-                Console.Write("\t \t " + Convert.ToString(lTemp[0]) + "." + Convert.ToString(lTemp[1]) + "." +
-                              Convert.ToString(lTemp[2]) + "." + Convert.ToString(lTemp[3]) + "\n");
+                Console.Write("\t \t " + Convert.ToString(lIpAddress[0]) + "." + Convert.ToString(lIpAddress[1]) + "." +
+                              Convert.ToString(lIpAddress[2]) + "." + Convert.ToString(lIpAddress[3]) + "\n");
             }
 
             Console.Write("\n] \n-------  End   -------  \n \n");
@@ -162,12 +162,12 @@ namespace RaltaLia.LVMSMLib.Tests
 
             for (int i = 0; i < rtmNb; i++)
             {
-                byte[] lTemp;
+                byte[] lIpAddress;
                 // Records use GetIPAdd, while transports from Detect use GetHisIPAdd.
-                lTemp = lTransportArray[i].GetIPAdd();
+                lIpAddress = lTransportArray[i].GetIPAdd();
 
-                Console.Write("\t\t " + Convert.ToString(lTemp[0]) + "." + Convert.ToString(lTemp[1]) + "." +
-                              Convert.ToString(lTemp[2]) + "." + Convert.ToString(lTemp[3]));
+                Console.Write("\t\t " + Convert.ToString(lIpAddress[0]) + "." + Convert.ToString(lIpAddress[1]) + "." +
+                              Convert.ToString(lIpAddress[2]) + "." + Convert.ToString(lIpAddress[3]));
                 Console.Write("\t [" + lTransportArray[i].GetRtmType().ToString() + "]\n\n");
 
                 // Lists each property the record reports; the calls are output only and nothing
@@ -254,12 +254,12 @@ namespace RaltaLia.LVMSMLib.Tests
                     Assert.IsFalse(true);
                 }
 
-                byte[] lTemp;
-                lTemp = lTransportArray[i].GetHisIPAdd();
+                byte[] lIpAddress;
+                lIpAddress = lTransportArray[i].GetHisIPAdd();
 
                 Console.Write("\n \t\t Ouverture d'une connexion de type " + Convert.ToString(lType) + " avec : " +
-                              Convert.ToString(lTemp[0]) + "." + Convert.ToString(lTemp[1]) + "." +
-                              Convert.ToString(lTemp[2]) + "." + Convert.ToString(lTemp[3]) + "\n");
+                              Convert.ToString(lIpAddress[0]) + "." + Convert.ToString(lIpAddress[1]) + "." +
+                              Convert.ToString(lIpAddress[2]) + "." + Convert.ToString(lIpAddress[3]) + "\n");
 
                 try
                 {
@@ -335,12 +335,12 @@ namespace RaltaLia.LVMSMLib.Tests
                     Assert.IsFalse(true);
                 }
 
-                byte[] lTemp;
-                lTemp = lTransportArray[i].GetHisIPAdd();
+                byte[] lIpAddress;
+                lIpAddress = lTransportArray[i].GetHisIPAdd();
 
                 Console.Write("\n \t\t Ouverture d'une connexion de type " + Convert.ToString(lType) + " avec : " +
-                              Convert.ToString(lTemp[0]) + "." + Convert.ToString(lTemp[1]) + "." +
-                              Convert.ToString(lTemp[2]) + "." + Convert.ToString(lTemp[3]) + "\n");
+                              Convert.ToString(lIpAddress[0]) + "." + Convert.ToString(lIpAddress[1]) + "." +
+                              Convert.ToString(lIpAddress[2]) + "." + Convert.ToString(lIpAddress[3]) + "\n");
 
                 // The resource manager is created from the open connection, so it has to be
                 // created after Open and used before Close.
@@ -435,12 +435,12 @@ namespace RaltaLia.LVMSMLib.Tests
                     Assert.IsFalse(true);
                 }
 
-                byte[] lTemp;
-                lTemp = lTransportArray[i].GetHisIPAdd();
+                byte[] lIpAddress;
+                lIpAddress = lTransportArray[i].GetHisIPAdd();
 
                 Console.Write("\n \t\t Ouverture d'une connexion de type " + Convert.ToString(lType) + " avec : " +
-                              Convert.ToString(lTemp[0]) + "." + Convert.ToString(lTemp[1]) + "." +
-                              Convert.ToString(lTemp[2]) + "." + Convert.ToString(lTemp[3]) + "\n");
+                              Convert.ToString(lIpAddress[0]) + "." + Convert.ToString(lIpAddress[1]) + "." +
+                              Convert.ToString(lIpAddress[2]) + "." + Convert.ToString(lIpAddress[3]) + "\n");
 
                 lRessource = (LVRessource)lConnection.CreateInstance(LVSMConnection.LVSMManagerType.Ressource);
 
@@ -577,9 +577,9 @@ namespace RaltaLia.LVMSMLib.Tests
                 // the next Open without any Close.
                 mConnection.Open(mTransportArray[i], ref lType);
 
-                byte[] lTemp = mTransportArray[i].GetHisIPAdd();
-                Console.Write("\t Ouverture d'une connection avec le RTM : " + Convert.ToString(lTemp[0]) + "." + Convert.ToString(lTemp[1]) +
-                              "." + Convert.ToString(lTemp[2]) + "." + Convert.ToString(lTemp[3]) + "\n");
+                byte[] lIpAddress = mTransportArray[i].GetHisIPAdd();
+                Console.Write("\t Ouverture d'une connection avec le RTM : " + Convert.ToString(lIpAddress[0]) + "." + Convert.ToString(lIpAddress[1]) +
+                              "." + Convert.ToString(lIpAddress[2]) + "." + Convert.ToString(lIpAddress[3]) + "\n");
 
                 // Replaced on every pass, so after the loop it belongs to the last unit opened,
                 // locked or not.
