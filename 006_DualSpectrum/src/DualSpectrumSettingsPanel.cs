@@ -69,15 +69,15 @@ namespace DualSpectrum
 		/// </summary>
 		public void ExpandItem(int index)
 		{
-			GridItem g = SelectedGridItem;
-			while (g.Parent != null)
-				g = g.Parent;
+			GridItem root = SelectedGridItem;
+			while (root.Parent != null)
+				root = root.Parent;
 			int i = 0;
-			foreach (GridItem temp in g.GridItems)  
+			foreach (GridItem item in root.GridItems)  
 			{
 				if (i == index)
 				{
-					SelectedGridItem = temp;
+					SelectedGridItem = item;
 					SelectedGridItem.Expanded = true;
 					break;
 				}
