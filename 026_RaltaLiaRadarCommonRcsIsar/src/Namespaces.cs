@@ -1,3 +1,0 @@
-// Namespaces that 026 only imports: a using of a namespace that holds no type does not compile.
-namespace RaltaLia.Acq.Data { internal static class NamespaceAcqData { } }
-namespace RaltaLia.RadarCommon.Acq { internal static class NamespaceRadarCommonAcq { } }
