@@ -263,13 +263,13 @@ namespace RaltaLia.SyriLio.ScopeRts
                     M1ViewingSelection m2Sel = (M1ViewingSelection)viewMemories;
                     m2ChVisible = (m2Sel == M1ViewingSelection.M2 || m2Sel == M1ViewingSelection.M1andM2);
 
-                    curveM1Ch[0].DoDraw = (m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    curveM1Ch[1].DoDraw = (m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    curveM2Ch[0].DoDraw = (m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
-                    curveM2Ch[1].DoDraw = (m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On) ? true : false);
+                    curveM1Ch[0].DoDraw = (m1ChVisible && (mem1Enabled == (int)EnabledDisabledEnum.Enabled) ? true : false);
+                    curveM1Ch[1].DoDraw = (m1ChVisible && (mem1Enabled == (int)EnabledDisabledEnum.Enabled) ? true : false);
+                    curveM2Ch[0].DoDraw = (m2ChVisible && (mem2Enabled == (int)EnabledDisabledEnum.Enabled) ? true : false);
+                    curveM2Ch[1].DoDraw = (m2ChVisible && (mem2Enabled == (int)EnabledDisabledEnum.Enabled) ? true : false);
 
                     ///--------------- Courbe math -------------------
-                    if (math == (int)ScopeNewSettings.OnOffEnum.On)
+                    if (math == (int)ScopeNewSettings.ChannelMath.Ch1PlusCh2)
                     {
                         curveMath.ClearData();
 
@@ -334,7 +334,7 @@ namespace RaltaLia.SyriLio.ScopeRts
                         }
                     }
 
-                    curveMath.DoDraw = (math == (int)ScopeNewSettings.OnOffEnum.Off ? false : true);
+                    curveMath.DoDraw = (math == (int)ScopeNewSettings.ChannelMath.None ? false : true);
 
                     //---------------- Courbe Ext ------------------
                     curveExt.DoDraw = (extVisible == (int)ScopeNewSettings.OnOffEnum.On ? true : false);
@@ -351,8 +351,8 @@ namespace RaltaLia.SyriLio.ScopeRts
                             ((showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false)) : false);
                     }
 
-                    curveM1Ch[0].DoDraw = (m1ChOn[0] && m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
-                    curveM2Ch[0].DoDraw = (m2ChOn[0] && m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM1Ch[0].DoDraw = (m1ChOn[0] && m1ChVisible && (mem1Enabled == (int)EnabledDisabledEnum.Enabled ? true : false));
+                    curveM2Ch[0].DoDraw = (m2ChOn[0] && m2ChVisible && (mem2Enabled == (int)EnabledDisabledEnum.Enabled ? true : false));
 
                     for (int i = 0; i < nbrTrace; i++)
                     {
@@ -360,8 +360,8 @@ namespace RaltaLia.SyriLio.ScopeRts
                                     (showLastAcq == (int)ScopeNewSettings.OnOffEnum.On ? true : false) : false);
                     }
 
-                    curveM1Ch[1].DoDraw = (m1ChOn[1] && m1ChVisible && (mem1Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
-                    curveM2Ch[1].DoDraw = (m2ChOn[1] && m2ChVisible && (mem2Enabled == (int)ScopeNewSettings.OnOffEnum.On ? true : false));
+                    curveM1Ch[1].DoDraw = (m1ChOn[1] && m1ChVisible && (mem1Enabled == (int)EnabledDisabledEnum.Enabled ? true : false));
+                    curveM2Ch[1].DoDraw = (m2ChOn[1] && m2ChVisible && (mem2Enabled == (int)EnabledDisabledEnum.Enabled ? true : false));
 
 
                     //-----------------------------------------------
