@@ -18,10 +18,8 @@ namespace RaltaLia.Instruments.LVOScope
 
 		public LVOScopeSettingsForm()
 		{						
-			// mLanguagePropertyProvider is still null here because InitializeComponent has not run
-			// yet, so null is what gets registered.
-			LVLanguage.LanguagePropertyProviderHashtable.Add(this, mLanguagePropertyProvider);        
 			InitializeComponent();
+			LVLanguage.LanguagePropertyProviderHashtable.Add(this, mLanguagePropertyProvider);        
 			// Set after InitializeComponent, which clears both help namespaces to empty strings.
 			this.HelpNamespace = LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm"; 
 			this.mHelpProvider.HelpNamespace = LVForm.GetProgramFilesX86Dir() + "\\Zallevia Didactic\\Helps\\LVRTS0.chm";   

@@ -25,9 +25,9 @@ namespace RaltaLia.Instruments.Scope
 
 		public ScopeColorSettingsForm()
 		{
-			LVLanguage.LanguagePropertyProviderHashtable.Add( this, mLanguagePropertyProvider ) ;
-
 			InitializeComponent();
+
+			LVLanguage.LanguagePropertyProviderHashtable.Add( this, mLanguagePropertyProvider ) ;
 
 			// Set the language to the current thread
 			SetLanguage(Thread.CurrentThread.CurrentUICulture.Name);
