@@ -114,7 +114,6 @@ namespace RaltaLia.Radar.Common.RcsIsar
                             //reset
                             CancelData();
                             nextTabButton.Enabled = false;
-                            finishButton.Enabled = false;
                             break;
                         default:
                             break;
