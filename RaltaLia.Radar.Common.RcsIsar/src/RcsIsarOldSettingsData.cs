@@ -262,8 +262,8 @@ namespace RaltaLia.Radar.Common.RcsIsar
 
 		public bool IsOriginValid()
 		{
-			// The upper bound is exclusive: 0 to 142 is valid, and 143 is rejected.
-			return ((origin >= RcsIsarOldSettingsData.ORIGIN_MIN_VALUE) && (origin < RcsIsarOldSettingsData.ORIGIN_MAX_VALUE));
+			// Both bounds are inclusive: 0 to 143 is valid.
+			return ((origin >= RcsIsarOldSettingsData.ORIGIN_MIN_VALUE) && (origin <= RcsIsarOldSettingsData.ORIGIN_MAX_VALUE));
 		}
 
 		public int WindowType
