@@ -83,6 +83,38 @@ namespace RcsIsar.Tests
 			Assert.AreEqual(2, compute.Amplitude[0], 1e-4);
 		}
 
+		/// <summary>The wizard with the progress form that a started turn opens.</summary>
+		private class Wizard : RcsAquisitionWizard
+		{
+			public Wizard() : base(null) { acqForm = new RaltaLia.Windows.GuiComponents.ProgressBarForm(); }
+			public bool FinishEnabled { get { return finishButton.Enabled; } }
+		}
+
+		[TestMethod]
+		public void CancelledTurnInTheWizardLeavesEarlierTargetAndClutterFinishable()
+		{
+			using (Wizard wizard = new Wizard())
+			{
+				RadarImgAcqCompute compute = wizard.AcqCompute;
+				compute.IndexPosition = 84;
+				compute.IntializeAcqTarget();
+				Turn(compute, 767, 511);
+				compute.IntializeAcqClutter();
+				Turn(compute, 511, 511);
+				compute.IntializeAcqReference();
+				compute.ResetProcess();
+				compute.CancelProcess();
+				wizard.UpdateData(Frame(0, 639, 511));
+				Assert.IsTrue(wizard.FinishEnabled);
+			}
+		}
+
+		[TestMethod]
+		public void OldSettingsAcceptTheirHighestOrigin()
+		{
+			Assert.IsTrue(new RcsIsarOldSettingsData { Origin = RcsIsarOldSettingsData.ORIGIN_MAX_VALUE }.IsOriginValid());
+		}
+
 		[TestMethod]
 		public void SavedMeasurementLoadsWithTheSameData()
 		{
