@@ -531,8 +531,10 @@ namespace RaltaLia.DirectInput
         }
 
         /// <summary>
-        /// Read input from selected joystick
+        /// Read input from selected joystick; one thread at a time, as the polling thread and the
+        /// callers of the properties both read.
         /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void ReadInput()
         {
             if (GetInputDevice(currentDeviceIndex) == null)
