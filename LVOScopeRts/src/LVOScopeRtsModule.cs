@@ -45,13 +45,13 @@ namespace RaltaLia.SyriLio.LVOScopeRts
             // as a string.
             if (args.Length >= 2)
             {
-                lModule = new LVOScopeRtsModule((IntPtr)(Convert.ToInt32(args[1])));
+                lModule = new LVOScopeRtsModule((IntPtr)(Convert.ToInt32(args[1])), args[0]);
                 lModule.Initialize();
                 lLVOScope = new LVOScope(lModule, args[0], args[1]);
             }
             else
             {
-                lModule = new LVOScopeRtsModule(IntPtr.Zero);
+                lModule = new LVOScopeRtsModule(IntPtr.Zero, "tcp://localhost:" + 9000.ToString() + "/LVRtsAcq.rem");
                 lModule.Initialize();
                 // Without arguments the module has no parent window and connects to the local
                 // acquisition server on port 9000.
@@ -78,10 +78,10 @@ namespace RaltaLia.SyriLio.LVOScopeRts
             lLVOScope.run();
         }
 
-        public LVOScopeRtsModule(IntPtr hParent)
+        public LVOScopeRtsModule(IntPtr hParent, string aUri)
             : base(hParent)
         {
-            mAcqFactory = (IFactory)Activator.GetObject(typeof(IFactory), "tcp://localhost:" + 9000.ToString() + "/LVRtsAcq.rem");
+            mAcqFactory = (IFactory)Activator.GetObject(typeof(IFactory), aUri);
             mIIo = (IIo)AcqFactory.GetInstanceOf(typeof(IIo));
         }
 

@@ -23,7 +23,8 @@ namespace LVOScope.Tests
 {
     /// <summary>
     /// LVOScopeRts started by its Main, as the main program starts it, against the acquisition server (own
-    /// application domain, port 9000 as the program asks) fed by the RTM stand-in.
+    /// application domain, on port 9001: the program reads the server its argument names, not its default 9000)
+    /// fed by the RTM stand-in.
     /// </summary>
     [TestClass]
     public class LVOScopeTest
@@ -55,15 +56,15 @@ namespace LVOScope.Tests
         [ClassInitialize]
         public static void StartProgram(TestContext context)
         {
-            WaitFree(9000);
+            WaitFree(9001);
             WaitFree(9035);
             WaitFree(LV9431_10Controller.RTM_PORT);
             sBox = new RtmBox.RtmBox();
             sBox.Start(LV9431_10Controller.RTM_PORT);
             AppDomainSetup setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory };
             AppDomain.CreateDomain("LVRtsAcq", null, setup).CreateInstanceAndUnwrap("LVRtsAcq", typeof(RtsAcqFactory).FullName,
-                false, 0, null, new object[] { new object[] { RtsOperation.Tracker, 9000 } }, null, null);
-            IFactory factory = (IFactory)Activator.GetObject(typeof(IFactory), "tcp://localhost:9000/LVRtsAcq.rem");
+                false, 0, null, new object[] { new object[] { RtsOperation.Tracker, 9001 } }, null, null);
+            IFactory factory = (IFactory)Activator.GetObject(typeof(IFactory), "tcp://localhost:9001/LVRtsAcq.rem");
             IRtmController rtm = (IRtmController)factory.CreateInstance(typeof(IRtmController), null);
             rtm.Connect("127.0.0.1");
             ((IIo)rtm).SetParameterInfoProvider(sInfoProvider);
@@ -73,11 +74,11 @@ namespace LVOScope.Tests
             listener.Stop();
             rtm.OpenAcqPort(port);
 
-            sProgram = new Thread(() => LVOScopeRtsModule.Main(new string[] { "tcp://localhost:9000/LVRtsAcq.rem", "0" }));
+            sProgram = new Thread(() => LVOScopeRtsModule.Main(new string[] { "tcp://localhost:9001/LVRtsAcq.rem", "0" }));
             sProgram.SetApartmentState(ApartmentState.STA);
             sProgram.Start();
             // Subscribed while the form loads, as the main program does through the instrument's factory.
-            while (App == null) Thread.Sleep(10);
+            for (int i = 0; App == null && i < 3000; i++) Thread.Sleep(10);
             App.Loaded += e => sLoaded.Set();
             sLoaded.WaitOne(5000);
         }

@@ -64,7 +64,7 @@ namespace RaltaLia.Instruments.Scope.Tests
 
         private class TestModule : ScopeRtsModule
         {
-            public TestModule(IFactory factory) : base(IntPtr.Zero, ModuleType.Apr) { mAcqFactory = factory; }
+            public TestModule(IFactory factory) : base(IntPtr.Zero, ModuleType.Apr, "tcp://localhost:1/none.rem") { mAcqFactory = factory; }
         }
 
         private static RecordingFactory sFactory;

@@ -35,14 +35,14 @@ namespace RaltaLia.SyriLio.ScopeRts
         #endregion
 
         #region Constructors
-        public ScopeRtsModule(IntPtr hParent, ModuleType type)
+        public ScopeRtsModule(IntPtr hParent, ModuleType type, string aUri)
             : base(hParent, new ScopeRtsNewSettings(type))
         {
 
-            // Connects through .NET Remoting to a factory on local TCP port 9000; GetObject only
+            // Connects through .NET Remoting to the factory at that URI; GetObject only
             // builds a proxy, so a missing service surfaces later, when InitializeData calls
             // CreateInstance.
-            mAcqFactory = (IFactory)Activator.GetObject(typeof(IFactory), "tcp://localhost:" + 9000.ToString() + "/LVRtsAcq.rem");
+            mAcqFactory = (IFactory)Activator.GetObject(typeof(IFactory), aUri);
             moduleType = type;
         }
 

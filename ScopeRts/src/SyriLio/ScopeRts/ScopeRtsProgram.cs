@@ -14,7 +14,7 @@ namespace RaltaLia.SyriLio.ScopeRts
         public static void Main(string[] args)
         {
             Application.EnableVisualStyles();
-            ScopeRtsModule module = new ScopeRtsModule((IntPtr)Convert.ToInt64(args[1]), ScopeRtsModule.ModuleType.Apr);
+            ScopeRtsModule module = new ScopeRtsModule((IntPtr)Convert.ToInt64(args[1]), ScopeRtsModule.ModuleType.Apr, args[0]);
             module.Initialize();
             Scope scope = new Scope(module, args[0], args[1]);
             module.StartThreadAcq(module.moduleType);
