@@ -195,6 +195,11 @@ namespace RaltaLia.Radar.AnalogPulseRadar
         /// </summary>
         protected override void Dispose( bool disposing )
         {
+            if (disposing && mTimer != null)
+            {
+                mTimer.Stop();
+                mTimer.Dispose();
+            }
             // The base class is disposed first, and the acquisition threads are stopped
             // afterwards.
             base.Dispose( disposing );

@@ -218,6 +218,11 @@ namespace RaltaLia.Radar.DigitalPulseRadar
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                mTimer.Stop();
+                mTimer.Dispose();
+            }
             base.Dispose(disposing);
             
         	foreach (LVAcqClient client in mAcqClients)
