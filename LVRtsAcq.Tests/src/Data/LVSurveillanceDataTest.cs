@@ -102,6 +102,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data.Tests
                 l_surveillance_data.SurveillanceCount == NB_REPORTS);
 
             // assert les statuts
+            Assert.AreEqual(8, l_surveillance_data.Status.Length);
             for (int i = 0; i < NB_REPORTS; i++)
             {
                 Assert.IsTrue(l_surveillance_data.Status[i] == i);

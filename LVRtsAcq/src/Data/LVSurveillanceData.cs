@@ -5,14 +5,14 @@ using RaltaLia.Acq;
 namespace RaltaLia.SyriLio.BeldaVia.Data
 {
     /// <summary>
-    /// Surveillance packet: a header with 16 status words, then variable-length track reports
+    /// Surveillance packet: a header with 8 status words, then variable-length track reports
     /// starting at byte 20.
     /// </summary>
     [Serializable]
     public class LVSurveillanceData : LVAcqData
     {
         private const int NB_BYTES = 388;
-        private const int NB_MAX = 16;
+        private const int NB_MAX = 8;
 
         public LVSurveillanceData()
             : base(LVAcqDataType.SURVEILLANCE, NB_BYTES)
@@ -54,7 +54,7 @@ namespace RaltaLia.SyriLio.BeldaVia.Data
         }
 
         /// <summary>
-        /// Sixteen big-endian signed words read from bytes 4-35; a new array is built on every
+        /// Eight big-endian signed words read from bytes 4-19; a new array is built on every
         /// read.
         /// </summary>
         public short[] Status
