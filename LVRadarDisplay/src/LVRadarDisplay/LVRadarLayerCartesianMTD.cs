@@ -175,9 +175,12 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
       // Delete all vertexBuffer.
       for (int iteration = 0; iteration < mIterationNb; iteration++)
       {
-        // ResetDisplay clears the lists but does not dispose the vertex buffers inside them.
         lock (mLayerVertexList)
         {
+          foreach (WrapperVertexBuffer vertex in mLayerVertexList[iteration])
+          {
+            vertex.vertexBuffer.Dispose();
+          }
           mLayerVertexList[iteration].Clear();
         }
       }
@@ -487,6 +490,10 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
             {
               lock (mLayerVertexList)
               {
+                foreach (WrapperVertexBuffer vertex in mLayerVertexList[i])
+                {
+                  vertex.vertexBuffer.Dispose();
+                }
                 mLayerVertexList[i].Clear();
               }
             }

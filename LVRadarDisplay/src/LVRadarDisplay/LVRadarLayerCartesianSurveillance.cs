@@ -163,6 +163,11 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 			{
 				lock (mLayerVertexList)
 				{
+					foreach (WrapperVertexBuffer vertex in mLayerVertexList[i])
+					{
+						vertex.vertexBuffer?.Dispose();
+						vertex.targetText?.Dispose();
+					}
 					mLayerVertexList[i].Clear();
 				}
 			}
@@ -237,6 +242,11 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				{
 					lock (mLayerVertexList)
 					{
+						foreach (WrapperVertexBuffer vertex in mLayerVertexList[i])
+						{
+							vertex.vertexBuffer?.Dispose();
+							vertex.targetText?.Dispose();
+						}
 						mLayerVertexList[i].Clear();
 					}
 				}
@@ -344,8 +354,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 								{
 									if (((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).Id == ((LVSurveillanceData)mUpdated[i])[j].Id)
 									{
-										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).vertexBuffer.Dispose();
-										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).targetText.Dispose();
+										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).vertexBuffer?.Dispose();
+										((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][k])).targetText?.Dispose();
 										mLayerVertexList[mCurrentIteration].RemoveAt(k);
 									}
 								}
@@ -488,8 +498,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 				// any new markers are added.
 				for (int i = 0; i < mLayerVertexList[mCurrentIteration].Count; i++)
 				{
-					((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][i])).vertexBuffer.Dispose();
-					((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][i])).targetText.Dispose();
+					((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][i])).vertexBuffer?.Dispose();
+					((WrapperVertexBuffer)(mLayerVertexList[mCurrentIteration][i])).targetText?.Dispose();
 				}
 				mLayerVertexList[mCurrentIteration].Clear();
 			}
@@ -513,6 +523,8 @@ namespace RaltaLia.SyriLio.LVRadarDisplay
 						{
 							lock (mLayerVertexList)
 							{
+								((WrapperVertexBuffer)(mLayerVertexList[i][j])).vertexBuffer?.Dispose();
+								((WrapperVertexBuffer)(mLayerVertexList[i][j])).targetText?.Dispose();
 								mLayerVertexList[i].RemoveAt(j);
 							}
 						}
