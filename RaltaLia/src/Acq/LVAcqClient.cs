@@ -65,17 +65,16 @@ namespace RaltaLia.Acq
                 mRunEvent.WaitOne();
                 if (mStopped)
                     return;
-                LVAcqData[] data;
                 try
                 {
-                    data = provider.GetData();
+                    mUpdateData(provider.GetData());
                 }
                 catch (Exception) when (mStopped)
                 {
-                    // A read still waiting when the client was stopped may end with its server.
+                    // A read still waiting when the client was stopped may end with its server, and
+                    // a delivery then still waiting for its window may find it closed.
                     return;
                 }
-                mUpdateData(data);
             }
         }
     }
